@@ -1,0 +1,41 @@
+using GameFramework;
+using UnityEngine;
+
+/// <summary>
+/// Placement record for one decoration; id, capacity and category are readonly, while position,
+/// scale, layering and visuals stay mutable.
+/// </summary>
+public class AquariumDecoData
+{
+    /// <summary>
+    /// 배치된 장식물
+    /// </summary>
+    public readonly int decoId;
+
+    /// <summary>
+    /// aqua_decoation__decoation_id_table_Sid
+    /// </summary>
+    public readonly System.Guid id;
+
+    /// <summary>
+    /// aqua_decoation__decoation_capacity
+    /// </summary>
+    public readonly int fishCapacity;
+
+    /// <summary>
+    /// aqua_decoation__category
+    /// </summary>
+    public readonly int category;
+
+    public Vector3 position;
+
+    public Vector3 scale;
+
+    public bool onForward;
+
+    public GameObject prefab;
+
+    public Sprite mainSprite;
+
+    public string touchSound;
+}

@@ -1,0 +1,96 @@
+using System;
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class AquariumDecoEditPanel : MonoBehaviour
+{
+	/// <summary>
+	/// These callbacks are public fields, so assigning with = replaces every earlier listener. Use
+	/// += to add one.
+	/// </summary>
+	public Action onMirrorClicked;
+
+	public Action onMoveToForwardClicked;
+
+	public Action onMoveToBackwardClicked;
+
+	public Action onConfirmClicked;
+
+	public Action onOutClicked;
+
+	public Action onZoomOutClicked;
+
+	public Action onZoomInClicked;
+
+	[SerializeField]
+	private Button _mirrorButton;
+
+	[SerializeField]
+	private Button _moveToForwardButton;
+
+	[SerializeField]
+	private Button _moveToBackwardButton;
+
+	[SerializeField]
+	private Button _confirmButton;
+
+	[SerializeField]
+	private Button _outButton;
+
+	[SerializeField]
+	private Button _zoomInButton;
+
+	[SerializeField]
+	private Button _zoomOutButton;
+
+	[Space]
+	[SerializeField]
+	private Text _zoomText;
+
+	[SerializeField]
+	private AquariumPanelMover _panelMover;
+
+	private RectTransform _rectTransform;
+
+	private CanvasGroup _canvasGroup;
+
+	/// <summary>
+	/// The two fixed vertical positions are 125.14 units apart (16.21 minus -108.93).
+	/// </summary>
+	private const float SHOW_Y_POS = 16.21f;
+
+	private const float HIDE_Y_POS = -108.93f;
+
+	/// <summary>
+	/// A single enumerator field holds at most one stored toggle routine at a time.
+	/// </summary>
+	private System.Collections.IEnumerator toggle;
+
+	private void Awake()
+	{
+	}
+
+	public void Show()
+	{
+	}
+
+	public void Hide()
+	{
+	}
+
+	public void LerpAlpha(float value)
+	{
+	}
+
+	public void SetAlpha(float value)
+	{
+	}
+
+	/// <summary>
+	/// The zoom value arrives as a float and _zoomText is the only text field on this panel.
+	/// </summary>
+	public void SetZoom(float value)
+	{
+	}
+}

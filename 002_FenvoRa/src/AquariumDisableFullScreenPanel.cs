@@ -1,0 +1,44 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class AquariumDisableFullScreenPanel : MonoBehaviour
+{
+	public Action onDisableFullScreenClicked;
+
+	[SerializeField]
+	private Button _button;
+
+	[SerializeField]
+	private AquariumCenterTextNoticePanel _noticePanel;
+
+	/// <summary>
+	/// A second touch within this window after lastTouchTime counts as a double touch.
+	/// </summary>
+	private const float DOUBLE_TOUCH_TERM = 1.3f;
+
+	/// <summary>
+	/// This starts at zero, so the very first touch is measured against zero.
+	/// </summary>
+	private float lastTouchTime;
+
+	private void Start()
+	{
+	}
+
+	public void Show()
+	{
+	}
+
+	private void OnTouch()
+	{
+	}
+
+	private void OnSingleTouch()
+	{
+	}
+
+	private void OnDoubleTouch()
+	{
+	}
+}

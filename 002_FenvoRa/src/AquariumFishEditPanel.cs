@@ -1,0 +1,34 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class AquariumFishEditPanel : MonoBehaviour
+{
+	/// <summary>
+	/// These are null until assigned, so invoke them with ?. to avoid a NullReferenceException.
+	/// </summary>
+	public Action OnFishOutClick;
+
+	public Action OnCancelClick;
+
+	[SerializeField]
+	private Button _fishOutButton;
+
+	[SerializeField]
+	private Button _backgroundButton;
+
+	[SerializeField]
+	private AquariumPanelMover _panelMover;
+
+	private void Start()
+	{
+	}
+
+	public void Show()
+	{
+	}
+
+	public void Hide()
+	{
+	}
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class AquariumLevelRawData
+{
+	public int level;
+
+	public int require_exp;
+
+	public AquariumLevelRewardType reward_type;
+
+	public int reward_value;
+
+	/// <summary>
+	/// Kept beside require_exp, which holds only the amount needed for this one level.
+	/// </summary>
+	public int requireTotalExp;
+
+	public int ad_bonus_exp;
+
+	/// <summary>
+	/// Builds display text for a level reward; the body shown always returns null, so callers must
+	/// handle null.
+	/// </summary>
+	public static string GetRewardText(AquariumLevelRewardType rewardType, int rewardValue)
+	{
+		return null;
+	}
+}

@@ -1,0 +1,64 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Builds one cell per level reward row; cell level is the row index plus one.
+/// </summary>
+public class AquariumManagePopupLevelRewardScroll : MonoBehaviour
+{
+	[SerializeField]
+	private GameObject _prefab;
+
+	[SerializeField]
+	private ScrollRect _scrollRect;
+
+	private List<AquariumLevelRewardCell> _cells;
+
+	private bool _inited;
+
+	private void Init()
+	{
+		_cells = new List<AquariumLevelRewardCell>();
+		LevelRewardData[] array = TableSingleton<LevelRewardTable>.Instance.LevelRewardDataList;
+		for (int num = 0; num < array.Length; num++)
+		{
+			AquariumLevelRewardCell item = Object.Instantiate(_prefab, _scrollRect.content).GetComponent<AquariumLevelRewardCell>();
+			item.SetData(array[num], num + 1);
+			_cells.Add(item);
+		}
+		_inited = true;
+	}
+
+	/// <summary>
+	/// Builds the cells once. SetRewardedLevel depends on this having run, or _cells is null.
+	/// </summary>
+	private void Start()
+	{
+		if (_inited)
+		{
+			return;
+		}
+		Init();
+		SetRewardedLevel(DataManager.DataContainer.aquariumData.tankLevel);
+		InitializeThingsRelatedWithScenario.Instance.OnAquariumLevelRewardScrollInited();
+	}
+
+	/// <summary>
+	/// Dims every cell whose level is at or below the rewarded level; above 4 all cells are dimmed.
+	/// </summary>
+	public void SetRewardedLevel(int rewardedLevel)
+	{
+		_cells.ForEach(delegate(AquariumLevelRewardCell x)
+		{
+			if (rewardedLevel <= 4)
+			{
+				x.SetActiveDimmedPanel(rewardedLevel >= x.level);
+			}
+			else
+			{
+				x.SetActiveDimmedPanel(true);
+			}
+		});
+	}
+}

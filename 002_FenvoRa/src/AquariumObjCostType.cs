@@ -1,0 +1,11 @@
+using CustomUtils.Runtime.CsvSerialization;
+using UnityEngine;
+
+/// <summary>
+/// Explicit values keep stored cost types stable if members are reordered.
+/// </summary>
+public enum AquariumObjCostType
+{
+    Money = 0,
+    Gear  = 1,
+}

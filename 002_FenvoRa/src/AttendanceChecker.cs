@@ -1,0 +1,62 @@
+using System;
+
+using E2I;
+using ZALVITOR;
+using M2E;
+
+public static class AttendanceChecker
+{
+	/// <summary>
+	/// No reward once 3 days have been claimed. Otherwise the server time must be past nextGetTime.
+	/// </summary>
+	public static bool CanGetReward(UserAttendanceData data)
+	{
+		if (data.getDayReward >= 3)
+		{
+			return false;
+		}
+
+		return NetworkLite.Singleton.ServerState.serverTime > data.nextGetTime;
+	}
+
+	public static DateTime GetNextTime(UserAttendanceData data)
+	{
+		DateTime lastGetTime = data.lastGetTime;
+		// Midnight of the last claim day plus 1 day and 23 hours. A claim on the 10th gives the
+		// 11th at 23:00, before ToLocalTime.
+		DateTime value = new DateTime(lastGetTime.Year, lastGetTime.Month, lastGetTime.Day, 0, 0, 0).AddDays(1.0).AddHours(23.0).ToLocalTime();
+		// Also writes the result into the stored attendance record, so calling this changes state.
+		UserAttendanceDataManager.Instance.FindByKey().nextGetTime = value;
+
+		return value;
+	}
+
+	public static void TryGetAttendanceReward(Action<CheckAttendanceResult, int> onComplete, bool giveSubstitueRewardOnPopup = false)
+	{
+		// The day to claim is one past the last claimed day. Past day 3 nothing happens.
+		int num = UserAttendanceDataManager.Instance.FindByKey().getDayReward + 1;
+		if (num > 3)
+		{
+			return;
+		}
+
+		Action<ServerState, DateTime> onServerState = delegate (ServerState serverState, DateTime serverTime)
+		{
+			CoroutineRunner.Instance.StartCoroutine(new WaitNetworkState(serverState, delegate
+			{
+				AttendanceChecker.TryGetAttendanceReward(delegate (CheckAttendanceResult result, int day)
+				{
+					if (onComplete != null)
+					{
+						onComplete(result, day);
+					}
+				}, giveSubstitueRewardOnPopup);
+			}));
+		};
+		onServerState(NetworkLite.Singleton.ServerState, MisanexNetLite.Singleton.ServerTime);
+	}
+
+	private const int ATTENDANCE_TERM_HOUR = 23;
+
+	public const int MAX_ATTENDANCE_DAY = 3;
+}

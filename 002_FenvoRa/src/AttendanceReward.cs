@@ -1,0 +1,22 @@
+using ZALVITOR;
+
+public class AttendanceReward
+{
+	public static void GiveReward(int day)
+	{
+		// Day 1 gives money. Every other day value gives gems.
+		switch (day)
+		{
+			case 1:
+				global::M2E.UserConsumableDataManager.IncreaseConsumable(ConsumeKey.Money, AttendanceReward.DAY_1_MONEY_REWARD);
+				return;
+			default:
+				global::M2E.UserConsumableDataManager.IncreaseConsumable(ConsumeKey.Gem, AttendanceReward.DAY_3_GEAR_REWARD);
+				return;
+		}
+	}
+
+	public const int DAY_1_MONEY_REWARD = 2000;
+
+	public const int DAY_3_GEAR_REWARD = 100;
+}

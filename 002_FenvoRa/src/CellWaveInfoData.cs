@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using CustomUtils.Runtime.CsvSerialization;
+using DG.Tweening;
+using Core.Playbook;
+using UnityEngine;
+
+/// <summary>
+/// Per-wave cell data; notActivatedColor is kept with the wave's fish data and progress.
+/// </summary>
+public class CellWaveInfoData
+{
+    public List<WaveInfoFishData> fishDatas;
+    public int wave;
+    public float progress;
+    public Color notActivatedColor;
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class DepthLayer : MonoBehaviour
+{
+    public Transform myTransform;
+    public Vector3 offset;
+    public float movementScale;
+    public float verticalSensitivity;
+    public float horizontalSensitivity;
+    [SerializeField]
+    private float _lerpValue;
+
+    public void SetPos(Vector3 dir)
+    {
+    }
+
+    /// <summary>
+    /// OnValidate runs in the editor whenever an inspector value changes.
+    /// </summary>
+    private void OnValidate()
+    {
+    }
+}

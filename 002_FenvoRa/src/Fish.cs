@@ -1,0 +1,145 @@
+using UnityEngine;
+using System.Collections.Generic;
+using DG.Tweening;
+using System.Collections;
+using System;
+
+public class Fish : CatchableObject
+{
+	[Serializable]
+	public struct Info
+	{
+		public int id;
+		public E.FishType type;
+		public string filename;
+		public int name;
+		public int desc;
+		public E.FishSize fish_size;
+		public float length;
+		public float speed_max;
+		public float speed_min;
+		public float speed_rotate;
+		public float size_width;
+		public float size_height;
+		public float weight;
+		public float action_delay;
+		public float life_time;
+		public float hardnees;
+		public float price;
+		public bool isNew;
+
+		private static Dictionary<int, Info> _dict;
+
+		/// <summary>
+		/// The getter returns null even though SetDict and the _dict field exist, so callers must
+		/// handle a null table.
+		/// </summary>
+		public static Dictionary<int, Info> Dict { get { return null; } }
+		/// <summary>
+		/// The body ignores every argument, so a value built this way keeps all fields at their
+		/// defaults.
+		/// </summary>
+		public Info(int _id, E.FishType _type, string _filename, int _name, int _desc, E.FishSize _fish_size, float _length, float _speed_max, float _speed_min, float _speed_rotate, float _size_width, float _size_height, float _weight, float _action_delay, float _life_time, float _hardness, float _price) : this() { }
+
+		public static void SetDict(Dictionary<int, Info> d) { }
+		static Info() { }
+	}
+
+	public Info info;
+	private float _speed;
+	public Animator myAnimator;
+	private Vector2 targetPos;
+	private Vector2 returnPos;
+	private float currentLifeTime;
+	private float curActionDelay;
+	private bool _bTargeting;
+	public bool bStun;
+	private bool bReturn;
+
+	private float frenzyTime;
+	private float frenzyActionDelay;
+	private bool isKing;
+
+	private E.FishState _state;
+	public bool isCarnivorous;
+	private int eatCount;
+	private Action<Fish> _onCatched;
+	private static int FISH_OBSTACLE_INDEX;
+	private float specialActionTiming;
+	private Fish targetFish;
+	private Coroutine fishAction;
+	private Coroutine startMove;
+	private Coroutine stopMove;
+	private Coroutine stun;
+	private float icehp;
+	private float iceRotSpeed;
+	private float iceTime;
+	public bool bIce;
+	public Transform iceTf;
+	public GameObject blingEffectObj;
+	public Transform lightTf;
+	/// <summary>
+	/// The getter always yields zero and the setter discards its value, so _speed is never read or
+	/// written through it.
+	/// </summary>
+	float speed { get { return default(float); } set { } }
+	bool bTargeting { get { return default(bool); } set { } }
+	/// <summary>
+	/// The getter always yields the enum default, so assigning a state here has no effect.
+	/// </summary>
+	public E.FishState state { get { return default(E.FishState); } set { } }
+
+	/// <summary>
+	/// Defaults when omitted: weight 0, action delay 1, price 5, hardness 50.
+	/// </summary>
+	public void Init(int _id, int _name, string _filename, E.FishSize _size, float _length, float _speedMax, float _speedMin, float _speedRotate, float _size_width, float _size_height, float _life_time, float _sizeWeight = 0f, float _actionDelay = 1f, float _price = 5f, float _fishHardness = 50f) { }
+
+	public Fish SetOnCatched(Action<Fish> onCatched) { return null; }
+	private void SetSprite() { }
+	/// <summary>
+	/// Always returns false, so no power value succeeds.
+	/// </summary>
+	public override bool TryCatchWithPower(float power) { return false; }
+	/// <summary>
+	/// Always returns false.
+	/// </summary>
+	public override bool Catch() { return false; }
+	public override void Release() { }
+
+	public void ReTarget() { }
+	public void ReturnFish() { }
+	public void SetTargetPos(Vector3 targetPos) { }
+	/// <summary>
+	/// Static, so it relies on no per-fish state.
+	/// </summary>
+	private static Vector2 GetRandomTargetPos() { return default(Vector2); }
+	public void Move() { }
+	public void Rotate(Vector2 targetDir) { }
+	public void FishAction() { }
+	private IEnumerator CoFishAction() { return null; }
+	private IEnumerator CoSpecialFishAction() { return null; }
+	public void StartMove() { }
+	private IEnumerator CoStartMove() { return null; }
+	public void StopMove() { }
+	private IEnumerator CoStopMove() { return null; }
+	/// <summary>
+	/// Defaults to a stun time of 1 when called with no argument.
+	/// </summary>
+	public void Stun(float time = 1) { }
+	private IEnumerator CoStun(float time) { return null; }
+	public void GrowSize() { }
+	public void Targeting(Vector3 pos, bool targeting = true) { }
+
+	public void SetExpression(E.FishExpression type) { }
+
+	public void Frozen() { }
+	public void FrozenBreak() { }
+
+	/// <summary>
+	/// Unity calls this in the editor when inspector values change or the script reloads.
+	/// </summary>
+	private void OnValidate() { }
+
+	static Fish() { }
+
+}

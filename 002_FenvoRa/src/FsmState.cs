@@ -1,0 +1,9 @@
+/// <summary>
+/// One state of a machine driving T; every hook receives the target.
+/// </summary>
+public abstract class FsmState<T>
+{
+    public abstract void OnStart(T target);
+    public abstract void OnUpdate(T target);
+    public abstract void OnEnd(T target);
+}

@@ -1,0 +1,41 @@
+using DG.Tweening;
+using Newtonsoft.Json;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LeviathanBody : LeviathanPart
+{
+    #region Serialize
+
+    [SerializeField] private Transform[] _finTransforms;
+    [SerializeField] private LeviathanBodyDestoryEffect _destoryEffect;
+
+    #endregion
+    
+    private float _hp;
+    
+    /// <summary>
+    /// Read-only access to the serialized effect. The backing field keeps its serialized name so
+    /// scene and prefab references stay bound.
+    /// </summary>
+    public LeviathanBodyDestoryEffect DestroyEffect
+    {
+        get => _destoryEffect;
+    }
+
+    public void Init(float hp)
+    {
+    }
+    
+    /// <summary>
+    /// Passes the hit, including the fromHead flag, unchanged to the shared part logic.
+    /// </summary>
+    public override void Hit(float power, Vector3 hitPosition, bool fromHead = false)
+    {
+        base.Hit(power, hitPosition, fromHead);
+    }
+
+    protected override void Dead()
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using CollectionEvent;
+using DG.Tweening;
+using StringEvent;
+using UnityEngine;
+
+/// <summary>
+/// Spawns the minion fish for the boss fight. MakeElectricEel takes how many to spawn.
+/// </summary>
+public class LeviathanFishFactory : MonoBehaviour
+{
+    public void MakeElectricEel(int count)
+    {
+    }
+}

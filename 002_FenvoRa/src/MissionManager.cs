@@ -1,0 +1,70 @@
+using UnityEngine;
+using System;
+
+public class MissionManager : MonoBehaviour
+{
+    private static MissionManager _instance;
+    public static MissionManager instance
+    {
+        get
+        {
+            return null;
+        }
+    }
+    
+    /// <summary>
+    /// DateTime.MinValue is earlier than any real time, so it can never equal an actual mission
+    /// time.
+    /// </summary>
+    public DateTime missionTime = DateTime.MinValue;
+
+    public int targetFish;
+    public Fish.Info targetFishInfo;
+    public int targetCount, currentCount;
+    public int acceptDay;
+
+    public E.ResourceType rewardType;
+    public int rewardAmount;
+    /// <summary>
+    /// With MIN_REWARD_GEAR, this gives a gear reward range of 5 to 300.
+    /// </summary>
+    private const int MAX_REWARD_GEAR = 300;
+    private const int MIN_REWARD_GEAR = 5;
+
+    /// <summary>
+    /// Unity runs Awake before Start, so anything set here is ready for Start and other objects.
+    /// </summary>
+    void Awake(){
+    }
+
+    void Start()
+    {
+    }
+    
+    public void LoadMission(){
+    }
+
+    /// <summary>
+    /// A call without count records one catch.
+    /// </summary>
+    public bool CollectData(int id, int count = 1){
+        return default(bool);
+    }
+
+    public void SetMissionInfo(){
+    }
+
+    public void MissionAccept(){
+    }
+
+    public void MissionComplete(){
+    }
+
+    public E.MissionState GetMissionState(){
+        return default(E.MissionState);
+    }
+
+    public bool IsTargetFish(int id){
+        return default(bool);
+    }
+}

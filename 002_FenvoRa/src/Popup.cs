@@ -1,0 +1,170 @@
+using System;
+using System.Collections;
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Popup : MonoBehaviour
+{
+	public RectTransform popupRectTransform;	// 전체 팝업 하나의 렉트
+
+	public RectTransform backgroundRT;
+	public RectTransform descContainerRT;
+	public VerticalLayoutGroup vlg;
+	public ContentSizeFitter csf;
+
+	[SerializeField]
+	private ContentSizeFitter _textContentSizeFitter;
+
+	public Text titleText;
+	public Text descText;
+	public Text buttonText_ok;
+	public Text buttonText_no;
+	public GameObject buttonObject_ok;
+	public GameObject buttonObject_no;
+	public GameObject itemObject_coin;
+	public GameObject itemObject_gear;
+	public GameObject resourceGroupObject;
+
+	public Image buttonImage_ok;
+	public Image buttonImage_no;
+
+	private Action callback_ok;
+	private Action callback_no;
+
+	public Image blackScreen;
+
+	public bool isLive;
+
+	private Coroutine showPopup;
+
+	public static void Show(string title, string desc, string buttonOk, Action okCallback = null, bool showCoin = false, bool showGear = false, bool showButtonNo = false, string buttonNo = "", Action noCallback = null)
+	{
+		// The instance comes from the popup manager under the popup_attendance_opt key, and
+		// HidePopupTerms looks that same key up by name, so changing one means changing the other.
+		var popup = GameManager.Instance.popupManager.Show<Popup>(PopupManager.Popup.popup_attendance_opt);
+		popup.ShowPopup(title, desc, buttonOk, okCallback, showCoin, showGear, showButtonNo, buttonNo, noCallback);
+	}
+
+	public void ShowPopup(string title, string desc, string buttonOk, Action okCallback = null, bool showCoin = false, bool showGear = false, bool showButtonNo = false, string buttonNo = "", Action noCallback = null)
+	{
+		titleText.text = title;
+		descText.text = desc;
+		buttonText_ok.text = buttonOk;
+
+		buttonText_no.text = buttonNo;
+
+		buttonObject_no.SetActive(showButtonNo);
+
+		callback_ok = okCallback;
+		callback_no = noCallback;
+
+		itemObject_coin.SetActive(showCoin);
+		itemObject_gear.SetActive(showGear);
+
+		resourceGroupObject.SetActive(showCoin || showGear);
+
+		SetPopupSize();
+
+		// Stopping a running show or hide coroutine first makes a second call restart the
+		// animation instead of overlapping it.
+		if( showPopup != null )
+			StopCoroutine(showPopup);
+		showPopup = StartCoroutine(CoShowPopup());
+	}
+
+	public void HidePopup()
+	{
+		if( showPopup != null )
+			StopCoroutine(showPopup);
+		showPopup = StartCoroutine(CoHidePopup());
+	}
+
+	private IEnumerator CoShowPopup()
+	{
+		popupRectTransform.anchoredPosition = new Vector2(0, 0);
+
+		blackScreen.color = new Color(0, 0, 0, 0);
+		blackScreen.gameObject.SetActive(true);
+
+		// Scale starts at zero so the 0.3 s tween grows the popup from nothing. The dimmer fades
+		// to 0.9 alpha over a shorter 0.2 s.
+		popupRectTransform.transform.localScale = new Vector3(0f, 0f, 0f);
+		popupRectTransform.DOScale(new Vector3(1f, 1f, 1f), 0.3f);
+
+		blackScreen.DOColor(new Color(0, 0, 0, 0.9f), 0.2f);
+
+		isLive = true;
+
+		yield return null;
+	}
+
+	private void SetPopupSize()
+	{
+		// Text wider than the fitter's rect minus a 50-unit margin, or text with a line break, is
+		// laid out top-left. Short single lines stay centered. For example, 380 wide text in a 400
+		// wide rect becomes 430 > 400 and goes top-left.
+		if( _textContentSizeFitter != null )
+			descText.alignment = descText.preferredWidth + 50f > _textContentSizeFitter.GetComponent<RectTransform>().rect.width || descText.text.Contains("\n") ? TextAnchor.UpperLeft : TextAnchor.MiddleCenter;
+	}
+
+	private IEnumerator CoHidePopup()
+	{
+		popupRectTransform.transform.localScale = new Vector3(1f, 1f, 1f);
+		popupRectTransform.DOScale(0f, 0.25f);
+
+		blackScreen.color = new Color(0, 0, 0, 0.9f);
+		blackScreen.DOColor(new Color(0, 0, 0, 0), 0.3f).OnComplete(()=>{ blackScreen.gameObject.SetActive(false); });
+
+		// The wait matches the 0.25 s scale-out. The popup is destroyed before the 0.3 s dimmer
+		// fade ends, so the OnComplete that deactivates the black screen may not get to run.
+		yield return new WaitForSeconds(0.25f);
+
+		isLive = false;
+		SendMessage("Popup_Close");
+		DOTween.Kill(popupRectTransform.transform);
+		Destroy( gameObject );
+	}
+
+	public void OnClick_OK()
+	{
+		SoundManager.instance.Play( (int)SoundManager.SoundList.button_sound );
+
+		// The callback runs before the hide starts, so a callback that opens another popup does so
+		// while this one is still animating out.
+		if( callback_ok != null )
+			callback_ok();
+
+		HidePopup();
+	}
+
+	public void OnClick_NO()
+	{
+		SoundManager.instance.Play( (int)SoundManager.SoundList.button_sound );
+
+		if( callback_no != null )
+			callback_no();
+
+		HidePopup();
+	}
+
+	public static void ShowPopupTerms()
+	{
+		Popup.Show(StringTable.Get(40068), StringTable.Get(40069), StringTable.Get(40072), () => GameManager.Instance.ActionQuit(), false, false, true, StringTable.Get(40006), () => Application.OpenURL("https://studio.example/privacy_policy.html"));
+	}
+
+	public static void HidePopupTerms()
+	{
+		// The search matches by GameObject name, which has to equal the enum name for the lookup
+		// to succeed.
+		var popup = GameManager.Instance.popupManager.popupList.Find(x => x.name == PopupManager.Popup.popup_attendance_opt.ToString() );
+		if( popup )
+		{
+			if( popup.GetComponent<Popup>() != null )
+			{
+				popup.GetComponent<Popup>().HidePopup();
+			}
+		}
+	}
+
+}

@@ -1,0 +1,48 @@
+using System.ComponentModel;
+using UnityEngine;
+using UnityEngine.Scripting;
+
+/// <summary>
+/// Preserve keeps IL2CPP code stripping from removing this class.
+/// </summary>
+[Preserve]
+public class SROptions : INotifyPropertyChanged
+{
+    private static SROptions _current;
+
+    event PropertyChangedEventHandler INotifyPropertyChanged.PropertyChanged
+    {
+        add
+        {
+        }
+        remove
+        {
+        }
+    }
+
+    /// <summary>
+    /// DisplayName sets the label shown for this option.
+    /// </summary>
+    [DisplayName("Show Mediation Debugger")]
+    public void ShowMediationDebugger()
+    {
+    }
+
+    public static SROptions Current => null;
+
+    /// <summary>
+    /// Runs once automatically after the first scene finishes loading.
+    /// </summary>
+    [RuntimeInitializeOnLoadMethod(RuntimeInitializeLoadType.AfterSceneLoad)]
+    public static void OnStartup()
+    {
+    }
+
+    public event SROptionsPropertyChanged PropertyChanged;
+
+    public void OnPropertyChanged(string propertyName)
+    {
+    }
+
+    private event PropertyChangedEventHandler InterfacePropertyChangedEventHandler;
+}

@@ -1,0 +1,48 @@
+using DG.Tweening;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Boat visual; Init ignores shipId and only starts the flag animation.
+/// </summary>
+public class ShipObject : MonoBehaviour
+{
+	public Transform myTransfom;
+	public Animator shipAnimator;
+	public SpriteRenderer shipSpriteRenderer;
+	public SpriteRenderer shipFlagSpriteRenderer;
+	public SpriteRenderer watersplashSpriteRenderer;
+	public Transform shipTransform;
+	public Transform shipFlagTransform;
+	public Transform landingPivot;
+
+	public void Init(int shipId = -1)
+	{
+		/// 선박 플래그 애니메이션
+		StartCoroutine(CoShipFlagAnimation(AssetBundleManager.GetCostumeLarge("Stage", "i_boat_flag.PNG"), AssetBundleManager.GetCostumeLarge("Stage", "i_boat_flag2.PNG")));
+	}
+
+	private IEnumerator CoShipFlagAnimation(Sprite sprite1, Sprite sprite2)
+	{
+		// Swaps the flag sprite every 0.5 s in an endless loop; the tween is not linked to this
+		// object and keeps running until it is killed elsewhere.
+		DOTween.Sequence().AppendInterval(0.5f).AppendCallback(delegate
+		{
+			shipFlagSpriteRenderer.sprite = sprite2;
+		})
+		.AppendInterval(0.5f)
+		.AppendCallback(delegate
+		{
+			shipFlagSpriteRenderer.sprite = sprite1;
+		})
+		.SetLoops(-1)
+		.Play();
+		yield break;
+	}
+
+	private void OnValidate()
+	{
+		this.myTransfom = base.transform;
+	}
+}

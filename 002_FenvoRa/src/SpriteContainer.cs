@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class SpriteContainer : MonoBehaviour
+{
+    [SerializeField] private List<Sprite> _sprites;
+
+    private Dictionary<string, Sprite> _spriteDictionary;
+
+    private void Awake()
+    {
+        _spriteDictionary = new Dictionary<string, Sprite>();
+        // Add throws if two sprites share a name.
+        foreach (Sprite _sprite in _sprites)
+            _spriteDictionary.Add(_sprite.name, _sprite);
+    }
+
+    public Sprite GetSprite(string name)
+    {
+        // Unknown names get the first listed sprite, so the list must not be empty.
+        if (_spriteDictionary.ContainsKey(name))
+            return _spriteDictionary[name];
+        else
+            return _sprites[0];
+    }
+}

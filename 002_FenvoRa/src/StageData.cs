@@ -1,0 +1,85 @@
+using System.Collections.Generic;
+using UnityEngine;
+using ZALVITOR;
+
+/// <summary>
+/// Stage rows keyed by id; normal-sea ids map to a deep-sea twin at id + 100.
+/// </summary>
+public class StageData
+{
+	public static Dictionary<int, StageData> Dictionary;
+	public static List<StageData> List;
+
+	public static Dictionary<int, int> NormalSeaToDeepSeaDictionary;
+	public static Dictionary<int, int> DeepSeaToNormalSeaDictionary;
+
+	/// <summary>
+	/// Empties the collections but keeps the instances, so AddData can refill them.
+	/// </summary>
+	public static void ClearData()
+	{
+		if (Dictionary != null)
+		{
+			Dictionary.Clear();
+		}
+		if (List != null)
+		{
+			List.Clear();
+		}
+		if (NormalSeaToDeepSeaDictionary != null)
+		{
+			NormalSeaToDeepSeaDictionary.Clear();
+		}
+		if (DeepSeaToNormalSeaDictionary != null)
+		{
+			DeepSeaToNormalSeaDictionary.Clear();
+		}
+	}
+
+	public static void AddData(StageData newData)
+	{
+		if (Dictionary == null)
+		{
+			Dictionary = new Dictionary<int, StageData>();
+		}
+		if (List == null)
+		{
+			List = new List<StageData>();
+		}
+		if (NormalSeaToDeepSeaDictionary == null)
+		{
+			NormalSeaToDeepSeaDictionary = new Dictionary<int, int>();
+		}
+		if (DeepSeaToNormalSeaDictionary == null)
+		{
+			DeepSeaToNormalSeaDictionary = new Dictionary<int, int>();
+		}
+
+		// A duplicate id is ignored; the first row loaded wins in all four collections.
+		if (!Dictionary.ContainsKey(newData.id))
+		{
+			Dictionary.Add(newData.id, newData);
+			List.Add(newData);
+
+			// Only normal stages add a pair, e.g. 1005 maps to 1105 and back. Deep-sea rows add no
+			// entry.
+			if (!newData.deepSea)
+			{
+				NormalSeaToDeepSeaDictionary.Add(newData.id, newData.id + 100);
+				DeepSeaToNormalSeaDictionary.Add(newData.id + 100, newData.id);
+			}
+		}
+	}
+
+	public int id;
+	public int stageGroupId;
+	public float consumeAir;
+	public float hardnessWeight;
+	public int waveId;
+	public int titleKey;
+	public int descKey;
+	public bool deepSea;
+	public string thumbnail;
+	public string islandSprite;
+	public Dictionary<int, List<float>> waves;
+}

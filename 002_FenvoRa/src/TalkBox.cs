@@ -1,0 +1,74 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+using UtilsLib;
+
+public class TalkBox : MonoBehaviour {
+    public HudObject    hud;
+    public Image        iconImage;
+    public Text         text;
+    public Animator		myAnimator;
+
+	private Coroutine _show;
+
+	public void Show(float time = -1f) {
+		if (_show != null) {
+			StopCoroutine(_show);
+		}
+
+		_show = StartCoroutine(CoShow(time));
+	}
+
+	/// <summary>
+	/// A negative time falls back to 3 seconds divided by the speed setting.
+	/// </summary>
+	IEnumerator CoShow(float time) {
+		myAnimator.SetBool("show", true);
+
+		// 대기 시간을 정해주지 않으면 기본 설정 시간(배속에 따라 조절 가능)동안 출력하고 사라짐.
+		if (time < 0) time = 3f / SettingManager.instance.Speed;
+
+		yield return StartCoroutine(Utils.CoTimeUpdate(time));
+
+		Hide();
+	}
+
+	/// <summary>
+	/// Stops every coroutine on this component, including a running CoShow, so the bubble never
+	/// hides twice.
+	/// </summary>
+	public void Hide() {
+		StopAllCoroutines();
+		StartCoroutine(CoHide());
+	}
+
+	IEnumerator CoHide() {
+		myAnimator.SetBool("show", false);
+
+		// 숨길 때는 스스로 hudObject를 찾아서 set false해준다.
+		if (hud == null) {
+			hud = transform.GetComponentInParent<HudObject>();
+		}
+
+		// Hides the whole HUD object, not just this box, so the parent must hold a HudObject when
+		// none is assigned.
+		hud.gameObject.SetActive(false);
+
+		_show = null;
+
+		yield break;
+	}
+
+
+
+
+	void OnValidate() {
+		if (iconImage == null) iconImage = gameObject.GetComponent<Image>();
+		// Assumes the label is the third child; fewer than three children throws in the editor.
+		if (text == null) text = transform.GetChild(2).GetComponent<Text>();
+	}
+
+
+
+}

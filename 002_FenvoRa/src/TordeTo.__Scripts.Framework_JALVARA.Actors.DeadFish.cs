@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// Fish body under 2D physics, with its capsule collider, rigidbody and sprite assigned as fields.
+/// </summary>
+public class DeadFish : MonoBehaviour
+{
+	public void SetFish(Fish.Info info)
+	{
+	}
+
+	public void SetToNoGravity()
+	{
+	}
+
+	private void OnCollisionEnter2D(Collision2D other)
+	{
+	}
+
+	private void OnValidate()
+	{
+	}
+
+	public Transform myTransform;
+
+	public CapsuleCollider2D myCollider;
+
+	public SpriteRenderer spriteRenderer;
+
+	public Rigidbody2D myRigidbody;
+
+	private bool isDrop;
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class DimmableButton : MonoBehaviour
+{
+	public void SetActiveButton(bool value)
+	{
+	}
+
+	/// <summary>
+	/// Virtual, so a subclass can also swap sprites when the active state changes.
+	/// </summary>
+	protected virtual void SetSprites(bool value)
+	{
+	}
+
+	internal void AddListener(UnityEngine.Events.UnityAction action)
+	{
+	}
+
+	[SerializeField]
+	private Button _button;
+
+	[SerializeField]
+	private ActionButton _buttonAnimator;
+
+	[SerializeField]
+	private Image _buttonImage;
+
+	/// <summary>
+	/// The two tints for the button image: active and dimmed.
+	/// </summary>
+	[SerializeField]
+	private Color _activeColor;
+
+	[SerializeField]
+	private Color _dimColor;
+}

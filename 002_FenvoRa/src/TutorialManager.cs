@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class TutorialManager : MonoBehaviour
+{
+    private static TutorialManager _instance;
+
+    public static TutorialManager instance
+
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                var gameManager = GameManager.instance;
+
+                var go = new GameObject(nameof(TutorialManager));
+                go.transform.SetParent(gameManager.transform);
+                _instance = go.AddComponent<TutorialManager>();
+            }
+            return _instance;
+        }
+    }
+
+    public E.TutorialState state;
+    public int tutorialStep;
+    public Dictionary<E.TutorialState, bool> tutorialStateDic;
+
+    public static bool isActive
+    {
+        get
+        {
+#if NO_TUTORIAL
+			return false;
+#else
+            return !instance.CheckTutorialClear(E.TutorialState.Tuto_Fish);
+#endif
+        }
+    }
+
+    public bool CheckTutorialClear(E.TutorialState tuto)
+    {
+        return tutorialStateDic[tuto];
+    }
+
+    public void SetTutotialClear(E.TutorialState tuto)
+    {
+        tutorialStateDic[tuto] = true;
+    }
+
+    public void GetTutorialState()
+    {
+        tutorialStep = DataManager.instance.userData.tutorialStep;
+    }
+
+    public void SaveTutorialState()
+    {
+        DataManager.instance.userData.tutorialStep = tutorialStep;
+    }
+
+    void Awake()
+    {
+        _instance = this;
+    }
+
+}

@@ -1,0 +1,12 @@
+using System;
+
+[Serializable]
+public class UserAquariumBgData
+{
+    /// <summary>
+    /// Unity's built-in serializer skips Guid, so id persists only through another serializer.
+    /// </summary>
+    public Guid id;
+    public int bgID;
+    public int tankID;
+}

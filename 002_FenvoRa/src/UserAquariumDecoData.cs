@@ -1,0 +1,31 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class UserAquariumDecoData
+{
+    public Guid id;
+
+    public int decoID;
+
+    public int tankID;
+
+    public DecoVector3 position;
+
+    public DecoVector3 scale;
+
+    public bool onForward;
+
+    /// <summary>
+    /// This copies only the placement fields. The id is left unchanged, so the saved record keeps
+    /// its own key.
+    /// </summary>
+    internal void SetData(AquariumDecoData data)
+    {
+        decoID = data.id;
+        tankID = data.tankID;
+        position = data.position;
+        scale = data.scale;
+        onForward = data.onForward;
+    }
+}
