@@ -1,5 +1,4 @@
 using System;
-using ZALVITOR;
 using M2E;
 using UnityEngine;
 

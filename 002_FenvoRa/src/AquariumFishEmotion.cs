@@ -1,6 +1,5 @@
 using System;
 using DG.Tweening;
-using GameFramework;
 using UnityEngine;
 using UnityEngine.Serialization;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using CustomUtils.Runtime.CsvSerialization;
 
 /// <summary>
 /// Price, capacity and hourly EXP are stored per fish entry alongside the Fish.Info they belong to.

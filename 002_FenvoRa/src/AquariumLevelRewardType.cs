@@ -1,4 +1,3 @@
-using CustomUtils.Runtime.CsvSerialization;
 using Newtonsoft.Json;
 
 /// <summary>

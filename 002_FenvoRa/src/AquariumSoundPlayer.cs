@@ -1,5 +1,4 @@
 using System.Collections;
-using Better;
 using UnityEngine;
 
 /// <summary>

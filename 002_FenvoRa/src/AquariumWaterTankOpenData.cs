@@ -1,4 +1,3 @@
-using CustomUtils.Runtime.CsvSerialization;
 
 /// <summary>
 /// Maps a tank to the level that unlocks it.

@@ -1,7 +1,5 @@
 using System;
 
-using E2I;
-using ZALVITOR;
 using M2E;
 
 public static class AttendanceChecker

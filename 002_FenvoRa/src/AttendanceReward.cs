@@ -1,4 +1,3 @@
-using ZALVITOR;
 
 public class AttendanceReward
 {

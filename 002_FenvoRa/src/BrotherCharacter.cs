@@ -1,8 +1,7 @@
 using System;
 using System.Collections;
-using ZALVITOR;
 using DG.Tweening;
-using E;
+using static E;
 using M2E;
 using UnityEngine;
 

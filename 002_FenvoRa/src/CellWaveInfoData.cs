@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using CustomUtils.Runtime.CsvSerialization;
 using DG.Tweening;
-using Core.Playbook;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using CustomUtils.Runtime.CsvSerialization;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DW.Prefs;
 using MyBox;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using E;
+using static E;
 
 /// <summary>
 /// Wanders out to a random target and back, attacks on a timer, can be stunned, and speeds up once

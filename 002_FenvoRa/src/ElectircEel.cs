@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using E;
+using static E;
 
 /// <summary>
 /// Glides toward a target position while active and, while inactive, follows a watched transform.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using AppsFlyerSDK;
-using HK.Framework.EventSystem;
 using LitJson;
 using UnityEngine;
 

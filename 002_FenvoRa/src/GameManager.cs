@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Collections;
-using LayerIndex;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.Rendering;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Fish;
+using static Fish;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;

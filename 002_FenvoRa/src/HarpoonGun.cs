@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
-using AssetWrapper;
 
 public abstract class HarpoonGun : MonoBehaviour
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using E;
+using static E;
 using DG.Tweening;
 
 #if AAA_UCOE

@@ -1,4 +1,4 @@
-using E;
+using static E;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,4 @@
-using CollectionEvent;
 using DG.Tweening;
-using StringEvent;
 using UnityEngine;
 
 /// <summary>

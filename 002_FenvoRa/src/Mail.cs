@@ -1,4 +1,4 @@
-using E;
+using static E;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using E;
+using static E;
 
 public class Octopus : CatchableObject
 {

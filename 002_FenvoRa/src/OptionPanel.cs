@@ -7,7 +7,7 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
-using E;
+using static E;
 
 /// <summary>
 /// Options panel that handles language choice, sound volume, rankings, account linking, restore,

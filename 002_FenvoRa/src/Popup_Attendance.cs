@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using DG.Tweening;
 using I2.Loc;
-using Landavik;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using System;
 using I2.Loc;
-using Landavik;
 using UnityEngine;
 
 public class Popup_FacebookToGameCenter : MonoBehaviour

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using DG.Tweening;
-using E;
+using static E;
 using UnityEngine;
 
 public class RocketHarpoonGun : HarpoonGun

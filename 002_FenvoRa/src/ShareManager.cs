@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.IO;
 using FenvoRa.SDK.Models;
 
-using Wav;
 
 public static class ShareManager
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ZALVITOR;
 
 /// <summary>
 /// Stage rows keyed by id; normal-sea ids map to a deep-sea twin at id + 100.

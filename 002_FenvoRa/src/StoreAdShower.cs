@@ -1,11 +1,8 @@
 using System;
 using Cysharp.Threading.Tasks;
 using MiniJSON;
-using QCommon;
 using QFramework;
-using QMasterData;
 using SRDebugger.Internal;
-using UI.StagePortal;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using DG.Tweening;
-using MaxSdkBase_FishingMogulTown;
 
 // 드래그로 사용하는 아이템 버튼류
 public class UIButton_HarpoonFire : MonoBehaviour, IPointerDownHandler, IPointerUpHandler

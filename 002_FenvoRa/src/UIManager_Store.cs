@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
-using E;
+using static E;
 using UnityEngine;
 using UnityEngine.UI;
 using I.Restart;

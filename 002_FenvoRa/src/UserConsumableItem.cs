@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using E;
+using static E;
 using UnityEngine;
 
 public static class UserConsumableItem

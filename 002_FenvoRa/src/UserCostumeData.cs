@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using E;
+using static E;
 
 /// <summary>
 /// The player's owned state per costume type, with a static lookup filled by AddData.

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using QCommon.Base;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

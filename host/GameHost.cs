@@ -1,0 +1,96 @@
+// Drives the game the way the engine would: runtime-init methods, the first scene, frames and the host's steps.
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.StandIn;
+
+namespace FenvoRa.Host
+{
+    public class GameHost
+    {
+        public static readonly Assembly Game = typeof(E).Assembly;
+
+        public void Start(string dataPath)
+        {
+            Engine.Reset(dataPath);
+            SceneTable.Register();
+            // As the engine does: BeforeSceneLoad methods, the first scene (Awake/OnEnable), then the
+            // AfterSceneLoad ones (Unity's default) before the first frame's Start.
+            RuntimeInit(RuntimeInitializeLoadType.BeforeSceneLoad);
+            SceneManager.LoadScene("Title");
+            RuntimeInit(RuntimeInitializeLoadType.AfterSceneLoad);
+        }
+
+        static void RuntimeInit(RuntimeInitializeLoadType when)
+        {
+            var methods = Game.GetTypes()
+                .SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                .Where(m => m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>()?.loadType == when);
+            foreach (MethodInfo method in methods)
+                Invoke(() => method.Invoke(null, null));
+        }
+
+        public void Run(string step)
+        {
+            int colon = step.IndexOf(':');
+            string verb = colon < 0 ? step : step.Substring(0, colon);
+            string arg = colon < 0 ? "" : step.Substring(colon + 1);
+            switch (verb)
+            {
+                case "frames": Engine.Frames(int.Parse(arg)); break;
+                case "scene": SceneManager.LoadScene(arg); Engine.Frame(); break;
+                case "call": Call(arg); Engine.Frame(); break;
+                case "tap": UnityEngine.StandIn.Pointer.Tap(Find(arg).gameObject); Engine.Frame(); break;
+                case "key":
+                    foreach (string key in arg.Split('+'))
+                        Engine.HoldKey((KeyCode)Enum.Parse(typeof(KeyCode), key));
+                    Engine.Frame();
+                    break;
+                default: throw new ArgumentException("unknown step: " + step);
+            }
+        }
+
+        public object Call(string spec)
+        {
+            string[] parts = spec.Split(new[] { ':' }, 2);
+            int dot = parts[0].LastIndexOf('.');
+            Type type = TypeOf(parts[0].Substring(0, dot));
+            string name = parts[0].Substring(dot + 1);
+            string[] args = parts.Length > 1 && parts[1].Length > 0 ? parts[1].Split(',') : new string[0];
+            MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance)
+                .First(m => m.Name == name && m.GetParameters().Length == args.Length);
+            object target = method.IsStatic ? null : Find(type.Name);
+            object[] values = method.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
+            return Invoke(() => method.Invoke(target, values));
+        }
+
+        public static Type TypeOf(string name)
+        {
+            return Game.GetTypes().FirstOrDefault(t => t.FullName == name || t.Name == name)
+                ?? throw new ArgumentException("no type " + name);
+        }
+
+        public static Component Find(string typeName)
+        {
+            var found = UnityEngine.Object.FindObjectOfType(TypeOf(typeName)) as Component;
+            if (found == null)
+                throw new InvalidOperationException("no " + typeName + " in the scene");
+            return found;
+        }
+
+        static object Convert(string text, Type type)
+        {
+            if (type.IsEnum) return Enum.Parse(type, text);
+            return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+        }
+
+        static object Invoke(Func<object> call)
+        {
+            try { return call(); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
+        }
+    }
+}

@@ -1,0 +1,24 @@
+// The scene table: each scene's root components (scene files are not written), as far as they are in the build.
+using System;
+using UnityEngine.StandIn;
+
+namespace FenvoRa.Host
+{
+    public static class SceneTable
+    {
+        public static void Register()
+        {
+            Engine.RegisterScene("Title", new Type[] { typeof(TitleScrollCloud) });
+            Engine.RegisterScene("Home", new Type[] { typeof(HomeCostumeButton), typeof(HomeLeviathan), typeof(HomeAquariumButton), typeof(HomeAdUi), typeof(HomeDebugPanel) });
+            Engine.RegisterScene("Store", new Type[0]);
+            Engine.RegisterScene("StageSelect", new Type[] { typeof(StageSelectAdButton), typeof(StageSelectNyantlantisButton) });
+            Engine.RegisterScene("Ingame", new Type[0]);
+            Engine.RegisterScene("Tutorial", new Type[0]);
+            Engine.RegisterScene("Guide", new Type[0]);
+            Engine.RegisterScene("Result", new Type[0]);
+            Engine.RegisterScene("Collection", new Type[0]);
+            Engine.RegisterScene("Aquarium", new Type[] { typeof(AquariumCamera) });
+            Engine.RegisterScene("Ending", new Type[0]);
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using FenvoRa.Host;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace FenvoRa.Tests
+{
+    // Starts the game through the host in a fresh data folder per test, and keeps the log lines.
+    public abstract class GameFixture : IDisposable
+    {
+        protected readonly GameHost Game = new GameHost();
+        protected readonly List<string> Log = new List<string>();
+        readonly string data = Path.Combine(Path.GetTempPath(), "fenvora-test-" + Guid.NewGuid().ToString("N"));
+
+        protected GameFixture()
+        {
+            Application.logMessageReceived += OnLog;
+            Game.Start(data);
+        }
+
+        void OnLog(string condition, string stackTrace, LogType type) { Log.Add(condition); }
+
+        public void Dispose()
+        {
+            Application.logMessageReceived -= OnLog;
+            try { Directory.Delete(data, true); } catch (IOException) { }
+        }
+    }
+}
