@@ -1,6 +1,9 @@
 // The scene table: each scene's root components (scene files are not written), as far as they are in the build.
 using System;
+using Object = UnityEngine.Object;
+using UnityEngine;
 using UnityEngine.StandIn;
+using UnityEngine.UI;
 
 namespace FenvoRa.Host
 {
@@ -8,7 +11,12 @@ namespace FenvoRa.Host
     {
         public static void Register()
         {
-            Engine.RegisterScene("Title", new Type[] { typeof(TitleScrollCloud) });
+            Engine.RegisterScene("Title", new Type[] { typeof(UIManager_Title), typeof(TitleScrollCloud) }, () =>
+            {
+                var title = Object.FindObjectOfType<UIManager_Title>();
+                title.continueButtonObject.AddComponent<Button>();
+                Object.FindObjectOfType<GdprCheckPopup>().gameObject.SetActive(false);
+            });
             Engine.RegisterScene("Home", new Type[] { typeof(HomeCostumeButton), typeof(HomeLeviathan), typeof(HomeAquariumButton), typeof(HomeAdUi), typeof(HomeDebugPanel) });
             Engine.RegisterScene("Store", new Type[0]);
             Engine.RegisterScene("StageSelect", new Type[] { typeof(StageSelectAdButton), typeof(StageSelectNyantlantisButton) });

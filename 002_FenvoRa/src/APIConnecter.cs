@@ -3,6 +3,7 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.Networking;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using UnityEngine.Purchasing;
 
 public partial class APIConnecter : Singleton<APIConnecter>
@@ -112,4 +113,251 @@ public partial class APIConnecter : Singleton<APIConnecter>
     {
         yield return null;
     }
+
+    private IEnumerator CoStartCheckVersionProcess(Action<bool> callback)
+    {
+        yield return null;
+
+        // Check sets versionExpire to 0 while this version is still served.
+        callback?.Invoke(LocalDataManager.Instance.LoginData.versionExpire == 0);
+    }
+
+    #region Server stand-in: what the server is sent is kept in a file on this device and given back
+
+    static readonly object serverSaveLock = new object();
+
+    static string ServerSavePath
+    {
+        get { return System.IO.Path.Combine(Application.persistentDataPath, "server-save.json"); }
+    }
+
+    // Date strings stay strings, so they come back exactly as they were sent.
+    static JObject ParseServerSave(string json)
+    {
+        return JsonConvert.DeserializeObject<JObject>(json, new JsonSerializerSettings { DateParseHandling = DateParseHandling.None });
+    }
+
+    static JToken ReadServerSave(string key)
+    {
+        lock (serverSaveLock)
+        {
+            if (!System.IO.File.Exists(ServerSavePath))
+                return null;
+            return ParseServerSave(System.IO.File.ReadAllText(ServerSavePath))[key];
+        }
+    }
+
+    static void WriteServerSave(string key, JToken value)
+    {
+        lock (serverSaveLock)
+        {
+            JObject save = System.IO.File.Exists(ServerSavePath) ? ParseServerSave(System.IO.File.ReadAllText(ServerSavePath)) : new JObject();
+            save[key] = value;
+            System.IO.File.WriteAllText(ServerSavePath, save.ToString());
+        }
+    }
+
+    /// <summary>
+    /// Gives back the last saved state. An account the server has no state for yet starts from the
+    /// save kept on the device, answered as UserDataNotFound.
+    /// </summary>
+    public void LoadServerData(ServerDataRequestBody body, Action<ServerState> callback)
+    {
+        JToken saved = ReadServerSave("data");
+        ServerState result;
+        if (saved != null)
+        {
+            result = saved.ToObject<ServerState>();
+            result.code = ServerState.Success.code;
+        }
+        else
+        {
+            SaveData local = DataManager.instance.saveData;
+            result = new ServerState
+            {
+                code = ServerState.UserDataNotFound.code,
+                day = local.day,
+                money = local.money,
+                airTankLevel = local.harpoonAirLevel,
+                harpoonLevelDic = new System.Collections.Generic.Dictionary<int, int>(),
+                currentStageName = ((Global.StageNameEnum)0).ToString(),
+                firstPlay = true
+            };
+        }
+        // Nothing is resent by this server; the collection timestamps come back as they were sent.
+        result.resendDataArray = new ResendData[0];
+        result.collectionTimestamps = result.collectionInfo_TimestampList;
+        Log("LoadServerData " + result);
+        callback?.Invoke(result);
+    }
+
+    public void SaveServerData(ServerSaveRequestBody body, E.SaveType type)
+    {
+        WriteServerSave("data", JToken.FromObject(body));
+        Log("SaveServerData " + type + " day " + body.day + " money " + body.money);
+    }
+
+    public void SaveFishingTime(FishingTimeSaveRequestBody body)
+    {
+        WriteServerSave("fishingTime", JToken.FromObject(body));
+    }
+
+    /// <summary>
+    /// Returns null when no fishing time was saved yet.
+    /// </summary>
+    public FishingTimeSaveRequestBody LoadFishingTime(FishingTimeLoadRequestBody body)
+    {
+        JToken saved = ReadServerSave("fishingTime");
+        return saved == null ? null : saved.ToObject<FishingTimeSaveRequestBody>();
+    }
+
+    /// <summary>
+    /// Hands the server's copy of the save table to DBManager.syncStr (hex of its Base64 text; empty
+    /// when the server has none).
+    /// </summary>
+    public static void SyncServerSave()
+    {
+        JToken saved = ReadServerSave("saveTable");
+        DBManager.syncStr = saved == null ? "" : (string)saved;
+        DBManager.IsDone = true;
+        Log("SyncServerSave " + DBManager.syncStr.Length);
+    }
+
+    /// <summary>
+    /// Keeps the local save table on the server, as hex of its Base64 text.
+    /// </summary>
+    public static void SaveServerSave()
+    {
+        string base64 = DBManager.GetJsonWithSaveTable();
+        WriteServerSave("saveTable", Convert.ToHexString(System.Text.Encoding.ASCII.GetBytes(base64)));
+        DBManager.IsDone = true;
+        Log("SaveServerSave " + base64.Length);
+    }
+
+    /// <summary>
+    /// After a sync: the saved fishing and time-out reward times.
+    /// </summary>
+    public static void GetRaderData()
+    {
+        DateTime lastFishing = Global.LoadFishingTime();
+        Log("GetRaderData last fishing " + lastFishing.ToString("o"));
+    }
+
+    /// <summary>
+    /// After a sync: the player's saved state (money, gear, harpoons...) back into Global.
+    /// </summary>
+    public static void GetItemSaveData()
+    {
+        Global.LoadServerData(delegate (ServerState result)
+        {
+            Log("GetItemSaveData " + result);
+        });
+    }
+
+    public static void Log(string message)
+    {
+        Debug.Log("[server] " + message);
+    }
+
+    #endregion
+
+    #region Account link (local accounts: the device's guest account and the platforms linked to it)
+
+    public static Action<ServerState> onLoginCompleted;
+
+    public static Action<ServerState> onConnectTargetDataChanged;
+
+    public static string guest_id
+    {
+        get { return LocalDataManager.Instance.LoginData.uid; }
+    }
+
+    public bool isConnect;
+
+    public ConnectData connectData;
+
+    /// <summary>
+    /// Another account that could be linked to this one; null while there is none.
+    /// </summary>
+    public ConnectData linkTargetData;
+
+    public LoginPlatformState LoginPlatformState(LoginPlatform platform)
+    {
+        return (global::LoginPlatformState)PlayerPrefs.GetInt(GetConnectPrefs(platform), (int)global::LoginPlatformState.NoLogin);
+    }
+
+    ConnectData MakeConnectData(LoginPlatform platform)
+    {
+        return new ConnectData
+        {
+            uid = guest_id,
+            guest_id = guest_id,
+            is_guest = platform == LoginPlatform.Guest || platform == LoginPlatform.None,
+            login_platform = platform,
+            dev_model = SystemInfo.deviceModel,
+            dev_name = SystemInfo.deviceName,
+            gear = Global.gear,
+            money = Global.money,
+            loginData = LocalDataManager.Instance.LoginData
+        };
+    }
+
+    /// <summary>
+    /// Signs in the platform chosen at start; a guest is signed in with the device's account.
+    /// </summary>
+    public void LoginAccountPlatform(Action<ServerState> callback)
+    {
+        Login(Global.loginPlatform, guest_id, delegate (ServerState result)
+        {
+            isConnect = result == ServerState.Success;
+            connectData = MakeConnectData(Global.loginPlatform);
+            connectData.local = MakeConnectData(Global.loginPlatform);
+            if (Global.loginPlatform != LoginPlatform.None && Global.loginPlatform != LoginPlatform.Guest)
+                PlayerPrefs.SetInt(GetConnectPrefs(Global.loginPlatform), (int)global::LoginPlatformState.Login);
+            callback?.Invoke(result);
+            onLoginCompleted?.Invoke(result);
+        });
+    }
+
+    public void Api_UserLinkGuestCheck(Action<ServerState> callback)
+    {
+        callback?.Invoke(linkTargetData != null ? ServerState.Success : ServerState.UserDataNotFound);
+    }
+
+    public void Api_CheckGuestLink(Action<ServerState, ConnectData> callback)
+    {
+        callback?.Invoke(linkTargetData != null ? ServerState.Success : ServerState.UserDataNotFound, linkTargetData);
+    }
+
+    /// <summary>
+    /// The accounts linked with the platform: this device's account once it is linked.
+    /// </summary>
+    public void Api_ConnectGetList(LoginPlatform platform, Action<ServerState, System.Collections.Generic.List<ConnectData>> callback)
+    {
+        var list = new System.Collections.Generic.List<ConnectData>();
+        if (LoginPlatformState(platform) == global::LoginPlatformState.Connect)
+            list.Add(MakeConnectData(platform));
+        callback?.Invoke(ServerState.Success, list);
+    }
+
+    public void LinkAccount(LoginPlatform platform, Action<ServerState, ConnectData> callback)
+    {
+        PlayerPrefs.SetInt(GetConnectPrefs(platform), (int)global::LoginPlatformState.Connect);
+        ConnectData data = MakeConnectData(platform);
+        data.connected_login_platform = platform;
+        data.local = MakeConnectData(platform);
+        connectData = data;
+        Connect(platform, guest_id, ConnectType.Normal, delegate (ServerState result, ConnectData connected)
+        {
+            data.connect = connected.connect;
+            callback?.Invoke(result, data);
+        });
+    }
+
+    public void SetBestStageToServer()
+    {
+        WriteServerSave("bestStage", PlayerPrefs.GetInt("advancedStage", 0));
+    }
+
+    #endregion
 }

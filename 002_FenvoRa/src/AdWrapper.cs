@@ -116,4 +116,12 @@ public class AdWrapper : MonoBehaviour, IAdShower
     {
         yield return null;
     }
+
+    /// <summary>
+    /// Gets the next ad loaded after an item use, so one is ready when it is asked for.
+    /// </summary>
+    public void UpdateAdmobInter()
+    {
+        LoadRewardedAd();
+    }
 }

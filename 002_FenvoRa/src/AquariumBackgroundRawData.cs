@@ -26,4 +26,11 @@ public class AquariumBackgroundRawData {
     public Color bg_color;
 
     public string circular_thumbnail;
+
+    public string assetName;
+
+    /// <summary>
+    /// Fish.HabitType value.
+    /// </summary>
+    public int habit;
 }

@@ -1,3 +1,4 @@
+[JalvoNor.SQLite.Table("AquaBoostTable")]
 public class AquariumBoostRawData {
     public int id;
 

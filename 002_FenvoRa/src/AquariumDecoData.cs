@@ -37,4 +37,6 @@ public class AquariumDecoData
     public Sprite mainSprite;
 
     public string touchSound;
+
+    public int tankID;
 }

@@ -64,4 +64,10 @@ public class AquariumDecoRawData
         /// aqua_decoation__touch_sound
         /// </summary>
         public string touch_sound;
+
+        public string assetName;
+
+        public int value;
+
+        public float offsetY;
 }

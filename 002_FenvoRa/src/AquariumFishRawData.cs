@@ -23,4 +23,32 @@ public class AquariumFishRawData
     /// fish_table_Sid
     /// </summary>
     public Fish.Info fishInfo;
+
+    public int id;
+
+    public string assetName;
+
+    /// <summary>
+    /// E.FishType value.
+    /// </summary>
+    public int fishType;
+
+    /// <summary>
+    /// Fish.HabitType value.
+    /// </summary>
+    public int habit;
+
+    public float minDist;
+
+    public float maxDist;
+
+    public int growthTerm;
+
+    public float saleCost;
+
+    public int value;
+
+    public float orbit;
+
+    public float offsetY;
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 
+[JalvoNor.SQLite.Table("AquaLevelTable")]
 public class AquariumLevelRawData
 {
 	public int level;

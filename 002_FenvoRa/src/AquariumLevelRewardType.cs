@@ -11,4 +11,6 @@ public enum AquariumLevelRewardType
     Deco, //장식물
     DecoCapacityUp,
     AddWatertank, 
+    DecoSpotBonus = DecoCapacityUp,
+    Aquarium = AddWatertank,
 }

@@ -80,7 +80,7 @@ public class AttendancePopupItem : MonoBehaviour
             IEnumerator DoStampingAnimation()
             {
                 stampAnimPlaying = true;
-                Sound.Play("StampOnTheCheckboard");
+                SoundManager.Play("StampOnTheCheckboard");
                 _itemTagText.color = _itemTagText.color.SetAlpha(0.0f);
                 yield return DOTween.Sequence()
                     .SetDelay(0.2f)

@@ -56,7 +56,7 @@ public class BirthYearScrollCell : MonoBehaviour, ISUIScrollItem {
     /// <summary>
     /// Only YearScrollCellData is accepted; any other data type throws.
     /// </summary>
-    void ISUIScrollItem.SetData(ISUIScrollData data) {
+    void ISUIScrollItem.DisplayItem(ISUIScrollData data) {
         if (data is YearScrollCellData cellData) {
             SetText(cellData.Year);
         }

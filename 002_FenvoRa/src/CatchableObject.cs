@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
+using DG.Tweening;
 
 /// <summary>
 /// Base for anything the rope can catch; catching zeroes gravity and velocity, turns the collider
@@ -141,5 +142,55 @@ public class CatchableObject : MonoBehaviour
         myCollider = GetComponent<Collider2D>();
         myRigidbody = GetComponent<Rigidbody2D>();
         spriteRenderer = GetComponent<SpriteRenderer>();
+    }
+
+    /// <summary>
+    /// Where the net or rope holds the object.
+    /// </summary>
+    public Transform jointPivot;
+
+    /// <summary>
+    /// Cleared while a net holds the object without having caught it yet.
+    /// </summary>
+    public bool catchable = true;
+
+    public Action OnCollectingAnimationComplete;
+
+    /// <summary>
+    /// Gold the object is worth when collected.
+    /// </summary>
+    public virtual float price => _score;
+
+    private bool _gatherCompleted;
+
+    /// <summary>
+    /// Catches the object and draws it to the net's gather point under the given container;
+    /// IsGatherCompleted turns true on arrival.
+    /// </summary>
+    public void GatherToCatchedObject(Transform gatherPoint, Transform container)
+    {
+        _gatherCompleted = false;
+        Catch();
+        myTransform.SetParent(container);
+        myTransform.DOMove(gatherPoint.position, 0.3f).OnComplete(() => _gatherCompleted = true);
+    }
+
+    public bool IsGatherCompleted()
+    {
+        return _gatherCompleted;
+    }
+
+    /// <summary>
+    /// Moves the object into the collector, then reports the collection and hands it back.
+    /// </summary>
+    public void Collect(Transform collector)
+    {
+        myTransform.SetParent(collector);
+        myTransform.DOLocalMove(Vector3.zero, 0.5f).OnComplete(() =>
+        {
+            OnCollectingAnimationComplete?.Invoke();
+            gameObject.SetActive(false);
+            Release();
+        });
     }
 }

@@ -1,6 +1,9 @@
+using System.Collections.Generic;
+using System.Linq;
+
 public class CollectionManager : UnityEngine.MonoBehaviour
 {
-    public struct CollectionInfo
+    public class CollectionInfo
     {
         public int id;
         /// <summary>
@@ -19,6 +22,21 @@ public class CollectionManager : UnityEngine.MonoBehaviour
         /// </summary>
         public float max_size;
         public bool isNew;
+        /// <summary>
+        /// The modifier indexes this collection entry uses, and when it was last changed.
+        /// </summary>
+        public List<int> usingIndexList;
+        public string timestamp;
+
+        public CollectionInfo()
+        {
+        }
+
+        public CollectionInfo(List<int> usingIndexList, string timestamp)
+        {
+            this.usingIndexList = usingIndexList;
+            this.timestamp = timestamp;
+        }
     }
 
     private static CollectionManager _instance;
@@ -26,7 +44,17 @@ public class CollectionManager : UnityEngine.MonoBehaviour
     {
         get
         {
-            return null;
+            if (_instance == null)
+            {
+                _instance = FindObjectOfType<CollectionManager>();
+                if (_instance == null)
+                {
+                    UnityEngine.GameObject obj = new UnityEngine.GameObject(nameof(CollectionManager));
+                    DontDestroyOnLoad(obj);
+                    _instance = obj.AddComponent<CollectionManager>();
+                }
+            }
+            return _instance;
         }
     }
 
@@ -59,5 +87,46 @@ public class CollectionManager : UnityEngine.MonoBehaviour
     internal bool DidGetReward(int stageId)
     {
         return false;
+    }
+
+    public static CollectionManager Instance { get { return instance; } }
+
+    /// <summary>
+    /// The modifier indexes used by any collection entry; recomputed from Global.collectionInfoDic.
+    /// </summary>
+    public HashSet<int> synergyModifiers = new HashSet<int>();
+
+    /// <summary>
+    /// The collection timestamps the server last reported.
+    /// </summary>
+    private List<string> serverTimestamps;
+
+    public void RefreshSynergy()
+    {
+        synergyModifiers.Clear();
+        foreach (CollectionInfo info in Global.collectionInfoDic.Values)
+        {
+            if (info != null && info.usingIndexList != null)
+                synergyModifiers.UnionWith(info.usingIndexList);
+        }
+    }
+
+    /// <summary>
+    /// The local collection is saved with the rest of the save tables.
+    /// </summary>
+    public void SaveCollection()
+    {
+        DBManager.SaveCollectionInfos();
+    }
+
+    /// <summary>
+    /// When the server's timestamps differ from the ones it sent before, the synergy is recomputed.
+    /// </summary>
+    public void CheckCollectionListChange(List<string> timestamps)
+    {
+        bool changed = serverTimestamps == null || timestamps == null ? serverTimestamps != timestamps : !serverTimestamps.SequenceEqual(timestamps);
+        serverTimestamps = timestamps;
+        if (changed)
+            RefreshSynergy();
     }
 }

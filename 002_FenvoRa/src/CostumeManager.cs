@@ -189,6 +189,7 @@ public class CostumeManager : MonoBehaviour
 	public Dictionary<E.CostumeType, CostumeManager.Info> costumeInfoDic = new Dictionary<E.CostumeType, CostumeManager.Info>();
 
 	[Serializable]
+	[SQLite.Table("CostumeInfoTable")]
 	public class Info
 	{
 		public string filename;
@@ -202,5 +203,18 @@ public class CostumeManager : MonoBehaviour
 		public int skill_desc_id;
 
 		public int price;
+
+		public int id;
+
+		/// <summary>
+		/// An Enable value.
+		/// </summary>
+		public int enabled;
+	}
+
+	public enum Enable
+	{
+		NONE,
+		ALWAYS
 	}
 }

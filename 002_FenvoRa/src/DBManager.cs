@@ -7,16 +7,19 @@ using static GameManager;
 using static Mail;
 using System.Collections;
 using System.Collections.Generic;
-using static Mission;
+using static MissionManager;
 using static HarpoonGun;
 using static Fish;
 using System.Security.Cryptography;
 using JalvoNor.SQLite;
+using FenvoRa.SDK;
 using TextType = E.TextType;
 using ResourceType = E.ResourceType;
 using CostumeType = E.CostumeType;
 using TutorialState = E.TutorialState;
 using IAPItem = E.IAPItem;
+using FishType = E.FishType;
+using Text = DataManager.Text;
 
 public static class DBManager
 {
@@ -250,6 +253,7 @@ public static class DBManager
                 s_Info.point = s_Info.list[s_Info.level].power;
                 s_Info.speed = s_Info.list[s_Info.level].speed;
                 s_Info.critical = s_Info.list[s_Info.level].critical;
+                DataManager.instance.dicHarpoonInfo[savedData.id] = s_Info;
             }
         }
     }
@@ -379,7 +383,7 @@ public static class DBManager
             // not filled during this call.
             if (costumeDB.Count() <= 0)
             {
-                foreach (KeyValuePair<int, Costume.Info> pair in DataManager.instance.dicCapCostumeInfo)
+                foreach (KeyValuePair<int, CostumeManager.Info> pair in DataManager.instance.dicCapCostumeInfo)
                 {
                     db.Table<UserCostumeData>().Insert(new UserCostumeData()
                     {
@@ -395,7 +399,7 @@ public static class DBManager
             }
             else
             {
-                foreach (KeyValuePair<int, Costume.Info> pair in DataManager.instance.dicCapCostumeInfo)
+                foreach (KeyValuePair<int, CostumeManager.Info> pair in DataManager.instance.dicCapCostumeInfo)
                 {
                     // Looks up this costume by both key and kind, because the same data key can
                     // exist under different kinds.
@@ -440,7 +444,7 @@ public static class DBManager
             costumeDB = db.Table<UserCostumeData>().Where<UserCostumeData>(x => x.costumeType == (int)CostumeType.SUIT);
             if (costumeDB.Count() <= 0)
             {
-                foreach (KeyValuePair<int, Costume.Info> pair in DataManager.instance.dicSuitCostumeInfo)
+                foreach (KeyValuePair<int, CostumeManager.Info> pair in DataManager.instance.dicSuitCostumeInfo)
                 {
                     db.Table<UserCostumeData>().Insert(new UserCostumeData()
                     {
@@ -456,7 +460,7 @@ public static class DBManager
             }
             else
             {
-                foreach (KeyValuePair<int, Costume.Info> pair in DataManager.instance.dicSuitCostumeInfo)
+                foreach (KeyValuePair<int, CostumeManager.Info> pair in DataManager.instance.dicSuitCostumeInfo)
                 {
                     costumeDB = db.Table<UserCostumeData>().Where<UserCostumeData>(x => x.dataKey == pair.Key && x.costumeType == (int)CostumeType.SUIT);
 
@@ -494,7 +498,7 @@ public static class DBManager
             costumeDB = db.Table<UserCostumeData>().Where<UserCostumeData>(x => x.costumeType == (int)CostumeType.FIN);
             if (costumeDB.Count() <= 0)
             {
-                foreach (KeyValuePair<int, Costume.Info> pair in DataManager.instance.dicFinCostumeInfo)
+                foreach (KeyValuePair<int, CostumeManager.Info> pair in DataManager.instance.dicFinCostumeInfo)
                 {
                     db.Table<UserCostumeData>().Insert(new UserCostumeData()
                     {
@@ -510,7 +514,7 @@ public static class DBManager
             }
             else
             {
-                foreach (KeyValuePair<int, Costume.Info> pair in DataManager.instance.dicFinCostumeInfo)
+                foreach (KeyValuePair<int, CostumeManager.Info> pair in DataManager.instance.dicFinCostumeInfo)
                 {
                     costumeDB = db.Table<UserCostumeData>().Where<UserCostumeData>(x => x.dataKey == pair.Key && x.costumeType == (int)CostumeType.FIN);
 
@@ -548,7 +552,7 @@ public static class DBManager
             costumeDB = db.Table<UserCostumeData>().Where<UserCostumeData>(x => x.costumeType == (int)CostumeType.GLOVE);
             if (costumeDB.Count() <= 0)
             {
-                foreach (KeyValuePair<int, Costume.Info> pair in DataManager.instance.dicGloveCostumeInfo)
+                foreach (KeyValuePair<int, CostumeManager.Info> pair in DataManager.instance.dicGloveCostumeInfo)
                 {
                     db.Table<UserCostumeData>().Insert(new UserCostumeData()
                     {
@@ -564,7 +568,7 @@ public static class DBManager
             }
             else
             {
-                foreach (KeyValuePair<int, Costume.Info> pair in DataManager.instance.dicGloveCostumeInfo)
+                foreach (KeyValuePair<int, CostumeManager.Info> pair in DataManager.instance.dicGloveCostumeInfo)
                 {
                     costumeDB = db.Table<UserCostumeData>().Where<UserCostumeData>(x => x.dataKey == pair.Key && x.costumeType == (int)CostumeType.GLOVE);
 
@@ -716,22 +720,22 @@ public static class DBManager
         {
             foreach (int itemId in DataManager.instance.dicAquariumDecoData.Keys)
             {
-                UserAquariumDecoData userData = client.Table<UserAquariumDecoData>().Where(decoItem => decoItem.id == itemId).FirstOrDefault<UserAquariumDecoData>();
+                UserAquariumDecoData userData = client.Table<UserAquariumDecoData>().Where(decoItem => decoItem.decoID == itemId).FirstOrDefault<UserAquariumDecoData>();
 
                 if (null == userData)
                 {
                     // New decorations and backgrounds are stored with the IS_ACQUIRED state type.
-                    client.Table<UserAquariumDecoData>().Insert(new UserAquariumDecoData() { id = itemId, userSavedDataType = (int)UserAquariumDataType.IS_ACQUIRED });
+                    client.Table<UserAquariumDecoData>().Insert(new UserAquariumDecoData() { decoID = itemId, userSavedDataType = (int)UserAquariumDataType.IS_ACQUIRED });
                 }
             }
 
             foreach (int itemId in DataManager.instance.dicAquariumBgData.Keys)
             {
-                UserAquariumBgData userData = client.Table<UserAquariumBgData>().Where(bgItem => bgItem.id == itemId).FirstOrDefault<UserAquariumBgData>();
+                UserAquariumBgData userData = client.Table<UserAquariumBgData>().Where(bgItem => bgItem.bgID == itemId).FirstOrDefault<UserAquariumBgData>();
 
                 if (null == userData)
                 {
-                    client.Table<UserAquariumBgData>().Insert(new UserAquariumBgData() { id = itemId, userSavedDataType = (int)UserAquariumDataType.IS_ACQUIRED });
+                    client.Table<UserAquariumBgData>().Insert(new UserAquariumBgData() { bgID = itemId, userSavedDataType = (int)UserAquariumDataType.IS_ACQUIRED });
                 }
             }
 
@@ -1437,13 +1441,13 @@ public static class DBManager
         }
     }
 
-    public static void GetIAPInfo(out Dictionary<IAPItem, IAPManager.ProductInfo> data)
+    public static void GetIAPInfo(out Dictionary<IAPItem, IAP.ProductInfo> data)
     {
         using(Client db= new Client())
         {
-            IEnumerable<IAPManager.ProductInfo> iapDB = db.Table<IAPManager.ProductInfo>();
-            data = new Dictionary<IAPItem, IAPManager.ProductInfo>();
-            foreach(IAPManager.ProductInfo iap in iapDB)
+            IEnumerable<IAP.ProductInfo> iapDB = db.Table<IAP.ProductInfo>();
+            data = new Dictionary<IAPItem, IAP.ProductInfo>();
+            foreach(IAP.ProductInfo iap in iapDB)
             {
                 // The product id is cast directly to IAPItem. A repeated id throws.
                 data.Add((IAPItem)iap.id, iap);
@@ -1537,16 +1541,16 @@ public static class DBManager
     static void Run()
     {
         // GetJsonWithSaveTable runs here on the worker thread and reads the database from there.
-        Debug.LogFormat("<color=#88ff00>Other Thread ~ ing</color> isConnected :{0} \n GetJsonWithSaveTable : {1}", G.IsConnected, GetJsonWithSaveTable());
-        if (G.IsConnected) // connected network
+        Debug.LogFormat("<color=#88ff00>Other Thread ~ ing</color> isConnected :{0} \n GetJsonWithSaveTable : {1}", Global.IsConnected, GetJsonWithSaveTable());
+        if (Global.IsConnected) // connected network
         {
             if (m_isSync)
             {
-                ServerCommunication.SyncServerSave();
+                APIConnecter.SyncServerSave();
             }
             else
             {
-                ServerCommunication.SaveServerSave();
+                APIConnecter.SaveServerSave();
             }
         }
         else // not connected network
@@ -1571,7 +1575,7 @@ public static class DBManager
             yield return null;
         }
 
-        if (G.IsConnected) // connected network
+        if (Global.IsConnected) // connected network
         {
             string str = "";
 
@@ -1589,9 +1593,9 @@ public static class DBManager
                 SetSaveTableWithJson(str, true);
 
                 LoadUserData();
-                ServerCommunication.GetRaderData();
+                APIConnecter.GetRaderData();
 
-                ServerCommunication.GetItemSaveData();
+                APIConnecter.GetItemSaveData();
             }
             else
             {
@@ -1602,7 +1606,7 @@ public static class DBManager
 
     public static void ThreadSetSynchronization()
     {
-        ServerCommunication.Log("SyncServerSave Start");
+        APIConnecter.Log("SyncServerSave Start");
         StartDataSync(true);
         StartThread();
     }
@@ -1662,5 +1666,21 @@ public static class DBManager
         hashStr = hashStr.Replace("-", "");
 
         return hashStr;
+    }
+
+    /// <summary>
+    /// Number of collection entries the player has caught at least once.
+    /// </summary>
+    public static int GetNumberOfCollectedFishes()
+    {
+        return DataManager.instance.listUserCollection.Count(x => x.catchedCount > 0);
+    }
+
+    /// <summary>
+    /// The collection holds fish only, so no seed is ever collected.
+    /// </summary>
+    public static int GetNumberOfCollectedSeeds()
+    {
+        return StageInfoBtnView.NumberOfTotalExistingSeeds;
     }
 }

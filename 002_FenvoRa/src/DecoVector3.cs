@@ -30,4 +30,9 @@ public struct DecoVector3
     {
         return new Vector3(preCastedData.x, preCastedData.y, preCastedData.z);
     }
+
+    public static implicit operator DecoVector3(Vector3 position)
+    {
+        return new DecoVector3(position);
+    }
 }

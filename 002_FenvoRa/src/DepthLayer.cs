@@ -20,4 +20,9 @@ public class DepthLayer : MonoBehaviour
     private void OnValidate()
     {
     }
+
+    // The three parts of the layer, from the back.
+    public SpriteRenderer pebbles;
+    public SpriteRenderer grasses;
+    public SpriteRenderer bushes;
 }

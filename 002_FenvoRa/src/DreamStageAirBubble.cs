@@ -112,7 +112,7 @@ public class DreamStageAirBubble : MonoBehaviour
         // before it is enabled.
         if (_bound != null)
         {
-            if (!_bound.IsInBound(transform.position))
+            if (!_bound.InBound(transform.position))
                 gameObject.SetActive(false);
         }
         else

@@ -66,8 +66,8 @@ public class DreamStageBubbleFactory : MonoBehaviour
         {
             case 0:
                 {
-                    position.x = Random.Range(bound.Left.x, bound.Right.x);
-                    position.y = bound.Top.y;
+                    position.x = Random.Range(bound.Left, bound.Right);
+                    position.y = bound.Top;
 
                     // An angle of 90±40 degrees with a negated sine points down into the screen,
                     // since −sin(90°) = −1.
@@ -79,8 +79,8 @@ public class DreamStageBubbleFactory : MonoBehaviour
                 }
             case 1:
                 {
-                    position.x = bound.Right.x;
-                    position.y = Random.Range(bound.Bottom.y, bound.Top.y);
+                    position.x = bound.Right;
+                    position.y = Random.Range(bound.Bottom, bound.Top);
 
                     // 140–220 degrees gives a cos below zero, moving left from the right edge.
                     float angle = Random.Range(180 - ANGLE_VARIENCE / 2, 180 + ANGLE_VARIENCE / 2) * Mathf.Deg2Rad;
@@ -90,8 +90,8 @@ public class DreamStageBubbleFactory : MonoBehaviour
                 }
             case 2:
                 {
-                    position.x = bound.Left.x;
-                    position.y = Random.Range(bound.Bottom.y, bound.Top.y);
+                    position.x = bound.Left;
+                    position.y = Random.Range(bound.Bottom, bound.Top);
 
                     // −40 to 40 degrees moves right from the left edge.
                     float angle = Random.Range(0 - ANGLE_VARIENCE / 2, 0 + ANGLE_VARIENCE / 2) * Mathf.Deg2Rad;

@@ -18,7 +18,9 @@ public static class E
 		[Token(Token = "0x4000C7B")]
 		Playing,
 		[Token(Token = "0x4000C7C")]
-		End
+		End,
+		Init,
+		NextStage
 	}
 
 	[Token(Token = "0x2000282")]
@@ -44,7 +46,8 @@ public static class E
 		[Token(Token = "0x4000C80")]
 		JellyFish,
 		[Token(Token = "0x4000C81")]
-		Crawler
+		Crawler,
+		Normal
 	}
 
 	[Token(Token = "0x2000285")]
@@ -83,7 +86,8 @@ public static class E
 		[Token(Token = "0x4000C8F")]
 		Coin,
 		[Token(Token = "0x4000C90")]
-		Gear
+		Gear,
+		ConsumableItem
 	}
 
 	[Token(Token = "0x2000288")]
@@ -125,7 +129,9 @@ public static class E
 		[Token(Token = "0x4000CA1")]
 		Escape,
 		[Token(Token = "0x4000CA2")]
-		Throw
+		Throw,
+		Dead,
+		Transport
 	}
 
 	[Token(Token = "0x200028A")]
@@ -188,7 +194,18 @@ public static class E
 		[Token(Token = "0x4000CB9")]
 		Midnight,
 		[Token(Token = "0x4000CBA")]
-		HomeFishing
+		HomeFishing,
+		adven_rest,
+		attend,
+		honor_rest,
+		shield,
+		shield_fin,
+		expediton,
+		seed,
+		evt_apple,
+		shipsowner,
+		buff_expedition_duration,
+		lootbox_expedition
 	}
 
 	[Token(Token = "0x200028F")]
@@ -211,7 +228,23 @@ public static class E
 		/// add new items above it.
 		/// </summary>
 		[Token(Token = "0x4000CC0")]
-		Max
+		Max,
+		Slime,
+		Bomb,
+		ChaingyeolGisatti,
+		DreamWhale,
+		SoongOlYong,
+		JungDragon,
+		Harpoon,
+		OxygenPack,
+		LightBomb,
+		ColorBomb,
+		AutoVac,
+		NetSharp,
+		SecondShot,
+		PowerHarpoonHit,
+		DoubleCoin,
+		DoubleExp
 	}
 
 	[Token(Token = "0x2000290")]
@@ -306,7 +339,26 @@ public static class E
 		[Token(Token = "0x4000CE5")]
 		Result,
 		[Token(Token = "0x4000CE6")]
-		Costume
+		Costume,
+		BOOST,
+		FISH,
+		HARPOON,
+		QUEST,
+		TUTOTIAL,
+		MAIL,
+		GRADE,
+		SPECIES,
+		ACHIEVEMENT,
+		AWAKENING,
+		ATTENDANCE,
+		SUBTITLE,
+		STAGE,
+		TITLE,
+		SHOP,
+		HOME,
+		ERROR,
+		COSTUME,
+		Korean
 	}
 
 	[Token(Token = "0x2000295")]
@@ -384,7 +436,8 @@ public static class E
 		[Token(Token = "0x4000D04")]
 		Max,
 		[Token(Token = "0x4000D05")]
-		Paradise
+		Paradise,
+		SodOrder
 	}
 
 	[Token(Token = "0x2000299")]
@@ -407,7 +460,9 @@ public static class E
 		[Token(Token = "0x4000D0E")]
 		AquaExpBonus,
 		[Token(Token = "0x4000D0F")]
-		Test
+		Test,
+		Interstitial,
+		Reward
 	}
 
 	/// <summary>
@@ -421,7 +476,9 @@ public static class E
 		[Token(Token = "0x4000D16")]
 		Text,
 		[Token(Token = "0x4000D17")]
-		Image
+		Image,
+		TEXT = Text,
+		IMAGE = Image
 	}
 
 	[Token(Token = "0x200029A")]
@@ -463,7 +520,8 @@ public static class E
 		[Token(Token = "0x4000D23")]
 		NextIsland,
 		[Token(Token = "0x4000D24")]
-		DeepSea
+		DeepSea,
+		Tuto_Fish
 	}
 
 	[Token(Token = "0x200029D")]
@@ -499,7 +557,12 @@ public static class E
 		[Token(Token = "0x4000D44")]
 		Fr,
 		[Token(Token = "0x4000D45")]
-		De
+		De,
+		Korean = Kor,
+		English = Eng,
+		Japan = Jp,
+		Germany = De,
+		Chinese_Simplified = Chs
 	}
 
 	[Token(Token = "0x200029E")]
@@ -588,7 +651,9 @@ public static class E
 		[Token(Token = "0x4000D55")]
 		Money,
 		[Token(Token = "0x4000D56")]
-		Ignore
+		Ignore,
+		NotCount,
+		Count
 	}
 
 	[Token(Token = "0x20002A3")]
@@ -702,6 +767,46 @@ public static class E
 		[Token(Token = "0x4000D83")]
 		Panda,
 		[Token(Token = "0x4000D84")]
-		Mermaid
+		Mermaid,
+		retro,
+		Melle,
+		Machine,
+		Knight,
+		Magician,
+		Thief,
+		Devil,
+		CAP,
+		SUIT,
+		FIN,
+		GLOVE
+	}
+
+	public enum ClimbingState
+	{
+		Decline
+	}
+
+	public enum TutorialStatus
+	{
+		ColorBomb,
+		AutoVac
+	}
+
+	public enum EffectSoundType
+	{
+		GUN_PULL_ROPE
+	}
+
+	public enum Resource
+	{
+		TrashSprite_Piece,
+		NetRope_Pull
+	}
+
+	// Formats of the time strings kept in the save (TimeManager parses them with ParseExact).
+	public static class E_Format
+	{
+		public const string DateTime = "yyyy-MM-dd HH:mm:ss";
+		public const string DateTimeDay = "d HH:mm:ss";
 	}
 }

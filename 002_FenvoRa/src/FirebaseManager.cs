@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using LCSDK.Data;
+using static LCSDK.Data;
 
 public static class FirebaseManager
 {
@@ -302,5 +302,18 @@ public static class FirebaseManager
         {
             Event_ShowAD(E.AdPlace.Reward, true);
         };
+    }
+
+    public static void TrackEvent(string eventName, Dictionary<string, object> parameters)
+    {
+        LogaEvent.NewEvent(eventName, parameters);
+    }
+
+    /// <summary>
+    /// The one value goes under the "value" key.
+    /// </summary>
+    public static Dictionary<string, object> CreateOneValueParameters(int value)
+    {
+        return new Dictionary<string, object> { { "value", value } };
     }
 }

@@ -7,6 +7,7 @@ using System;
 public class Fish : CatchableObject
 {
 	[Serializable]
+	[JalvoNor.SQLite.TableAttribute("FishInfoTable")]
 	public struct Info
 	{
 		public int id;
@@ -43,6 +44,60 @@ public class Fish : CatchableObject
 
 		public static void SetDict(Dictionary<int, Info> d) { }
 		static Info() { }
+
+		public E.FishType fishType;
+		public string assetName;
+		public HabitType habit;
+		public int level;
+		public int hp;
+		public string hpBar;
+		public int mass;
+		public int defence;
+		public float resistance;
+		public float speed;
+		public float minDist;
+		public float maxDist;
+		public int growthTerm;
+		public float saleCost;
+		public int value;
+		public float orbit;
+		public float offsetY;
+		public float weak;
+		public float counter;
+		public float backboard;
+		public float minDmgMexT;
+
+		/// <summary>
+		/// Built from an id and its row or object number; the rest are filled in by the caller or
+		/// given here.
+		/// </summary>
+		public Info(int _id, int _number, int _name = 0, string _filename = null, float _length = 0f, float _speed_max = 0f, float _speed_min = 0f, float _speed_rotate = 0f, float _size_width = 0f, float _size_height = 0f, float _life_time = 0f, float _weight = 0f, float _action_delay = 0f, float _price = 0f, float _hardness = 0f) : this()
+		{
+			id = _id;
+			name = _name;
+			filename = _filename;
+			length = _length;
+			speed_max = _speed_max;
+			speed_min = _speed_min;
+			speed_rotate = _speed_rotate;
+			size_width = _size_width;
+			size_height = _size_height;
+			life_time = _life_time;
+			weight = _weight;
+			action_delay = _action_delay;
+			price = _price;
+			hardnees = _hardness;
+		}
+
+		/// <summary>
+		/// Keeps this fish, as loaded, in the shared table under its id.
+		/// </summary>
+		public void AddModifiers()
+		{
+			if (_dict == null)
+				_dict = new Dictionary<int, Info>();
+			_dict[id] = this;
+		}
 	}
 
 	public Info info;
@@ -142,4 +197,22 @@ public class Fish : CatchableObject
 
 	static Fish() { }
 
+	public enum HabitType
+	{
+		NONE
+	}
+
+	public override float price => info.price;
+
+	/// <summary>
+	/// The round is over: the fish stops whatever it was doing.
+	/// </summary>
+	public void OnEndGame()
+	{
+		StopAllCoroutines();
+		fishAction = null;
+		startMove = null;
+		stopMove = null;
+		stun = null;
+	}
 }

@@ -133,8 +133,8 @@ public class GameManager : MonoBehaviour
         // Takes the pooled managers at the end of the first frame, once the other objects' Awake
         // and Start have run.
         yield return new WaitForEndOfFrame();
-        PoolManager.instance.GetGameObjectFromPool("RadProcessor");
-        PoolManager.instance.GetGameObjectFromPool("EffectManager");
+        ResourceManager.instance.GetGameObjectFromPool("RadProcessor");
+        ResourceManager.instance.GetGameObjectFromPool("EffectManager");
     }
 
     IEnumerator Start()
@@ -156,8 +156,8 @@ public class GameManager : MonoBehaviour
         yield return new WaitUntil(() => GameProxy.instance.saveData.IsDataLoadFinish());
         LoadLikabilityData();
         JunDataMasterList.Instance.LoadJunData();
-        DayMission.instance.DayMissionCheck();
-        Mission.instance.UpdateTownCheck();
+        MissionManager.instance.DayMissionCheck();
+        MissionManager.instance.UpdateTownCheck();
         ConsumableItemProxy.instance.ResetCount();
 
         //UIManager
@@ -169,7 +169,7 @@ public class GameManager : MonoBehaviour
             GameProxy.instance.villageSaveData.isFirstDayNotificationOn = true;
         }
 
-        LCSoundManager.instance.PlayOneShot(SoundManager.instance.bgm[LayerManager.OutGameMusicNomal], 1);
+        SoundManager.instance.PlayOneShot(SoundManager.instance.bgm[LayerManager.OutGameMusicNomal], 1);
         GameProxy.instance.dayMission.playCountCurrent += 1;
         TutorialManager tempTutorial = FindObjectOfType<TutorialManager>();
 
@@ -177,11 +177,11 @@ public class GameManager : MonoBehaviour
         {
             // The tutorial run starts with zero gold whatever the saved value is.
             character.statHandler.Gold = 0;
-            LCSoundManager.instance.PlayOneShot(SoundManager.instance.bgm[LayerManager.Tutorial], 1);
+            SoundManager.instance.PlayOneShot(SoundManager.instance.bgm[LayerManager.Tutorial], 1);
         }
         else
         {
-            LCSoundManager.instance.PlayOneShot(SoundManager.instance.bgm[LayerManager.Start], 1);
+            SoundManager.instance.PlayOneShot(SoundManager.instance.bgm[LayerManager.Start], 1);
         }
     }
 
@@ -286,13 +286,13 @@ public class GameManager : MonoBehaviour
         }
 
         PlayerCharacter player = FindObjectOfType<PlayerCharacter>();
-        player.animController.ChangeState(PlayerState.Idle);
+        player.animController.ChangeState(E.PlayerState.Idle);
         player.climbController.CurrentClimbingState = E.ClimbingState.Decline;
         player.onEnd = true;
         player.animController.PrintState();
 
         // [일일 조건] 일일당 '새로운 종'을 몇 종을 낚았는가
-        DayMission.instance.CheckMissionCount(Mission.TERM_VALUE.GET_NEW_FISH);
+        MissionManager.instance.CheckMissionCount(MissionManager.TERM_VALUE.GET_NEW_FISH);
 
         //StageOver Coin
         GameProxy.instance.AddMoney(character.statHandler.Gold);
@@ -455,7 +455,7 @@ public class GameManager : MonoBehaviour
 
         if (count > 0)
         {
-            LCSoundManager.instance.PlayOneShotOutGame(SoundManager.instance.etc[4]);
+            SoundManager.instance.PlayOneShotOutGame(SoundManager.instance.etc[4]);
             foreach (Transform mui in itemObj.transform)
             {
                 mui.gameObject.SetActive(true);
@@ -521,5 +521,163 @@ public class GameManager : MonoBehaviour
         // Integer division makes it step every 10 combos: combo 25 gives 1 + 2 * 0.1 = 1.2, and
         // 100 or more is capped at 2.
         return Mathf.Min(1f + (_combo / 10) * 0.1f, 2f);
+    }
+
+    public static GameManager Instance
+    {
+        get
+        {
+            return instance;
+        }
+    }
+
+    /// <summary>
+    /// The language as a number of E.Language; reading and setting it go through Global.language,
+    /// so the texts follow a change.
+    /// </summary>
+    public int languageId
+    {
+        get
+        {
+            return (int)Global.language;
+        }
+        set
+        {
+            Global.language = (E.Language)value;
+        }
+    }
+
+    /// <summary>
+    /// The saved stage the player is on; unlike StageManager.StageId it ignores the test mode.
+    /// </summary>
+    public int stageId
+    {
+        get
+        {
+            return DataManager.instance.userData.stage;
+        }
+    }
+
+    public string GetLanguageText(GameData_TextRow textRow)
+    {
+        return textRow.GetText((E.Language)languageId);
+    }
+
+    // Affection of the characters, read when a round starts.
+    public int likability;
+
+    private void LoadLikabilityData()
+    {
+        likability = LCUser.GetInt("Likability", 0);
+    }
+
+    [System.Serializable]
+    public class Status
+    {
+        // Null while the player is not at home.
+        public E.HomeState? homeState;
+
+        public E.HomeState? GetHomeState()
+        {
+            return homeState;
+        }
+    }
+
+    public Status status = new Status();
+
+    public bool brickSpawnEnabled = true;
+
+    public void ActionBrickSpawnEnable()
+    {
+        brickSpawnEnabled = true;
+    }
+
+    public void ActionQuit()
+    {
+        Global.QuitApplication();
+    }
+
+    /// <summary>
+    /// Play time of the session, counted from the last Init.
+    /// </summary>
+    public class PlayTimeManager
+    {
+        public float startTime;
+
+        public float PlayTime
+        {
+            get { return Time.realtimeSinceStartup - startTime; }
+        }
+
+        public void Init()
+        {
+            startTime = Time.realtimeSinceStartup;
+        }
+    }
+
+    public PlayTimeManager playTimeManager = new PlayTimeManager();
+
+    /// <summary>
+    /// State of the home and store menus; their Init/Refresh calls mark them to be rebuilt from the
+    /// current data.
+    /// </summary>
+    public class MenuManager
+    {
+        public class Home
+        {
+            public bool isGridReady;
+            public int refreshCount;
+
+            public void InitVisualGrid()
+            {
+                isGridReady = true;
+            }
+
+            public void Refresh()
+            {
+                refreshCount++;
+            }
+        }
+
+        public class Store
+        {
+            public bool isProductReady;
+            public bool isBrickShopReady;
+
+            public void RefreshProduct()
+            {
+                isProductReady = true;
+            }
+
+            public void initBrickShop()
+            {
+                isBrickShopReady = true;
+            }
+        }
+
+        public Home HomeMenu = new Home();
+        public Store StoreAD = new Store();
+    }
+
+    public MenuManager menuManager = new MenuManager();
+
+    public PopupManager popupManager;
+
+    /// <summary>
+    /// Closes every open popup, then calls onClosed.
+    /// </summary>
+    public void ActionPopupClose(System.Action onClosed)
+    {
+        foreach (GameObject popup in popupManager.popupList)
+        {
+            if (popup != null)
+            {
+                popup.SetActive(false);
+            }
+        }
+        if (onClosed != null)
+        {
+            onClosed();
+        }
     }
 }

@@ -16,7 +16,7 @@ public class GdprCheckPopup : MonoBehaviour {
     private void Start() {
         
         _birthYearCheckPopup.SetOnConfrim(OnBirthYearSet);
-        _agreementPopup.SetOnConfrim(OnAgreementConfirmed);
+        _agreementPopup.SetOnConfirm(OnAgreementConfirmed);
     }
 
     internal void SetOnAgreedAll(Action onConfrimedAll) {
@@ -68,4 +68,7 @@ public class GdprCheckPopup : MonoBehaviour {
     private static bool ShouldShowAgreementPopup(int birthYear) {
         return birthYear < MIN_AGREEMENT_YEAR;
     }
+
+    // The dimmed backdrop behind the popups.
+    public GameObject Background;
 }

@@ -12,45 +12,68 @@ public class GdprPopupCheckEntry : MonoBehaviour
 	{
 		get
 		{
-			return default(bool);
+			return _checked;
 		}
 	}
 
 	/// <summary>
-	/// Both setters are written to chain; they currently return null, so chaining yields null.
+	/// Both setters return the entry, so calls chain.
 	/// </summary>
 	public GdprPopupCheckEntry SetOpenUrl(string url)
 	{
-		return null;
+		_descButtonOpenUrl = url;
+		return this;
 	}
 
 	public GdprPopupCheckEntry SetOnUpdate(Action<bool> onUpdate)
 	{
-		return null;
+		_onUpdate = onUpdate;
+		return this;
 	}
 
 	private void Awake()
 	{
+		_button.onClick.AddListener(OnClickButton);
+		_descButton.onClick.AddListener(OpenDescUrl);
+
+		if (_defaultOn)
+			SetAsChecked();
+		else
+			SetAsNotChecked();
 	}
 
 	private void OnClickButton()
 	{
+		ToggleCheck();
 	}
 
 	private void OpenDescUrl()
 	{
+		Application.OpenURL(_descButtonOpenUrl);
 	}
 
 	private void ToggleCheck()
 	{
+		if (_checked)
+			SetAsNotChecked();
+		else
+			SetAsChecked();
+
+		_onUpdate?.Invoke(_checked);
 	}
 
 	private void SetAsNotChecked()
 	{
+		_checked = false;
+		_checkMarkObject.SetActive(false);
+		_checkBoxImage.color = _notCheckedColor;
 	}
 
 	private void SetAsChecked()
 	{
+		_checked = true;
+		_checkMarkObject.SetActive(true);
+		_checkBoxImage.color = _checkedColor;
 	}
 
 	[SerializeField]

@@ -7,6 +7,7 @@ using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using FenvoRa.SDK;
 
 public static partial class Global
 {
@@ -93,7 +94,7 @@ public static partial class Global
 
     public static List<Info> fishInfoList;
 
-    public static Dictionary<E.IAPItem, IAPManager.ProductInfo> iapInfoDic;
+    public static Dictionary<E.IAPItem, IAP.ProductInfo> iapInfoDic;
 
     public static int currentWeekCoinToGearChangeCount;
     
@@ -278,8 +279,8 @@ public static partial class Global
     /// </summary>
     public static async void InitText(E.TextType type)
     {
-        textData = ((type == E.TextType.Korean) ? await ResourcesLoader.Instance.LoadTextKorean() : await ResourcesLoader.Instance.LoadTextEnglish());
-        LCDebug.LogError("txt end");
+        textData = ((type == E.TextType.Korean) ? await ResourceManager.Instance.LoadTextKorean() : await ResourceManager.Instance.LoadTextEnglish());
+        MyUtill.LogError("txt end");
     }
 
     /// <summary>
@@ -308,7 +309,7 @@ public static partial class Global
     {
         if (Global.language == E.Language.Korean)
         {
-            return ResourcesLoader.Instance.GetFontSilverFrieze_Kor();
+            return ResourceManager.Instance.GetFontSilverFrieze_Kor();
         }
         return null;
     }
@@ -331,15 +332,15 @@ public static partial class Global
     /// </summary>
     public static void GameStartSetting()
     {
-        GooglePlaySetting.Instance.Init();
-        TrackingManager.instance.Init();
-        ResourcesLoader.Instance.CacheShader();
+        GPGS.Instance.Init();
+        FirebaseManager.Init();
+        ResourceManager.Instance.CacheShader();
         InitIapInfo();
         CheatingMonitor.instance.StartMonitoring();
         FishFactory.Preload();
-        PoolManager.Instance.GetObject("PF_LightMask_2", null);
+        ResourceManager.Instance.GetObject("PF_LightMask_2", null);
         Mailbox.InitCharacterList();
-        ShowAd.Initialize();
+        AdWrapper.InitOnRuntimeInitialize();
         CheckUTCTime();
     }
 
@@ -360,6 +361,10 @@ public static partial class Global
             onNextDay(day);
         }
         day++;
+        // The new day goes to the save table and the loaded save, then the day's letters are sent.
+        DBManager.SetCurrentDay(day);
+        DataManager.instance.saveData.day = day;
+        CheckMail(day, currentShipId);
     }
 
     /// <summary>
@@ -403,13 +408,13 @@ public static partial class Global
     /// </summary>
     public static void LoadServerData(Action<ServerState> callback)
     {
-        CloudAPIManager.Instance.LoadServerData(new ServerDataRequestBody(), delegate (ServerState result)
+        APIConnecter.Instance.LoadServerData(new ServerDataRequestBody(), delegate (ServerState result)
         {
             ResendData[] resendDataArray = result.resendDataArray;
             for (int i = 0; i < resendDataArray.Length; i++)
             {
                 ResendData resendData = resendDataArray[i];
-                LCDebug.LogError(string.Format("Load {0}{1} to {2}{3}", new object[]
+                MyUtill.LogError(string.Format("Load {0}{1} to {2}{3}", new object[]
                 {
                     resendData.beforeState.ToString(),
                     "(" + resendData.before.ToString() + ")",
@@ -421,7 +426,7 @@ public static partial class Global
             Global.totalPurchaseCount = result.totalPurchaseCount;
             Global.hasBoughtSaleGear1 = result.hasBoughtSaleGear1;
             Global.hasBoughtSaleGear2 = result.hasBoughtSaleGear2;
-            LCDebug.LogError("Test: " + (result.mailIndexList != null ? result.mailIndexList.Count : 0).ToString());
+            MyUtill.LogError("Test: " + (result.mailIndexList != null ? result.mailIndexList.Count : 0).ToString());
             if (result.mailIndexList != null)
             {
                 Global.mailIndexList = result.mailIndexList;
@@ -500,12 +505,12 @@ public static partial class Global
             {
                 NotificationController.Instance.caughtLeviathanNotified = result.caughtLeviathanNotified;
             }
-            MailboxManager.Instance.UpdateLetters("");
+            Mailbox.Instance.UpdateLetters("");
             CollectionManager.Instance.CheckCollectionListChange(result.collectionTimestamps);
             callback(result);
         });
         // This runs right after the request is issued, not when it completes.
-        TrackingManager.instance.TrackEvent("data_load_try", Tracker.CreateOneValueParameters(PlayerPrefs.GetInt("advancedStage", 0)));
+        FirebaseManager.TrackEvent("data_load_try", FirebaseManager.CreateOneValueParameters(PlayerPrefs.GetInt("advancedStage", 0)));
     }
 
     /// <summary>
@@ -516,7 +521,7 @@ public static partial class Global
     {
         if (isSendServer)
         {
-            CloudAPIManager.Instance.SaveServerData(new ServerSaveRequestBody
+            APIConnecter.Instance.SaveServerData(new ServerSaveRequestBody
             {
                 day = day,
                 totalSpentCash = totalSpentCash,
@@ -562,10 +567,10 @@ public static partial class Global
                 caughtKingSizeFishIndexDict = NotificationController.Instance.caughtKingSizeList,
                 caughtLeviathanNotified = NotificationController.Instance.caughtLeviathanNotified
             }, type);
-            LCDebug.LogError(collectionInfoDic.Keys.Count.ToString() + " save");
+            MyUtill.LogError(collectionInfoDic.Keys.Count.ToString() + " save");
             for (int i = 0; i < collectionInfoDic.Keys.ToList<int>().Count; i++)
             {
-                LCDebug.LogError(string.Format("{0} - {1}, ({2})", collectionInfoDic.Keys.ToList<int>()[i], collectionInfoDic.Values.Select(delegate (CollectionManager.CollectionInfo v)
+                MyUtill.LogError(string.Format("{0} - {1}, ({2})", collectionInfoDic.Keys.ToList<int>()[i], collectionInfoDic.Values.Select(delegate (CollectionManager.CollectionInfo v)
                 {
                     if (v == null || v.usingIndexList == null || v.usingIndexList.Count == 0)
                     {
@@ -588,23 +593,31 @@ public static partial class Global
                 CollectionManager.Instance.SaveCollection();
                 CollectionManager.Instance.RefreshSynergy();
             }
-            TrackingManager.instance.TrackEvent("data_save", Tracker.CreateOneValueParameters(PlayerPrefs.GetInt("advancedStage", 0)));
+            FirebaseManager.TrackEvent("data_save", FirebaseManager.CreateOneValueParameters(PlayerPrefs.GetInt("advancedStage", 0)));
         }
     }
 
     public static void SaveFishingTime()
     {
-        CloudAPIManager.Instance.SaveFishingTime(new FishingTimeSaveRequestBody
+        APIConnecter.Instance.SaveFishingTime(new FishingTimeSaveRequestBody
         {
             lastFishingDatetime = DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ss.fffffffK"),
             lastLancisDatetime = TimeOutRewardPalette.instance.LastLancisDatetime
         });
     }
 
+    /// <summary>
+    /// Returns the default DateTime when the server has no fishing time yet.
+    /// </summary>
     public static DateTime LoadFishingTime()
     {
-        CloudAPIManager.Instance.LoadFishingTime(new FishingTimeLoadRequestBody());
-        return default(DateTime);
+        FishingTimeSaveRequestBody saved = APIConnecter.Instance.LoadFishingTime(new FishingTimeLoadRequestBody());
+        if (saved == null || string.IsNullOrEmpty(saved.lastFishingDatetime))
+        {
+            return default(DateTime);
+        }
+        TimeOutRewardPalette.instance.LastLancisDatetime = saved.lastLancisDatetime;
+        return DateTime.Parse(saved.lastFishingDatetime, null, System.Globalization.DateTimeStyles.RoundtripKind);
     }
 
     /// <summary>
@@ -782,14 +795,119 @@ public static partial class Global
             {
                 instance.Map.FlowStart(35004);
             }
-            TrackingManager.instance.TrackEvent("see_market_via_button", Tracker.CreateOneValueParameters(PlayerPrefs.GetInt("advancedStage", 0)));
+            FirebaseManager.TrackEvent("see_market_via_button", FirebaseManager.CreateOneValueParameters(PlayerPrefs.GetInt("advancedStage", 0)));
         }
     }
 
     public static void QuitApplication()
     {
+        // The player's state is saved before the app closes.
+        SaveServerData();
         // The tracking call is placed after Quit.
         Application.Quit(0);
-        TrackingManager.instance.TrackEvent("exit_game", Tracker.CreateOneValueParameters(PlayerPrefs.GetInt("advancedStage", 0)));
+        FirebaseManager.TrackEvent("exit_game", FirebaseManager.CreateOneValueParameters(PlayerPrefs.GetInt("advancedStage", 0)));
+    }
+
+    private static E.Language _language;
+
+    /// <summary>
+    /// Lists start empty until LoadServerData brings the server's copy. The stage fish id lists
+    /// start empty too; AllFishIdList holds them in stage order.
+    /// </summary>
+    static Global()
+    {
+        fishInfoList = new List<Info>();
+        mailIndexList = new List<int>();
+        collectionInfoDic = new Dictionary<int, CollectionManager.CollectionInfo>();
+        fishIdList_Stage0 = new int[0];
+        fishIdList_Stage1 = new int[0];
+        fishIdList_Stage2 = new int[0];
+        fishIdList_Stage3 = new int[0];
+        fishIdList_Stage4 = new int[0];
+        fishIdList_Stage5 = new int[0];
+        fishIdList_Stage6 = new int[0];
+        fishIdList_Stage7 = new int[0];
+        fishIdList_Stage8 = new int[0];
+        fishIdList_Stage9 = new int[0];
+        fishIdList_Stage10 = new int[0];
+        AllFishIdList = new List<int[]>
+        {
+            fishIdList_Stage0, fishIdList_Stage1, fishIdList_Stage2, fishIdList_Stage3, fishIdList_Stage4, fishIdList_Stage5,
+            fishIdList_Stage6, fishIdList_Stage7, fishIdList_Stage8, fishIdList_Stage9, fishIdList_Stage10
+        };
+    }
+
+    /// <summary>
+    /// The stage saved as currentStageName: a name or its number.
+    /// </summary>
+    public enum StageNameEnum
+    {
+        Stage0,
+        Stage1,
+        Stage2,
+        Stage3,
+        Stage4,
+        Stage5,
+        Stage6,
+        Stage7,
+        Stage8,
+        Stage9,
+        Stage10
+    }
+
+    /// <summary>
+    /// Text ids of the account-link popups.
+    /// </summary>
+    public enum Popup
+    {
+        PopupState_AccountConnectStart = 40100,
+        PopupState_ConnectFail_Desc = 40101,
+        PopupState_ConnectFail_Desc02 = 40102,
+        PopupState_ConnectFail_Title = 40103,
+        PopupState_Contact = 40104,
+        PopupState_Link_Desc = 40105,
+        PopupState_Link_Title = 40106,
+        PopupState_OkBtn = 40107
+    }
+
+    public static string Get(int id)
+    {
+        return GetText(id);
+    }
+
+    /// <summary>
+    /// True while the device has a network; the save sync only runs then.
+    /// </summary>
+    public static bool IsConnected
+    {
+        get { return Application.internetReachability != NetworkReachability.NotReachable; }
+    }
+
+    /// <summary>
+    /// Reloads the text table of the new language and drops the font of the old one.
+    /// </summary>
+    private static void ChangeTextLanguage()
+    {
+        InitText(_language == E.Language.Korean ? E.TextType.Korean : E.TextType.Common);
+        ResetFont();
+    }
+
+    /// <summary>
+    /// Compares the device clock with the server's; a gap of more than a minute is logged.
+    /// </summary>
+    private static void CheckUTCTime()
+    {
+        APIConnecter.Instance.GetServerTime(delegate (ServerState state, DateTime serverTime)
+        {
+            if (state == ServerState.Success && Math.Abs((serverTime - DateTime.Now).TotalMinutes) > 1.0)
+            {
+                MyUtill.LogError("device time differs from server time: " + serverTime.ToString("o"));
+            }
+        });
+    }
+
+    private static void InitIapInfo()
+    {
+        DBManager.GetIAPInfo(out iapInfoDic);
     }
 }

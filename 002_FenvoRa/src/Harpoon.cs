@@ -6,7 +6,7 @@ public class Harpoon : MonoBehaviour
 {
 	private int id;
 
-	private E.HarpoonType type;
+	public E.HarpoonType type;
 
 	private float sharp;
 
@@ -174,5 +174,66 @@ public class Harpoon : MonoBehaviour
 
 	private void OnValidate()
 	{
+	}
+
+	public enum Rotation
+	{
+		LEFT,
+		RIGHT
+	}
+
+	public HarpoonGun.Info info;
+
+	public float fireAngle;
+
+	/// <summary>
+	/// The child holding the harpoon's sprite; VisualRotation turns it to face left or right.
+	/// </summary>
+	public Transform visualTransform;
+
+	public System.Action<CatchableObject> OnContactFish;
+
+	public System.Action<float> OnRopeLengthUpdated;
+
+	private Rotation _visualRotation = Rotation.LEFT;
+
+	public Rotation VisualRotation
+	{
+		get { return _visualRotation; }
+		set
+		{
+			_visualRotation = value;
+			if (visualTransform != null)
+				visualTransform.localRotation = Quaternion.Euler(0f, value == Rotation.RIGHT ? 180f : 0f, 0f);
+		}
+	}
+
+	/// <summary>
+	/// True while the harpoon rests in the gun, neither flying nor coming back.
+	/// </summary>
+	public bool isWaitInIdleTime => state == E.HarpoonState.Idle || state == E.HarpoonState.Wait;
+
+	public Rope Rope => rope;
+
+	public SpriteRenderer SpriteRenderer => spriteRenderer;
+
+	public Animator Animator => GetComponentInChildren<Animator>(true);
+
+	/// <summary>
+	/// Launches the harpoon forward at the given speed; a mirrored harpoon goes the other way.
+	/// </summary>
+	public void SetVelocity(float velocity)
+	{
+		if (myTransform == null)
+			myTransform = transform;
+		if (myRigidbody == null)
+			myRigidbody = GetComponent<Rigidbody2D>();
+
+		Vector2 dir = myTransform.right;
+		if (myTransform.lossyScale.x < 0f)
+			dir = -dir;
+
+		state = E.HarpoonState.Fire;
+		myRigidbody.velocity = dir * velocity;
 	}
 }

@@ -4,6 +4,7 @@ using UnityEngine;
 
 public abstract class HarpoonGun : MonoBehaviour
 {
+    [JalvoNor.SQLite.TableAttribute("HarpoonInfoTable")]
     public struct Info
     {
         public int id;
@@ -35,6 +36,17 @@ public abstract class HarpoonGun : MonoBehaviour
             demand = copy.demand;
             interval = copy.interval;
             rope = copy.rope;
+        }
+
+        public int grade;
+        public int level;
+        public int point;
+        public float critical;
+        public List<LevelInfo> list;
+
+        public Info()
+        {
+            list = new List<LevelInfo>();
         }
     }
 
@@ -141,7 +153,7 @@ public abstract class HarpoonGun : MonoBehaviour
                 harpoon.OnRopeLengthUpdated = (netLength) =>
                 {
                     // Rocket harpoons keep their rope length and never drive the gun light.
-                    if (harpoon.type == E.HarpoonType.ROCKET) return;
+                    if (harpoon.type == E.HarpoonType.Rocket) return;
 
                     harpoon.rope.SetRopeLength(netLength * _ropeLengthFactor);
                     
@@ -294,7 +306,7 @@ public abstract class HarpoonGun : MonoBehaviour
             harpoon.gameObject.transform.position = pos;
             harpoon.transform.position = pos;
 
-            GameObject effectObj = PoolManager.CreatePoolObject("HarpoonGunShootEffect");
+            GameObject effectObj = ResourceManager.CreatePoolObject("HarpoonGunShootEffect");
             effectObj.transform.position = harpoon.transform.position;
         }
         else
@@ -387,7 +399,7 @@ public abstract class HarpoonGun : MonoBehaviour
         Harpoon harpoon = GetHarpoon(GetHarpoonScale());
 
         HookRope rope = harpoon.rope as HookRope;
-        rope.mainLineRenderer.sprite = ResourceRepository.GetSprite(info.rope_filename);
+        rope.mainLineRenderer.sprite = ResourceManager.GetSprite(info.rope_filename);
         rope.SetRopeSpriteWidth(info.rope_width);
 
         rope.PullingStepEffect(GetCachedHarpoon(harpoon.gameObject));
@@ -444,7 +456,7 @@ public abstract class HarpoonGun : MonoBehaviour
     {
         // The zero delay runs this on the ticker instead of right away. The circle grows from zero
         // to full size during GetLightOnTime.
-        Ticker.SetTimeout(0f, () =>
+        HandyRoutine.SetTimeout(0f, () =>
         {
             if (isNet)
             {
@@ -462,18 +474,18 @@ public abstract class HarpoonGun : MonoBehaviour
 
         // After 0.15s the circle fades out over 0.3s. The main light is reset to white only if it
         // is still partly visible.
-        Ticker.SetTimeout(0.15f, () =>
+        HandyRoutine.SetTimeout(0.15f, () =>
         {
             if (gunLightSpriteRenderer.color.a > 0f)
                 gunLightSpriteRenderer.color = Color.white;
-            Utl.MoveAlphaZero(gunLightCircleSpriteRenderer, 0.3f);
+            MyUtill.MoveAlphaZero(gunLightCircleSpriteRenderer, 0.3f);
         });
 
     }
     protected virtual float GetLightOnTime() => 0.1f;
     public void LightOff()
     {
-        Ticker.SetTimeout(0.1f, () => Utl.MoveAlphaZero(gunLightSpriteRenderer, 0.3f));
+        HandyRoutine.SetTimeout(0.1f, () => MyUtill.MoveAlphaZero(gunLightSpriteRenderer, 0.3f));
     }
 
     private void OnValidate()
@@ -485,4 +497,48 @@ public abstract class HarpoonGun : MonoBehaviour
     public abstract void SetVisible(bool show);
 
     public virtual void OnFire() { }
+
+    /// <summary>
+    /// A harpoon upgrade row of one grade; the number columns are kept as text.
+    /// </summary>
+    [SQLite.Table("HarpoonNeedTable")]
+    public class NeedInfo
+    {
+        public int grade;
+        public string sprite;
+        public string number;
+    }
+
+    public class LevelInfo
+    {
+        public int power;
+        public int speed;
+        public float critical;
+
+        public LevelInfo(int _power, int _speed)
+        {
+            power = _power;
+            speed = _speed;
+        }
+    }
+
+    public class ConsumableItem
+    {
+        public class Info
+        {
+            public int id;
+            public int level;
+            public float rate;
+            public float duration;
+            public float effectValue;
+            public List<LevelInfo> list = new List<LevelInfo>();
+        }
+
+        public class LevelInfo
+        {
+            public float activeRate;
+            public float duration;
+            public float effectValue;
+        }
+    }
 }

@@ -7,5 +7,6 @@ public enum LoginPlatform
     Guest,
     Google,
     Facebook,
-    GameCenter
+    GameCenter,
+    GooglePlay = Google
 }

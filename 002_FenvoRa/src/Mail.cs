@@ -8,12 +8,14 @@ using UnityEngine.UI;
 /// </summary>
 public class Mail : MonoBehaviour
 {
+    [JalvoNor.SQLite.TableAttribute("MailTable")]
     public struct Info
     {
         public int id;
         public MailPaperType paperType;
         public int descTextId;
         public string ImageName;
+        public int dataKey;
     }
 
     public RectTransform myRecttransfom;
@@ -113,6 +115,28 @@ public class Mail : MonoBehaviour
         else
         {
             return 1f;
+        }
+    }
+
+    /// <summary>
+    /// Poses of a mail card; the values index UIMailPanel's pose tables, where Normal is the top
+    /// card's rest pose and End the pose of a card swiped away.
+    /// </summary>
+    public enum MailState
+    {
+        Normal,
+        Move,
+        Begin,
+        End
+    }
+
+    public MailState mailStateType;
+
+    public RectTransform rectTransform
+    {
+        get
+        {
+            return myRecttransfom;
         }
     }
 }

@@ -8,7 +8,11 @@ public class MissionManager : MonoBehaviour
     {
         get
         {
-            return null;
+            if (_instance == null)
+            {
+                _instance = FindObjectOfType<MissionManager>();
+            }
+            return _instance;
         }
     }
     
@@ -66,5 +70,49 @@ public class MissionManager : MonoBehaviour
 
     public bool IsTargetFish(int id){
         return default(bool);
+    }
+
+    /// <summary>
+    /// Conditions of the daily mission that play counts.
+    /// </summary>
+    public enum TERM_VALUE
+    {
+        GET_NEW_FISH
+    }
+
+    /// <summary>
+    /// Counts of the daily conditions for the day in termCountDay.
+    /// </summary>
+    public System.Collections.Generic.Dictionary<TERM_VALUE, int> dayTermCount = new System.Collections.Generic.Dictionary<TERM_VALUE, int>();
+    public int termCountDay = -1;
+
+    /// <summary>
+    /// True while a mission is accepted and not yet fulfilled, so the town shows it.
+    /// </summary>
+    public bool isTownMissionShown;
+
+    /// <summary>
+    /// A new day starts the daily counts from zero.
+    /// </summary>
+    public void DayMissionCheck()
+    {
+        if (termCountDay != Global.day)
+        {
+            dayTermCount.Clear();
+            termCountDay = Global.day;
+        }
+    }
+
+    public void UpdateTownCheck()
+    {
+        isTownMissionShown = targetCount > 0 && currentCount < targetCount;
+    }
+
+    public void CheckMissionCount(TERM_VALUE term)
+    {
+        DayMissionCheck();
+        int count;
+        dayTermCount.TryGetValue(term, out count);
+        dayTermCount[term] = count + 1;
     }
 }

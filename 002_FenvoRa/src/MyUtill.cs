@@ -36,4 +36,159 @@ public static class MyUtill
     public static void SetImagePivot(Image img)
     {
     }
+
+    /// <summary>
+    /// Fades the renderer's alpha to zero over the given time.
+    /// </summary>
+    public static void MoveAlphaZero(SpriteRenderer sr, float duration)
+    {
+        DG.Tweening.ShortcutExtensions.DOKill(sr);
+        DG.Tweening.DOTweenModuleSprite.DOFade(sr, 0f, duration);
+    }
+
+    public static GameObject ChangeParent(this GameObject go, Transform parent)
+    {
+        go.transform.SetParent(parent);
+        return go;
+    }
+
+    /// <summary>
+    /// Puts the object back on its parent's origin with no rotation and unit scale.
+    /// </summary>
+    public static GameObject InitLocalTransformation(this GameObject go)
+    {
+        go.transform.ResetLocalTransformation();
+        return go;
+    }
+
+    public static GameObject ResetTransformation(this GameObject go)
+    {
+        go.transform.ResetLocalTransformation();
+        return go;
+    }
+
+    public static Transform ResetLocalTransformation(this Transform t)
+    {
+        t.localPosition = Vector3.zero;
+        t.localRotation = Quaternion.identity;
+        t.localScale = Vector3.one;
+        return t;
+    }
+
+    public static T AddComponentIfMiss<T>(this GameObject go) where T : Component
+    {
+        T component = go.GetComponent<T>();
+        if (component == null)
+            component = go.AddComponent<T>();
+        return component;
+    }
+
+    public static T GetSafeComponent<T>(this GameObject go) where T : Component
+    {
+        return go.AddComponentIfMiss<T>();
+    }
+
+    /// <summary>
+    /// Finds a descendant by name at any depth; null when there is none.
+    /// </summary>
+    public static GameObject FindChild(this GameObject go, string name)
+    {
+        foreach (Transform child in go.GetComponentsInChildren<Transform>(true))
+        {
+            if (child != go.transform && child.name == name)
+                return child.gameObject;
+        }
+        return null;
+    }
+
+    public static bool IsMouseOverUGUI(this UnityEngine.EventSystems.PointerEventData pointerInfo)
+    {
+        return UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(pointerInfo.pointerId);
+    }
+
+    public static Color SetAlpha(this Color color, float alpha)
+    {
+        color.a = alpha;
+        return color;
+    }
+
+    /// <summary>
+    /// Makes a copy of the loaded prefab and hands it to the callback.
+    /// </summary>
+    public static void Instantiate(this GameObject prefab, System.Action<GameObject> onInstantiated)
+    {
+        GameObject result = Object.Instantiate(prefab);
+        onInstantiated?.Invoke(result);
+    }
+
+    /// <summary>
+    /// Writes the table with its schema, so ToDataTable gives back the same rows and columns.
+    /// </summary>
+    public static byte[] ToByteArray(this System.Data.DataTable dataTable)
+    {
+        using (System.IO.MemoryStream stream = new System.IO.MemoryStream())
+        {
+            if (string.IsNullOrEmpty(dataTable.TableName))
+            {
+                dataTable.TableName = "Table";
+            }
+            dataTable.WriteXml(stream, System.Data.XmlWriteMode.WriteSchema);
+            return stream.ToArray();
+        }
+    }
+
+    public static System.Data.DataTable ToDataTable(this byte[] bytes)
+    {
+        using (System.IO.MemoryStream stream = new System.IO.MemoryStream(bytes))
+        {
+            System.Data.DataTable dataTable = new System.Data.DataTable();
+            dataTable.ReadXml(stream);
+            return dataTable;
+        }
+    }
+
+    public static void LogError(string text, params object[] args)
+    {
+        Debug.LogError(args == null || args.Length == 0 ? text : string.Format(text, args));
+    }
+
+    /// <summary>
+    /// Rounds to the nearest int.
+    /// </summary>
+    public static int ToInt(this float value)
+    {
+        return Mathf.RoundToInt(value);
+    }
+
+    /// <summary>
+    /// Sets the object active or not, touching it only when the state changes.
+    /// </summary>
+    public static void SetActive(GameObject go, bool isActive)
+    {
+        if (go.activeSelf != isActive)
+            go.SetActive(isActive);
+    }
+
+    /// <summary>
+    /// A large amount in short form: 999 stays "999", 12345 becomes "12.3K", 4500000 "4.5M".
+    /// </summary>
+    public static string ConvertBigNum(double value)
+    {
+        string[] units = { "", "K", "M", "B", "T" };
+        int unit = 0;
+        while (System.Math.Abs(value) >= 1000d && unit < units.Length - 1)
+        {
+            value /= 1000d;
+            unit++;
+        }
+        return unit == 0 ? value.ToString("0") : value.ToString("0.#") + units[unit];
+    }
+
+    /// <summary>
+    /// Reports a fault that should not happen to the developers (written to the error log here).
+    /// </summary>
+    public static void SendBugReporting(string message)
+    {
+        Debug.LogError("[BugReport] " + message);
+    }
 }

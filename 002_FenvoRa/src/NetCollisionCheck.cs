@@ -95,7 +95,7 @@ public class NetCollisionCheck : MonoBehaviour
                     scale.x = scale.x < 0 ? scale.x * -1f : scale.x;
                     obj.transform.DOScale(scale, 0.1f);
 
-                    if (ResourceRepository.gameConfigs.TryGetValue(E.Resource.TrashSprite_Piece, out var piece))
+                    if (ResourceManager.gameConfigs.TryGetValue(E.Resource.TrashSprite_Piece, out var piece))
                         SfmTween.Sprite((int)piece.value);
                     
                     ++collectedOjbect;

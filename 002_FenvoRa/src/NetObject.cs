@@ -79,7 +79,7 @@ public class NetObject : MonoBehaviour
         if (!isPull)
         {
             isPull = true;
-            if(ResourceRepository.gameConfigs.TryGetValue(E.Resource.NetRope_Pull, out var pull))
+            if(ResourceManager.gameConfigs.TryGetValue(E.Resource.NetRope_Pull, out var pull))
                 SfmTween.Sprite((int)pull.value);
 
             getFishs = StartCoroutine(CoGetFishs());
@@ -122,7 +122,7 @@ public class NetObject : MonoBehaviour
         yield return new WaitForSeconds(0.2f);
         collisionChecker.gameObject.SetActive(false);
 
-        new ParticleSpawner("NetExplosion")
+        new EffectManager("NetExplosion")
             .SetPosition(new Vector3(collisionChecker.myTransform.position.x, 0.2f))
             .Spawn();
 
@@ -232,7 +232,7 @@ public class NetObject : MonoBehaviour
     IEnumerator CoBubbleTimer(float time)
     {
         yield return new WaitForSeconds(time);
-        new ParticleSpawner("Bubble")
+        new EffectManager("Bubble")
             .SetPosition(new Vector3(collisionChecker.myTransform.position.x, collisionChecker.myTransform.position.y-4f))
             .Spawn();
     }

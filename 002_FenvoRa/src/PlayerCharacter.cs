@@ -520,4 +520,15 @@ public class PlayerCharacter : MonoBehaviour
     private Coroutine recoil;
 
     private Coroutine recoilAnimation;
+
+    public PlayerAnimController animController = new PlayerAnimController();
+
+    public PlayerClimbController climbController = new PlayerClimbController();
+
+    /// <summary>
+    /// Set when the round has ended for the player.
+    /// </summary>
+    public bool onEnd;
+
+    public PlayerStatHandler statHandler = new PlayerStatHandler();
 }

@@ -150,7 +150,7 @@ public class Popup : MonoBehaviour
 
 	public static void ShowPopupTerms()
 	{
-		Popup.Show(StringTable.Get(40068), StringTable.Get(40069), StringTable.Get(40072), () => GameManager.Instance.ActionQuit(), false, false, true, StringTable.Get(40006), () => Application.OpenURL("https://studio.example/privacy_policy.html"));
+		Popup.Show(Global.Get(40068), Global.Get(40069), Global.Get(40072), () => GameManager.Instance.ActionQuit(), false, false, true, Global.Get(40006), () => Application.OpenURL("https://studio.example/privacy_policy.html"));
 	}
 
 	public static void HidePopupTerms()
@@ -167,4 +167,24 @@ public class Popup : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// The message popup, opened through the popup manager like Show.
+	/// </summary>
+	public static Popup Instance
+	{
+		get { return GameManager.Instance.popupManager.Show<Popup>(PopupManager.Popup.popup_attendance_opt); }
+	}
+
+	public void ShowCommonMessagePopup(CommonMessagePopupData data)
+	{
+		if (!string.IsNullOrEmpty(data.hideDebugView))
+			Debug.Log("[popup] " + data.hideDebugView);
+
+		ShowPopup("", data.Message, data.Button1String ?? "OK", data.ConfirmAction, false, false, data.Button2ActionClose, "Close");
+
+		if (data.ContentFontSize > 0)
+			descText.fontSize = data.ContentFontSize;
+		if (data.PopUpType == PopupType.SmallPopUpLeft)
+			descText.alignment = TextAnchor.UpperLeft;
+	}
 }

@@ -51,22 +51,22 @@ public class Popup_AccountLink : HomePopup
 
 		// Init is guarded so these static event handlers get attached only once. Each further
 		// subscription would run the whole flow again on every login.
-		ServerManager.onLoginCompleted += (cb_loginState) =>
+		APIConnecter.onLoginCompleted += (cb_loginState) =>
 		{
-			if(ServerManager.Instance.isConnect)
+			if(APIConnecter.Instance.isConnect)
 			{
-				Debug.Log("========================== ServerManager.isConnect 성공");
+				Debug.Log("========================== APIConnecter.isConnect 성공");
 			}
 			else
 			{
-				Debug.Log("========================== ServerManager.isConnect 실패");
+				Debug.Log("========================== APIConnecter.isConnect 실패");
 			}
 
 			// Every branch resets loginState and networkState to Complete and hides the loading
 			// circle, so the UI gets unlocked whatever the result.
 			if ( cb_loginState == ServerState.Success )
 			{
-				ServerManager.Instance.Api_UserLinkGuestCheck((cb_result) =>
+				APIConnecter.Instance.Api_UserLinkGuestCheck((cb_result) =>
 				{
 					Debug.Log("========================== Api_UserLinkGuestCheck");
 
@@ -76,7 +76,7 @@ public class Popup_AccountLink : HomePopup
 
 						status.loginState = LoginState.Complete;
 						status.networkState = NetworkState.Complete;
-						LoadingCircle.HideLoding();
+						SceneChanger.HideLoding();
 
 						// The data-select popup is created on first use and reused afterward.
 						// ShowSelectPopup repeats this same check and the Init call.
@@ -86,13 +86,13 @@ public class Popup_AccountLink : HomePopup
 							dataSelectPopup.Show();
 
 						dataSelectPopup.Init();
-						ShowSelectPopup(ServerManager.Instance.linkTargetData);
+						ShowSelectPopup(APIConnecter.Instance.linkTargetData);
 					}
 					else
 					{
 						status.loginState = LoginState.Complete;
 						status.networkState = NetworkState.Complete;
-						LoadingCircle.HideLoding();
+						SceneChanger.HideLoding();
 						Hide();
 					}
 				});
@@ -101,17 +101,17 @@ public class Popup_AccountLink : HomePopup
 			{
 				status.loginState = LoginState.Complete;
 				status.networkState = NetworkState.Complete;
-				LoadingCircle.HideLoding();
+				SceneChanger.HideLoding();
 			}
 		};
 
-		ServerManager.onConnectTargetDataChanged += (cb_result) =>
+		APIConnecter.onConnectTargetDataChanged += (cb_result) =>
 		{
-			Debug.Log("========================== ServerManager.onConnectTargetDataChanged");
+			Debug.Log("========================== APIConnecter.onConnectTargetDataChanged");
 
 			status.loginState = LoginState.Complete;
 			status.networkState = NetworkState.Complete;
-			LoadingCircle.HideLoding();
+			SceneChanger.HideLoding();
 
 			// Saved data is reloaded only after the server reports the switch of connect target
 			// succeeded. A failure just unlocks the UI.
@@ -187,7 +187,7 @@ public class Popup_AccountLink : HomePopup
 	private void Refresh()
 	{
 		// 각 미연결 플랫폼 상태에 따른 이미지 & 텍스트 바꾸어주기.
-		switch(ServerManager.Instance.LoginPlatformState(LoginPlatform.GooglePlay))
+		switch(APIConnecter.Instance.LoginPlatformState(LoginPlatform.GooglePlay))
 		{
 			case LoginPlatformState.NoLogin:
 				text_Google.text = "Login with " + "Google";
@@ -206,7 +206,7 @@ public class Popup_AccountLink : HomePopup
 				break;
 		}
 
-		switch(ServerManager.Instance.LoginPlatformState(LoginPlatform.GameCenter))
+		switch(APIConnecter.Instance.LoginPlatformState(LoginPlatform.GameCenter))
 		{
 			case LoginPlatformState.NoLogin:
 				text_GameCenter.text = "Login with " + "GameCenter";
@@ -224,7 +224,7 @@ public class Popup_AccountLink : HomePopup
 				break;
 		}
 
-		switch(ServerManager.Instance.LoginPlatformState(LoginPlatform.Facebook))
+		switch(APIConnecter.Instance.LoginPlatformState(LoginPlatform.Facebook))
 		{
 			case LoginPlatformState.NoLogin:
 				text_Facebook.text = "Login with " + "Facebook";
@@ -250,22 +250,22 @@ public class Popup_AccountLink : HomePopup
 			obj_LinkButton.SetActive(false);
 
 			// 게스트 계정이 아니면 제거
-			if( ServerManager.Instance.LoginPlatformState(LoginPlatform.GooglePlay) != LoginPlatformState.Connect
-			   && ServerManager.Instance.LoginPlatformState(LoginPlatform.GameCenter) != LoginPlatformState.Connect
-			   && ServerManager.Instance.LoginPlatformState(LoginPlatform.Facebook) != LoginPlatformState.Connect )
+			if( APIConnecter.Instance.LoginPlatformState(LoginPlatform.GooglePlay) != LoginPlatformState.Connect
+			   && APIConnecter.Instance.LoginPlatformState(LoginPlatform.GameCenter) != LoginPlatformState.Connect
+			   && APIConnecter.Instance.LoginPlatformState(LoginPlatform.Facebook) != LoginPlatformState.Connect )
 			{
-				if( ServerManager.Instance.connectData != null )
+				if( APIConnecter.Instance.connectData != null )
 				{
-					if( ServerManager.Instance.connectData.is_guest )
+					if( APIConnecter.Instance.connectData.is_guest )
 						obj_LinkButton.SetActive(true);
 				}
 			}
 		}
 
 		// 모든 SNS 계정에 로그인 되어 있는 경우, 구글 플레이에 로그인 할 필요가 없으므로 Google 로그인 버튼 비활성화.
-		if(ServerManager.Instance.LoginPlatformState(LoginPlatform.GameCenter) == LoginPlatformState.Connect
-			&& ServerManager.Instance.LoginPlatformState(LoginPlatform.Facebook) == LoginPlatformState.Connect
-			&& ServerManager.Instance.LoginPlatformState(LoginPlatform.GooglePlay) == LoginPlatformState.Connect)
+		if(APIConnecter.Instance.LoginPlatformState(LoginPlatform.GameCenter) == LoginPlatformState.Connect
+			&& APIConnecter.Instance.LoginPlatformState(LoginPlatform.Facebook) == LoginPlatformState.Connect
+			&& APIConnecter.Instance.LoginPlatformState(LoginPlatform.GooglePlay) == LoginPlatformState.Connect)
 			obj_Google.SetActive(true);
 	}
 
@@ -279,7 +279,7 @@ public class Popup_AccountLink : HomePopup
 		dataSelectPopup.Init();
 
 		// 연결된 계정
-		ConnectData data_account = ServerManager.Instance.connectData;
+		ConnectData data_account = APIConnecter.Instance.connectData;
 
 		// 계정1 이름
 		string name_device_account = data_account.dev_name == "" ? data_account.dev_model : data_account.dev_name;
@@ -324,11 +324,11 @@ public class Popup_AccountLink : HomePopup
 
 		if(result == ServerState.Success)
 		{
-			HomeVisualMgr.Instance.ShowAnimation(ServerManager.Instance.LoginPlatformState(data.login_platform));
+			HomeVisualMgr.Instance.ShowAnimation(APIConnecter.Instance.LoginPlatformState(data.login_platform));
 		}
 
 		// 서버 연결 확인.
-		ServerManager.Instance.Api_CheckGuestLink((cb_result, cb_data) =>
+		APIConnecter.Instance.Api_CheckGuestLink((cb_result, cb_data) =>
 		                                          {
 			Debug.Log("========================== Api_CheckGuestLink");
 
@@ -338,14 +338,14 @@ public class Popup_AccountLink : HomePopup
 
 				status.loginState = LoginState.Complete;
 				status.networkState = NetworkState.Complete;
-				LoadingCircle.HideLoding();
+				SceneChanger.HideLoding();
 				ShowSelectPopup(cb_data);
 			}
 			else
 			{
 				status.loginState = LoginState.Complete;
 				status.networkState = NetworkState.Complete;
-				LoadingCircle.HideLoding();
+				SceneChanger.HideLoding();
 				Hide();
 			}
 		});
@@ -355,8 +355,8 @@ public class Popup_AccountLink : HomePopup
 	{
 		// Data is reinitialised and saved before the managers and menus re-init, so they read the
 		// new state. Popups close last, and a screenshot coroutine is started once they do.
-		SaveManager.Default.InitData();
-		SaveManager.Default.SaveUserData();
+		DBManager.InitDB();
+		DBManager.SaveUserData();
 		GameManager.Instance.playTimeManager.Init();
 		MainGame.Instance.gearManager.Init();
 		// 레드닷 갱신을 위해.
@@ -364,7 +364,7 @@ public class Popup_AccountLink : HomePopup
 
 		// 리프레시
 		GameManager.Instance.menuManager.HomeMenu.InitVisualGrid();
-		ServerManager.Instance.SetBestStageToServer();
+		APIConnecter.Instance.SetBestStageToServer();
 		GameManager.Instance.menuManager.HomeMenu.Refresh();
 		GameManager.Instance.menuManager.StoreAD.RefreshProduct();
 		GameManager.Instance.menuManager.StoreAD.initBrickShop();
@@ -381,17 +381,17 @@ public class Popup_AccountLink : HomePopup
 
 		if(result == ServerState.Success)
 		{
-			HomeVisualMgr.Instance.ShowAnimation(ServerManager.Instance.LoginPlatformState(data.login_platform));
+			HomeVisualMgr.Instance.ShowAnimation(APIConnecter.Instance.LoginPlatformState(data.login_platform));
 
 			status.loginState = LoginState.Complete;
 			status.networkState = NetworkState.Complete;
-			LoadingCircle.HideLoding();
+			SceneChanger.HideLoding();
 		}
 		else
 		{
 			status.loginState = LoginState.Complete;
 			status.networkState = NetworkState.Complete;
-			LoadingCircle.HideLoding();
+			SceneChanger.HideLoding();
 		}
 	}
 
@@ -410,39 +410,39 @@ public class Popup_AccountLink : HomePopup
 
 		// NoLogin starts a platform login. Disable fetches the connect list. Other states do
 		// nothing.
-		if(ServerManager.Instance.LoginPlatformState(LoginPlatform.GooglePlay) == LoginPlatformState.NoLogin)
+		if(APIConnecter.Instance.LoginPlatformState(LoginPlatform.GooglePlay) == LoginPlatformState.NoLogin)
 		{
 			Debug.Log("========================== Login GooglePlay 조건 ");
 
 			status.networkState = NetworkState.Initialize;
 
-			LoadingCircle.ShowLoading(false);
+			SceneChanger.ShowLoading(false);
 
-			ServerManager.Instance.LoginAccountPlatform((cb_result)=>
+			APIConnecter.Instance.LoginAccountPlatform((cb_result)=>
 			{
 				Debug.Log("========================== LoginAccountPlatform callback " + cb_result);
 
 				status.loginState = LoginState.Complete;
 				status.networkState = NetworkState.Complete;
 
-				LoadingCircle.HideLoding();
+				SceneChanger.HideLoding();
 			});
 		}
-		else if(ServerManager.Instance.LoginPlatformState(LoginPlatform.GooglePlay) == LoginPlatformState.Disable)
+		else if(APIConnecter.Instance.LoginPlatformState(LoginPlatform.GooglePlay) == LoginPlatformState.Disable)
 		{
 			Debug.Log("========================== Login GooglePlay 조건 " + status.networkState.ToString());
 
 			status.networkState = NetworkState.Initialize;
 
-			LoadingCircle.ShowLoading(false);
+			SceneChanger.ShowLoading(false);
 
-			ServerManager.Instance.Api_ConnectGetList(LoginPlatform.GooglePlay, (result, data) =>
+			APIConnecter.Instance.Api_ConnectGetList(LoginPlatform.GooglePlay, (result, data) =>
 			                                          {
 				Debug.Log("========================== ConnectList " + result);
 
 				status.networkState = NetworkState.Complete;
 
-				LoadingCircle.HideLoding();
+				SceneChanger.HideLoding();
 
 				if(result == ServerState.Success)
 				{
@@ -452,14 +452,14 @@ public class Popup_AccountLink : HomePopup
 					// here.
 					if(data.Count == 0)
 					{
-						Popup.Show(StringTable.Get((int)StringTable.Popup.PopupState_ConnectFail_Title),
-						StringTable.Get((int)StringTable.Popup.PopupState_ConnectFail_Desc),
-						StringTable.Get((int)StringTable.Popup.PopupState_OkBtn),
+						Popup.Show(Global.Get((int)Global.Popup.PopupState_ConnectFail_Title),
+						Global.Get((int)Global.Popup.PopupState_ConnectFail_Desc),
+						Global.Get((int)Global.Popup.PopupState_OkBtn),
 						null,
 						false,
 						false,
 						true,
-						StringTable.Get((int)StringTable.Popup.PopupState_Contact));
+						Global.Get((int)Global.Popup.PopupState_Contact));
 						return;
 					}
 
@@ -469,31 +469,31 @@ public class Popup_AccountLink : HomePopup
 					for(int i = 0; i < data.Count; i++)
 					{
 						// 앱 시작에서 로그인 됐으면서 이미 연동된 플랫폼으로 로그인 하는 경우
-						if(data[i].guest_id == ServerManager.guest_id)
+						if(data[i].guest_id == APIConnecter.guest_id)
 						{
 							Debug.Log("========================== Login GooglePlay 조건1 ");
 
-							ServerManager.Instance.LinkAccount(data[i].login_platform, ConnectCallback);
+							APIConnecter.Instance.LinkAccount(data[i].login_platform, ConnectCallback);
 							return;
 						}
 						else if (data[i].googleplay_id != "")
 						{
 							Debug.Log("========================== Login GooglePlay 조건2 ");
 
-							ServerManager.Instance.LinkAccount(data[i].login_platform, ConnectCallback);
+							APIConnecter.Instance.LinkAccount(data[i].login_platform, ConnectCallback);
 						}
 					}
 				}
 				else
 				{
-					Popup.Show(StringTable.Get((int)StringTable.Popup.PopupState_ConnectFail_Title),
-						StringTable.Get((int)StringTable.Popup.PopupState_ConnectFail_Desc02),
-						StringTable.Get((int)StringTable.Popup.PopupState_OkBtn),
+					Popup.Show(Global.Get((int)Global.Popup.PopupState_ConnectFail_Title),
+						Global.Get((int)Global.Popup.PopupState_ConnectFail_Desc02),
+						Global.Get((int)Global.Popup.PopupState_OkBtn),
 						null,
 						false,
 						false,
 						true,
-						StringTable.Get((int)StringTable.Popup.PopupState_Contact));
+						Global.Get((int)Global.Popup.PopupState_Contact));
 				}
 			});
 		}
@@ -505,40 +505,40 @@ public class Popup_AccountLink : HomePopup
 
 		Debug.Log("========================== Login GameCenter");
 
-		if(ServerManager.Instance.LoginPlatformState(LoginPlatform.GameCenter) == LoginPlatformState.NoLogin)
+		if(APIConnecter.Instance.LoginPlatformState(LoginPlatform.GameCenter) == LoginPlatformState.NoLogin)
 		{
 			Debug.Log("========================== Login GameCenter 조건 ");
 
 			status.networkState = NetworkState.Initialize;
 
-			LoadingCircle.ShowLoading(false);
+			SceneChanger.ShowLoading(false);
 
-			ServerManager.Instance.LoginAccountPlatform((cb_result)=>
+			APIConnecter.Instance.LoginAccountPlatform((cb_result)=>
 			{
 				Debug.Log("========================== LoginAccountPlatform callback " + cb_result);
 
 				status.loginState = LoginState.Complete;
 				status.networkState = NetworkState.Complete;
 
-				LoadingCircle.HideLoding();
+				SceneChanger.HideLoding();
 			});
 
 		}
-		else if(ServerManager.Instance.LoginPlatformState(LoginPlatform.GameCenter) == LoginPlatformState.Disable)
+		else if(APIConnecter.Instance.LoginPlatformState(LoginPlatform.GameCenter) == LoginPlatformState.Disable)
 		{
 			Debug.Log("========================== Login GameCenter 조건 ");
 
 			status.networkState = NetworkState.Initialize;
 
-			LoadingCircle.ShowLoading(false);
+			SceneChanger.ShowLoading(false);
 
-			ServerManager.Instance.Api_ConnectGetList(LoginPlatform.GameCenter, (result, data) =>
+			APIConnecter.Instance.Api_ConnectGetList(LoginPlatform.GameCenter, (result, data) =>
 			                                          {
 				Debug.Log("========================== ConnectList " + result);
 
 				status.networkState = NetworkState.Complete;
 
-				LoadingCircle.HideLoding();
+				SceneChanger.HideLoding();
 
 				if(result == ServerState.Success)
 				{
@@ -546,14 +546,14 @@ public class Popup_AccountLink : HomePopup
 
 					if(data.Count == 0)
 					{
-						Popup.Show(StringTable.Get((int)StringTable.Popup.PopupState_ConnectFail_Title),
-						StringTable.Get((int)StringTable.Popup.PopupState_ConnectFail_Desc),
-						StringTable.Get((int)StringTable.Popup.PopupState_OkBtn),
+						Popup.Show(Global.Get((int)Global.Popup.PopupState_ConnectFail_Title),
+						Global.Get((int)Global.Popup.PopupState_ConnectFail_Desc),
+						Global.Get((int)Global.Popup.PopupState_OkBtn),
 						null,
 						false,
 						false,
 						true,
-						StringTable.Get((int)StringTable.Popup.PopupState_Contact));
+						Global.Get((int)Global.Popup.PopupState_Contact));
 						return;
 					}
 
@@ -561,11 +561,11 @@ public class Popup_AccountLink : HomePopup
 					for(int i = 0; i < data.Count; i++)
 					{
 						// 앱 시작에서 로그인 됐으면서 이미 연동된 플랫폼으로 로그인 하는 경우
-						if(data[i].guest_id == ServerManager.guest_id)
+						if(data[i].guest_id == APIConnecter.guest_id)
 						{
 							Debug.Log("========================== Login GameCenter 조건1 ");
 
-							ServerManager.Instance.LinkAccount(data[i].login_platform, ConnectCallback);
+							APIConnecter.Instance.LinkAccount(data[i].login_platform, ConnectCallback);
 
 							return;
 						}
@@ -573,20 +573,20 @@ public class Popup_AccountLink : HomePopup
 						{
 							Debug.Log("========================== Login GameCenter 조건2 ");
 
-							ServerManager.Instance.LinkAccount(data[i].login_platform, ConnectCallback);
+							APIConnecter.Instance.LinkAccount(data[i].login_platform, ConnectCallback);
 						}
 					}
 				}
 				else
 				{
-					Popup.Show(StringTable.Get((int)StringTable.Popup.PopupState_ConnectFail_Title),
-						StringTable.Get((int)StringTable.Popup.PopupState_ConnectFail_Desc02),
-						StringTable.Get((int)StringTable.Popup.PopupState_OkBtn),
+					Popup.Show(Global.Get((int)Global.Popup.PopupState_ConnectFail_Title),
+						Global.Get((int)Global.Popup.PopupState_ConnectFail_Desc02),
+						Global.Get((int)Global.Popup.PopupState_OkBtn),
 						null,
 						false,
 						false,
 						true,
-						StringTable.Get((int)StringTable.Popup.PopupState_Contact));
+						Global.Get((int)Global.Popup.PopupState_Contact));
 				}
 			});
 
@@ -599,38 +599,38 @@ public class Popup_AccountLink : HomePopup
 
 		Debug.Log("========================== Login Facebook");
 
-		if(ServerManager.Instance.LoginPlatformState(LoginPlatform.Facebook) == LoginPlatformState.NoLogin)
+		if(APIConnecter.Instance.LoginPlatformState(LoginPlatform.Facebook) == LoginPlatformState.NoLogin)
 		{
 			Debug.Log("========================== Login Facebook 조건 ");
 
 			status.networkState = NetworkState.Initialize;
 
-			LoadingCircle.ShowLoading(false);
+			SceneChanger.ShowLoading(false);
 
-			ServerManager.Instance.LoginAccountPlatform((cb_result)=>
+			APIConnecter.Instance.LoginAccountPlatform((cb_result)=>
 			{
 				Debug.Log("========================== LoginAccountPlatform callback " + cb_result);
 
 				status.loginState = LoginState.Complete;
 				status.networkState = NetworkState.Complete;
 
-				LoadingCircle.HideLoding();
+				SceneChanger.HideLoding();
 			});
 		}
-		else if(ServerManager.Instance.LoginPlatformState(LoginPlatform.Facebook) == LoginPlatformState.Disable)
+		else if(APIConnecter.Instance.LoginPlatformState(LoginPlatform.Facebook) == LoginPlatformState.Disable)
 		{
 			Debug.Log("========================== Login Facebook 조건 ");
 
 			status.networkState = NetworkState.Initialize;
-			LoadingCircle.ShowLoading(false);
+			SceneChanger.ShowLoading(false);
 
-			ServerManager.Instance.Api_ConnectGetList(LoginPlatform.Facebook, (result, data) =>
+			APIConnecter.Instance.Api_ConnectGetList(LoginPlatform.Facebook, (result, data) =>
 			                                          {
 				Debug.Log("========================== ConnectList " + result);
 
 				status.networkState = NetworkState.Complete;
 
-				LoadingCircle.HideLoding();
+				SceneChanger.HideLoding();
 
 				if(result == ServerState.Success)
 				{
@@ -638,14 +638,14 @@ public class Popup_AccountLink : HomePopup
 
 					if(data.Count == 0)
 					{
-						Popup.Show(StringTable.Get((int)StringTable.Popup.PopupState_ConnectFail_Title),
-						StringTable.Get((int)StringTable.Popup.PopupState_ConnectFail_Desc),
-						StringTable.Get((int)StringTable.Popup.PopupState_OkBtn),
+						Popup.Show(Global.Get((int)Global.Popup.PopupState_ConnectFail_Title),
+						Global.Get((int)Global.Popup.PopupState_ConnectFail_Desc),
+						Global.Get((int)Global.Popup.PopupState_OkBtn),
 						null,
 						false,
 						false,
 						true,
-						StringTable.Get((int)StringTable.Popup.PopupState_Contact));
+						Global.Get((int)Global.Popup.PopupState_Contact));
 						return;
 					}
 
@@ -654,11 +654,11 @@ public class Popup_AccountLink : HomePopup
 					for(int i = 0; i < data.Count; i++)
 					{
 						// 앱 시작에서 로그인 됐으면서 이미 연동된 플랫폼으로 로그인 하는 경우
-						if(data[i].guest_id == ServerManager.guest_id)
+						if(data[i].guest_id == APIConnecter.guest_id)
 						{
 							Debug.Log("========================== Login Facebook 조건1 ");
 
-							ServerManager.Instance.LinkAccount(data[i].login_platform, ConnectCallback);
+							APIConnecter.Instance.LinkAccount(data[i].login_platform, ConnectCallback);
 
 							return;
 						}
@@ -666,20 +666,20 @@ public class Popup_AccountLink : HomePopup
 						{
 							Debug.Log("========================== Login Facebook 조건2 ");
 
-							ServerManager.Instance.LinkAccount(data[i].login_platform, ConnectCallback);
+							APIConnecter.Instance.LinkAccount(data[i].login_platform, ConnectCallback);
 						}
 					}
 				}
 				else
 				{
-					Popup.Show(StringTable.Get((int)StringTable.Popup.PopupState_ConnectFail_Title),
-						StringTable.Get((int)StringTable.Popup.PopupState_ConnectFail_Desc02),
-						StringTable.Get((int)StringTable.Popup.PopupState_OkBtn),
+					Popup.Show(Global.Get((int)Global.Popup.PopupState_ConnectFail_Title),
+						Global.Get((int)Global.Popup.PopupState_ConnectFail_Desc02),
+						Global.Get((int)Global.Popup.PopupState_OkBtn),
 						null,
 						false,
 						false,
 						true,
-						StringTable.Get((int)StringTable.Popup.PopupState_Contact));
+						Global.Get((int)Global.Popup.PopupState_Contact));
 				}
 			});
 		}
@@ -692,21 +692,21 @@ public class Popup_AccountLink : HomePopup
 
 		Debug.Log("========================== OnClick Guest");
 
-		Popup.Show(StringTable.Get((int)StringTable.Popup.PopupState_Link_Title),
-			StringTable.Get((int)StringTable.Popup.PopupState_Link_Desc),
-			StringTable.Get((int)StringTable.Popup.PopupState_OkBtn),
+		Popup.Show(Global.Get((int)Global.Popup.PopupState_Link_Title),
+			Global.Get((int)Global.Popup.PopupState_Link_Desc),
+			Global.Get((int)Global.Popup.PopupState_OkBtn),
 			null,
 			false,
 			false,
 			true,
-			StringTable.Get((int)StringTable.Popup.PopupState_AccountConnectStart),
+			Global.Get((int)Global.Popup.PopupState_AccountConnectStart),
 			delegate
 		{
 			ButtonControl.connectEventNavigationExist = false;
 
 			// FTUE_ACCOUNTLINK
 			TutorialManager.instance.StartTutorial(ETutorialType.NEW, 15, false);
-			EventNavigationSystem.EndEvent( EventNavigationSystem.m_strPreTutorialObjName );
+			TutorialManager.EndEvent( TutorialManager.m_strPreTutorialObjName );
 		});
 	}
 
@@ -716,7 +716,7 @@ public class Popup_AccountLink : HomePopup
 
 		Debug.Log("========================== Connect Google");
 
-		ServerManager.Instance.LinkAccount(LoginPlatform.GooglePlay, ConnectCallback);
+		APIConnecter.Instance.LinkAccount(LoginPlatform.GooglePlay, ConnectCallback);
 	}
 
 	public void OnClick_ConnectGameCenter()
@@ -725,7 +725,7 @@ public class Popup_AccountLink : HomePopup
 
 		Debug.Log("========================== Connect GameCenter");
 
-		ServerManager.Instance.LinkAccount(LoginPlatform.GameCenter, ConnectCallback);
+		APIConnecter.Instance.LinkAccount(LoginPlatform.GameCenter, ConnectCallback);
 	}
 
 	public void OnClick_ConnectFacebook()
@@ -734,7 +734,7 @@ public class Popup_AccountLink : HomePopup
 
 		Debug.Log("========================== Connect Facebook");
 
-		ServerManager.Instance.LinkAccount(LoginPlatform.Facebook, ConnectCallback);
+		APIConnecter.Instance.LinkAccount(LoginPlatform.Facebook, ConnectCallback);
 	}
 
 	public void OnClick_SelectConnectData()
@@ -751,10 +751,10 @@ public class Popup_AccountLink : HomePopup
 		dataSelectPopup.Init();
 
 		// 연결된 계정
-		ConnectData data_account = ServerManager.Instance.connectData;
+		ConnectData data_account = APIConnecter.Instance.connectData;
 
 		// 연결하려는 계정
-		ConnectData data_connect = ServerManager.Instance.linkTargetData;
+		ConnectData data_connect = APIConnecter.Instance.linkTargetData;
 
 		// 계정1 이름
 		string name_device_account = data_account.dev_name == "" ? data_account.dev_model : data_account.dev_name;
@@ -780,5 +780,48 @@ public class Popup_AccountLink : HomePopup
 		                        { // NavEvent
 			dataSelectPopup.Hide();
 		});
+	}
+
+	// Set by the screen that holds the popup: run when it opens and when it has closed.
+	public Action ShowAction;
+	public Action HideAction;
+
+	public class Status
+	{
+		public LoginState loginState;
+		public NetworkState networkState;
+	}
+
+	public Status status = new Status();
+
+	// The popup this panel closes when its hide animation ends: the panel itself.
+	private Popup_AccountLink popupScript
+	{
+		get { return this; }
+	}
+
+	/// <summary>
+	/// Opens the popup when another account is waiting to be linked with this one; otherwise it closes
+	/// at once.
+	/// </summary>
+	public void Open()
+	{
+		if( APIConnecter.Instance.linkTargetData == null )
+		{
+			gameObject.SetActive(false);
+			return;
+		}
+
+		gameObject.SetActive(true);
+		Init();
+		ShowAction?.Invoke();
+		Show();
+	}
+
+	public void Close(bool immediately)
+	{
+		isShow = false;
+		gameObject.SetActive(false);
+		HideAction?.Invoke();
 	}
 }

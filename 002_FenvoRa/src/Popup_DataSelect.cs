@@ -1,3 +1,4 @@
+using System;
 using DG.Tweening;
 using I2.Loc;
 using UnityEngine;
@@ -83,4 +84,39 @@ public class Popup_DataSelect : MonoBehaviour
 	private Color disableColor;
 
 	private Color disableColor_text;
+
+	public void Show()
+	{
+		gameObject.SetActive(true);
+	}
+
+	/// <summary>
+	/// Starts a new choice with nothing selected.
+	/// </summary>
+	public void Init()
+	{
+		selectType = ConnectType.Normal;
+	}
+
+	private Action<ServerState> onSelectCurrent;
+
+	private Action<ServerState> onSelectTarget;
+
+	private Action onNavigate;
+
+	/// <summary>
+	/// Fills the two accounts (device name, then data summary) and keeps what choosing each one, or
+	/// leaving, does.
+	/// </summary>
+	public void Refresh(string nameCurrent, string dataCurrent, string nameTarget, string dataTarget, Action<ServerState> onSelectCurrent, Action<ServerState> onSelectTarget, Action onNavigate)
+	{
+		titleText_Current.text = nameCurrent;
+		descText_Top.text = dataCurrent;
+		titleText_Target.text = nameTarget;
+		descText_Bottom.text = dataTarget;
+
+		this.onSelectCurrent = onSelectCurrent;
+		this.onSelectTarget = onSelectTarget;
+		this.onNavigate = onNavigate;
+	}
 }

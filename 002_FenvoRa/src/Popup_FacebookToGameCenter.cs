@@ -12,9 +12,11 @@ public class Popup_FacebookToGameCenter : MonoBehaviour
 	{
 	}
 
+	// Game Center is on iOS only: the move is offered to an iOS player whose account uses Facebook.
 	private bool CheckFacebook()
 	{
-		return false;
+		return Application.platform == RuntimePlatform.IPhonePlayer
+			&& APIConnecter.Instance.LoginPlatformState(LoginPlatform.Facebook) != LoginPlatformState.NoLogin;
 	}
 
 	public void OnClick_AccountLink()
@@ -37,4 +39,24 @@ public class Popup_FacebookToGameCenter : MonoBehaviour
 	private CanvasGroup canvasGroup;
 
 	public GameObject goCheck;
+
+	// Set by the screen that holds the popup: run when it opens and when it has closed.
+	public Action ShowAction;
+	public Action HideAction;
+
+	/// <summary>
+	/// Opens the popup when the account should move to Game Center; otherwise it closes at once.
+	/// </summary>
+	public void Open()
+	{
+		if (!CheckFacebook())
+		{
+			gameObject.SetActive(false);
+			return;
+		}
+
+		gameObject.SetActive(true);
+		ShowAction?.Invoke();
+		Show();
+	}
 }

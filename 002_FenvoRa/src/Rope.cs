@@ -427,4 +427,98 @@ public class Rope : MonoBehaviour
 
 		public float thickness;
 	}
+
+	/// <summary>
+	/// The stretched line sprite; its x scale is the rope's drawn length.
+	/// </summary>
+	public Transform mainLine;
+
+	private bool _visible = true;
+
+	private float _ropeVelocity;
+
+	public float RopeVelocity => _ropeVelocity;
+
+	public Transform Start
+	{
+		get
+		{
+			if (this._ropeData != null && this._ropeData.headPivot)
+			{
+				return this._ropeData.headPivot;
+			}
+			return base.transform;
+		}
+	}
+
+	public Transform End
+	{
+		get
+		{
+			if (this.target)
+			{
+				return this.target;
+			}
+			return base.transform;
+		}
+	}
+
+	public bool Visible
+	{
+		get
+		{
+			return this._visible;
+		}
+		set
+		{
+			this._visible = value;
+			if (this.lineRenderer)
+			{
+				this.lineRenderer.enabled = value;
+			}
+			if (this.mainLine)
+			{
+				this.mainLine.gameObject.SetActive(value);
+			}
+		}
+	}
+
+	public void SetRopeLength(float length)
+	{
+		this._setting.length = length;
+		if (this.mainLine)
+		{
+			Vector3 scale = this.mainLine.localScale;
+			scale.x = length;
+			this.mainLine.localScale = scale;
+		}
+	}
+
+	/// <summary>
+	/// The speed the rope runs out and back at.
+	/// </summary>
+	public void SetRopeVelocity(float velocity)
+	{
+		this._ropeVelocity = velocity;
+	}
+
+	/// <summary>
+	/// Pulls the rope in: 0 keeps its set length, 1 draws it in completely.
+	/// </summary>
+	public void SetLerp(float t)
+	{
+		if (this._ropeData != null)
+		{
+			this._ropeData.length = Mathf.Lerp(this._setting.length, 0f, Mathf.Clamp01(t));
+		}
+	}
+
+	/// <summary>
+	/// The joint that holds a caught object on the rope, added on first use.
+	/// </summary>
+	public DistanceJoint2D CheckAddPowerJoint()
+	{
+		DistanceJoint2D joint = base.gameObject.AddComponentIfMiss<DistanceJoint2D>();
+		return joint;
+	}
 }

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Security.Cryptography;
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -12,7 +13,17 @@ public class SceneChanger : MonoBehaviour
     {
         get
         {
-            return null;
+            if (_instance == null)
+            {
+                _instance = FindObjectOfType<SceneChanger>();
+                if (_instance == null)
+                {
+                    GameObject obj = new GameObject("SceneChanger");
+                    DontDestroyOnLoad(obj);
+                    _instance = obj.AddComponent<SceneChanger>();
+                }
+            }
+            return _instance;
         }
     }
     
@@ -50,7 +61,15 @@ public class SceneChanger : MonoBehaviour
 
     public void SetLoadingPanel(bool isShow)
     {
-        
+        if (loadingPanel == null)
+        {
+            loadingPanel = new GameObject("LoadingPanel");
+            loadingPanel.transform.SetParent(transform, false);
+            loadingPanelGroup = loadingPanel.AddComponent<CanvasGroup>();
+        }
+        loadingPanelGroup.alpha = isShow ? 1f : 0f;
+        loadingPanelGroup.blocksRaycasts = isShow;
+        loadingPanel.SetActive(isShow);
     }
 
     public void StartSave()
@@ -64,16 +83,71 @@ public class SceneChanger : MonoBehaviour
 
     public void SceneChange(string sceneName, float fadeDuration = 0.35f, E.SceneChangeType mode = E.SceneChangeType.Default)
     {
-        
+        if (ChangingNow)
+            return;
+        sceneChangeCoroutine = StartCoroutine(CoSceneChange(sceneName, fadeDuration, mode));
     }
 
     public void SetSceneChangeColor(Color color)
     {
-
+        Image screen = GetBlackScreen();
+        screen.color = new Color(color.r, color.g, color.b, screen.color.a);
     }
 
+    // Fades the screen out, loads the scene, then fades back in; a zero duration changes at once.
     private IEnumerator CoSceneChange(string sceneName, float fadeDuration, E.SceneChangeType mode)
     {
+        ChangingNow = true;
+        Image screen = GetBlackScreen();
+        screen.gameObject.SetActive(true);
+        if (fadeDuration > 0f)
+            yield return screen.DOFade(1f, fadeDuration).WaitForCompletion();
+
+        SceneManager.LoadScene(sceneName);
         yield return null;
+
+        if (fadeDuration > 0f)
+            yield return screen.DOFade(0f, fadeDuration).WaitForCompletion();
+        screen.gameObject.SetActive(false);
+        ChangingNow = false;
+        sceneChangeCoroutine = null;
+    }
+
+    public static SceneChanger Instance
+    {
+        get { return instance; }
+    }
+
+    public void HideWaitIndicator(int indicatorId)
+    {
+        SetLoadingPanel(false);
+    }
+
+    /// <summary>
+    /// Shows the loading overlay; a transparent one only blocks input.
+    /// </summary>
+    public static void ShowLoading(bool isTransparent)
+    {
+        instance.SetLoadingPanel(true);
+        instance.loadingPanelGroup.alpha = isTransparent ? 0f : 1f;
+    }
+
+    public static void HideLoding()
+    {
+        instance.SetLoadingPanel(false);
+    }
+
+    // The full-screen image the scene change fades through: black and clear until a change starts.
+    private Image GetBlackScreen()
+    {
+        if (blackScreen == null)
+        {
+            GameObject screenObject = new GameObject("BlackScreen");
+            screenObject.transform.SetParent(transform, false);
+            blackScreen = screenObject.AddComponent<Image>();
+            blackScreen.color = new Color(0f, 0f, 0f, 0f);
+            screenObject.SetActive(false);
+        }
+        return blackScreen;
     }
 }

@@ -10,7 +10,22 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
     {
         get
         {
-            return null;
+            if (_instance == null)
+            {
+                _instance = FindObjectOfType<T>();
+                if (_instance == null)
+                {
+                    GameObject obj = new GameObject(typeof(T).Name);
+                    DontDestroyOnLoad(obj);
+                    _instance = obj.AddComponent<T>();
+                }
+            }
+            return _instance;
         }
+    }
+
+    public static T Instance
+    {
+        get { return instance; }
     }
 }

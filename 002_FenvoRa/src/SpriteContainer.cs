@@ -23,4 +23,10 @@ public class SpriteContainer : MonoBehaviour
         else
             return _sprites[0];
     }
+
+    /// <summary>
+    /// The gun body with a harpoon loaded, and without one after firing.
+    /// </summary>
+    public Sprite idleSprite;
+    public Sprite emptySprite;
 }

@@ -48,17 +48,17 @@ public class StageBackgroundSetter : MonoBehaviour
     IEnumerator Start()
     {
         //if it can get atlas from asset bundles, get them from asset bundles. else get atlas from inspector.
-        if (AssetBundleManager.IsInitialized && _getAtlasFromResource)
+        if (ResourceManager.IsInitialized && _getAtlasFromResource)
         {
             // Sprite names follow "<atlas>_" + part + 1-based index, for example "<atlas>_bush2"
             // for layer 1.
-            atlasName = AssetBundleManager.GetAdditionalStageAtlas().name + "_";
+            atlasName = ResourceManager.GetAdditionalStageAtlas().name + "_";
 
             for (int i = 0; i < 3; i++)
             {
-                layers[i].bushes.sprite = AssetBundleManager.GetAdditionalStageImage(atlasName + "bush" + (i + 1));
-                layers[i].grasses.sprite = AssetBundleManager.GetAdditionalStageImage(atlasName + "grass" + (i + 1));
-                layers[i].pebbles.sprite = AssetBundleManager.GetAdditionalStageImage(atlasName + "pebble" + (i + 1));
+                layers[i].bushes.sprite = ResourceManager.GetAdditionalStageImage(atlasName + "bush" + (i + 1));
+                layers[i].grasses.sprite = ResourceManager.GetAdditionalStageImage(atlasName + "grass" + (i + 1));
+                layers[i].pebbles.sprite = ResourceManager.GetAdditionalStageImage(atlasName + "pebble" + (i + 1));
             }
             for (int j = 0; j < 3; j++)
             {
@@ -69,7 +69,7 @@ public class StageBackgroundSetter : MonoBehaviour
                     fishs[j] = new GameObject("fish" + (j + 1)).AddComponent<SpriteRenderer>();
                     fishs[j].sortingOrder = 137;
                 }
-                fishs[j].sprite = AssetBundleManager.GetAdditionalStageImage(atlasName + "fish" + (j + 1));
+                fishs[j].sprite = ResourceManager.GetAdditionalStageImage(atlasName + "fish" + (j + 1));
             }
         }
         else
@@ -80,21 +80,21 @@ public class StageBackgroundSetter : MonoBehaviour
                 Debug.Log("<color=cyan> StageBackgroundSetter : using inspector </color>");
                 // The atlas name is only set when the inspector is used; no sprites are replaced
                 // in the editor.
-                atlasName = _getAtlasFromResource == false ? AssetBundleManager.GetAdditionalStageAtlas().name + "_" : string.Empty;
+                atlasName = _getAtlasFromResource == false ? ResourceManager.GetAdditionalStageAtlas().name + "_" : string.Empty;
             }
-            else if (AssetBundleManager.IsInitialized)
+            else if (ResourceManager.IsInitialized)
             {//인스펙터 사용 안 하고 번들에서 불러왔을 때
-                atlasName = AssetBundleManager.GetAdditionalStageAtlas().name + "_";
+                atlasName = ResourceManager.GetAdditionalStageAtlas().name + "_";
 
                 for (int i = 0; i < 3; i++)
                 {
-                    layers[i].bushes.sprite = AssetBundleManager.GetAdditionalStageImage(atlasName + "bush" + (i + 1));
-                    layers[i].grasses.sprite = AssetBundleManager.GetAdditionalStageImage(atlasName + "grass" + (i + 1));
-                    layers[i].pebbles.sprite = AssetBundleManager.GetAdditionalStageImage(atlasName + "pebble" + (i + 1));
+                    layers[i].bushes.sprite = ResourceManager.GetAdditionalStageImage(atlasName + "bush" + (i + 1));
+                    layers[i].grasses.sprite = ResourceManager.GetAdditionalStageImage(atlasName + "grass" + (i + 1));
+                    layers[i].pebbles.sprite = ResourceManager.GetAdditionalStageImage(atlasName + "pebble" + (i + 1));
                 }
                 for (int j = 0; j < 3; j++)
                 {
-                    fishs[j].sprite = AssetBundleManager.GetAdditionalStageImage(atlasName + "fish" + (j + 1));
+                    fishs[j].sprite = ResourceManager.GetAdditionalStageImage(atlasName + "fish" + (j + 1));
 
                     //물고기 swim 애니메이션
                     StartCoroutine(MoveFish(fishs[j]));
@@ -241,6 +241,20 @@ public class StageBackgroundSetter : MonoBehaviour
             coralAnimators[2].speed = 1.2f;
 
             _setCoralSpeed = false;
+        }
+    }
+
+    /// <summary>
+    /// Uses the sprites of the given background for the three layers.
+    /// </summary>
+    public void ApplyBg(StageData.BgInfo bgInfo)
+    {
+        atlasName = bgInfo.atlasName + "_";
+        for (int i = 0; i < 3; i++)
+        {
+            layers[i].bushes.sprite = ResourceManager.GetAdditionalStageImage(atlasName + "bush" + (i + 1));
+            layers[i].grasses.sprite = ResourceManager.GetAdditionalStageImage(atlasName + "grass" + (i + 1));
+            layers[i].pebbles.sprite = ResourceManager.GetAdditionalStageImage(atlasName + "pebble" + (i + 1));
         }
     }
 }

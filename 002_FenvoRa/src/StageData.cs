@@ -81,4 +81,46 @@ public class StageData
 	public string thumbnail;
 	public string islandSprite;
 	public Dictionary<int, List<float>> waves;
+
+	/// <summary>
+	/// A background of the stage, shown once the completion value reaches its threshold.
+	/// </summary>
+	public class BgInfo
+	{
+		public int threshold;
+		// Key of the background prefab.
+		public string backgroundObject;
+		// Prefix of the background sprites, e.g. "adstage_00".
+		public string atlasName;
+	}
+
+	public List<BgInfo> bgInfos = new List<BgInfo>();
+	public GameObject background;
+	public int trueBackgroundID;
+
+	public float ConsumeAir
+	{
+		get { return consumeAir; }
+	}
+
+	/// <summary>
+	/// The background with the highest threshold not above value; the first one when value is
+	/// below them all, null when the stage has none.
+	/// </summary>
+	public BgInfo GetBgInfo(int value)
+	{
+		BgInfo result = null;
+		foreach (BgInfo bgInfo in bgInfos)
+		{
+			if (bgInfo.threshold <= value && (result == null || bgInfo.threshold >= result.threshold))
+			{
+				result = bgInfo;
+			}
+		}
+		if (result == null && bgInfos.Count > 0)
+		{
+			result = bgInfos[0];
+		}
+		return result;
+	}
 }

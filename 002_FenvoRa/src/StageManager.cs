@@ -69,7 +69,7 @@ public class StageManager : MonoBehaviour
 	{
 		get
 		{
-			return LoadDataManager.GetWave();
+			return DataManager.GetWave();
 		}
 	}
 	
@@ -121,7 +121,7 @@ public class StageManager : MonoBehaviour
 		// A new container is created on each call and is never parented. Earlier containers are
 		// not reached by the cleanup loop below, which only sees the fresh, empty one.
 		backgroundContainer = new GameObject("backgroundContainer").transform;
-		_currentStageData = LoadDataManager.instance.GetStageData(stageId);
+		_currentStageData = DataManager.instance.GetStageData(stageId);
 		SetPrevCompletion();
 		
 
@@ -139,7 +139,7 @@ public class StageManager : MonoBehaviour
 
 		// The background is loaded and instantiated asynchronously, so the container has no child
 		// yet when Init returns.
-		AssetDatabase.LoadAssetAsync<GameObject>(bgInfo.backgroundObject, (v) =>
+		ResourceManager.LoadAssetAsync<GameObject>(bgInfo.backgroundObject, (v) =>
         {
             v.Instantiate(_result =>
             {
@@ -271,8 +271,8 @@ public class StageManager : MonoBehaviour
 	float GetCollectionCompletion()
 	{
 		var userdata = DataManager.instance.userData;
-		var numberOfCollectedSeeds = SQLiteTable_uniqueseed.GetNumberOfCollectedSeeds();
-		var numberOfCollectedFishes = SQLiteTable_uniquefish.GetNumberOfCollectedFishes();
+		var numberOfCollectedSeeds = DBManager.GetNumberOfCollectedSeeds();
+		var numberOfCollectedFishes = DBManager.GetNumberOfCollectedFishes();
 		var numberOfCollections = numberOfCollectedSeeds + numberOfCollectedFishes;
 		var numberOfTotalExistingSeeds = StageInfoBtnView.NumberOfTotalExistingSeeds;
 		var numberOfTotalExistingFishes = StageInfoBtnView.NumberOfTotalExistingFishes;
@@ -336,7 +336,7 @@ public class StageManager : MonoBehaviour
 
 	public static GameObject GetBackgroundGroundPrefab(int id)
 	{
-        var stageData = LoadDataManager.instance.GetStageData(id);
+        var stageData = DataManager.instance.GetStageData(id);
          return stageData.background;
     }
 
@@ -372,10 +372,16 @@ public class StageManager : MonoBehaviour
 	{
 		// This uses GameManager.stageId, not StageId, so test mode does not affect the BGM.
 		int currentStageId = GameManager.instance.stageId;
-		var stageData = LoadDataManager.instance.GetStageData(currentStageId);
+		var stageData = DataManager.instance.GetStageData(currentStageId);
 		var trueback = stageData.trueBackgroundID;
-		var backgrounds = LoadDataManager.instance.backgrounds;
+		var backgrounds = DataManager.instance.backgrounds;
 		var currentBackground = backgrounds[trueback];
 		return currentBackground.bgm;
+	}
+
+	// The in-game day the stage is played on.
+	public int day
+	{
+		get { return Global.day; }
 	}
 }

@@ -270,4 +270,22 @@ public class TimeManager : MonoBehaviour
         // throws if the timer has been removed.
         return now.CompareTo(timerDic[type]);
     }
+
+    public static TimeManager Instance { get { return instance; } }
+
+    /// <summary>
+    /// The device's time zone name.
+    /// </summary>
+    public string GetTimeZone()
+    {
+        return TimeZoneInfo.Local.StandardName;
+    }
+
+    /// <summary>
+    /// Hours from UTC now, e.g. 9 for Korea time.
+    /// </summary>
+    public double GetOffsetHours()
+    {
+        return TimeZoneInfo.Local.GetUtcOffset(DateTime.Now).TotalHours;
+    }
 }

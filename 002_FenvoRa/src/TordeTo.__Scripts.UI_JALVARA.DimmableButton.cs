@@ -5,6 +5,9 @@ public class DimmableButton : MonoBehaviour
 {
 	public void SetActiveButton(bool value)
 	{
+		_button.interactable = value;
+		_buttonAnimator.enabled = value;
+		SetSprites(value);
 	}
 
 	/// <summary>
@@ -12,10 +15,12 @@ public class DimmableButton : MonoBehaviour
 	/// </summary>
 	protected virtual void SetSprites(bool value)
 	{
+		_buttonImage.color = value ? _activeColor : _dimColor;
 	}
 
 	internal void AddListener(UnityEngine.Events.UnityAction action)
 	{
+		_button.onClick.AddListener(action);
 	}
 
 	[SerializeField]
@@ -35,4 +40,15 @@ public class DimmableButton : MonoBehaviour
 
 	[SerializeField]
 	private Color _dimColor;
+
+	public Button BtnDefault
+	{
+		get { return _button; }
+	}
+
+	public bool Interactable
+	{
+		get { return _button.interactable; }
+		set { SetActiveButton(value); }
+	}
 }

@@ -63,4 +63,30 @@ public class TutorialManager : MonoBehaviour
         _instance = this;
     }
 
+    public ETutorialType tutorialType;
+
+    /// <summary>
+    /// Starts the tutorial of the given type at the given step; with save the step is written to
+    /// the user data at once.
+    /// </summary>
+    public void StartTutorial(ETutorialType type, int step, bool save)
+    {
+        tutorialType = type;
+        tutorialStep = step;
+        if (save)
+        {
+            SaveTutorialState();
+        }
+    }
+
+    // Name of the object the running tutorial event focuses on.
+    public static string m_strPreTutorialObjName = string.Empty;
+
+    public static void EndEvent(string objName)
+    {
+        if (m_strPreTutorialObjName == objName)
+        {
+            m_strPreTutorialObjName = string.Empty;
+        }
+    }
 }

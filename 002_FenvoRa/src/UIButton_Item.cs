@@ -85,9 +85,9 @@ public class UIButton_Item : ActionButton, IPointerEnterHandler, IPointerExitHan
 		get
 		{
 			if (type == E.ConsumableItem.Harpoon)
-				return GetData.Database.itemData.addedCooltimeOfHarpoon + ActiveProperty.StatData.consumablesCooldown;
+				return DataManager.Database.itemData.addedCooltimeOfHarpoon + ActiveProperty.StatData.consumablesCooldown;
 			else
-				return GetData.Database.itemData.GetDataByType(type).cooldown + ActiveProperty.StatData.consumablesCooldown;
+				return DataManager.Database.itemData.GetDataByType(type).cooldown + ActiveProperty.StatData.consumablesCooldown;
 		}
 	}
 
@@ -283,7 +283,7 @@ public class UIButton_Item : ActionButton, IPointerEnterHandler, IPointerExitHan
 			switch (type)
 			{
 				case E.ConsumableItem.Harpoon:
-					AdManager.instance.UpdateAdmobInter();
+					AdWrapper.Inst.UpdateAdmobInter();
 					break;
 
 				case E.ConsumableItem.OxygenPack:
@@ -309,8 +309,8 @@ public class UIButton_Item : ActionButton, IPointerEnterHandler, IPointerExitHan
 					break;
 
 				case E.ConsumableItem.AutoVac:
-					GameObjectPooling.Instance.Stop("FX_VacAuto_Loop", 0, "Cleaner");
-					GameObjectPooling.Instance.Play("FX_VacAuto_Loop", 0, "Cleaner");
+					EffectManager.Instance.Stop("FX_VacAuto_Loop", 0, "Cleaner");
+					EffectManager.Instance.Play("FX_VacAuto_Loop", 0, "Cleaner");
 
 					isCasting = true;
 					break;

@@ -177,7 +177,7 @@ public class UIMailPanel : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 
 	public void Hide()
 	{
-		PanelManager.Close(PanelID.UIMail);
+		PopupManager.Close(PanelID.UIMail);
 	}
 
 	public void MoveMail(float alpha)
@@ -348,4 +348,6 @@ public class UIMailPanel : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 		return null;
 	}
 	#endregion
+
+	public UnityEngine.U2D.SpriteAtlas mailAtlas;
 }

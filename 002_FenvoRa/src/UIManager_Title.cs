@@ -85,6 +85,7 @@ public class UIManager_Title : MonoBehaviour
             // stored value hides just its background.
             if (PlayerPrefs.GetInt("gdpr2", -1) == -1)
             {
+                _gdprPopup.SetOnAgreedAll(() => PlayerPrefs.SetInt("gdpr2", 1));
                 _gdprPopup.gameObject.SetActive(true);
             }
             else
@@ -112,8 +113,8 @@ public class UIManager_Title : MonoBehaviour
 
         accountLinkButton.SetActive(false);
         accountLinkText.text = string.Format("{0}\n{1}",
-            GameDataManager.Instance.GameLocalization.FindText("data/Account_Link_Titlescreen"),
-            GameDataManager.Instance.GameLocalization.FindText("data/Account_Link_Titlescreen_2"));
+            DataManager.Instance.GameLocalization.FindText("data/Account_Link_Titlescreen"),
+            DataManager.Instance.GameLocalization.FindText("data/Account_Link_Titlescreen_2"));
         // While either account popup is open the link button stays hidden; closing one restores
         // the continue button state.
         popupAccountLink.ShowAction = () => { accountLinkButton.SetActive(false); };
@@ -130,7 +131,7 @@ public class UIManager_Title : MonoBehaviour
         };
 
         // With no user ID yet, initialization is signalled here so loading can still begin below.
-        if(string.IsNullOrEmpty(SelfInfo.GetUserID()))
+        if(string.IsNullOrEmpty(APIConnecter.uid))
         {
             LocalEvents.GameInitialized();
         }
@@ -140,9 +141,9 @@ public class UIManager_Title : MonoBehaviour
         
         ObjectValidator.Check(this);
 
-        Sound.StopBGM();
+        SoundManager.StopBGM();
         GameObject titleBGM = Resources.Load("DefaultResources/Sounds/Title_BGM") as GameObject;
-        Sound.PlayBGM(titleBGM);
+        SoundManager.PlayBGM(titleBGM);
 
         versionText.text = "Version: " + Application.version + "(" + BuildInformation.Number + ")" + MakeBuildInfoMsg(BuildInformation.Targets.ToString(), BuildInformation.IsDev);
 
@@ -151,9 +152,9 @@ public class UIManager_Title : MonoBehaviour
         characterRT.DOLocalMove(new Vector2(0, -110), 0.3f, false)
             .From()
             .SetEase(Ease.OutCubic)
-            .OnStart(() => { Utils.SetActive(continueButtonObject, false); })
+            .OnStart(() => { MyUtill.SetActive(continueButtonObject, false); })
             .OnComplete(() => {
-                Utils.SetActive(continueButtonObject, true);
+                MyUtill.SetActive(continueButtonObject, true);
             });
 
         // Kept non-interactable until WaveLoop finds loaded data and a signed-in, non-dormant
@@ -180,24 +181,24 @@ public class UIManager_Title : MonoBehaviour
     /// </summary>
     private void ShowContinueButton()
     {
-        PlayerData playerData = GameDataManager.Instance.PlayerData;
+        PlayerData playerData = DataManager.Instance.PlayerData;
 
-        Utils.SetActive(continueButtonObject, true);
-        Utils.SetActive(continueText.gameObject, false);
+        MyUtill.SetActive(continueButtonObject, true);
+        MyUtill.SetActive(continueText.gameObject, false);
 
-        if(string.IsNullOrEmpty(SelfInfo.GetUserID()))
+        if(string.IsNullOrEmpty(APIConnecter.uid))
         {
-            continueText.text = GameDataManager.Instance.GameLocalization.FindText("data/Text_NotConnectedServerYet");
+            continueText.text = DataManager.Instance.GameLocalization.FindText("data/Text_NotConnectedServerYet");
         }
         else if (playerData.DormantUser)
         {
-            continueText.text = GameDataManager.Instance.GameLocalization.FindText("data/Text_NotConnectedServerYet2");
+            continueText.text = DataManager.Instance.GameLocalization.FindText("data/Text_NotConnectedServerYet2");
         }
 
         // Unloaded data overrides the sign-in and dormant messages set above.
         if(DataManager.Instance.TsvLoaded == false)
         {
-            continueText.text = GameDataManager.Instance.GameLocalization.FindText("data/Text_NotConnectedServerYet3") + ".";
+            continueText.text = DataManager.Instance.GameLocalization.FindText("data/Text_NotConnectedServerYet3") + ".";
         }
         continueButtonObject.transform.GetComponent<Button>().interactable = false;
     }
@@ -207,7 +208,7 @@ public class UIManager_Title : MonoBehaviour
 
         info = "1. OS version number : " + SystemInfo.operatingSystem + Environment.NewLine;
         info += "2. OS language : " + Application.systemLanguage + Environment.NewLine;
-        info += "3. time zone : " + TimeOffset.Instance.GetTimeZone() + "(GMT" + TimeOffset.Instance.GetOffsetHours() + ")" + Environment.NewLine;
+        info += "3. time zone : " + TimeManager.Instance.GetTimeZone() + "(GMT" + TimeManager.Instance.GetOffsetHours() + ")" + Environment.NewLine;
         info += "4. device model : " + SystemInfo.deviceModel + Environment.NewLine;
         info += "5. device code name : " + SystemInfo.deviceName;
         return info;
@@ -225,7 +226,7 @@ public class UIManager_Title : MonoBehaviour
 
         while (true)
         {
-            string userID = SelfInfo.GetUserID();
+            string userID = APIConnecter.uid;
 
             // With data not loaded, nothing below runs, since PlayerData is read only after this
             // check.
@@ -234,9 +235,9 @@ public class UIManager_Title : MonoBehaviour
                 ShowContinueButton();
 
                 if (currentLoopCount % 2 == 0)
-                    continueText.text = GameDataManager.Instance.GameLocalization.FindText("data/Text_NotConnectedServerYet3") + "..";
+                    continueText.text = DataManager.Instance.GameLocalization.FindText("data/Text_NotConnectedServerYet3") + "..";
                 else
-                    continueText.text = GameDataManager.Instance.GameLocalization.FindText("data/Text_NotConnectedServerYet3") + "...";
+                    continueText.text = DataManager.Instance.GameLocalization.FindText("data/Text_NotConnectedServerYet3") + "...";
 
                 yield return new WaitForFixedUpdate();
                 currentLoopCount += 1;
@@ -244,12 +245,12 @@ public class UIManager_Title : MonoBehaviour
             }
                 
 
-            PlayerData playerData = GameDataManager.Instance.PlayerData;
+            PlayerData playerData = DataManager.Instance.PlayerData;
 
             if (string.IsNullOrEmpty(userID) == false && playerData.DormantUser == false)
             {
-                Utils.SetActive(continueButtonObject, true);
-                Utils.SetActive(continueText.gameObject, false);
+                MyUtill.SetActive(continueButtonObject, true);
+                MyUtill.SetActive(continueText.gameObject, false);
 
                 ServerState serverState = new ServerState();
                 // Reset with a new default ServerState on every ready pass before the button
@@ -264,20 +265,20 @@ public class UIManager_Title : MonoBehaviour
             else if (string.IsNullOrEmpty(userID))
             {
                 if (currentLoopCount % 3 == 0)
-                    continueText.text = GameDataManager.Instance.GameLocalization.FindText("data/Text_NotConnectedServerYet");
+                    continueText.text = DataManager.Instance.GameLocalization.FindText("data/Text_NotConnectedServerYet");
                 else if (currentLoopCount % 3 == 1)
-                    continueText.text = GameDataManager.Instance.GameLocalization.FindText("data/Text_NotConnectedServerYet") + ".";
+                    continueText.text = DataManager.Instance.GameLocalization.FindText("data/Text_NotConnectedServerYet") + ".";
                 else
-                    continueText.text = GameDataManager.Instance.GameLocalization.FindText("data/Text_NotConnectedServerYet") + "..";
+                    continueText.text = DataManager.Instance.GameLocalization.FindText("data/Text_NotConnectedServerYet") + "..";
             }
             else
             {
                 if (currentLoopCount % 3 == 0)
-                    continueText.text = GameDataManager.Instance.GameLocalization.FindText("data/Text_NotConnectedServerYet2");
+                    continueText.text = DataManager.Instance.GameLocalization.FindText("data/Text_NotConnectedServerYet2");
                 else if (currentLoopCount % 3 == 1)
-                    continueText.text = GameDataManager.Instance.GameLocalization.FindText("data/Text_NotConnectedServerYet2") + ".";
+                    continueText.text = DataManager.Instance.GameLocalization.FindText("data/Text_NotConnectedServerYet2") + ".";
                 else
-                    continueText.text = GameDataManager.Instance.GameLocalization.FindText("data/Text_NotConnectedServerYet2") + "..";
+                    continueText.text = DataManager.Instance.GameLocalization.FindText("data/Text_NotConnectedServerYet2") + "..";
             }
 
             yield return new WaitForFixedUpdate();
@@ -302,23 +303,23 @@ public class UIManager_Title : MonoBehaviour
         }
         else
         {
-            bool akbmSucceedToEnter = PlayerPrefsEx.GetBool(PlayerPrefsKey.AFTER_KILL_BOSS_MONSTER_SUCCEED_TO_ENTER);
+            bool akbmSucceedToEnter = LCUser.GetBool(PrefKey.AFTER_KILL_BOSS_MONSTER_SUCCEED_TO_ENTER);
             if (akbmSucceedToEnter)
             {
                 // The flag is cleared before the rewards are read, so the reward popup appears
                 // only once.
-                PlayerPrefsEx.SetBool(PlayerPrefsKey.AFTER_KILL_BOSS_MONSTER_SUCCEED_TO_ENTER, false);
-                int akbmExperience = PlayerPrefs.GetInt(PlayerPrefsKey.AFTER_KILL_BOSS_MONSTER_KILL_CHARACTER_EXPERIENCE);
+                LCUser.SetBool(PrefKey.AFTER_KILL_BOSS_MONSTER_SUCCEED_TO_ENTER, false);
+                int akbmExperience = PlayerPrefs.GetInt(PrefKey.AFTER_KILL_BOSS_MONSTER_KILL_CHARACTER_EXPERIENCE);
                 // Gold is stored as an int but widened to long so the added gold rewards can grow
                 // past the int range.
-                long akbmGold = PlayerPrefs.GetInt(PlayerPrefsKey.AFTER_KILL_BOSS_MONSTER_KILL_CHARACTER_GOLD);
-                List<Stage_Reward> akbmWinRewards = PlayerPrefsEx.GetJsonClass<List<Stage_Reward>>(PlayerPrefsKey.AFTER_KILL_BOSS_MONSTER_WIN_REWARD);
+                long akbmGold = PlayerPrefs.GetInt(PrefKey.AFTER_KILL_BOSS_MONSTER_KILL_CHARACTER_GOLD);
+                List<Stage_Reward> akbmWinRewards = LCUser.GetJsonClass<List<Stage_Reward>>(PrefKey.AFTER_KILL_BOSS_MONSTER_WIN_REWARD);
 
                 if (akbmWinRewards != null)
                 {
                     for (int index = 0; index < akbmWinRewards.Count; index++)
                     {
-                        RewardInfo info = GameDataManager.Instance.GetRewardInfo(akbmWinRewards[index].reward_id);
+                        RewardInfo info = DataManager.Instance.GetRewardInfo(akbmWinRewards[index].reward_id);
 
                         // Reward ids without a reward entry are skipped; only gold rewards change
                         // the total, other types are ignored here.
@@ -347,22 +348,22 @@ public class UIManager_Title : MonoBehaviour
                 string rewardMessage = "";
                 // A zero amount produces no line; if both are zero the popup message is empty.
                 if (akbmExperience != 0)
-                    rewardMessage += string.Format(GameDataManager.Instance.GameLocalization.FindText("data/After_Kill_Boss_Title_Message1"), akbmExperience);
+                    rewardMessage += string.Format(DataManager.Instance.GameLocalization.FindText("data/After_Kill_Boss_Title_Message1"), akbmExperience);
 
                 if (akbmGold != 0)
                 {
                     if (string.IsNullOrEmpty(rewardMessage) == false)
                         rewardMessage += Environment.NewLine;
 
-                    rewardMessage += string.Format(GameDataManager.Instance.GameLocalization.FindText("data/After_Kill_Boss_Title_Message2"), Utils.ConvertBigNum(akbmGold));
+                    rewardMessage += string.Format(DataManager.Instance.GameLocalization.FindText("data/After_Kill_Boss_Title_Message2"), MyUtill.ConvertBigNum(akbmGold));
                 }
 
-                Loading.Instance.HideWaitIndicator(0);
+                SceneChanger.Instance.HideWaitIndicator(0);
                 CommonMessagePopupData param = new CommonMessagePopupData();
                 param.Button2ActionClose = true;
                 param.Message = rewardMessage;
                 param.hideDebugView = "After_Kill_Boss_Title_Obtain_Rewards";
-                PopupCanvas.Instance.ShowCommonMessagePopup(param);
+                Popup.Instance.ShowCommonMessagePopup(param);
             }
         }
     }
@@ -381,7 +382,7 @@ public class UIManager_Title : MonoBehaviour
         };
 
         param.Button1String = "Quit";
-        PopupCanvas.Instance.ShowCommonMessagePopup(param);
+        Popup.Instance.ShowCommonMessagePopup(param);
     }
 
 
@@ -391,12 +392,12 @@ public class UIManager_Title : MonoBehaviour
     /// </summary>
     public void OnClick_Start()
     {
-        Sound.PlayEffect(Resources.Load("DefaultResources/SoundEff/Button_002_Acceptance") as GameObject);
+        SoundManager.PlayEffect(Resources.Load("DefaultResources/SoundEff/Button_002_Acceptance") as GameObject);
         List<string> playersUID = PlayerIO.Instance.SaveDataExists();
 
-        if (playersUID.Count > 0 && playersUID[0] != SelfInfo.GetUserID())
+        if (playersUID.Count > 0 && playersUID[0] != APIConnecter.uid)
         {
-            Utils.SendBugReporting("Overwritten Save Data to Launcher for ID : " + playersUID[0]);
+            MyUtill.SendBugReporting("Overwritten Save Data to Launcher for ID : " + playersUID[0]);
             throw new Exception("Detected Save Data");
         }
 
@@ -429,5 +430,11 @@ public class UIManager_Title : MonoBehaviour
         ScreenOrientationHelper.ResetOrientation();
     }
 
-  
+    /// <summary>
+    /// The build's part of the version text, e.g. " Android" or " Android DEV".
+    /// </summary>
+    private string MakeBuildInfoMsg(string targets, bool isDev)
+    {
+        return " " + targets + (isDev ? " DEV" : "");
+    }
 }

@@ -10,7 +10,17 @@ public class UserAgreementPopup : MonoBehaviour
 {
 	private static string GetPersonalInfoCheckUrl()
 	{
-		return null;
+		switch (Application.systemLanguage)
+		{
+			case SystemLanguage.Korean:
+				return PERSONAL_INFO_KR_URL;
+			case SystemLanguage.Japanese:
+				return PERSONAL_INFO_JP_URL;
+			case SystemLanguage.German:
+				return PERSONAL_INFO_DE_URL;
+			default:
+				return PERSONAL_INFO_EN_URL;
+		}
 	}
 
 	/// <summary>
@@ -19,15 +29,30 @@ public class UserAgreementPopup : MonoBehaviour
 	/// </summary>
 	public static string GetServiceCheckUrl()
 	{
-		return null;
+		switch (Application.systemLanguage)
+		{
+			case SystemLanguage.Korean:
+				return SERVICE_CHECK_KR_URL;
+			case SystemLanguage.Japanese:
+				return SERVICE_CHECK_JP_URL;
+			case SystemLanguage.German:
+				return SERVICE_CHECK_DE_URL;
+			default:
+				return SERVICE_CHECK_EN_URL;
+		}
 	}
 
 	internal void SetOnConfirm(Action onConfirm)
 	{
+		_onConfirm = onConfirm;
 	}
 
 	public void Show()
 	{
+		gameObject.SetActive(true);
+		_rootRectTransform.localScale = Vector3.zero;
+		_rootRectTransform.DOComplete();
+		_rootRectTransform.DOScale(1f, 0.25f).SetEase(Ease.OutCubic);
 	}
 
 	/// <summary>
@@ -35,19 +60,28 @@ public class UserAgreementPopup : MonoBehaviour
 	/// </summary>
 	public Tween Hide()
 	{
-		return null;
+		return _rootRectTransform.DOScale(0f, 0.25f)
+			.SetEase(Ease.InCubic)
+			.OnComplete(() => { gameObject.SetActive(false); });
 	}
 
 	private void Start()
 	{
+		_serviceCheckEntry.SetOpenUrl(GetServiceCheckUrl()).SetOnUpdate(OnCheckUpdate);
+		_personalInfoCheckEntry.SetOpenUrl(GetPersonalInfoCheckUrl()).SetOnUpdate(OnCheckUpdate);
+		_confirmButton.AddListener(OnConfirmed);
+		OnCheckUpdate(false);
 	}
 
+	// Confirm is usable only while both rows are checked.
 	private void OnCheckUpdate(bool value)
 	{
+		_confirmButton.SetActiveButton(_serviceCheckEntry.Checked && _personalInfoCheckEntry.Checked);
 	}
 
 	private void OnConfirmed()
 	{
+		_onConfirm();
 	}
 
 	/// <summary>

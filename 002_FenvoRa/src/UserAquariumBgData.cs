@@ -1,6 +1,7 @@
 using System;
 
 [Serializable]
+[SQLite.Table("UserAquariumBgTable")]
 public class UserAquariumBgData
 {
     /// <summary>
@@ -9,4 +10,9 @@ public class UserAquariumBgData
     public Guid id;
     public int bgID;
     public int tankID;
+
+    /// <summary>
+    /// A UserAquariumDataType value.
+    /// </summary>
+    public int userSavedDataType;
 }

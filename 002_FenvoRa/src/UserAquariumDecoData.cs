@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
+[SQLite.Table("UserAquariumDecoTable")]
 public class UserAquariumDecoData
 {
     public Guid id;
@@ -22,10 +23,15 @@ public class UserAquariumDecoData
     /// </summary>
     internal void SetData(AquariumDecoData data)
     {
-        decoID = data.id;
+        decoID = data.decoId;
         tankID = data.tankID;
         position = data.position;
         scale = data.scale;
         onForward = data.onForward;
     }
+
+    /// <summary>
+    /// A UserAquariumDataType value.
+    /// </summary>
+    public int userSavedDataType;
 }

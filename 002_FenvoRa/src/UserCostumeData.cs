@@ -4,13 +4,14 @@ using static E;
 /// <summary>
 /// The player's owned state per costume type, with a static lookup filled by AddData.
 /// </summary>
+[SQLite.Table("CostumeTable")]
 public class UserCostumeData
 {
 	private static Dictionary<CostumeType, UserCostumeData> _dictionary;
 
 	public static List<UserCostumeData> AllList;
 
-	public CostumeType costumeType;
+	public int costumeType;
 
 	public bool bought;
 
@@ -77,9 +78,9 @@ public class UserCostumeData
 		}
 
 		// A duplicate costume type is ignored, keeping the first entry.
-		if (!_dictionary.ContainsKey(newData.costumeType))
+		if (!_dictionary.ContainsKey((CostumeType)newData.costumeType))
 		{
-			_dictionary.Add(newData.costumeType, newData);
+			_dictionary.Add((CostumeType)newData.costumeType, newData);
 			AllList.Add(newData);
 		}
 	}
@@ -106,4 +107,16 @@ public class UserCostumeData
 		
 		return true;	
 	}
+
+	public int dataKey;
+
+	public int is_acquired;
+
+	public int is_equipped;
+
+	public int is_new;
+
+	public int animation;
+
+	public int enabled;
 }

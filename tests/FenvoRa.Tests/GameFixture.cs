@@ -22,6 +22,9 @@ namespace FenvoRa.Tests
             Game.Start(data);
         }
 
+        // A fresh run of the program on the same data folder.
+        protected void Restart() { Game.Start(data); }
+
         void OnLog(string condition, string stackTrace, LogType type) { Log.Add(condition); }
 
         public void Dispose()

@@ -1,4 +1,4 @@
-// Stand-in for uGUI's Selectable and Button (no Unity here): interactable state, target graphic, and a click that runs onClick.
+// Stand-in for uGUI's Selectable and Button (no Unity here): interactable state (changes logged as "[ui] <path>: interactable"), target graphic, and a click that runs onClick.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -13,7 +13,13 @@ namespace UnityEngine.UI
         public bool interactable
         {
             get { return m_Interactable; }
-            set { m_Interactable = value; }
+            set
+            {
+                // Logged like a text change, so a run shows when a button becomes usable.
+                if (m_Interactable != value)
+                    Debug.Log("[ui] " + Text.PathOf(transform) + ": " + (value ? "interactable" : "not interactable"));
+                m_Interactable = value;
+            }
         }
 
         // Unset, it is the object's own graphic, as a button made in the editor has.

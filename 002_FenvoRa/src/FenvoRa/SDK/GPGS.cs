@@ -509,7 +509,7 @@ namespace FenvoRa.SDK
 
                 if (_loginCallback != null)
                 {
-                    _loginCallback(JsonConvert.SerializeObject(message));
+                    _loginCallback.success?.Invoke(JsonConvert.SerializeObject(message));
                 }
             }
 #else
@@ -527,7 +527,7 @@ namespace FenvoRa.SDK
 
             if (_loginCallback != null)
             {
-                _loginCallback(JsonConvert.SerializeObject(message));
+                _loginCallback.failure?.Invoke(JsonConvert.SerializeObject(message));
             }
 #else
             return;
@@ -544,7 +544,7 @@ namespace FenvoRa.SDK
 
             if (_loginCallback != null)
             {
-                _loginCallback(JsonConvert.SerializeObject(message));
+                _loginCallback.error?.Invoke(JsonConvert.SerializeObject(message));
             }
 #else
             return;

@@ -106,7 +106,7 @@ namespace FenvoRa.SDK
                 message["status"] = (int)StatusResult.Login_Success;
                 message["message"] = "로그인 성공.";
                 message["idToken"] = id_token;
-                _loginCallback(JsonConvert.SerializeObject(message));
+                _loginCallback.success?.Invoke(JsonConvert.SerializeObject(message));
             }
             
         }

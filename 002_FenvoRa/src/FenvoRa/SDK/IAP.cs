@@ -220,9 +220,7 @@ public class IAP : MonoBehaviour
         Debug.Log("IAP.OnQueryProductComplete()");
     	if (this._queryProductCallback != null)
         {
-            // A null argument marks overall completion; failure and success pass a code instead,
-            // so one callback must tell the three cases apart by that argument.
-            this._queryProductCallback(null);
+            this._queryProductCallback.complete?.Invoke();
         }
     }
 
@@ -234,7 +232,7 @@ public class IAP : MonoBehaviour
         Debug.LogFormat("IAP.OnQueryProductFailure() code:{0}", code);
         if (this._queryProductCallback != null)
         {
-            this._queryProductCallback(code);
+            this._queryProductCallback.failure?.Invoke(code);
         }
     }
 
@@ -246,7 +244,7 @@ public class IAP : MonoBehaviour
         Debug.LogFormat("IAP.OnQueryProductSuccess() code:{0}", code);
         if (this._queryProductCallback != null)
         {
-            this._queryProductCallback(code);
+            this._queryProductCallback.success?.Invoke(code);
         }
     }
 
@@ -258,7 +256,7 @@ public class IAP : MonoBehaviour
         Debug.LogFormat("IAP.OnBuyProductSuccess() productId:{0}", productId);
         if (_buyProductCallback != null)
         {
-            _buyProductCallback(productId);
+            _buyProductCallback.success?.Invoke(productId);
         }
     }
 
@@ -303,6 +301,15 @@ public class IAP : MonoBehaviour
         {
             activityClass.CallStatic("setGameObject", gameObjectName);
         }
+    }
+
+    /// <summary>
+    /// A product row of the IAP table; id is the E.IAPItem value.
+    /// </summary>
+    [SQLite.Table("IAPTable")]
+    public class ProductInfo
+    {
+        public int id;
     }
 }
 }

@@ -1,0 +1,6 @@
+[SQLite.Table("AquariumSaveTable")]
+public class AquariumSaveData
+{
+    public string key;
+    public string value;
+}

@@ -1,0 +1,96 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Spawns effects by name from the pool. An instance made with a name is a one-shot spawner
+/// (SetPosition then Spawn); Instance plays and stops looping effects kept by group and index.
+/// </summary>
+public class EffectManager
+{
+    private static EffectManager _instance;
+    public static EffectManager Instance
+    {
+        get
+        {
+            if (_instance == null)
+                _instance = new EffectManager(null);
+            return _instance;
+        }
+    }
+
+    // Effects that do not say how long they last go back to the pool after this time.
+    private const float DEFAULT_LIFETIME = 2f;
+
+    private readonly string _name;
+    private Vector3 _position;
+    private readonly Dictionary<string, GameObject> _playing = new Dictionary<string, GameObject>();
+
+    public EffectManager(string name)
+    {
+        _name = name;
+    }
+
+    public EffectManager SetPosition(Vector3 position)
+    {
+        _position = position;
+        return this;
+    }
+
+    public GameObject Spawn()
+    {
+        GameObject effect = ResourceManager.CreatePoolObject(_name);
+        if (effect == null)
+            return null;
+
+        effect.transform.position = _position;
+
+        float lifetime = DEFAULT_LIFETIME;
+        ParticleSystem particle = effect.GetComponentInChildren<ParticleSystem>();
+        if (particle != null)
+        {
+            particle.Play();
+            lifetime = particle.main.duration;
+        }
+
+        HandyRoutine.SetTimeout(lifetime, () =>
+        {
+            if (effect != null)
+                ResourceManager.instance.Restore(effect);
+        });
+        return effect;
+    }
+
+    /// <summary>
+    /// Starts the effect for this group and index, restarting it when it is already playing.
+    /// </summary>
+    public void Play(string name, int index, string group)
+    {
+        string key = GetKey(name, index, group);
+        if (_playing.TryGetValue(key, out GameObject effect) && effect != null)
+        {
+            effect.SetActive(false);
+            effect.SetActive(true);
+            return;
+        }
+
+        effect = ResourceManager.CreatePoolObject(name);
+        if (effect != null)
+            _playing[key] = effect;
+    }
+
+    public void Stop(string name, int index, string group)
+    {
+        string key = GetKey(name, index, group);
+        if (_playing.TryGetValue(key, out GameObject effect) == false)
+            return;
+
+        _playing.Remove(key);
+        if (effect != null)
+            ResourceManager.instance.Restore(effect);
+    }
+
+    private static string GetKey(string name, int index, string group)
+    {
+        return group + "/" + name + "/" + index;
+    }
+}

@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Opens popups by id: each popup is made once from its prefab (Resources "Popup/" + id) under this
+/// object, named after its id, and reused while it lives.
+/// </summary>
+public class PopupManager : MonoBehaviour
+{
+    public enum Popup
+    {
+        popup_attendance_opt,
+        popup_dataSelect,
+    }
+
+    private const string PREFAB_PATH = "Popup/";
+
+    public List<GameObject> popupList = new List<GameObject>();
+
+    public T Show<T>(Popup id) where T : Component
+    {
+        string popupName = id.ToString();
+        GameObject popupObject = popupList.Find(x => x != null && x.name == popupName);
+        if (popupObject == null)
+        {
+            popupList.RemoveAll(x => x == null);
+            T prefab = Resources.Load<T>(PREFAB_PATH + popupName);
+            popupObject = Instantiate(prefab, transform).gameObject;
+            popupObject.name = popupName;
+            popupList.Add(popupObject);
+        }
+
+        popupObject.SetActive(true);
+        popupObject.transform.SetAsLastSibling();
+        return popupObject.GetComponent<T>();
+    }
+
+    /// <summary>
+    /// Hides the panel named after the id: a popup this manager made, else the scene's object of
+    /// that name.
+    /// </summary>
+    public static void Close(PanelID id)
+    {
+        string panelName = id.ToString();
+        foreach (PopupManager manager in FindObjectsOfType<PopupManager>())
+        {
+            GameObject popup = manager.popupList.Find(x => x != null && x.name == panelName);
+            if (popup != null)
+            {
+                popup.SetActive(false);
+                return;
+            }
+        }
+        GameObject panel = GameObject.Find(panelName);
+        if (panel != null)
+        {
+            panel.SetActive(false);
+        }
+    }
+}

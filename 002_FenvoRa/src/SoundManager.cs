@@ -1,0 +1,127 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays the game's music and sound effects. Music and effects are prefabs holding an AudioSource with
+/// their clip; one piece of music plays at a time, effects play over it and are removed when done.
+/// </summary>
+public class SoundManager : MonoBehaviour
+{
+    /// <summary>
+    /// Indices into soundList.
+    /// </summary>
+    public enum SoundList
+    {
+        button_sound,
+    }
+
+    private const string EFFECT_PATH = "DefaultResources/SoundEff/";
+
+    public AudioClip[] bgm = new AudioClip[0];
+    public AudioClip[] etc = new AudioClip[0];
+    public AudioClip[] soundList = new AudioClip[0];
+
+    private AudioSource _effectSource;
+    private AudioSource _outGameSource;
+    private GameObject _currentBGM;
+
+    private static SoundManager _instance;
+    public static SoundManager instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                _instance = FindObjectOfType<SoundManager>();
+                if (_instance == null)
+                {
+                    GameObject obj = new GameObject("SoundManager");
+                    DontDestroyOnLoad(obj);
+                    _instance = obj.AddComponent<SoundManager>();
+                }
+            }
+            return _instance;
+        }
+    }
+    public static SoundManager Instance { get { return instance; } }
+
+    private void Awake()
+    {
+        _effectSource = gameObject.AddComponent<AudioSource>();
+        _effectSource.playOnAwake = false;
+        _outGameSource = gameObject.AddComponent<AudioSource>();
+        _outGameSource.playOnAwake = false;
+    }
+
+    /// <summary>
+    /// Plays the soundList clip at this index (a SoundList value).
+    /// </summary>
+    public void Play(int index)
+    {
+        if (index >= 0 && index < soundList.Length)
+            _effectSource.PlayOneShot(soundList[index]);
+    }
+
+    /// <summary>
+    /// Plays the effect prefab of this name from the effect folder.
+    /// </summary>
+    public static void Play(string effectName)
+    {
+        PlayEffect(Resources.Load(EFFECT_PATH + effectName) as GameObject);
+    }
+
+    public void PlayOneShot(AudioClip clip, float volumeScale)
+    {
+        _effectSource.PlayOneShot(clip, volumeScale);
+    }
+
+    /// <summary>
+    /// Plays a clip on the out-game channel, which scene changes don't stop.
+    /// </summary>
+    public void PlayOneShotOutGame(AudioClip clip)
+    {
+        _outGameSource.PlayOneShot(clip);
+    }
+
+    public static void StopBGM()
+    {
+        if (instance._currentBGM != null)
+        {
+            Destroy(instance._currentBGM);
+            instance._currentBGM = null;
+        }
+    }
+
+    /// <summary>
+    /// Replaces the music playing with this prefab's, looped.
+    /// </summary>
+    public static void PlayBGM(GameObject bgmPrefab)
+    {
+        StopBGM();
+        if (bgmPrefab == null)
+            return;
+
+        GameObject bgmObject = Instantiate(bgmPrefab, instance.transform);
+        bgmObject.name = bgmPrefab.name;
+        AudioSource source = bgmObject.AddComponentIfMiss<AudioSource>();
+        source.loop = true;
+        source.Play();
+        instance._currentBGM = bgmObject;
+        Debug.Log("[sound] BGM " + bgmPrefab.name);
+    }
+
+    /// <summary>
+    /// Plays this effect prefab once; its object is removed when the clip has played.
+    /// </summary>
+    public static void PlayEffect(GameObject effectPrefab)
+    {
+        if (effectPrefab == null)
+            return;
+
+        GameObject effectObject = Instantiate(effectPrefab, instance.transform);
+        effectObject.name = effectPrefab.name;
+        AudioSource source = effectObject.AddComponentIfMiss<AudioSource>();
+        source.loop = false;
+        source.Play();
+        Destroy(effectObject, source.clip != null ? source.clip.length : 0f);
+    }
+}

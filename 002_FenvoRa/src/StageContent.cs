@@ -1,0 +1,7 @@
+/// <summary>
+/// Stage contents that open with a story.
+/// </summary>
+public enum StageContent
+{
+    AFTER_ENDING,
+}

@@ -1,0 +1,7 @@
+[SQLite.Table("ThresholdTable")]
+public class ThresholdInfo
+{
+    public int id;
+    public string sprite;
+    public string number;
+}

@@ -1,0 +1,6 @@
+[SQLite.Table("TutorialTable")]
+public class TutorialRawData
+{
+    public int value;
+    public int enabled;
+}

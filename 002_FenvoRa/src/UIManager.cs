@@ -1,0 +1,64 @@
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// In-game HUD: the day and money texts, the black cover used between rounds, and the item
+/// selection text.
+/// </summary>
+public class UIManager : MonoBehaviour
+{
+    private static UIManager _instance;
+    public static UIManager instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                _instance = FindObjectOfType<UIManager>();
+            }
+            return _instance;
+        }
+    }
+
+    public Image blackImage;
+    public GameObject gameTextRoot;
+    public Text dayText;
+    public Text moneyText;
+    public ItemSelectText itemSelectText;
+
+    void Awake()
+    {
+        if (_instance == null)
+        {
+            _instance = this;
+        }
+    }
+
+    public void BlackImaegFadeOut(float duration)
+    {
+        blackImage.gameObject.SetActive(true);
+        blackImage.DOFade(0f, duration).OnComplete(() => blackImage.gameObject.SetActive(false));
+    }
+
+    /// <summary>
+    /// Places the black cover on the target and fades it in; with isReverse it fades out instead.
+    /// </summary>
+    public void BlackImageProductionByObjectPositionSet(Transform target, bool isReverse = false)
+    {
+        blackImage.gameObject.SetActive(true);
+        blackImage.transform.position = target.position;
+        blackImage.DOFade(isReverse ? 0f : 1f, 0.5f);
+    }
+
+    public void UpdateInGameText()
+    {
+        dayText.text = Global.day.ToString();
+        moneyText.text = Global.money.ToString();
+    }
+
+    public void SwitchVisibilityGameText(bool isVisible)
+    {
+        gameTextRoot.SetActive(isVisible);
+    }
+}

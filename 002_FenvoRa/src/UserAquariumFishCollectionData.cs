@@ -1,0 +1,5 @@
+[SQLite.Table("UserAquariumFishCollectionTable")]
+public class UserAquariumFishCollectionData
+{
+    public int level;
+}

@@ -1,0 +1,6 @@
+[SQLite.Table("UserAttendanceTable")]
+public class UserAttendance
+{
+    public int day;
+    public string attendanceDate;
+}

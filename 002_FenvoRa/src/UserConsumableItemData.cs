@@ -1,0 +1,6 @@
+[SQLite.Table("ConsumableItemTable")]
+public class UserConsumableItemData
+{
+    public int id;
+    public int level;
+}

@@ -1,0 +1,6 @@
+[SQLite.Table("FishCollectionTable")]
+public class UserFishCollection
+{
+    public int level;
+    public int catched_count;
+}

@@ -1,0 +1,6 @@
+[SQLite.Table("HarpoonTable")]
+public class UserHarpoonData
+{
+    public int id;
+    public int level;
+}
