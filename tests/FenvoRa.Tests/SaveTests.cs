@@ -74,6 +74,49 @@ namespace FenvoRa.Tests
             Assert.Equal(300, DataManager.instance.saveData.money);
         }
 
+        [Fact]
+        public void NewDayLettersDependOnTheDayAndTheShip()
+        {
+            Global.mailIndexList.Clear();
+            Global.day = 2;
+            Global.currentShipId = 3;
+            Global.NextDay();
+            Assert.Equal(new[] { Mailbox.letterDay3_ship3_1, Mailbox.letterDay3_ship3_2 }, Global.mailIndexList);
+
+            Global.NextDay();
+            Assert.Equal(2, Global.mailIndexList.Count);
+            Assert.Equal(4, DBManager.GetCurrentDay());
+        }
+
+        [Fact]
+        public void StartRecopiesReadOnlyTablesAndKeepsTheSaveTables()
+        {
+            DBManager.SetMoney(77);
+            using (var db = new JalvoNor.SQLite.Client())
+                db.UpdateValue("FishInfoTable", new[] { "hp" }, new object[] { 9999 }, "hp > 0");
+
+            Restart();
+            Game.Run("frames:5");
+
+            Assert.Equal(77, DBManager.GetMoney());
+            using (var db = new JalvoNor.SQLite.Client())
+                Assert.Null(db.Statement.GetValue("FishInfoTable", new[] { "hp" }, "hp = 9999"));
+        }
+
+        [Fact]
+        public void SaveTableIsReplacedOnlyWhenForcedOrItsHashMatches()
+        {
+            DataManager.instance.saveData.money = 300;
+            DBManager.SaveData();
+            string copy = DBManager.GetJsonWithSaveTable();
+            DBManager.SetMoney(7);
+
+            DBManager.SetSaveTableWithJson(copy);
+            Assert.Equal(7, DBManager.GetMoney());
+            DBManager.SetSaveTableWithJson(copy, true);
+            Assert.Equal(300, DBManager.GetMoney());
+        }
+
         class HostBehaviour : MonoBehaviour { }
     }
 }

@@ -21,5 +21,32 @@ namespace FenvoRa.Tests
             Assert.True(title.continueButtonObject.activeSelf);
             Assert.True(title.continueButtonObject.GetComponent<Button>().interactable);
         }
+
+        [Fact]
+        public void ConsentPopupShowsOnlyUntilThePlayerAgreed()
+        {
+            Game.Run("frames:150");
+            var popup = Object.FindObjectOfType<UIManager_Title>().GetComponentInChildren<GdprCheckPopup>(true);
+            Assert.True(popup.gameObject.activeSelf);
+
+            PlayerPrefs.SetInt("gdpr2", 1);
+            Restart();
+            Game.Run("frames:150");
+
+            popup = Object.FindObjectOfType<UIManager_Title>().GetComponentInChildren<GdprCheckPopup>(true);
+            Assert.False(popup.gameObject.activeSelf);
+            Assert.False(popup.Background.activeSelf);
+        }
+
+        [Fact]
+        public void DormantAccountKeepsTheContinueButtonLocked()
+        {
+            Game.Run("frames:1");
+            DataManager.Instance.PlayerData.DormantUser = true;
+            Game.Run("frames:150");
+
+            var title = Object.FindObjectOfType<UIManager_Title>();
+            Assert.False(title.continueButtonObject.GetComponent<Button>().interactable);
+        }
     }
 }
