@@ -172,11 +172,7 @@ namespace UnityEngine.StandIn
             lock (serializedFields)
             {
                 if (serializedFields.TryGetValue(type, out FieldInfo[] hit)) return hit;
-                List<FieldInfo> list = new List<FieldInfo>();
-                for (Type t = type; !IsCoreBase(t); t = t.BaseType)
-                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (IsSerialized(f)) list.Add(f);
-                return serializedFields[type] = list.ToArray();
+                return serializedFields[type] = Array.FindAll(AllFields(type), IsSerialized);
             }
         }
     }
