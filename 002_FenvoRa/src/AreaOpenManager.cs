@@ -23,62 +23,88 @@ public static class AreaOpenManager
     [RuntimeInitializeOnLoadMethod]
     public static void Init()
     {
-        
+        Global.OnNextDay -= OnNextDay;
+        Global.OnNextDay += OnNextDay;
     }
 
+    /// <summary>
+    /// On a check day the dream stage opens by the kept chance, which then starts over; a miss
+    /// raises the chance for the next check day.
+    /// </summary>
     public static void OnNextDay(int day)
     {
-
+        if (!IsDreamStageCheckDay(day) || DreamStageOpenNow())
+            return;
+        float probability = GetDreamStageProbability(day);
+        if (Random.value < probability)
+        {
+            SetDreamStageOpen(true);
+            SetDreamStageProb(DREAM_STAGE_OPEN_DEFAULT_PROBABILITY);
+        }
+        else
+        {
+            SetDreamStageProb(Mathf.Min(1f, probability + 0.1f));
+        }
     }
 
+    /// <summary>
+    /// Every seventh day, and never the day the dream stage was last played.
+    /// </summary>
     private static bool IsDreamStageCheckDay(int day)
     {
-        return false;
+        return day % 7 == 0 && day != GetLastDreamStagePlayDay();
     }
 
     private static void SetDreamStageProb(float value)
     {
-
+        PlayerPrefs.SetFloat(DREAM_STAGE_PROB_KEY, value);
+        PlayerPrefs.Save();
     }
 
     public static void SetDreamStageOpen(bool value)
     {
-
+        PlayerPrefs.SetInt("DreamStageOpen", value ? 1 : 0);
+        PlayerPrefs.Save();
     }
 
     private static float GetDreamStageProbability(int day)
     {
-        return 0f;
+        return PlayerPrefs.GetFloat(DREAM_STAGE_PROB_KEY, DREAM_STAGE_OPEN_DEFAULT_PROBABILITY);
     }
 
     public static bool DreamStageOpenNow()
     {
-        return false;
+        return PlayerPrefs.GetInt("DreamStageOpen", 0) == 1;
     }
     
     public static void SaveLastDreamStagePlayDay(int day)
     {
-        
+        PlayerPrefs.SetInt("LastDreamStagePlayDay", day);
+        PlayerPrefs.Save();
     }
 
     public static int GetLastDreamStagePlayDay()
     {
-        return 0;
+        return PlayerPrefs.GetInt("LastDreamStagePlayDay", 0);
     }
     
+    /// <summary>
+    /// Each ship reaches one island further: ship n opens the normal stages 0 to n.
+    /// </summary>
     public static int GetLastOpenAreaWithShipId()
     {
-        return 0;
+        return Mathf.Min(Global.currentShipId, StageManager.DREAM_ID - 1);
     }
 
     public static int GetLastOpenAnimationViewedAreaId()
     {
-        return 0;
+        return PlayerPrefs.GetInt("LastOpenAnimationViewedAreaId", 0);
     }
 
     public static void SetLastOpenAnimationViewedAreaId(int id)
     {
-        
+        PlayerPrefs.SetInt("LastOpenAnimationViewedAreaId", id);
+        PlayerPrefs.Save();
     }
 
     /// <summary>
@@ -86,26 +112,36 @@ public static class AreaOpenManager
     /// </summary>
     public static IEnumerable<int> GetNyantlantisBridgeAnimationShowRange()
     {
-        return null;
+        for (int i = GetLastNyatlantisOpenAnimationViewedId() + 1; i <= Mathf.Min(Global.nyantopiaPlayCount, NYANTLANTIS_OPEN_PLAY_COUNT); i++)
+            yield return i;
     }
 
     public static bool ShouldShowNyantlantisIslandAnimation()
     {
-        return false;
+        return Global.nyantopiaPlayCount >= NYANTLANTIS_OPEN_PLAY_COUNT && GetLastNyatlantisOpenAnimationViewedId() < NYANTLANTIS_OPEN_PLAY_COUNT;
     }
 
     public static int GetLastNyatlantisOpenAnimationViewedId()
     {
-        return 0;
+        return PlayerPrefs.GetInt("LastNyantlantisOpenAnimationViewedId", 0);
     }
 
     public static void SetLastNyatlantisOpenAnimationViewedId(int id)
     {
-        
+        PlayerPrefs.SetInt("LastNyantlantisOpenAnimationViewedId", id);
+        PlayerPrefs.Save();
     }
     
+    /// <summary>
+    /// Normal stages open by ship, the dream stage on the days it opens, Nyantlantis after its
+    /// play count.
+    /// </summary>
     public static bool StageOpened(int id)
     {
-        return false;
+        if (id == StageManager.DREAM_ID)
+            return DreamStageOpenNow();
+        if (id == StageManager.NYANTLANTIS_ID)
+            return Global.nyantopiaPlayCount >= NYANTLANTIS_OPEN_PLAY_COUNT;
+        return id <= GetLastOpenAreaWithShipId();
     }
 }

@@ -33,7 +33,7 @@ public class CellWaveInfo : MonoBehaviour
         _labelText.gameObject.SetActive(false);
         _labelText.text = data.title;
         // The label colour depends only on whether collectionOrder is zero or above.
-        _labelText.color = UtilityMethod.IsZeroOrGreaterInteger(data.collectionOrder)
+        _labelText.color = MyUtill.IsZeroOrGreaterInteger(data.collectionOrder)
             ? COMPLETE_TEXT_COLOR
             : NOT_COMPLETE_TEXT_COLOR;
         // Toggling the fitter between forced canvas updates makes it measure again after the flow
@@ -66,5 +66,24 @@ public class CellWaveInfo : MonoBehaviour
         
         for (var i = 0; i < addCount; i++)
             _fishes.Add(Instantiate(_fishes[0], _fishes[0].transform.parent));
+    }
+
+    [SerializeField] Image _containerImage;
+    [SerializeField] Image _beforeCell;
+    [SerializeField] Image _nextCell;
+
+    public Image ContainerImage { get { return _containerImage; } }
+    public Image BeforeCell { get { return _beforeCell; } }
+    public Image NextCell { get { return _nextCell; } }
+    // A wave is activated once any of its fish is caught; an inactive one takes the grey of its
+    // wave number (1 to 4).
+    public bool IsActivated { get; private set; }
+    public int ActivatedColorId { get; private set; }
+
+    public void SetCell(CellWaveInfoData data)
+    {
+        IsActivated = MyUtill.IsZeroOrGreaterInteger(data.collectionOrder);
+        ActivatedColorId = Mathf.Clamp(data.wave, 1, 4);
+        Set(data);
     }
 }

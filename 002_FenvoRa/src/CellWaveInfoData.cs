@@ -11,4 +11,7 @@ public class CellWaveInfoData
     public int wave;
     public float progress;
     public Color notActivatedColor;
+    public int collectionOrder;
+    public WaveInfoFishData[] fishes;
+    public string title;
 }

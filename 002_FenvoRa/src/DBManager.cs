@@ -1365,6 +1365,15 @@ public static class DBManager
                 }
 
                 stageInfo.NumberOfWaves = stageInfo.numberOfWaves;
+
+                // The same stage as the stage select and the dive read it; ids from 100 are the
+                // deep-sea twins of the normal stages.
+                StageData stageData = new StageData { id = stageInfo.id, land = stageInfo.id % 100, deepSea = stageInfo.id >= 100, titleKey = 641 + stageInfo.id % 100 };
+                foreach (Wave.Info wave in stageInfo.waveInfo)
+                {
+                    stageData.wavesFishId.Add(wave.fishData.Select(x => x.fishId).ToList());
+                }
+                StageData.AddData(stageData);
             }
         }
     }

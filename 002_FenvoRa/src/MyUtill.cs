@@ -191,4 +191,47 @@ public static class MyUtill
     {
         Debug.LogError("[BugReport] " + message);
     }
+    public static void SafeDelete(GameObject go)
+    {
+        if (go != null)
+            Object.Destroy(go);
+    }
+
+    public static bool IsZeroOrGreaterInteger(int value)
+    {
+        return value >= 0;
+    }
+
+    /// <summary>
+    /// "RRGGBB" or "RRGGBBAA" hex to a colour.
+    /// </summary>
+    public static Color ToColor(this string hex)
+    {
+        uint v = System.Convert.ToUInt32(hex.Length == 6 ? hex + "FF" : hex, 16);
+        return new Color32((byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v);
+    }
+
+    /// <summary>
+    /// The same colour with its alpha given on the 0-255 scale.
+    /// </summary>
+    public static Color AlphaOverrideCopy(this Color color, int alpha)
+    {
+        color.a = alpha / 255f;
+        return color;
+    }
+
+    public static Vector3 Offset(this Vector3 v, float x = 0f, float y = 0f, float z = 0f)
+    {
+        return new Vector3(v.x + x, v.y + y, v.z + z);
+    }
+
+    public static Vector2 AlterY(this Vector2 v, float y)
+    {
+        return new Vector2(v.x, y);
+    }
+
+    public static void DelayedCall(this MonoBehaviour owner, float delay, System.Action callback)
+    {
+        DG.Tweening.DOVirtual.DelayedCall(delay, () => callback());
+    }
 }

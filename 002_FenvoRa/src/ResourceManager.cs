@@ -245,4 +245,12 @@ public class ResourceManager : Singleton<ResourceManager>
     {
         return Resources.Load<Sprite>("AdditionalStage/" + name);
     }
+
+    /// <summary>
+    /// A new copy of the prefab "folder/name".
+    /// </summary>
+    public static GameObject GetGameResources(string folder, string name)
+    {
+        return Object.Instantiate(Resources.Load<GameObject>(folder + "/" + name));
+    }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -122,5 +123,33 @@ public class StageData
 			result = bgInfos[0];
 		}
 		return result;
+	}
+
+	// The fish ids of each wave, in wave order; boss and land as the wave info panel shows them.
+	public List<List<int>> wavesFishId = new List<List<int>>();
+	public int[] boss;
+	public bool hasMidBoss;
+	public int land;
+
+	/// <summary>
+	/// One wave's cell: its fish (each marked caught from the saved catches) and, once any of
+	/// them is caught, how many.
+	/// </summary>
+	public CellWaveInfoData GetWave(bool deepSea, int index)
+	{
+		StageData stage = this;
+		int deepId;
+		if (deepSea && NormalSeaToDeepSeaDictionary.TryGetValue(id, out deepId) && Dictionary.ContainsKey(deepId))
+		{
+			stage = Dictionary[deepId];
+		}
+		List<int> fishIds = index < stage.wavesFishId.Count ? stage.wavesFishId[index] : new List<int>();
+		HashSet<int> catched = ChapterDataManager.GetCatchedFishIds();
+		CellWaveInfoData data = new CellWaveInfoData { wave = index + 1, title = "Wave " + (index + 1) };
+		data.fishes = fishIds.Select(x => new WaveInfoFishData { fishId = x, catched = catched.Contains(x) }).ToArray();
+		int catchedCount = data.fishes.Count(x => x.catched);
+		data.collectionOrder = catchedCount > 0 ? catchedCount : -1;
+		data.progress = fishIds.Count > 0 ? catchedCount / (float)fishIds.Count : 0f;
+		return data;
 	}
 }

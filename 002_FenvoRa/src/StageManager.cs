@@ -384,4 +384,9 @@ public class StageManager : MonoBehaviour
 	{
 		get { return Global.day; }
 	}
+
+	public static StageData GetStageData(int id)
+	{
+		return DataManager.instance.GetStageData(id);
+	}
 }

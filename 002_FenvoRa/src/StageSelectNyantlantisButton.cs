@@ -19,25 +19,48 @@ public class StageSelectNyantlantisButton : MonoBehaviour
     [SerializeField]
     private StageSelectNyantlantisIsland _island;
 
+    /// <summary>
+    /// Bridges below maxIndex stand; the rest show as not yet built.
+    /// </summary>
     public void SetBridgeOpen(int maxIndex)
     {
+        for (int i = 0; i < this._bridgeImages.Count; i++)
+        {
+            if (i < maxIndex)
+                this.SetBridgeImageToOpen(this._bridgeImages[i]);
+            else
+                this.SetBridgeImageToClose(this._bridgeImages[i]);
+        }
     }
 
     private void SetBridgeImageToClose(Image image)
     {
+        image.material = this._colorShiftMaterial;
+        image.color = new Color(1f, 1f, 1f, 0.5f);
     }
 
     private void SetBridgeImageToOpen(Image image)
     {
+        image.material = this._defaultMateiral;
+        image.color = Color.white;
     }
 
     public YieldInstruction ShowBridgeOpenAnimation(int bridgeIndex)
     {
-        return null;
+        if (bridgeIndex < 0 || bridgeIndex >= this._bridgeImages.Count)
+        {
+            return null;
+        }
+        Image bridgeImage = this._bridgeImages[bridgeIndex];
+        this._bridgeOpenParticle.transform.position = bridgeImage.transform.position;
+        this._bridgeOpenParticle.Play();
+        this.SetBridgeImageToOpen(bridgeImage);
+        return bridgeImage.transform.DOPunchScale(Vector3.one * 0.3f, 0.3f, 10, 1f).WaitForCompletion();
     }
 
     public void HideIsland()
     {
+        this._island.SetToNotOpen();
     }
 
     /// <summary>

@@ -31,6 +31,8 @@ public class StageSelectNyantlantisIsland : MonoBehaviour
 
     public void StartAppearAnimation()
     {
+        this._rootRectTransform.localScale = Vector3.zero;
+        this._rootRectTransform.DOScale(1f, this.GetAppearAnimTime()).SetEase(Ease.OutBack);
     }
 
     /// <summary>
@@ -43,38 +45,49 @@ public class StageSelectNyantlantisIsland : MonoBehaviour
 
     public void PlayBurstParticle()
     {
+        this._burstParticle.Play();
     }
 
     public void SetIslandToWhite()
     {
+        this._islandImage.color = Color.white;
+        this._bottomImage.color = Color.white;
     }
 
     public void ReduceIslandColorShift()
     {
+        this._deActivatedRootGroup.DOFade(0f, 0.5f);
     }
 
     public void PlayUnlockSfx()
     {
+        SoundManager.Play("StageUnlock");
     }
 
     public void PlayWormboxSfx()
     {
+        SoundManager.Play("Wormbox");
     }
 
     public void PlayLandingSfx()
     {
+        SoundManager.Play("Landing");
     }
 
     public void ShakeIsland()
     {
+        this._rootRectTransform.DOShakeAnchorPos(0.5f, 5f).SetLoops(-1);
     }
 
     public void StopShakeIsland()
     {
+        this._rootRectTransform.DOKill(true);
     }
 
     public void SetButtonOn()
     {
+        this._buttonObject.SetActive(true);
+        this._nameTagObject.SetActive(true);
     }
 
     /// <summary>
@@ -82,9 +95,17 @@ public class StageSelectNyantlantisIsland : MonoBehaviour
     /// </summary>
     internal void SetToEnabled()
     {
+        this._activatedRoot.SetActive(true);
+        this._deActivatedRoot.SetActive(false);
+        this.SetButtonOn();
     }
 
     internal void SetToNotOpen()
     {
+        this._activatedRoot.SetActive(false);
+        this._deActivatedRoot.SetActive(true);
+        this._deActivatedRootGroup.alpha = 1f;
+        this._buttonObject.SetActive(false);
+        this._nameTagObject.SetActive(false);
     }
 }

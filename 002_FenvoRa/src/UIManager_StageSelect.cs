@@ -1,5 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -112,17 +114,28 @@ public class UIManager_StageSelect : MonoBehaviour
 	{
 		get
 		{
-			return null;
+			return _instance;
 		}
 	}
 
 	private void Awake()
 	{
+		_instance = this;
+		blurColor = blurPanel.color;
+		// The island of the last dive is the one selected.
+		selectIdx = Mathf.Clamp(Global.currentStageId, 0, stageButtonList.Count - 1);
 	}
 
+	/// <summary>
+	/// Once per ship: the last island it reaches is fully collected and a further island needs a
+	/// better ship.
+	/// </summary>
 	private bool ShouldShowShipTutorial()
 	{
-		return default(bool);
+		int lastArea = AreaOpenManager.GetLastOpenAreaWithShipId();
+		return lastArea < StageManager.DREAM_ID - 1 && lastArea + 1 < stageButtonList.Count
+			&& ChapterDataManager.IsCompletedStage(lastArea)
+			&& PlayerPrefs.GetInt("ShipTutorialViewedShipId", -1) < Global.currentShipId;
 	}
 
 	/// <summary>
@@ -131,27 +144,120 @@ public class UIManager_StageSelect : MonoBehaviour
 	/// </summary>
 	private IEnumerator Start()
 	{
-		return null;
+		blockPanel.SetActive(true);
+		snapshotPanel.SetActive(false);
+		shipPanel.SetActive(false);
+		rankPanel.gameObject.SetActive(false);
+		rankPanel.SetOnClose(HideRankPanel);
+		int lastViewedArea = AreaOpenManager.GetLastOpenAnimationViewedAreaId();
+		for (int i = 0; i < stageButtonList.Count; i++)
+		{
+			// An island opened since the last visit stays locked until its unlock has been shown.
+			bool open = AreaOpenManager.StageOpened(i) && (i >= StageManager.DREAM_ID || i <= lastViewedArea);
+			UIButton_Stage stageButton = stageButtonList[i];
+			stageButton.nameText.text = GetStageName(i);
+			stageButton.nameText.color = open ? textColor_Unlock : textColor_Lock;
+			stageButton.lockIconGameobject.SetActive(!open);
+			foreach (RectTransform line in stageButton.lineObjects)
+				line.gameObject.SetActive(open);
+		}
+		if (StageManager.DREAM_ID < stageButtonList.Count)
+			stageButtonList[StageManager.DREAM_ID].gameObject.SetActive(AreaOpenManager.DreamStageOpenNow());
+		_nyantlantisButton.SetBridgeOpen(AreaOpenManager.GetLastNyatlantisOpenAnimationViewedId());
+		if (AreaOpenManager.StageOpened(StageManager.NYANTLANTIS_ID) && !AreaOpenManager.ShouldShowNyantlantisIslandAnimation())
+			_nyantlantisButton.OpenIsland(false);
+		else
+			_nyantlantisButton.HideIsland();
+		_nyantlantisParticleObject.SetActive(AreaOpenManager.StageOpened(StageManager.NYANTLANTIS_ID));
+		RefreshItemInfo();
+		_adButton.SetOnClick(OnClickAdButton);
+		UpdateAdButton();
+		StartCoroutine(BackgroundScroll());
+		foreach (RectTransform cloud in clouds)
+			StartCoroutine(CloudScroll(cloud));
+		SetCenter(selectIdx, 0f, false);
+		yield return null;
+
+		// What the saved progress has opened since the last visit is shown once.
+		for (int area = lastViewedArea + 1; area <= AreaOpenManager.GetLastOpenAreaWithShipId() && area < stageButtonList.Count; area++)
+			yield return StartCoroutine(ShowAreaOpenAnimation(area));
+		if (AreaOpenManager.GetNyantlantisBridgeAnimationShowRange().Any())
+			yield return StartCoroutine(ShowAreaOpenAnimation(StageManager.NYANTLANTIS_ID));
+		if (ShouldShowShipTutorial())
+			yield return StartCoroutine(ShowShipTutorial());
+		blockPanel.SetActive(false);
 	}
 
 	private IEnumerator ShowShipTutorial()
 	{
-		return null;
+		PlayerPrefs.SetInt("ShipTutorialViewedShipId", Global.currentShipId);
+		PlayerPrefs.Save();
+		shipPopupTitleText.text = GetStageText(661);
+		shipPopupDescText.text = GetStageText(662);
+		shipPopupOkButtonText.text = GetStageText(663);
+		shipPopupBuyButtonText.text = GetStageText(664);
+		SetBlurPanel(true, true);
+		shipPanel.SetActive(true);
+		sihpPopupRT.localScale = Vector3.zero;
+		yield return sihpPopupRT.DOScale(1f, 0.3f).SetEase(Ease.OutBack).WaitForCompletion();
+		isAccept = false;
+		yield return new WaitWhile(() => shipPanel.activeSelf);
 	}
 
+	/// <summary>
+	/// A normal island: the line to it is drawn and its lock opens. Nyantlantis: the bridges built
+	/// since the last visit, then the island once the last bridge stands.
+	/// </summary>
 	private IEnumerator ShowAreaOpenAnimation(int buttonIndex)
 	{
-		return null;
+		blockPanel.SetActive(true);
+		if (buttonIndex == StageManager.NYANTLANTIS_ID)
+		{
+			bool openIsland = AreaOpenManager.ShouldShowNyantlantisIslandAnimation();
+			SetCenterToPosition(new Vector2(-BRIDGE_POINTS[0], setRT.anchoredPosition.y), 0.5f);
+			yield return new WaitForSeconds(0.5f);
+			foreach (int bridge in AreaOpenManager.GetNyantlantisBridgeAnimationShowRange().ToList())
+			{
+				SetCenterToPosition(new Vector2(-BRIDGE_POINTS[Mathf.Min(bridge - 1, BRIDGE_POINTS.Length - 1)], setRT.anchoredPosition.y), 0.3f);
+				yield return _nyantlantisButton.ShowBridgeOpenAnimation(bridge - 1);
+				AreaOpenManager.SetLastNyatlantisOpenAnimationViewedId(bridge);
+			}
+			if (openIsland)
+			{
+				yield return _nyantlantisButton.OpenIsland(true);
+				_nyantlantisParticleObject.SetActive(true);
+				MyUtill.Log("area open: Nyantlantis");
+			}
+		}
+		else
+		{
+			SetCenter(buttonIndex, 0.5f);
+			yield return new WaitForSeconds(0.5f);
+			yield return StartCoroutine(ShowLineAnimation(buttonIndex));
+			yield return StartCoroutine(ShowStageUnlockAnimation(stageButtonList[buttonIndex]));
+			AreaOpenManager.SetLastOpenAnimationViewedAreaId(buttonIndex);
+			MyUtill.Log("area open: " + GetStageName(buttonIndex));
+		}
+		blockPanel.SetActive(false);
 	}
 
 	private IEnumerator ShowLineAnimation(int stageID)
 	{
-		return null;
+		foreach (RectTransform line in stageButtonList[stageID].lineObjects)
+		{
+			line.gameObject.SetActive(true);
+			line.localScale = new Vector3(0f, 1f, 1f);
+			yield return line.DOScaleX(1f, 0.3f).WaitForCompletion();
+		}
 	}
 
 	private IEnumerator ShowStageUnlockAnimation(UIButton_Stage stageButton)
 	{
-		return null;
+		stageButton.lockIconAnimator.Play("Unlock");
+		yield return stageButton.lockIconBackground.DOFade(0f, 0.5f).WaitForCompletion();
+		stageButton.lockIconGameobject.SetActive(false);
+		stageButton.nameText.color = textColor_Unlock;
+		yield return stageButton.myRectTransfom.DOPunchScale(Vector3.one * 0.2f, 0.4f, 10, 1f).WaitForCompletion();
 	}
 
 	/// <summary>
@@ -160,96 +266,202 @@ public class UIManager_StageSelect : MonoBehaviour
 	/// </summary>
 	private void SetCenter(int idx, float time, bool anim = true)
 	{
+		float x = idx == StageManager.DREAM_ID ? DREAM_ISLAND_POINT
+			: idx == StageManager.NYANTLANTIS_ID ? BRIDGE_POINTS[BRIDGE_POINTS.Length - 1]
+			: ISLAND_POINTS[Mathf.Clamp(idx, 0, ISLAND_POINTS.Length - 1)];
+		SetCenterToPosition(new Vector2(-x, setRT.anchoredPosition.y), time, anim);
 	}
 
 	private void SetCenterToPosition(Vector2 anchoredPosition, float time, bool anim = true)
 	{
+		scrollRect.StopMovement();
+		setRT.DOKill();
+		if (anim && time > 0f)
+			setRT.DOAnchorPos(anchoredPosition, time).SetEase(Ease.OutCubic);
+		else
+			setRT.anchoredPosition = anchoredPosition;
 	}
 
+	/// <summary>
+	/// The background follows the map at half its speed.
+	/// </summary>
 	private IEnumerator BackgroundScroll()
 	{
-		return null;
+		while (true)
+		{
+			SetBackgroundPos(setRT.anchoredPosition);
+			yield return null;
+		}
 	}
 
 	private IEnumerator CloudScroll(RectTransform cloud)
 	{
-		return null;
+		while (true)
+		{
+			SetCloudPos(cloud, cloud.anchoredPosition + Vector2.left * 20f * Time.deltaTime);
+			yield return null;
+		}
 	}
 
 	private void SetBackgroundPos(Vector2 pos)
 	{
+		backgroundRT.anchoredPosition = new Vector2(pos.x * 0.5f, backgroundRT.anchoredPosition.y);
 	}
 
+	/// <summary>
+	/// A cloud that drifts off the left edge comes back in on the right.
+	/// </summary>
 	private void SetCloudPos(RectTransform cloud, Vector2 pos)
 	{
+		if (pos.x < -1500f)
+			pos.x += 3000f;
+		cloud.anchoredPosition = pos;
 	}
 
 	public void OnClick_Rank()
 	{
+		ShowRankPanel();
 	}
 
+	/// <summary>
+	/// A locked island refuses with a shake and a message; an open one is centred and its snapshot
+	/// shown.
+	/// </summary>
 	public void OnClick_Stage(int clickedStageId)
 	{
+		if (blockPanel.activeSelf || clickedStageId < 0 || clickedStageId >= stageButtonList.Count)
+			return;
+		UIButton_Stage stageButton = stageButtonList[clickedStageId];
+		if (!AreaOpenManager.StageOpened(clickedStageId) || stageButton.lockIconGameobject.activeSelf)
+		{
+			stageButton.myRectTransfom.DOKill(true);
+			stageButton.myRectTransfom.DOShakeAnchorPos(0.3f, 10f);
+			systemMessage.ShowSystemMessage(GetStageText(660));
+			return;
+		}
+		selectIdx = clickedStageId;
+		SetCenter(selectIdx, 0.4f);
+		ShowSnapshot(selectIdx);
 	}
 
 	public void OnClick_BlurPanel()
 	{
+		if (rankPanel.gameObject.activeSelf)
+			HideRankPanel();
+		else if (snapshotPanel.activeSelf)
+			HideSnapshot();
 	}
 
 	public void OnClick_Back()
 	{
+		if (blockPanel.activeSelf)
+			return;
+		SceneChanger.instance.SceneChange("Home");
 	}
 
 	public void OnClick_Start()
 	{
+		StartDive(false);
 	}
 
+	/// <summary>
+	/// The deep sea of an island opens once the island's own sea is fully collected.
+	/// </summary>
 	public void OnClick_DeepSea()
 	{
+		if (!HasDeepSea(selectIdx) || !ChapterDataManager.IsCompletedStage(selectIdx))
+		{
+			deepseaButtonRT.DOKill(true);
+			deepseaButtonRT.DOShakeAnchorPos(0.3f, 10f);
+			systemMessage.ShowSystemMessage(GetStageText(665));
+			return;
+		}
+		StartDive(true);
 	}
 
 	public void OnClick_ShipTutorialOK()
 	{
+		shipPanel.SetActive(false);
+		SetBlurPanel(false);
 	}
 
+	/// <summary>
+	/// The better ship is bought in the store: it opens on its ship panel.
+	/// </summary>
 	public void OnClick_ShipTutorialBuy()
 	{
+		isAccept = true;
+		shipPanel.SetActive(false);
+		Global.isOpenShipPanel = true;
+		SceneChanger.instance.SceneChange("Store");
 	}
 
 	public void ShowRankPanel()
 	{
+		if (showRankPanel != null)
+			StopCoroutine(showRankPanel);
+		showRankPanel = StartCoroutine(CoShowRankPanel());
 	}
 
 	public void HideRankPanel()
 	{
+		if (showRankPanel != null)
+			StopCoroutine(showRankPanel);
+		showRankPanel = StartCoroutine(CoHideRankPanel());
 	}
 
 	private IEnumerator CoShowRankPanel()
 	{
-		return null;
+		SetBlurPanel(true, true);
+		rankButtonGroup.alpha = 0f;
+		rankPanel.gameObject.SetActive(true);
+		rankPanel.bodyRT.localScale = Vector3.zero;
+		yield return rankPanel.bodyRT.DOScale(1f, 0.3f).SetEase(Ease.OutBack).WaitForCompletion();
 	}
 
 	private IEnumerator CoHideRankPanel()
 	{
-		return null;
+		yield return rankPanel.bodyRT.DOScale(0f, 0.2f).WaitForCompletion();
+		rankPanel.gameObject.SetActive(false);
+		rankButtonGroup.alpha = 1f;
+		SetBlurPanel(false);
 	}
 
 	public void ShowSnapshot(int idx)
 	{
+		if (showSnaphot != null)
+			StopCoroutine(showSnaphot);
+		showSnaphot = StartCoroutine(CoShowSnapshot(idx));
 	}
 
 	public void HideSnapshot()
 	{
+		if (showSnaphot != null)
+			StopCoroutine(showSnaphot);
+		showSnaphot = StartCoroutine(CoHideSnapshot());
 	}
 
 	private IEnumerator CoShowSnapshot(int idx)
 	{
-		return null;
+		SetSnapshotInfo(idx);
+		SetBlurPanel(true, true);
+		HideBackButton();
+		resourceGroup.alpha = 0f;
+		snapshotPanel.SetActive(true);
+		_waveInfoPanel.gameObject.SetActive(true);
+		_waveInfoPanel.ShowButton(0.2f, deepseaButtonObj.activeSelf);
+		snapshotImageRT.localScale = Vector3.zero;
+		yield return snapshotImageRT.DOScale(1f, 0.3f).SetEase(Ease.OutBack).WaitForCompletion();
 	}
 
 	private IEnumerator CoHideSnapshot()
 	{
-		return null;
+		yield return snapshotImageRT.DOScale(0f, 0.2f).WaitForCompletion();
+		snapshotPanel.SetActive(false);
+		_waveInfoPanel.HideButtonAndDisable();
+		resourceGroup.alpha = 1f;
+		SetBlurPanel(false);
+		ShowBackButton();
 	}
 
 	/// <summary>
@@ -257,19 +469,43 @@ public class UIManager_StageSelect : MonoBehaviour
 	/// </summary>
 	public void ShowWaveInfoPanel(bool deepSea)
 	{
+		StartCoroutine(TempHideSnapShot());
+		_waveInfoPanel.gameObject.SetActive(true);
+		_waveInfoPanel.Show(selectIdx, deepSea);
+		_waveInfoPanel.OnClickIndexButton(deepSea);
 	}
 
 	public void HideWaveInfoPanel()
 	{
+		_waveInfoPanel.Hide();
+		snapshotImageRT.DOScale(1f, 0.2f);
+		snapshotDescRT.DOScale(1f, 0.2f);
 	}
 
+	/// <summary>
+	/// The snapshot steps aside while the wave info covers it; HideWaveInfoPanel brings it back.
+	/// </summary>
 	public IEnumerator TempHideSnapShot()
 	{
-		return null;
+		snapshotDescRT.DOScale(0f, 0.2f);
+		yield return snapshotImageRT.DOScale(0f, 0.2f).WaitForCompletion();
 	}
 
 	private void SetSnapshotInfo(int idx)
 	{
+		StageData stageData = StageManager.GetStageData(idx);
+		stageNameText.text = GetStageName(idx);
+		stageDescText.text = stageData != null ? GetStageText(stageData.descKey) : string.Empty;
+		stageSnapshot.sprite = ResourceManager.GetSprite(stageData != null && !string.IsNullOrEmpty(stageData.thumbnail) ? stageData.thumbnail : "StageSnapshot_" + idx);
+		float completion = GetCompletion(idx);
+		completionImage.fillAmount = completion;
+		complettionText.text = Mathf.FloorToInt(completion * 100f) + "%";
+		startButtonText.text = GetStageText(666);
+		bool hasDeepSea = HasDeepSea(idx);
+		deepseaButtonObj.SetActive(hasDeepSea);
+		deepseaLockObj.SetActive(hasDeepSea && !ChapterDataManager.IsCompletedStage(idx));
+		deepseaButtonText.text = GetStageText(667);
+		completionImage_Deep.fillAmount = hasDeepSea ? GetDeepCompletion(idx) : 0f;
 	}
 
 	/// <summary>
@@ -278,17 +514,18 @@ public class UIManager_StageSelect : MonoBehaviour
 	/// </summary>
 	private static float GetCompletion(int index)
 	{
-		return default(float);
+		return GetStageCollectionRate(index);
 	}
 
 	private static float GetDeepCompletion(int index)
 	{
-		return default(float);
+		int deepId;
+		return StageData.NormalSeaToDeepSeaDictionary != null && StageData.NormalSeaToDeepSeaDictionary.TryGetValue(index, out deepId) ? GetStageCollectionRate(deepId) : 0f;
 	}
 
 	private static float GetStageCollectionRate(int stageID)
 	{
-		return default(float);
+		return ChapterDataManager.GetCollectionRate(stageID);
 	}
 
 	/// <summary>
@@ -297,18 +534,36 @@ public class UIManager_StageSelect : MonoBehaviour
 	/// </summary>
 	public void OnValueChanged_CheckBackButton(Vector2 pos)
 	{
+		// The back button stays while the map is near its left end and leaves once scrolled away.
+		if (pos.x < 0.1f)
+			ShowBackButton();
+		else
+			HideBackButton();
 	}
 
 	public void ShowBackButton()
 	{
+		if (isShowBackButton || forceHideBackButton)
+			return;
+		isShowBackButton = true;
+		backBtnObj.SetActive(true);
+		backBtnRT.DOKill();
+		backBtnRT.DOScale(1f, 0.2f);
 	}
 
 	public void HideBackButton()
 	{
+		if (!isShowBackButton && !forceHideBackButton)
+			return;
+		isShowBackButton = false;
+		backBtnRT.DOKill();
+		backBtnRT.DOScale(0f, 0.2f).OnComplete(() => backBtnObj.SetActive(isShowBackButton));
 	}
 
 	public void ForceHideBackButton()
 	{
+		forceHideBackButton = true;
+		HideBackButton();
 	}
 
 	public void OnClick_ConsumableItem(int id)
@@ -341,10 +596,67 @@ public class UIManager_StageSelect : MonoBehaviour
 	/// </summary>
 	private void SetBlurPanel(bool isBlur = true, bool isBlock = false, float duration = 0.4f)
 	{
+		blurButton.interactable = isBlock;
+		blurPanel.raycastTarget = isBlur;
+		if (setBlurPanel != null)
+			StopCoroutine(setBlurPanel);
+		setBlurPanel = StartCoroutine(CoSetBlurPanel(isBlur, duration));
 	}
 
 	private IEnumerator CoSetBlurPanel(bool isBlur, float duration = 0.4f)
 	{
-		return null;
+		if (isBlur)
+			blurPanel.gameObject.SetActive(true);
+		yield return blurPanel.DOFade(isBlur ? blurColor.a : 0f, duration).WaitForCompletion();
+		if (!isBlur)
+			blurPanel.gameObject.SetActive(false);
+		setBlurPanel = null;
+	}
+
+	static UIManager_StageSelect()
+	{
+		ISLAND_POINTS = new float[] { 0f, 700f, 1400f, 2100f, 2800f, 3500f, 4200f, 4900f, 5600f };
+		DREAM_ISLAND_POINT = 6300f;
+		BRIDGE_POINTS = new float[] { 6900f, 7100f, 7300f, 7500f, 7700f, 7900f, 8100f };
+	}
+
+	/// <summary>
+	/// Sends the player to the dive at the selected island: the stage (and sea) are set and kept
+	/// before the Ingame scene loads. A locked island is refused.
+	/// </summary>
+	private void StartDive(bool deepSea)
+	{
+		if (SceneChanger.instance.ChangingNow || !AreaOpenManager.StageOpened(selectIdx))
+			return;
+		WaveManager.DeepSea = deepSea;
+		DataManager.instance.userData.stage = selectIdx;
+		Global.currentStageId = selectIdx;
+		if (selectIdx == StageManager.DREAM_ID)
+		{
+			AreaOpenManager.SaveLastDreamStagePlayDay(Global.day);
+			AreaOpenManager.SetDreamStageOpen(false);
+		}
+		Global.SaveServerData();
+		MyUtill.Log("dive: stage " + selectIdx + (deepSea ? " deep sea" : ""));
+		SceneChanger.instance.SceneChange("Ingame");
+	}
+
+	private static bool HasDeepSea(int idx)
+	{
+		int deepId;
+		return StageData.NormalSeaToDeepSeaDictionary != null && StageData.NormalSeaToDeepSeaDictionary.TryGetValue(idx, out deepId) && StageData.Dictionary.ContainsKey(deepId);
+	}
+
+	private static string GetStageName(int idx)
+	{
+		StageData stageData = StageManager.GetStageData(idx);
+		return GetStageText(stageData != null ? stageData.titleKey : 641 + idx);
+	}
+
+	// A text of the stage table by id; empty when there is none.
+	private static string GetStageText(int id)
+	{
+		DataManager.Text.Info info = DataManager.instance.stageTextData == null ? null : DataManager.instance.stageTextData.FirstOrDefault(x => x.id == id);
+		return info != null ? info.text : string.Empty;
 	}
 }

@@ -17,5 +17,7 @@ public static class Wave
     public class FishData
     {
         public int infoId;
+        public int fishId;
+        public int count;
     }
 }

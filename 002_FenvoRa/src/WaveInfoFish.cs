@@ -15,7 +15,13 @@ public class WaveInfoFish : MonoBehaviour
 
     public void Show(WaveInfoFishData fishData, Color notActivatedColor)
     {
-
+        // A caught fish shows in its own colours, one not caught yet as a silhouette.
+        Fish.Info info;
+        if (DataManager.instance.allFishDatas.Count > 0 && DataManager.instance.allFishDatas[0].TryGetValue(fishData.fishId, out info))
+            _image.sprite = ResourceManager.GetSprite(info.filename);
+        _image.color = fishData.catched ? Color.white : notActivatedColor;
+        if (fishData.mission)
+            AddMissionMarker();
     }
 
     public void AddMissionMarker()
@@ -25,5 +31,12 @@ public class WaveInfoFish : MonoBehaviour
         {
             return;
         }
+        if (_missionMarkerPrefab != null)
+            _missionMarkerObject = Instantiate(_missionMarkerPrefab, transform);
+    }
+
+    public void Set(WaveInfoFishData fishData)
+    {
+        Show(fishData, Color.black);
     }
 }

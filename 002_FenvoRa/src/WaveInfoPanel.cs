@@ -252,14 +252,14 @@ public partial class WaveInfoPanel : MonoBehaviour
         {
             var child = _backgroundContainerTransform.GetChild(i);
 
-            Util.SafeDelete(child.gameObject);
+            MyUtill.SafeDelete(child.gameObject);
         }
         
         _currentBackground.transform.SetParent(_backgroundContainerTransform, false);
         // GetComponentInChildren includes the object's own Transform, so this can remove the
         // background root itself rather than a child.
         var foreGround = _currentBackground.GetComponentInChildren<Transform>(true);
-        Util.SafeDelete(foreGround.gameObject);
+        MyUtill.SafeDelete(foreGround.gameObject);
         // Keeps the scroll view drawn above the newly parented background.
         _scrollRectTrasform.SetAsLastSibling();
     }
@@ -333,5 +333,29 @@ public partial class WaveInfoPanel : MonoBehaviour
     private void Test()
     {
         Show(testStage, false);
+    }
+
+    private Vector2 sizeDelta
+    {
+        get
+        {
+            RectTransform rectTransform = transform as RectTransform;
+            return rectTransform != null ? rectTransform.sizeDelta : Vector2.zero;
+        }
+    }
+
+    /// <summary>
+    /// Slides the body out (up from the normal sea, down from the deep sea) and back within the
+    /// 0.9s the tab switch waits.
+    /// </summary>
+    private void ChangeStageByAnim(int stageId, bool upPosition)
+    {
+        _animNow = true;
+        var dependPosition = this.transform;
+        var position = dependPosition.localPosition;
+        DOTween.Sequence()
+            .Append(dependPosition.DOLocalMove(position.Offset(y: upPosition ? 230 : -230), 0.45f).SetEase(Ease.InCubic))
+            .Append(dependPosition.DOLocalMove(position, 0.45f).SetEase(Ease.OutCubic))
+            .SetUpdate(true).OnComplete(() => _animNow = false);
     }
 }

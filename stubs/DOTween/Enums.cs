@@ -15,7 +15,8 @@ namespace DG.Tweening
         InElastic, OutElastic, InOutElastic,
         InBack, OutBack, InOutBack,
         InBounce, OutBounce, InOutBounce,
-        Flash, InFlash, OutFlash, InOutFlash
+        Flash, InFlash, OutFlash, InOutFlash,
+        SineOut = OutSine
     }
 
     public enum LoopType
