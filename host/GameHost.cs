@@ -62,7 +62,8 @@ namespace FenvoRa.Host
             string[] args = parts.Length > 1 && parts[1].Length > 0 ? parts[1].Split(',') : new string[0];
             MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance)
                 .First(m => m.Name == name && m.GetParameters().Length == args.Length);
-            object target = method.IsStatic ? null : Find(type.Name);
+            object target = method.IsStatic ? null : typeof(Component).IsAssignableFrom(type) ? Find(type.Name)
+                : type.GetProperty("Current", BindingFlags.Public | BindingFlags.Static).GetValue(null);
             object[] values = method.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
             return Invoke(() => method.Invoke(target, values));
         }

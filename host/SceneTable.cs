@@ -27,6 +27,16 @@ namespace FenvoRa.Host
             Engine.RegisterScene("Collection", new Type[0]);
             Engine.RegisterScene("Aquarium", new Type[] { typeof(AquariumCamera) });
             Engine.RegisterScene("Ending", new Type[0]);
+            Engine.RegisterScene("InfraTestBed", new Type[] { typeof(InfraTestBed) }, () =>
+            {
+                foreach (Type pop in new[] { typeof(PopExtendLimit), typeof(PopExtendLimit2) })
+                {
+                    GameObject prefab = Resources.Load<GameObject>("Assets/Prefabs/" + pop.Name + ".prefab");
+                    if (prefab.GetComponent(pop) == null)
+                        ((PopExtendLimit)prefab.AddComponent(pop)).txtCount = prefab.AddComponent<Text>();
+                }
+            });
+            Engine.RegisterScene("AdTestBed", new Type[] { typeof(AdTestBed) });
         }
     }
 }

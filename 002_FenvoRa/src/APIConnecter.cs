@@ -32,6 +32,8 @@ public partial class APIConnecter : Singleton<APIConnecter>
         };
 
         APIConnecter.uid = loginData.uid;
+        Service.Instance.Account.UserIdentifier = loginData.uid;
+        Service.Instance.User.Level = 1 + ExtendUsed(AbilityExtend.Level);
 
         callback?.Invoke(ServerState.Success);
     }
@@ -357,6 +359,64 @@ public partial class APIConnecter : Singleton<APIConnecter>
     public void SetBestStageToServer()
     {
         WriteServerSave("bestStage", PlayerPrefs.GetInt("advancedStage", 0));
+    }
+
+    #endregion
+
+    #region Infra test bed: the state and the ability extensions the server keeps
+
+    const int EXTEND_TOTAL = 3;
+
+    public class ExtendPreview { public int Remain; public int Total; }
+
+    public class ExtendAdInfo { public E.AdPlace place; public override string ToString() { return "ad place " + place; } }
+
+    static int ExtendUsed(AbilityExtend ability)
+    {
+        return (int?)ReadServerSave("extend" + ability) ?? 0;
+    }
+
+    /// <summary>
+    /// Keeps the player's state on the server, as the game's own save sends it.
+    /// </summary>
+    public void SaveState(int type, Action<bool> callback)
+    {
+        Global.SaveServerData((E.SaveType)type);
+        callback?.Invoke(ReadServerSave("data") != null);
+    }
+
+    public void LoadState(Action<ServerState> callback)
+    {
+        JToken saved = ReadServerSave("data");
+        callback?.Invoke(saved == null ? ServerState.EMPTY : saved.ToObject<ServerState>());
+    }
+
+    public void CheckExtendAbility(AbilityExtend ability, Action<ExtendLimit, ExtendPreview> callback)
+    {
+        int remain = EXTEND_TOTAL - ExtendUsed(ability);
+        callback?.Invoke(remain > 0 ? ExtendLimit.Success : ExtendLimit.Exceeded, new ExtendPreview { Remain = remain, Total = EXTEND_TOTAL });
+    }
+
+    /// <summary>
+    /// Uses one of the extensions left; extending the level raises the user's level by one.
+    /// </summary>
+    public void PostExtendAbility(AbilityExtend ability, Action<ExtendLimit> callback)
+    {
+        CheckExtendAbility(ability, (limit, preview) =>
+        {
+            if (limit == ExtendLimit.Success)
+            {
+                WriteServerSave("extend" + ability, ExtendUsed(ability) + 1);
+                if (ability == AbilityExtend.Level)
+                    Service.Instance.User.Level = 1 + ExtendUsed(ability);
+            }
+            callback?.Invoke(limit);
+        });
+    }
+
+    public void GetAdInfo(AbilityExtend ability, Action<ExtendAdInfo> callback)
+    {
+        callback?.Invoke(new ExtendAdInfo { place = E.AdPlace.Reward });
     }
 
     #endregion

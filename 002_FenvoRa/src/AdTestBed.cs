@@ -1,5 +1,5 @@
-using LC;
-using LCSDK;
+using static LC;
+using static LCSDK;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -33,7 +33,7 @@ public class AdTestBed : MonoBehaviour
     public void ShowAd()
     {
         // The status label shows whatever result the ad service reports when the ad finishes.
-        AdService.ShowAd(place, (result) =>
+        AdWrapper.Inst.ShowAd(place, (result) =>
         {
             statusText.text = result.ToString();
         });

@@ -462,7 +462,9 @@ public static class E
 		[Token(Token = "0x4000D0F")]
 		Test,
 		Interstitial,
-		Reward
+		Reward,
+		C0,
+		C1
 	}
 
 	/// <summary>

@@ -1,5 +1,5 @@
-using LC;
-using LCSDK;
+using static LC;
+using static LCSDK;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;
@@ -35,7 +35,8 @@ public class InfraTestBed : MonoBehaviour
 
     public void OnClickLoginGoogle()
     {
-       
+        Debug.Log("-- LoginGoogle");
+        LoginProcess(LoginPlatform.Google, "YOUR_GOOGLE_ID_TOKEN");
     }
 
     public void OnClickLoginFacebook()
@@ -46,7 +47,8 @@ public class InfraTestBed : MonoBehaviour
 
     public void OnClickLoginGameCenter()
     {
-      
+        Debug.Log("-- LoginGameCenter");
+        LoginProcess(LoginPlatform.GameCenter, "YOUR_GAMECENTER_TOKEN");
     }
 
     /// <summary>
@@ -59,7 +61,7 @@ public class InfraTestBed : MonoBehaviour
 
         mPlatform = platform;
         mProgress = true;
-        NetworkService.Login(platform, token, (result) =>
+        APIConnecter.Instance.Login(platform, token, (result) =>
         {
             mProgress = false;
             if (result.code == ServerAnswer.Success)
@@ -75,13 +77,23 @@ public class InfraTestBed : MonoBehaviour
 
     public void OnClickConnect()
     {
+        if (mProgress)
+            return;
+
+        Debug.Log("-- Connect");
+        mProgress = true;
+        APIConnecter.Instance.Connect(mPlatform, null, ConnectType.Normal, (result, data) =>
+        {
+            mProgress = false;
+            txtLastAction.text = result == ServerState.Success ? "Connect Success" : "Connect Fail";
+        });
     }
 
     public void OnClickSave()
     {
         Debug.Log("-- Save State");
         mProgress = true;
-        NetworkService.SaveState(1, (result) => {
+        APIConnecter.Instance.SaveState(1, (result) => {
 
             mProgress = false;
             if(result)
@@ -99,7 +111,7 @@ public class InfraTestBed : MonoBehaviour
     {
         Debug.Log("-- Load State");
         mProgress = true;
-        NetworkService.LoadState((result) => { 
+        APIConnecter.Instance.LoadState((result) => { 
 
             mProgress = false;
             if(result == ServerState.EMPTY)
@@ -115,6 +127,16 @@ public class InfraTestBed : MonoBehaviour
 
     public void OnClickInvoice()
     {
+        if (mProgress)
+            return;
+
+        Debug.Log("-- Invoice");
+        mProgress = true;
+        APIConnecter.Instance.Invoice(new UnityEngine.Purchasing.Product(), "TEST_ORDER_ID", "TEST_RECEIPT", (result) =>
+        {
+            mProgress = false;
+            txtLastAction.text = result == ServerState.Success ? "Invoice Success" : "Invoice Fail";
+        });
     }
 
     /// <summary>
@@ -131,7 +153,7 @@ public class InfraTestBed : MonoBehaviour
         txtStatus.text = mSb.ToString();
 
         mSb.Length = 0;
-        mSb.Append(DateService.GetCurSeconds());
+        mSb.Append(TimeManager.GetCurSeconds());
         txtServerTime.text = mSb.ToString();
     }
 
@@ -141,10 +163,11 @@ public class InfraTestBed : MonoBehaviour
     /// </summary>
     private void Update()
     {
+        UpdateStatus();
         if (!mProgress && Input.GetKeyDown(KeyCode.E))
         {
             mProgress = true;
-            NetworkService.CheckExtendAbility(
+            APIConnecter.Instance.CheckExtendAbility(
                 AbilityExtend.Level, 
                 (limit, preview) => 
                 {
@@ -153,7 +176,7 @@ public class InfraTestBed : MonoBehaviour
                     // from the preview.
                     if (limit == ExtendLimit.Success)
                     {
-                        NetworkService.PostExtendAbility(
+                        APIConnecter.Instance.PostExtendAbility(
                             AbilityExtend.Level, 
                             (result2) =>
                             {
@@ -169,7 +192,7 @@ public class InfraTestBed : MonoBehaviour
                         mProgress = false;
                         Debug.LogError(limit);
 
-                        AssetLoader.Instance.LoadOrLog("Assets/Prefabs/PopExtendLimit2.prefab",(go)=> 
+                        ResourceManager.Instance.LoadOrLog("Assets/Prefabs/PopExtendLimit2.prefab",(go)=> 
                         {
                             GameObject obj = GameObject.Instantiate(go);
                             PopExtendLimit2 pop = obj.GetComponent<PopExtendLimit2>();
@@ -181,14 +204,14 @@ public class InfraTestBed : MonoBehaviour
         else if (!mProgress && Input.GetKeyDown(KeyCode.R))
         {
             mProgress = true;
-            NetworkService.CheckExtendAbility(
+            APIConnecter.Instance.CheckExtendAbility(
                 AbilityExtend.Level,
                 (limit, preview) =>
                 {
                     if (limit == ExtendLimit.Success)
                     {
                         // The server supplies the ad placement to play for this extension.
-                        NetworkService.GetAdInfo(
+                        APIConnecter.Instance.GetAdInfo(
                             AbilityExtend.Level,
                             (result2) =>
                             {
@@ -199,7 +222,7 @@ public class InfraTestBed : MonoBehaviour
                                     // posting.
                                     if(result3.WatchCompleted)
                                     {
-                                        NetworkService.PostExtendAbility(
+                                        APIConnecter.Instance.PostExtendAbility(
                                             AbilityExtend.Level,
                                             (result4) =>
                                             {
@@ -223,7 +246,7 @@ public class InfraTestBed : MonoBehaviour
 
                         // On the R path the popup uses the PopExtendLimit prefab instead of
                         // PopExtendLimit2.
-                        AssetLoader.Instance.LoadOrLog("Assets/Prefabs/PopExtendLimit.prefab", (go) =>
+                        ResourceManager.Instance.LoadOrLog("Assets/Prefabs/PopExtendLimit.prefab", (go) =>
                         {
                             GameObject obj = GameObject.Instantiate(go);
                             PopExtendLimit pop = obj.GetComponent<PopExtendLimit>();

@@ -253,4 +253,9 @@ public class ResourceManager : Singleton<ResourceManager>
     {
         return Object.Instantiate(Resources.Load<GameObject>(folder + "/" + name));
     }
+
+    public void LoadOrLog(string path, System.Action<GameObject> onLoaded)
+    {
+        LoadAssetAsync(path, onLoaded);
+    }
 }

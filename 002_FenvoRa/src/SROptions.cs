@@ -14,9 +14,11 @@ public class SROptions : INotifyPropertyChanged
     {
         add
         {
+            InterfacePropertyChangedEventHandler += value;
         }
         remove
         {
+            InterfacePropertyChangedEventHandler -= value;
         }
     }
 
@@ -26,9 +28,10 @@ public class SROptions : INotifyPropertyChanged
     [DisplayName("Show Mediation Debugger")]
     public void ShowMediationDebugger()
     {
+        MaxSdk.ShowMediationDebugger();
     }
 
-    public static SROptions Current => null;
+    public static SROptions Current => _current;
 
     /// <summary>
     /// Runs once automatically after the first scene finishes loading.
@@ -36,12 +39,15 @@ public class SROptions : INotifyPropertyChanged
     [RuntimeInitializeOnLoadMethod(RuntimeInitializeLoadType.AfterSceneLoad)]
     public static void OnStartup()
     {
+        _current = new SROptions();
     }
 
     public event SROptionsPropertyChanged PropertyChanged;
 
     public void OnPropertyChanged(string propertyName)
     {
+        PropertyChanged?.Invoke(this, propertyName);
+        InterfacePropertyChangedEventHandler?.Invoke(this, new PropertyChangedEventArgs(propertyName));
     }
 
     private event PropertyChangedEventHandler InterfacePropertyChangedEventHandler;

@@ -72,4 +72,7 @@ public class ServerState : ServerSaveRequestBody
     {
         return code >= 0 && code < names.Length ? names[code] : code.ToString();
     }
+
+    // The server keeps no state for the account.
+    public static readonly ServerState EMPTY = UserDataNotFound;
 }

@@ -288,4 +288,10 @@ public class TimeManager : MonoBehaviour
     {
         return TimeZoneInfo.Local.GetUtcOffset(DateTime.Now).TotalHours;
     }
+
+    // The current time in Unix seconds.
+    public static int GetCurSeconds()
+    {
+        return (int)DateTimeOffset.Now.ToUnixTimeSeconds();
+    }
 }

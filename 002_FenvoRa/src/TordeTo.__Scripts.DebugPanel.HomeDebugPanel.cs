@@ -9,11 +9,18 @@ public class HomeDebugPanel : MonoBehaviour
 	{
 	}
 
+	// Opening a stage raises the saved progress to it (stages before it stay open) and saves it.
 	public void OnClickOpenDreamStage()
 	{
+		Global.currentStageId = Mathf.Max(Global.currentStageId, StageManager.DREAM_ID);
+		PlayerPrefs.SetInt("advancedStage", Global.currentStageId);
+		Global.SaveServerData();
 	}
 
 	public void OnClickOpenNyantopiaStage()
 	{
+		Global.currentStageId = Mathf.Max(Global.currentStageId, StageManager.NYANTOPIA_ID);
+		PlayerPrefs.SetInt("advancedStage", Global.currentStageId);
+		Global.SaveServerData();
 	}
 }
