@@ -9,18 +9,16 @@ public class HomeDebugPanel : MonoBehaviour
 	{
 	}
 
-	// Opening a stage raises the saved progress to it (stages before it stay open) and saves it.
 	public void OnClickOpenDreamStage()
 	{
-		Global.currentStageId = Mathf.Max(Global.currentStageId, StageManager.DREAM_ID);
-		PlayerPrefs.SetInt("advancedStage", Global.currentStageId);
-		Global.SaveServerData();
+		AreaOpenManager.SetDreamStageOpen(true);
 	}
 
+	// Nyantlantis opens after enough Nyantopia plays; the count is kept in the server save.
 	public void OnClickOpenNyantopiaStage()
 	{
-		Global.currentStageId = Mathf.Max(Global.currentStageId, StageManager.NYANTOPIA_ID);
-		PlayerPrefs.SetInt("advancedStage", Global.currentStageId);
+		while (!AreaOpenManager.StageOpened(StageManager.NYANTLANTIS_ID))
+			Global.nyantopiaPlayCount++;
 		Global.SaveServerData();
 	}
 }

@@ -87,17 +87,18 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J76_DebugPanelOpensTheDreamStageInTheSavedProgress()
+        public void J76_DebugPanelOpensTheDreamAndSpecialStagesInTheSavedProgress()
         {
             Game.Run("frames:150");
             Game.Run("scene:Home");
+            Assert.False(AreaOpenManager.StageOpened(StageManager.DREAM_ID));
             Game.Run("call:HomeDebugPanel.OnClickOpenDreamStage");
             Game.Run("call:HomeDebugPanel.OnClickOpenNyantopiaStage");
 
-            Global.currentStageId = 0;
+            Global.nyantopiaPlayCount = 0;
             Global.LoadServerData(r => { });
-            Assert.Equal(StageManager.DREAM_ID, Global.currentStageId);
-            Assert.Equal(StageManager.DREAM_ID, PlayerPrefs.GetInt("advancedStage"));
+            Assert.True(AreaOpenManager.StageOpened(StageManager.DREAM_ID));
+            Assert.True(AreaOpenManager.StageOpened(StageManager.NYANTLANTIS_ID));
         }
 
         [Fact]
