@@ -17,7 +17,11 @@ namespace FenvoRa.Host
                 title.continueButtonObject.AddComponent<Button>();
                 Object.FindObjectOfType<GdprCheckPopup>().gameObject.SetActive(false);
             });
-            Engine.RegisterScene("Home", new Type[] { typeof(HomeCostumeButton), typeof(HomeLeviathan), typeof(HomeAquariumButton), typeof(HomeAdUi), typeof(HomeDebugPanel) });
+            Engine.RegisterScene("Home", new Type[] { typeof(UIManager_Home), typeof(HomeManager), typeof(UIManager_Sub), typeof(IslandDirector), typeof(VisualLimit3Manager), typeof(Popup), typeof(UIMissionPanel), typeof(PopupStore), typeof(HomeCostumeButton), typeof(HomeLeviathan), typeof(HomeAquariumButton), typeof(HomeAdUi), typeof(HomeDebugPanel) }, () =>
+            {
+                var home = Object.FindObjectOfType<UIManager_Home>();
+                home.resourceGains = new[] { home.character.resourceGain };
+            });
             Engine.RegisterScene("Store", new Type[0]);
             Engine.RegisterScene("StageSelect", new Type[] { typeof(StageSelectAdButton), typeof(StageSelectNyantlantisButton) });
             Engine.RegisterScene("Ingame", new Type[0]);

@@ -1,6 +1,5 @@
 using System;
 
-using M2E;
 
 public static class AttendanceChecker
 {

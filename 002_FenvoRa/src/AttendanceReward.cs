@@ -7,10 +7,10 @@ public class AttendanceReward
 		switch (day)
 		{
 			case 1:
-				global::M2E.UserConsumableDataManager.IncreaseConsumable(ConsumeKey.Money, AttendanceReward.DAY_1_MONEY_REWARD);
+				UserConsumableDataManager.IncreaseConsumable(ConsumeKey.Money, AttendanceReward.DAY_1_MONEY_REWARD);
 				return;
 			default:
-				global::M2E.UserConsumableDataManager.IncreaseConsumable(ConsumeKey.Gem, AttendanceReward.DAY_3_GEAR_REWARD);
+				UserConsumableDataManager.IncreaseConsumable(ConsumeKey.Gem, AttendanceReward.DAY_3_GEAR_REWARD);
 				return;
 		}
 	}

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using DG.Tweening;
 using static E;
-using M2E;
 using UnityEngine;
 
 public class BrotherCharacter : MonoBehaviour
@@ -76,7 +75,7 @@ public class BrotherCharacter : MonoBehaviour
 		switch (actionIndex)
 		{
 			case 0:
-				SoundM.Get().PlaySFX(DataArrayByRawMaster<SoundMaster>.Get<SoundMaster>(90));
+				SoundManager.Get().PlaySFX(DataArrayByRawMaster<SoundMaster>.Get<SoundMaster>(90));
 
 				while (!myAnimator.GetCurrentAnimatorStateInfo(0).IsName("action_fishing"))
 					yield return null;
@@ -85,13 +84,13 @@ public class BrotherCharacter : MonoBehaviour
 					yield return null;
 				break;
 			case 1:
-				SoundM.Get().PlaySFX(DataArrayByRawMaster<SoundMaster>.Get<SoundMaster>(90));
+				SoundManager.Get().PlaySFX(DataArrayByRawMaster<SoundMaster>.Get<SoundMaster>(90));
 
 				while (!myAnimator.GetCurrentAnimatorStateInfo(0).IsName("action_heart")) yield return null;
 				while (!myAnimator.GetCurrentAnimatorStateInfo(0).IsName("idle")) yield return null;
 				break;
 			case 2:
-				SoundM.Get().PlaySFX(DataArrayByRawMaster<SoundMaster>.Get<SoundMaster>(90));
+				SoundManager.Get().PlaySFX(DataArrayByRawMaster<SoundMaster>.Get<SoundMaster>(90));
 
 				while (!myAnimator.GetCurrentAnimatorStateInfo(0).IsName("action_smile"))
 					yield return null;
@@ -99,7 +98,7 @@ public class BrotherCharacter : MonoBehaviour
 					yield return null;
 				break;
 			case 3:
-				SoundM.Get().PlaySFX(DataArrayByRawMaster<SoundMaster>.Get<SoundMaster>(90));
+				SoundManager.Get().PlaySFX(DataArrayByRawMaster<SoundMaster>.Get<SoundMaster>(90));
 
 				while (!myAnimator.GetCurrentAnimatorStateInfo(0).IsName("action_smile"))
 					yield return null;
@@ -114,7 +113,7 @@ public class BrotherCharacter : MonoBehaviour
 
 	private IEnumerator CoTouch()
 	{
-		SoundM.Get().PlaySFX(DataArrayByRawMaster<SoundMaster>.Get<SoundMaster>(90));
+		SoundManager.Get().PlaySFX(DataArrayByRawMaster<SoundMaster>.Get<SoundMaster>(90));
 		myAnimator.SetInteger("Action_Type", 0);
 		heartParticle.SetActive(true);
 		adIconObj.SetActive(false);
@@ -150,13 +149,13 @@ public class BrotherCharacter : MonoBehaviour
 	{
 		ShowTalkbox();
 
-		while (GetRestTime(NetworkManager.GetServerTime().ToLocalTime()) != "05:00")
+		while (GetRestTime(TimeManager.GetServerTime().ToLocalTime()) != "05:00")
 		{
 			bool hasSkip = CheatManager.instance != null && CheatManager.instance.TutorialSkip;
 #if SRDEBUG_ENABLED
 			hasSkip = hasSkip || CheatManager.instance != null && CheatManager.instance.NoRefreshTime;
 #endif
-			if (UserTutorialDataManager.Instance.CheckCompleteTutorial(TutorialKey.Fishing) || hasSkip)
+			if (TutorialManager.instance.CheckCompleteTutorial(TutorialKey.Fishing) || hasSkip)
 			{
 				HideTalkbox();
 				break;
@@ -168,12 +167,30 @@ public class BrotherCharacter : MonoBehaviour
 
 	public string GetRestTime(DateTime time)
 	{
-		var remainTimeSpan = time - NetworkManager.GetServerTime().ToLocalTime();
-		var retTime = UTILITY.ConvertTimeFormat(remainTimeSpan.TotalSeconds);
+		var remainTimeSpan = time - TimeManager.GetServerTime().ToLocalTime();
+		var retTime = MyUtill.ConvertTimeFormat(remainTimeSpan.TotalSeconds);
 		return retTime;
 	}
 
 	private void OnValidate()
 	{
+	}
+
+	/// <summary>
+	/// A tap on the brother: his heart reaction and his talk box.
+	/// </summary>
+	public void Press()
+	{
+		Touch();
+		ShowTalkbox();
+	}
+
+	/// <summary>
+	/// After each of the angler's catches the brother looks: a fish icon while a mission fish is
+	/// asked for.
+	/// </summary>
+	public void RunCheck()
+	{
+		fishIconObj.SetActive(MissionManager.instance != null && MissionManager.instance.GetMissionState() == MissionState.Mission);
 	}
 }

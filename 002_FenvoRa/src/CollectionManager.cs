@@ -129,4 +129,15 @@ public class CollectionManager : UnityEngine.MonoBehaviour
         if (changed)
             RefreshSynergy();
     }
+
+    /// <summary>
+    /// The state of the collection under this key (None when it is not known).
+    /// </summary>
+    public E.CollectionState CheckComplete(int key)
+    {
+        CollectionInfo info;
+        if (Global.collectionInfoDic != null && Global.collectionInfoDic.TryGetValue(key, out info))
+            return info.state;
+        return E.CollectionState.None;
+    }
 }

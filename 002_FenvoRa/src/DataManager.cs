@@ -390,4 +390,12 @@ public class DataManager : MonoBehaviour
     }
 
     public BuffFishingTicket buffFishingTicket = new BuffFishingTicket();
+
+    /// <summary>
+    /// The master row of type T under this id (T is made from the id).
+    /// </summary>
+    public static T Find<T>(int id)
+    {
+        return (T)System.Activator.CreateInstance(typeof(T), id);
+    }
 }

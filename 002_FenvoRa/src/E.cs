@@ -172,7 +172,9 @@ public static class E
 		[Token(Token = "0x4000CB1")]
 		Doze,
 		[Token(Token = "0x4000CB2")]
-		TakeOut
+		TakeOut,
+		FishingStart,
+		FishingFight
 	}
 
 	[Token(Token = "0x200028D")]
@@ -371,7 +373,11 @@ public static class E
 		[Token(Token = "0x4000CEA")]
 		Equip,
 		[Token(Token = "0x4000CEB")]
-		Equiping
+		Equiping,
+		equipped = Equip,
+		equiping = Equiping,
+		enable = Enable,
+		disable = Disable
 	}
 
 	[Token(Token = "0x2000296")]
@@ -386,7 +392,8 @@ public static class E
 		[Token(Token = "0x4000CF0")]
 		KingSize,
 		[Token(Token = "0x4000CF1")]
-		Done
+		Done,
+		Wait
 	}
 
 	[Token(Token = "0x2000297")]
@@ -534,7 +541,10 @@ public static class E
 		[Token(Token = "0x4000D27")]
 		Ellipsis,
 		[Token(Token = "0x4000D28")]
-		Fish
+		Fish,
+		None,
+		Speak,
+		LookJustHere
 	}
 
 	[Token(Token = "0x200029F")]
@@ -664,7 +674,9 @@ public static class E
 		[Token(Token = "0x4000D58")]
 		Appear,
 		[Token(Token = "0x4000D59")]
-		Idle
+		Idle,
+		Visit,
+		DoDance
 	}
 
 	[Token(Token = "0x20002A4")]
@@ -810,5 +822,31 @@ public static class E
 	{
 		public const string DateTime = "yyyy-MM-dd HH:mm:ss";
 		public const string DateTimeDay = "d HH:mm:ss";
+	}
+
+	public enum AudioKey
+	{
+		ui_click,
+		ui_popup
+	}
+
+	public enum EngineState
+	{
+		NORMAL,
+		FROZEN
+	}
+
+	public enum TalkType
+	{
+		Default,
+		BigFish
+	}
+
+	public enum FishRank
+	{
+		Normal,
+		Rare,
+		Epic,
+		Legend
 	}
 }

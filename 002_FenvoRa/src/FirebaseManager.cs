@@ -316,4 +316,12 @@ public static class FirebaseManager
     {
         return new Dictionary<string, object> { { "value", value } };
     }
+
+    /// <summary>
+    /// A plain event with up to two labelled values.
+    /// </summary>
+    public static void SendEvent(string eventName, string value1, string value2)
+    {
+        TrackEvent(eventName, new Dictionary<string, object> { { "value1", value1 }, { "value2", value2 } });
+    }
 }

@@ -910,4 +910,73 @@ public static partial class Global
     {
         DBManager.GetIAPInfo(out iapInfoDic);
     }
+
+    /// <summary>
+    /// The last attendance day claimed (0 before the first claim).
+    /// </summary>
+    public static int attendanceRewardDay
+    {
+        get { return UserAttendanceData.GetCurrentDay(); }
+    }
+
+    public static bool HasAttendanceReward()
+    {
+        return UserAttendanceData.CanGetReward();
+    }
+
+    /// <summary>
+    /// The cat has news: an attendance reward waiting or a letter in the mailbox.
+    /// </summary>
+    public static bool CheckCatTalkbox()
+    {
+        return HasAttendanceReward() || (mailIndexList != null && mailIndexList.Count > 0);
+    }
+
+    /// <summary>
+    /// The returning-player event and its item; item.key names the character it is for.
+    /// </summary>
+    public class ComeBack
+    {
+        public class Item
+        {
+            public string key = "cat";
+        }
+
+        public Item item = new Item();
+    }
+
+    public static ComeBack comeBack = new ComeBack();
+
+    public static ScreenFader screenFader = new ScreenFader();
+
+    /// <summary>
+    /// The trader walks in from the right, hops once when happy, or dances (four hops); onComplete runs
+    /// after the move.
+    /// </summary>
+    public static void SetTraderMove(Transform trader, TraderMove move, Action onComplete)
+    {
+        DG.Tweening.ShortcutExtensions.DOKill(trader);
+        DG.Tweening.Tween tween;
+        switch (move)
+        {
+            case TraderMove.Enter:
+                Vector3 pos = trader.localPosition;
+                trader.localPosition = new Vector3(pos.x + 5f, pos.y, pos.z);
+                tween = DG.Tweening.ShortcutExtensions.DOLocalMoveX(trader, pos.x, 2f);
+                break;
+            default:
+                int hops = move == TraderMove.Dance ? 4 : 1;
+                tween = DG.Tweening.TweenSettingsExtensions.SetLoops(DG.Tweening.ShortcutExtensions.DOLocalMoveY(trader, trader.localPosition.y + 0.3f, 0.25f), hops * 2, DG.Tweening.LoopType.Yoyo);
+                break;
+        }
+        DG.Tweening.TweenSettingsExtensions.OnComplete(tween, () => { if (onComplete != null) onComplete(); });
+    }
+
+    /// <summary>
+    /// The text under this localization key in the current language.
+    /// </summary>
+    public static string GetText(string key)
+    {
+        return LocalizationManager.GetText(key);
+    }
 }

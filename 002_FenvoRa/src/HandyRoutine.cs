@@ -40,4 +40,9 @@ public class HandyRoutine : MonoBehaviour
 
         callback?.Invoke();
     }
+
+    public static Coroutine DelayCall(float seconds, Action callback)
+    {
+        return SetTimeout(seconds, callback);
+    }
 }

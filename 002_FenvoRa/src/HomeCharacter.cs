@@ -6,8 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Serialization;
 using DG.Tweening;
-using EventName = LCEvent.EventName;
-using SaveObject = Util.SaveObject;
+using SaveObject = MyUtill.SaveObject;
 
 /// <summary>
 /// Drives the home-screen angler: idle fishing on start, the cast, a three-round fish fight with
@@ -99,17 +98,17 @@ public class HomeCharacter : MonoBehaviour
         // is used.
         if (string.IsNullOrEmpty(SaveObject.user.LastFishingTime) == false)
         {
-            startFishingTime = DateTimeUtil.strToDateTime(SaveObject.user.LastFishingTime);
+            startFishingTime = TimeManager.strToDateTime(SaveObject.user.LastFishingTime);
         }
         else
         {
             startFishingTime = DateTime.Now;
         }
 
-        Util.isFishing = true;
+        MyUtill.isFishing = true;
         state = E.FisingState.FishingStart;
 
-        Handler.DelayCall(1f, () =>
+        HandyRoutine.DelayCall(1f, () =>
         {
             if (SaveObject.fish != null)
             {
@@ -381,7 +380,7 @@ public class HomeCharacter : MonoBehaviour
 
         // Abandons the cast if the round changed during the random wait, so a stale cast never
         // spawns a fish.
-        if (iskProduct.instance.round != Util.CurrentRound)
+        if (iskProduct.instance.round != MyUtill.CurrentRound)
         {
             yield break;
         }
@@ -411,7 +410,7 @@ public class HomeCharacter : MonoBehaviour
             fishFight = StartCoroutine(CoFishFight());
         }
 
-        LCFish lcf = LCM.Find<LCFish>(SaveObject.fish.Fish_ID[pivotPointSelect]);
+        LCFish lcf = DataManager.Find<LCFish>(SaveObject.fish.Fish_ID[pivotPointSelect]);
         fishPlayerdata.CatchFish(lcf, resourceGain.currentFishingLevel, fishPlayerdata, true);
     }
 
@@ -448,7 +447,7 @@ public class HomeCharacter : MonoBehaviour
             talkBox.talkList[i] = -1;
         }
 
-        Util.SetFishTalkBox(fishFight);
+        MyUtill.SetFishTalkBox(fishFight);
 
         bool pLock = false;
 
@@ -508,11 +507,11 @@ public class HomeCharacter : MonoBehaviour
                 break;
             }
 
-            LCFish lcf = LCM.Find<LCFish>(SaveObject.fish.Fish_ID[select]);
-            Sprite sprite = SpriteUtil.LoadSprite(lcf.id.ToString());
+            LCFish lcf = DataManager.Find<LCFish>(SaveObject.fish.Fish_ID[select]);
+            Sprite sprite = ResourceManager.LoadSprite(lcf.id.ToString());
             fishImage.sprite = sprite;
 
-            Handler.DelayCall(0.05f, () =>
+            HandyRoutine.DelayCall(0.05f, () =>
             {
                 resourceGain.ClickCatchbutton(((E.FishRank)lcf.Rank));
                 bro.RunCheck();
@@ -525,23 +524,23 @@ public class HomeCharacter : MonoBehaviour
             // has already happened by the time the delay ends.
             if(resourceGain.catchCount == 2 && LoaderManager.Instance.isTutorial == false)
             {
-                Handler.DelayCall(1f, () =>
+                HandyRoutine.DelayCall(1f, () =>
                 {
                     if(resourceGain.catchCount == 3)
                     {
                         return;
                     }
 
-                    Screens.single_pop.Open(ScreenNameString.single_pop_fall_option_save).init
+                    PopupManager.single_pop.Open(ScreenNameString.single_pop_fall_option_save).init
                     (
-                        LocalizationUtil.GetText("대삼 보너스 진행중"),
-                        LocalizationUtil.GetText("준비물을 가지고 오시겠습니까?"),
+                        Global.GetText("대삼 보너스 진행중"),
+                        Global.GetText("준비물을 가지고 오시겠습니까?"),
                         () =>
                         {
                             resourceGain.OnUIDown_BigCatch();
                         },
                         null,
-                        LocalizationUtil.GetText("진행하기"),
+                        Global.GetText("진행하기"),
                         "",
                         "icon_char_bro",
                         true
@@ -677,5 +676,15 @@ public class HomeCharacter : MonoBehaviour
                 break;
             }
         }
+    }
+
+    /// <summary>
+    /// A tap on the angler: a short line in the talk box, and a new cast when idle.
+    /// </summary>
+    public void Press()
+    {
+        talkBox._talk(E.TalkType.Default, FishStatus.Default);
+        if (fishFight == null)
+            HuntStart();
     }
 }

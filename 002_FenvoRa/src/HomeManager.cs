@@ -75,7 +75,7 @@ public class HomeManager : MonoBehaviour
         if (StageManager.instance != null)
         {
             StageManager.instance.EndStage();
-            FindObjectOfType<Mission>().SaveDataSet();
+            FindObjectOfType<MissionManager>().SaveDataSet();
         }
     }
 }

@@ -80,4 +80,9 @@ public class IdleFishingPopup : HomePopup
 	private int _averageRewardPerFish;
 
 	private Coroutine restReward;
+
+	public bool IdleFishingResultAccepted()
+	{
+		return isAccept;
+	}
 }

@@ -115,4 +115,9 @@ public class MissionManager : MonoBehaviour
         dayTermCount.TryGetValue(term, out count);
         dayTermCount[term] = count + 1;
     }
+
+    public void SaveDataSet()
+    {
+        DBManager.SaveMission();
+    }
 }

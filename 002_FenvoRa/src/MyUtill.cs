@@ -233,5 +233,120 @@ public static class MyUtill
     public static void DelayedCall(this MonoBehaviour owner, float delay, System.Action callback)
     {
         DG.Tweening.DOVirtual.DelayedCall(delay, () => callback());
+
+    /// <summary>
+    /// Waits the given seconds of game time.
+    /// </summary>
+    public static System.Collections.IEnumerator CoTimeUpdate(float time)
+    {
+        for (float t = 0f; t < time; t += Time.deltaTime)
+            yield return null;
+    }
+
+    public static bool isFishing;
+
+    /// <summary>
+    /// The home angler's round; a cast started in an earlier round is dropped.
+    /// </summary>
+    public static int CurrentRound;
+
+    /// <summary>
+    /// The fight now running on the home angler's line.
+    /// </summary>
+    public static Coroutine fishTalkBoxFight;
+
+    public static void SetFishTalkBox(Coroutine fight)
+    {
+        fishTalkBoxFight = fight;
+    }
+
+    public static void LogBlue(string text)
+    {
+        Debug.Log("<color=blue>" + text + "</color>");
+    }
+
+    /// <summary>
+    /// Seconds as "hh:mm:ss".
+    /// </summary>
+    public static string ConvertTimeFormat(double seconds)
+    {
+        System.TimeSpan ts = System.TimeSpan.FromSeconds(System.Math.Max(0d, seconds));
+        return string.Format("{0:00}:{1:00}:{2:00}", (int)ts.TotalHours, ts.Minutes, ts.Seconds);
+    }
+
+    /// <summary>
+    /// The home angler's saved catches (per fish id: big catches and whether it is collected) and
+    /// the time of the last fishing, kept in PlayerPrefs as JSON.
+    /// </summary>
+    public static class SaveObject
+    {
+        public class FishData
+        {
+            public List<int> Fish_ID = new List<int>();
+            public List<int> Fish_Bigfishing = new List<int>();
+            public List<bool> Fish_Collection = new List<bool>();
+        }
+
+        public class UserData
+        {
+            public string LastFishingTime;
+        }
+
+        public static FishData fish = LCUser.GetJsonClass<FishData>("SaveObject.fish") ?? new FishData();
+        public static UserData user = LCUser.GetJsonClass<UserData>("SaveObject.user") ?? new UserData();
+
+        public static void SetFishes(FishData data)
+        {
+            fish = data;
+            FishSave();
+        }
+
+        public static void FishSave()
+        {
+            PlayerPrefs.SetString("SaveObject.fish", Newtonsoft.Json.JsonConvert.SerializeObject(fish));
+        }
+    }
+
+    /// <summary>
+    /// An amount with thousands separators: 12345 becomes "12,345".
+    /// </summary>
+    public static string ToCurrency(this int value)
+    {
+        return value.ToString("#,0", System.Globalization.CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>
+    /// The UI size profile for this screen: 2 for tall screens (narrower than 9:19), else 1.
+    /// </summary>
+    public static int OnScaleUp()
+    {
+        return (float)Screen.width / Screen.height < 9f / 19f ? 2 : 1;
+    }
+
+    /// <summary>
+    /// The time now for log lines.
+    /// </summary>
+    public static string GetTime()
+    {
+        return System.DateTime.Now.ToString("HH:mm:ss.fff");
+    }
+
+    /// <summary>
+    /// Plays a frame animation on the renderer: the first sprite, then the frames named after it
+    /// with "_1", "_2"..., each shown frameTime seconds; loop repeats it until the tween is killed.
+    /// </summary>
+    public static DG.Tweening.Tween PlayFrameAnimation(this SpriteRenderer renderer, Sprite first, int frameCount, float frameTime, bool loop)
+    {
+        string baseName = first != null ? first.name : renderer.name;
+        DG.Tweening.Sequence sequence = DG.Tweening.DOTween.Sequence();
+        for (int i = 0; i < frameCount; i++)
+        {
+            Sprite frame = i == 0 ? first : Resources.Load<Sprite>(baseName + "_" + i);
+            DG.Tweening.TweenSettingsExtensions.AppendCallback(sequence, () => renderer.sprite = frame);
+            DG.Tweening.TweenSettingsExtensions.AppendInterval(sequence, frameTime);
+        }
+        if (loop)
+            DG.Tweening.TweenSettingsExtensions.SetLoops(sequence, -1);
+        return sequence;
     }
 }

@@ -59,4 +59,23 @@ public class PlayerData
     /// Whether the signed-in account is dormant (left idle so long its offline balance was cleared).
     /// </summary>
     public bool DormantUser;
+
+    /// <summary>
+    /// The level of the fishing the catch was made at.
+    /// </summary>
+    public int FishingLevel;
+
+    /// <summary>
+    /// Records a catch at this fishing level: the fish counts as collected in the angler's save.
+    /// </summary>
+    public void CatchFish(LCFish fish, int fishingLevel, PlayerData data, bool save)
+    {
+        data.FishingLevel = fishingLevel;
+        var saved = MyUtill.SaveObject.fish;
+        int index = saved.Fish_ID.IndexOf(fish.id);
+        if (index >= 0)
+            saved.Fish_Collection[index] = true;
+        if (save)
+            MyUtill.SaveObject.FishSave();
+    }
 }

@@ -187,4 +187,27 @@ public class Popup : MonoBehaviour
 		if (data.PopUpType == PopupType.SmallPopUpLeft)
 			descText.alignment = TextAnchor.UpperLeft;
 	}
+
+	/// <summary>
+	/// The scene's own message popup (the home screen holds one).
+	/// </summary>
+	public static Popup instance
+	{
+		get { return FindObjectOfType<Popup>(); }
+	}
+
+	public enum Type
+	{
+		Exit
+	}
+
+	public void ShowOnlyConfirmPopup(string title, string desc, Action okCallback, Action closeCallback)
+	{
+		ShowPopup(title, desc, "OK", okCallback, false, false, false, "", closeCallback);
+	}
+
+	public void ShowPopup(Type type, Action okCallback, Action noCallback)
+	{
+		ShowPopup(type.ToString(), "", "OK", okCallback, false, false, true, "Cancel", noCallback);
+	}
 }

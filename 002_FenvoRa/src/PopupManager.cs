@@ -57,4 +57,26 @@ public class PopupManager : MonoBehaviour
             panel.SetActive(false);
         }
     }
+
+    /// <summary>
+    /// The single message popup opened by screen name; init fills it: title, text, the ok and
+    /// cancel actions and labels, the icon and whether the cancel button shows.
+    /// </summary>
+    public class SinglePop
+    {
+        public string screenName;
+
+        public SinglePop Open(string name)
+        {
+            screenName = name;
+            return this;
+        }
+
+        public void init(string title, string desc, System.Action okAction, System.Action cancelAction, string okText, string cancelText, string iconName, bool showCancel)
+        {
+            global::Popup.instance.ShowPopup(title, desc, okText, okAction, false, false, showCancel, cancelText, cancelAction);
+        }
+    }
+
+    public static SinglePop single_pop = new SinglePop();
 }

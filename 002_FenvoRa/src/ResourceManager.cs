@@ -257,5 +257,16 @@ public class ResourceManager : Singleton<ResourceManager>
     public void LoadOrLog(string path, System.Action<GameObject> onLoaded)
     {
         LoadAssetAsync(path, onLoaded);
+    /// A large costume or stage sprite from its bundle folder ("Stage", "i_boat_flag.PNG" loads
+    /// "Stage/i_boat_flag").
+    /// </summary>
+    public static Sprite GetCostumeLarge(string bundle, string fileName)
+    {
+        return Resources.Load<Sprite>(bundle + "/" + System.IO.Path.GetFileNameWithoutExtension(fileName));
+    }
+
+    public static Sprite LoadSprite(string name)
+    {
+        return GetSprite(name);
     }
 }

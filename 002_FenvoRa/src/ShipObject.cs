@@ -20,7 +20,7 @@ public class ShipObject : MonoBehaviour
 	public void Init(int shipId = -1)
 	{
 		/// 선박 플래그 애니메이션
-		StartCoroutine(CoShipFlagAnimation(AssetBundleManager.GetCostumeLarge("Stage", "i_boat_flag.PNG"), AssetBundleManager.GetCostumeLarge("Stage", "i_boat_flag2.PNG")));
+		StartCoroutine(CoShipFlagAnimation(ResourceManager.GetCostumeLarge("Stage", "i_boat_flag.PNG"), ResourceManager.GetCostumeLarge("Stage", "i_boat_flag2.PNG")));
 	}
 
 	private IEnumerator CoShipFlagAnimation(Sprite sprite1, Sprite sprite2)
@@ -44,5 +44,21 @@ public class ShipObject : MonoBehaviour
 	private void OnValidate()
 	{
 		this.myTransfom = base.transform;
+	}
+
+	[Header("Engine")]
+	public E.EngineState engineState;
+	public int fuelCount = 1;
+	public GameObject effectParticle;
+	public GameObject ignitionObj;
+	public TalkBox notificationTalkbox;
+
+	/// <summary>
+	/// The ship's notice over it: 0 the engine is frozen, 1 it is out of fuel.
+	/// </summary>
+	public void Notification(int notificationType)
+	{
+		notificationTalkbox.text.text = notificationType == 0 ? "The engine is frozen." : "Out of fuel.";
+		notificationTalkbox.Show();
 	}
 }

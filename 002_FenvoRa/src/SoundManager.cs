@@ -124,4 +124,30 @@ public class SoundManager : MonoBehaviour
         source.Play();
         Destroy(effectObject, source.clip != null ? source.clip.length : 0f);
     }
+
+    /// <summary>
+    /// Plays a UI sound by key (the clip "Sound/ui/<key>").
+    /// </summary>
+    public void PlayEffect(E.AudioKey key)
+    {
+        PlayEffect(Resources.Load<AudioClip>("Sound/ui/" + key));
+    }
+
+    public void PlayEffect(AudioClip clip)
+    {
+        PlayOneShotOutGame(clip);
+    }
+
+    public static SoundManager Get()
+    {
+        return instance;
+    }
+
+    /// <summary>
+    /// Plays the sound-table row's clip.
+    /// </summary>
+    public void PlaySFX(SoundMaster sound)
+    {
+        PlayEffect(Resources.Load<AudioClip>(sound.clipName));
+    }
 }

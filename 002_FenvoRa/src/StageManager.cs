@@ -17,7 +17,7 @@ public class StageManager : MonoBehaviour
                 var gameManager = GameManager.instance;
 
                 var go = new GameObject(nameof(StageManager));
-                go.transform.SetParent(gameManager.transform);
+                if (gameManager != null) go.transform.SetParent(gameManager.transform);
                 _instance = go.AddComponent<StageManager>();
             }
 			return _instance;
@@ -388,5 +388,11 @@ public class StageManager : MonoBehaviour
 	public static StageData GetStageData(int id)
 	{
 		return DataManager.instance.GetStageData(id);
+	/// <summary>
+	/// The stage is left: its data is let go until the next Init.
+	/// </summary>
+	public void EndStage()
+	{
+		_currentStageData = null;
 	}
 }

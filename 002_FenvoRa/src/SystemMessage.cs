@@ -68,7 +68,7 @@ public class SystemMessage : MonoBehaviour {
 
 		if (time < 0) time = 5f / SettingManager.instance.Speed;
 
-		yield return StartCoroutine(UtilsLib.Utils.CoTimeUpdate(time));
+		yield return StartCoroutine(MyUtill.CoTimeUpdate(time));
 
 		yield return StartCoroutine(CoHideSystemMessage());
 	}

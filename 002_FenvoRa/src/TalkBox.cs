@@ -2,7 +2,6 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
-using UtilsLib;
 
 public class TalkBox : MonoBehaviour {
     public HudObject    hud;
@@ -29,7 +28,7 @@ public class TalkBox : MonoBehaviour {
 		// 대기 시간을 정해주지 않으면 기본 설정 시간(배속에 따라 조절 가능)동안 출력하고 사라짐.
 		if (time < 0) time = 3f / SettingManager.instance.Speed;
 
-		yield return StartCoroutine(Utils.CoTimeUpdate(time));
+		yield return StartCoroutine(MyUtill.CoTimeUpdate(time));
 
 		Hide();
 	}
@@ -69,6 +68,34 @@ public class TalkBox : MonoBehaviour {
 		if (text == null) text = transform.GetChild(2).GetComponent<Text>();
 	}
 
+	// Text ids of the talk lines: the brother's line per mission state, and the angler's per talk type.
+	const int MISSION_STATE_TEXT = 1100;
+	const int TALK_TYPE_TEXT = 1120;
 
+	public float talkTime = -1f;
+	public int[] talkList;
+	public Image talkTargetImage;
 
+	/// <summary>
+	/// Shows the bubble with the icon of this expression for talkTime.
+	/// </summary>
+	public void SetTalk(E.CatExpression icon) {
+		iconImage.sprite = Resources.Load<Sprite>("TalkBox/icon_" + icon);
+		Show(talkTime);
+	}
+
+	public void Show(bool isShow) {
+		if (isShow) Show(talkTime);
+		else Hide();
+	}
+
+	public void Show(float time, E.MissionState state) {
+		text.text = Global.GetText(MISSION_STATE_TEXT + (int)state);
+		Show(time);
+	}
+
+	public void _talk(E.TalkType type, FishStatus status) {
+		text.text = Global.GetText(TALK_TYPE_TEXT + (int)type * 10 + (int)status);
+		Show();
+	}
 }

@@ -23,8 +23,8 @@ public class TextSetter : MonoBehaviour {
         // With useFormat, the localized string must contain placeholders matching formatParameters
         // or string.Format throws.
         text.text = useFormat
-        ? string.Format(TextManager.instance.Get(key), formatParameters)
-        : TextManager.instance.Get(key);
+        ? string.Format(Global.Get(key), formatParameters)
+        : Global.Get(key);
             
             
         if(_toUpper) text.text = text.text.ToUpper();

@@ -22,7 +22,7 @@ public class TimeManager : MonoBehaviour
                 var gameManager = GameManager.instance;
 
                 var go = new GameObject(nameof(TimeManager));
-                go.transform.SetParent(gameManager.transform);
+                if (gameManager != null) go.transform.SetParent(gameManager.transform);
                 _instance = go.AddComponent<TimeManager>();
             }
             return _instance;
@@ -293,5 +293,36 @@ public class TimeManager : MonoBehaviour
     public static int GetCurSeconds()
     {
         return (int)DateTimeOffset.Now.ToUnixTimeSeconds();
+    /// <summary>
+    /// The time now as unix seconds.
+    /// </summary>
+    public static int Time
+    {
+        get { return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
+    }
+
+    /// <summary>
+    /// A time event was broken off (by an ad): the timers' one-second loop starts over.
+    /// </summary>
+    public void OnBroken()
+    {
+        StopCoroutine("UpdateTime");
+        StartCoroutine("UpdateTime");
+    }
+
+    /// <summary>
+    /// The server's time now (UTC); the clock of this machine stands in for it.
+    /// </summary>
+    public static DateTime GetServerTime()
+    {
+        return DateTime.UtcNow;
+    }
+
+    /// <summary>
+    /// A saved time string ("o" round-trip or the culture's form) back as a DateTime.
+    /// </summary>
+    public static DateTime strToDateTime(string text)
+    {
+        return DateTime.Parse(text, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
     }
 }

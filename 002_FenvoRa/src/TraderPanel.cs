@@ -145,4 +145,26 @@ public class TraderPanel : MonoBehaviour
 	private static readonly Color enableInsideBackgroundColor;
 
 	private static readonly Color disableInsideBackgroundColor;
+
+	/// <summary>
+	/// The running show/hide of the panel, held by the home screen so the two never overlap.
+	/// </summary>
+	public Coroutine showTraderPanel;
+
+	public IEnumerator CoShowTraderPanel()
+	{
+		Show();
+		yield return _show;
+	}
+
+	/// <summary>
+	/// isBlur: closed by a tap on the home screen's overlay.
+	/// </summary>
+	public IEnumerator CoHideTraderPanel(bool isBlur)
+	{
+		if (!gameObject.activeSelf)
+			yield break;
+		Hide();
+		yield return _show;
+	}
 }

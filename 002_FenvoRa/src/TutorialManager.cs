@@ -15,7 +15,7 @@ public class TutorialManager : MonoBehaviour
                 var gameManager = GameManager.instance;
 
                 var go = new GameObject(nameof(TutorialManager));
-                go.transform.SetParent(gameManager.transform);
+                if (gameManager != null) go.transform.SetParent(gameManager.transform);
                 _instance = go.AddComponent<TutorialManager>();
             }
             return _instance;
@@ -88,5 +88,18 @@ public class TutorialManager : MonoBehaviour
         {
             m_strPreTutorialObjName = string.Empty;
         }
+    }
+
+    /// <summary>
+    /// While true, the time-measure event of the tutorial can't be used.
+    /// </summary>
+    public bool cannotUseTimeMeasureEvent;
+
+    /// <summary>
+    /// Whether the tutorial under this key is finished (the fishing one is the first fish tutorial).
+    /// </summary>
+    public bool CheckCompleteTutorial(TutorialKey key)
+    {
+        return CheckTutorialClear(E.TutorialState.Tuto_Fish);
     }
 }

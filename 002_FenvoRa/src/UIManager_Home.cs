@@ -191,6 +191,7 @@ public partial class UIManager_Home : MonoBehaviour
     {
 
         PlayerController.instance.ShowDialogue(null);
+        SetHomeScreen();
 
 
         //북악함대 메인
@@ -241,14 +242,14 @@ public partial class UIManager_Home : MonoBehaviour
             // reminder is cancelled.
             if (BrariRiaSDK.GetLocalSettingValue("idlefishing_1") == "true")
             {
-                ZPlayerPrefs.SetInt(PrefKey.IdleFishing_attend_time, ServerTime.Time);
+                LCUser.SetInt(PrefKey.IdleFishing_attend_time, TimeManager.Time);
 
                 BrariRiaSDK.CancelScheduler("Idle_end_48h_noti_3");
             }
 
 
             // A timer of 0 means no idle fishing is running, and the popup is hidden.
-            int idleFishingTimer = ZPlayerPrefs.GetInt(PrefKey.IdleFishing_timer, 0);
+            int idleFishingTimer = LCUser.GetInt(PrefKey.IdleFishing_timer, 0);
             if (idleFishingTimer == 0)
             {
                 _idleFishingPopup.gameObject.SetActive(false);
@@ -266,7 +267,7 @@ public partial class UIManager_Home : MonoBehaviour
     /// index) or while a reward is still waiting to be claimed.
     /// </summary>
     static bool ShouldShowAttendancePopup()
-    { return GameGlobal.instance.attendanceRewardDay < ConfigManager.instance.attendReward.Length - 1 || GameGlobal.instance.HasAttendanceReward(); }
+    { return Global.attendanceRewardDay < ConfigManager.instance.attendReward.Length - 1 || Global.HasAttendanceReward(); }
 
     /// <summary>
     /// PlayerPrefs returns 0 when the key is missing, so the popup is eligible until a "do not
@@ -274,7 +275,7 @@ public partial class UIManager_Home : MonoBehaviour
     /// </summary>
     static bool ShouldShowAccountLinkPopup()
     {
-        return ServerTime.Time > PlayerPrefs.GetInt("PopupAccountLinkNotShowTime") && BrariRiaSDK.IsGuest() && BrariRiaSDK.IsLogin();
+        return TimeManager.Time > PlayerPrefs.GetInt("PopupAccountLinkNotShowTime") && BrariRiaSDK.IsGuest() && BrariRiaSDK.IsLogin();
     }
 
     /// <summary>
@@ -331,7 +332,7 @@ public partial class UIManager_Home : MonoBehaviour
 
         // If the event has not started yet by server time, the dream button action runs straight
         // away.
-        if (BannerOqupie.instance.data.startDate > ServerTime.Time)
+        if (BannerOqupie.instance.data.startDate > TimeManager.Time)
             popupEvent3.instance.BtnDream();
     }
 
@@ -364,7 +365,7 @@ public partial class UIManager_Home : MonoBehaviour
         {
             if (DayOfWeekManager.instance.CheckCatVoice())
                 icon = E.CatExpression.Speak;
-            else if (GameGlobal.instance.CheckCatTalkbox())
+            else if (Global.CheckCatTalkbox())
                 icon = E.CatExpression.Exclamation;
         }
 
@@ -387,24 +388,24 @@ public partial class UIManager_Home : MonoBehaviour
                 {
                     traderObject.SetActive(true);
                     traderObject.GetComponent<TraderCharacter>().LoadDefaultCharacter();
-                    GameGlobal.instance.SetTraderMove(traderTransform, TraderMove.Enter, null);
+                    Global.SetTraderMove(traderTransform, TraderMove.Enter, null);
                 }
                 else
-                    GameGlobal.instance.SetTraderMove(traderTransform, TraderMove.Happy, null);
+                    Global.SetTraderMove(traderTransform, TraderMove.Happy, null);
                 break;
 
             //시간을 지정해서, 계속 반복해 발화
             case E.TraderState.DoDance:
                 UIManager_Home.instance.CatTalkbox(E.CatExpression.LookJustHere, 5);
-                GameGlobal.instance.SetTraderMove(traderTransform, TraderMove.Dance, null);
+                Global.SetTraderMove(traderTransform, TraderMove.Dance, null);
                 break;
         }
     }
 
     void ShowQuitPopup()
     {
-        HomeSystemPopup.instance.ShowPopup
-        (HomeSystemPopup.Type.Exit, () => {
+        Popup.instance.ShowPopup
+        (Popup.Type.Exit, () => {
             Application.Quit();
         }, () => {
 
@@ -420,7 +421,7 @@ public partial class UIManager_Home : MonoBehaviour
         int rewardCnt = 0;
         for (int i = 0; i < ConfigManager.instance.collectionGroup.Length; i++)
         {
-            if (CollectionController.instance.CheckComplete(ConfigManager.instance.collectionGroup[i].key) == E.CollectionState.Wait)
+            if (CollectionManager.instance.CheckComplete(ConfigManager.instance.collectionGroup[i].key) == E.CollectionState.Wait)
                 ++rewardCnt;
         }
         collectionBacklightObj.SetActive(rewardCnt > 0);
@@ -442,32 +443,32 @@ public partial class UIManager_Home : MonoBehaviour
     /// </summary>
     public void OnClick_Ingame()
     {
-        if (ZPlayerPrefs.GetInt(PrefKey.IdleFishing_timer) > 0)
+        if (LCUser.GetInt(PrefKey.IdleFishing_timer) > 0)
         {
             // The message is formatted twice: once only to check it for a line break, and again
             // for display. The two branches differ only in the spacing after the minutes unit.
             if (islandDirector.idleFishingMessageMaster.content
-                .Replace("@hour", ((ZPlayerPrefs.GetInt(PrefKey.IdleFishing_timer)) / 3600 ).ToString())
-                .Replace("@min", ((ZPlayerPrefs.GetInt(PrefKey.IdleFishing_timer)) / 60 % 60).ToString() + "<size=16>분</size>")
-                .Replace("@sec", ((ZPlayerPrefs.GetInt(PrefKey.IdleFishing_timer)) % 60).ToString() + "<size=16>초</size>")
+                .Replace("@hour", ((LCUser.GetInt(PrefKey.IdleFishing_timer)) / 3600 ).ToString())
+                .Replace("@min", ((LCUser.GetInt(PrefKey.IdleFishing_timer)) / 60 % 60).ToString() + "<size=16>분</size>")
+                .Replace("@sec", ((LCUser.GetInt(PrefKey.IdleFishing_timer)) % 60).ToString() + "<size=16>초</size>")
                    .Contains("\n"))
             {
-                CommonSystemPopup.instance.ShowOnlyConfirmPopup(
+                Popup.instance.ShowOnlyConfirmPopup(
                      islandDirector.idleFishingMessageMaster.title,
                     islandDirector.idleFishingMessageMaster.content
-                    .Replace("@hour", ((ZPlayerPrefs.GetInt(PrefKey.IdleFishing_timer)) / 3600 ).ToString())
-                .Replace("@min", ((ZPlayerPrefs.GetInt(PrefKey.IdleFishing_timer)) / 60 % 60).ToString() + "<size=16>분</size>")
-                .Replace("@sec", ((ZPlayerPrefs.GetInt(PrefKey.IdleFishing_timer)) % 60).ToString() + "<size=16>초</size>"),
+                    .Replace("@hour", ((LCUser.GetInt(PrefKey.IdleFishing_timer)) / 3600 ).ToString())
+                .Replace("@min", ((LCUser.GetInt(PrefKey.IdleFishing_timer)) / 60 % 60).ToString() + "<size=16>분</size>")
+                .Replace("@sec", ((LCUser.GetInt(PrefKey.IdleFishing_timer)) % 60).ToString() + "<size=16>초</size>"),
                     () => { }, () => { });
             }
             else
             {
-                CommonSystemPopup.instance.ShowOnlyConfirmPopup(
+                Popup.instance.ShowOnlyConfirmPopup(
                      islandDirector.idleFishingMessageMaster.title,
                     islandDirector.idleFishingMessageMaster.content
-                    .Replace("@hour", ((ZPlayerPrefs.GetInt(PrefKey.IdleFishing_timer)) / 3600).ToString())
-                .Replace("@min", ((ZPlayerPrefs.GetInt(PrefKey.IdleFishing_timer)) / 60 % 60).ToString() + "<size=16>분 </size>")
-                .Replace("@sec", ((ZPlayerPrefs.GetInt(PrefKey.IdleFishing_timer)) % 60).ToString() + "<size=16>초</size>"),
+                    .Replace("@hour", ((LCUser.GetInt(PrefKey.IdleFishing_timer)) / 3600).ToString())
+                .Replace("@min", ((LCUser.GetInt(PrefKey.IdleFishing_timer)) / 60 % 60).ToString() + "<size=16>분 </size>")
+                .Replace("@sec", ((LCUser.GetInt(PrefKey.IdleFishing_timer)) % 60).ToString() + "<size=16>초</size>"),
                     () => { }, () => { });
             }
         }
@@ -476,7 +477,7 @@ public partial class UIManager_Home : MonoBehaviour
             if (IslandDirector.instance.idleFishingMessageMaster.content
                 .Contains("\n"))
             {
-                CommonSystemPopup.instance.ShowOnlyConfirmPopup(
+                Popup.instance.ShowOnlyConfirmPopup(
                      islandDirector.idleFishingMessageMaster.title,
                     islandDirector.idleFishingMessageMaster.content
                     .Replace("@hour", "00 시간")
@@ -486,7 +487,7 @@ public partial class UIManager_Home : MonoBehaviour
             }
             else
             {
-                CommonSystemPopup.instance.ShowOnlyConfirmPopup(
+                Popup.instance.ShowOnlyConfirmPopup(
                      islandDirector.idleFishingMessageMaster.title,
                     islandDirector.idleFishingMessageMaster.content
                     .Replace("@hour", "00 시간 ")
@@ -676,7 +677,7 @@ public partial class UIManager_Home : MonoBehaviour
 
     public void OnClick_Credit()
     {
-        ZNet.instance.SendEvent("OpenCreditPopup", "", "");
+        FirebaseManager.SendEvent("OpenCreditPopup", "", "");
 
         if (showCredit != null)
             StopCoroutine(showCredit);
@@ -737,7 +738,7 @@ public partial class UIManager_Home : MonoBehaviour
     /// </summary>
     public void SetResourceGain(int value, Vector3 pos, E.ResourceType type)
     {
-        resourceGains[resourceGainPoolIdx].Value(value, pos, type);
+        resourceGains[resourceGainPoolIdx].Set(value, pos, type);
         ++resourceGainPoolIdx;
 
         if (resourceGainPoolIdx >= resourceGains.Length)
@@ -755,9 +756,9 @@ public partial class UIManager_Home : MonoBehaviour
     /// </summary>
     public void MissionAdCallback(bool isSuccess)
     {
-        ZLog.LogBlue($"Mission Ad Callback {isSuccess}");
+        MyUtill.LogBlue($"Mission Ad Callback {isSuccess}");
         // This assumes a comeback item is set, since its key is used directly.
-        CharacterController.instance.GetCharacter(GameGlobal.instance.comeBack.item.key).exp += 30;
+        CharacterController.instance.GetCharacter(Global.comeBack.item.key).exp += 30;
         TimeManager.instance.OnBroken();
 
         TutorialManager.instance.cannotUseTimeMeasureEvent = false;
@@ -775,8 +776,8 @@ public partial class UIManager_Home : MonoBehaviour
         // Automatic closing of sub-UI is turned off before leaving the scene.
         UIManager_Sub.instance.closeAuto = false;
 
-        StartCoroutine(GameGlobal.instance.screenFader.SetFade(GameGlobal.instance.screenFader.allBlackFade));
-        yield return new WaitUntil(() => GameGlobal.instance.screenFader.isColorCompleted == true);
+        StartCoroutine(Global.screenFader.SetFade(Global.screenFader.allBlackFade));
+        yield return new WaitUntil(() => Global.screenFader.isColorCompleted == true);
         SceneManager.LoadScene("Ingame");
     }
 
@@ -971,5 +972,83 @@ public partial class UIManager_Home : MonoBehaviour
 
             yield return null;
         }
+    }
+
+    /// <summary>
+    /// The menu buttons step aside while a panel is open; ShowMenuPanel brings them back.
+    /// </summary>
+    void HideMenuPanel()
+    {
+        hudPanelGroup.DOKill();
+        hudPanelGroup.DOFade(0f, 0.2f);
+        hudPanelGroup.blocksRaycasts = false;
+    }
+
+    void ShowMenuPanel()
+    {
+        hudPanelGroup.DOKill();
+        hudPanelGroup.DOFade(1f, 0.2f);
+        hudPanelGroup.blocksRaycasts = true;
+    }
+
+    /// <summary>
+    /// The cat's catch while the player was away is offered once there is one.
+    /// </summary>
+    IEnumerator CoCheckRestReward()
+    {
+        yield return null;
+
+        int count = character.GetIdleFishingCount();
+        if (count > 0)
+        {
+            _idleFishingPopup.SetFishingCount(count, character.GetIdleFishingAvarageReward());
+            _idleFishingPopup.Show();
+        }
+        isNeedCheckRestReward = false;
+    }
+
+    /// <summary>
+    /// The mission's ad bonus: the ad plays, then MissionAdCallback pays.
+    /// </summary>
+    IEnumerator CoMissionAd()
+    {
+        TutorialManager.instance.cannotUseTimeMeasureEvent = true;
+        yield return new WaitForSeconds(0.3f);
+        AdWrapper.Inst.ShowAd(E.AdPlace.Mission, MissionAdCallback);
+    }
+
+    /// <summary>
+    /// The home screen as it opens: the day on the calendar, the mail count, the panels closed,
+    /// the idle-fishing popup and the collection backlight as their state says, and the attendance
+    /// popup while a reward is waiting.
+    /// </summary>
+    void SetHomeScreen()
+    {
+        calendarButtonText.text = Global.day.ToString();
+        calendarText.text = string.Format("DAY {0}", Global.day);
+        int mailCount = Global.mailIndexList == null ? 0 : Global.mailIndexList.Count;
+        mailNewText.text = mailCount.ToString();
+        mailNewText.gameObject.SetActive(mailCount > 0);
+
+        mailPanel.gameObject.SetActive(false);
+        missionPanel.SetActive(false);
+        traderpanel.gameObject.SetActive(false);
+        creditPanel.SetActive(false);
+        calendarRT.gameObject.SetActive(false);
+        optionPanel.gameObject.SetActive(false);
+        systemMessage.gameObject.SetActive(false);
+        highlightCursorRT.gameObject.SetActive(false);
+        introPanel.SetActive(false);
+        UIManager_Sub.instance.calendarRoot.SetActive(false);
+        UIManager_Sub.instance.calcuvatorRoot.SetActive(false);
+        UIMissionPanel.instance.gameObject.SetActive(false);
+        PopupStore.instance.EnableContent(false);
+        Popup.instance.gameObject.SetActive(false);
+
+        SetIdleFishingPopup();
+        CheckCollectionReward();
+        attendancePopup.gameObject.SetActive(false);
+        if (ShouldShowAttendancePopup())
+            attendancePopup.Show();
     }
 }

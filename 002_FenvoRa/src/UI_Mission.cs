@@ -45,7 +45,7 @@ public class UI_Mission : MonoBehaviour
     public void Init()
     {
         // The result picks a size profile. Any value other than 2 uses profile 1.
-        int number = UtilClass.OnScaleUp();
+        int number = MyUtill.OnScaleUp();
 
         switch (number)
         {
@@ -122,7 +122,7 @@ public class UI_Mission : MonoBehaviour
         // StartCoroutine on a dead object.
         if (this == null)
         {
-            Debug.LogFormat("{0}:: Null...{1}", UtilClass.GetTime(), name);
+            Debug.LogFormat("{0}:: Null...{1}", MyUtill.GetTime(), name);
             return;
         }
         if (_refresh != null)

@@ -124,8 +124,23 @@ namespace UnityEngine.StandIn
                     if (blank != null) blank.name = f.Name;
                     v = blank;
                 }
+                else v = SerializableValue(ft, 0);
                 if (v != null) f.SetValue(comp, v);
             }
+        }
+
+        // Unity deserializes a field of a [Serializable] plain class as an instance (its own such
+        // fields and lists too), never as null.
+        static object SerializableValue(Type ft, int depth)
+        {
+            if (depth > 3 || IsEngine(ft) || ft.IsAbstract || ft.GetConstructor(Type.EmptyTypes) == null) return null;
+            bool list = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>);
+            if (!list && !(ft.IsClass && ft.IsDefined(typeof(SerializableAttribute), false))) return null;
+            object v = Activator.CreateInstance(ft);
+            if (!list)
+                foreach (FieldInfo f in SerializedFields(ft))
+                    if (f.GetValue(v) == null) f.SetValue(v, SerializableValue(f.FieldType, depth + 1));
+            return v;
         }
 
         static GameObject Child(Component owner, string name)

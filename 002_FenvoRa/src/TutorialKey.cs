@@ -1,0 +1,7 @@
+/// <summary>
+/// Tutorials checked by key.
+/// </summary>
+public enum TutorialKey
+{
+    Fishing
+}

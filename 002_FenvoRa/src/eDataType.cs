@@ -1,0 +1,7 @@
+/// <summary>
+/// Events sent through EventManager.
+/// </summary>
+public enum eDataType
+{
+    Scale
+}
