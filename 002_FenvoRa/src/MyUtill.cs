@@ -233,6 +233,7 @@ public static class MyUtill
     public static void DelayedCall(this MonoBehaviour owner, float delay, System.Action callback)
     {
         DG.Tweening.DOVirtual.DelayedCall(delay, () => callback());
+    }
 
     /// <summary>
     /// Waits the given seconds of game time.

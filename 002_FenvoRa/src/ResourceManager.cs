@@ -257,6 +257,9 @@ public class ResourceManager : Singleton<ResourceManager>
     public void LoadOrLog(string path, System.Action<GameObject> onLoaded)
     {
         LoadAssetAsync(path, onLoaded);
+    }
+
+    /// <summary>
     /// A large costume or stage sprite from its bundle folder ("Stage", "i_boat_flag.PNG" loads
     /// "Stage/i_boat_flag").
     /// </summary>

@@ -388,6 +388,8 @@ public class StageManager : MonoBehaviour
 	public static StageData GetStageData(int id)
 	{
 		return DataManager.instance.GetStageData(id);
+	}
+
 	/// <summary>
 	/// The stage is left: its data is let go until the next Init.
 	/// </summary>

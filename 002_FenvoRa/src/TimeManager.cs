@@ -293,6 +293,8 @@ public class TimeManager : MonoBehaviour
     public static int GetCurSeconds()
     {
         return (int)DateTimeOffset.Now.ToUnixTimeSeconds();
+    }
+
     /// <summary>
     /// The time now as unix seconds.
     /// </summary>
