@@ -11,10 +11,21 @@ public static class AquariumAdShower
 {
 	public static void ShowAd(Action<bool> additionalCallback)
 	{
+		_additionalCallback = additionalCallback;
+		AdWrapper.Inst.ShowAd(E.AdPlace.AquaExpBonus, AdCallback);
 	}
 
+	/// <summary>
+	/// The pending callback is taken before it runs, so one ad rewards once.
+	/// </summary>
 	private static void AdCallback(bool result)
 	{
+		Action<bool> callback = _additionalCallback;
+		_additionalCallback = null;
+		if (callback != null)
+		{
+			callback(result);
+		}
 	}
 
 	/// <summary>

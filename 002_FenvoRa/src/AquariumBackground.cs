@@ -10,35 +10,73 @@ public class AquariumBackground : MonoBehaviour
 	{
 		get
 		{
-			return null;
+			return _currPrefab != null ? _currPrefab.CrawlerBound : null;
 		}
 	}
 
 	public void SetToDefault()
 	{
+		DestroyPrevious();
+		_defaultBackground.SetActive(true);
 	}
 
 	/// <summary>
 	/// onFadeOut is optional and may be omitted.
 	/// </summary>
+	/// <summary>
+	/// With animation the fade covers the scene, the background swaps, then the fade clears.
+	/// </summary>
 	public void Set(AquariumBackgroundData data, bool withAnimation, [Optional] Action onFadeOut)
 	{
+		_setBgSequence?.Kill(true);
+		if (!withAnimation)
+		{
+			SetToData(data);
+			onFadeOut?.Invoke();
+			return;
+		}
+		_setBgSequence = DOTween.Sequence()
+			.Append(_fadeSpriteRenderer.DOFade(1f, 0.3f))
+			.AppendCallback(() => SetToData(data))
+			.Append(_fadeSpriteRenderer.DOFade(0f, 0.3f))
+			.OnComplete(() => onFadeOut?.Invoke());
 	}
 
 	private void SetToData(AquariumBackgroundData data)
 	{
+		if (data.prefab == null)
+		{
+			SetToDefault();
+			return;
+		}
+		DestroyPrevious();
+		_defaultBackground.SetActive(false);
+		_currPrefab = Instantiate(data.prefab, _instantiateRoot).AddComponentIfMiss<AquariumBackgroundPrefab>();
 	}
 
 	public void Pause()
 	{
+		if (_currPrefab != null)
+		{
+			_currPrefab.PauseAnimations();
+		}
 	}
 
 	public void Resume()
 	{
+		if (_currPrefab != null)
+		{
+			_currPrefab.ResumeAnimations();
+		}
 	}
 
 	private void DestroyPrevious()
 	{
+		if (_currPrefab != null)
+		{
+			Destroy(_currPrefab.gameObject);
+			_currPrefab = null;
+		}
 	}
 
 	/// <summary>

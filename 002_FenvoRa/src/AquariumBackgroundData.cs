@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 public class AquariumBackgroundData {
@@ -11,4 +12,17 @@ public class AquariumBackgroundData {
     public int capacity;
 
     public Color lerpColor;
+
+    public int baseEnvCapacity => capacity;
+
+    /// <summary>
+    /// The tank's background by its AquaBgTable id; the default key takes the first row.
+    /// </summary>
+    public AquariumBackgroundData(int tankID, E.Aquarium bgID, AquariumSpriteContainer spriteContainer, AquariumPrefabContainer prefabContainer)
+    {
+        AquariumBackgroundRawData raw = (int)bgID == UserAquariumData.DEFAULT_BACKGROUND_KEY ? AquariumRawData.BackgroundRawData.First() : AquariumRawData.BackgroundRawDataDict[(int)bgID];
+        capacity = raw.fish_capacity;
+        thumbnailSprite = spriteContainer.GetSprite(raw.bg_thumbnail);
+        lerpColor = Color.white;
+    }
 }

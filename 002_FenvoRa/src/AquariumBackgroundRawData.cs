@@ -1,5 +1,6 @@
 using UnityEngine;
 
+[JalvoNor.SQLite.Table("AquaBgTable")]
 public class AquariumBackgroundRawData {
     public int id;
 

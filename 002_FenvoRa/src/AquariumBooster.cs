@@ -13,11 +13,12 @@ public static class AquariumBooster
 
 	public static void LockCurrentBuyPrice(int price)
 	{
+		CachedPrice = price;
 	}
 
 	public static DateTime GetTargetTime(UserTankExpData userBoostData)
 	{
-		return default(DateTime);
+		return userBoostData.lastGetExpTime.AddHours(DEFAULT_BOOST_TIME_HOUR);
 	}
 
 	/// <summary>
@@ -25,7 +26,7 @@ public static class AquariumBooster
 	/// </summary>
 	public static TimeSpan GetLeftTime(UserTankExpData userBoostData, DateTime currTime)
 	{
-		return default(TimeSpan);
+		return GetTargetTime(userBoostData) - currTime;
 	}
 
 	/// <summary>

@@ -1,3 +1,4 @@
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -28,16 +29,19 @@ public class AquariumCamera : MonoBehaviour
     private void Awake()
     {
         // Computed once, so later moves or size changes do not update it.
+        _initPosition = transform.position;
         _cameraBound = new(new Vector3(transform.position.x, transform.position.y, 0.0f),
                            new Vector3(_camera.orthographicSize * _camera.aspect * 2 * 0.75f, _camera.orthographicSize * 2, 0));
     }
 
     public void PanDown(float relativeY, float animTime)
     {
+        transform.DOMove(new Vector3(transform.position.x, _initPosition.y - relativeY, transform.position.z), animTime);
     }
 
     public void PanUp(float relativeY, float animTime)
     {
+        transform.DOMove(new Vector3(transform.position.x, _initPosition.y + relativeY, transform.position.z), animTime);
     }
 
     internal Bounds Bound()
@@ -61,7 +65,24 @@ public class AquariumCamera : MonoBehaviour
         _target = null;
     }
 
+    /// <summary>
+    /// Follows the target inside the bound unless control is blocked; a target gone stops the
+    /// follow and raises onLostTarget.
+    /// </summary>
     void LateUpdate()
     {
+        if (controlBlock || _target == null)
+        {
+            if (_target == null && !ReferenceEquals(_target, null))
+            {
+                _target = null;
+                onLostTarget?.Invoke();
+            }
+            return;
+        }
+        Vector3 position = _target.position;
+        transform.position = new Vector3(Mathf.Clamp(position.x, _cameraBound.min.x, _cameraBound.max.x), Mathf.Clamp(position.y, _cameraBound.min.y, _cameraBound.max.y), -400.0f);
     }
+
+    public bool controlBlock;
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using DG.Tweening;
 
@@ -11,17 +12,17 @@ public class AquariumData
 {
 	public WaterTankData GetTankData(int tankID)
 	{
-		return null;
+		return waterTankDatas[tankID];
 	}
 
 	public WaterTankData GetFirstTankData()
 	{
-		return null;
+		return waterTankDatas.Values.First();
 	}
 
 	public IEnumerable<WaterTankSelectData> GetWaterTankSelectData()
 	{
-		return null;
+		return waterTankDatas.Values.Select(x => new WaterTankSelectData { tankID = x.tankID, bgSprite = x.backgroundData.thumbnailSprite, open = true });
 	}
 
 	/// <summary>
@@ -30,20 +31,28 @@ public class AquariumData
 	/// </summary>
 	public static AquariumData GetAquariumData(UserAquariumData userData, AquariumPrefabContainer decoPrefabContainer, AquariumSpriteContainer backgroundThumbnailContainer, AquariumPrefabContainer backgroundPrefabContainer, AquariumSpriteContainer decoMainSpriteContainer)
 	{
-		return null;
+		AquariumData data = new AquariumData { waterTankDatas = new Dictionary<int, WaterTankData>(), _userData = userData, tankLevel = userData.Level, tankExp = userData.Exp };
+		foreach (int tankID in userData.tankIndexes)
+		{
+			data.AddWaterTankData(userData, decoPrefabContainer, backgroundThumbnailContainer, backgroundPrefabContainer, decoMainSpriteContainer, tankID);
+		}
+		return data;
 	}
 
 	internal AquariumStatusPanelData GetStatusData(int tankID)
 	{
-		return default(AquariumStatusPanelData);
+		WaterTankData tank = waterTankDatas[tankID];
+		return new AquariumStatusPanelData { fishAmount = tank.CurrFishCount, fishCapacity = tank.MaxFishCapacity, decoAmount = tank.CurrDecoCount, decoCapacity = tank.MaxDecoCapacity, level = _userData.Level, progress = _userData.ExpProgress };
 	}
 
 	internal void AddFish(AquariumFishData fishData, int tankID)
 	{
+		waterTankDatas[tankID].AddFish(fishData);
 	}
 
 	internal void AddDeco(AquariumDecoData decoData, int tankID)
 	{
+		waterTankDatas[tankID].AddDeco(decoData);
 	}
 
 	/// <summary>
@@ -51,18 +60,28 @@ public class AquariumData
 	/// </summary>
 	internal void OutDeco(Guid id, int tankID)
 	{
+		waterTankDatas[tankID].OutDeco(id);
 	}
 
 	public void OutDeco(AquariumDecoData decoData, int tankID)
 	{
+		waterTankDatas[tankID].OutDeco(decoData);
 	}
 
 	internal void OutFish(Guid id, int tankID)
 	{
+		waterTankDatas[tankID].OutFish(id);
 	}
 
 	public void AddWaterTankData(UserAquariumData userData, AquariumPrefabContainer decoPrefabContainer, AquariumSpriteContainer backgroundThumbnailContainer, AquariumPrefabContainer backgroundPrefabContainer, AquariumSpriteContainer decoMainSpriteContainer, int tankID)
 	{
+		WaterTankData tank = new WaterTankData(tankID);
+		tank.SetBg(userData.GetBackgroundID(tankID), backgroundThumbnailContainer, backgroundPrefabContainer);
+		waterTankDatas[tankID] = tank;
+		foreach (UserAquariumFishData fish in userData.allFishDatas.Where(x => x.tankID == tankID))
+		{
+			tank.AddFish(new AquariumFishData(fish.id, AquariumRawData.FishRawDataDict[fish.fishID].fishInfo));
+		}
 	}
 
 	/// <summary>
@@ -70,12 +89,12 @@ public class AquariumData
 	/// </summary>
 	internal bool ExistsTank(int nextIndex)
 	{
-		return default(bool);
+		return waterTankDatas.ContainsKey(nextIndex);
 	}
 
 	internal bool ExistsReward()
 	{
-		return default(bool);
+		return _userData.ExistsReward(TimeManager.Now);
 	}
 
 	/// <summary>
@@ -97,4 +116,27 @@ public class AquariumData
 	/// Keyed by tank ID, so each ID maps to a single tank.
 	/// </summary>
 	private Dictionary<int, WaterTankData> waterTankDatas;
+
+	private UserAquariumData _userData;
+
+	public int tankLevel;
+
+	public int tankExp;
+
+	/// <summary>
+	/// When the shown tank's EXP gathering time (AquariumBooster) ends.
+	/// </summary>
+	public DateTime nextExpTime;
+
+	public TutorialAquariumStep tutorialStep = TutorialAquariumStep.START;
+
+	public TankLevelData LevelData = new TankLevelData();
+
+	/// <summary>
+	/// The shown tank's EXP ready to collect.
+	/// </summary>
+	public class TankLevelData
+	{
+		public int rewardExp;
+	}
 }

@@ -60,7 +60,7 @@ public class AquariumDeco : MonoBehaviour, IAquariumInputHandler
 
         transform.localScale = data.scale;
         transform.localPosition = data.position;
-        AquariumCtrl.Instance.liveDecos[data.uuid] = this;
+        AquariumManager.Instance.liveDecos[data.uuid] = this;
     }
 
     public void SetActiveTouch(bool value)
@@ -70,7 +70,7 @@ public class AquariumDeco : MonoBehaviour, IAquariumInputHandler
 
     public void PlayTouchSound()
     {
-        SoundHolder.Instance.PlaySFXInBound("FX_charactor_touch", transform.localScale, true);
+        SoundManager.Instance.PlaySFXInBound("FX_charactor_touch", transform.localScale, true);
     }
 
     public void OnDown(Vector2 touchPosition)
@@ -155,7 +155,7 @@ public class AquariumDeco : MonoBehaviour, IAquariumInputHandler
     public void SetZPosition(float z)
     {
         // z is relative. A renderer at world z 5 with z 0.2 puts the child at 5.2.
-        var worldZPos = AquariumCtrl.Instance.DecoNoneSpriteRenderer.transform.position.z + z;
+        var worldZPos = AquariumManager.Instance.DecoNoneSpriteRenderer.transform.position.z + z;
         _data.position           = new DecoVector3(_data.position.x, _data.position.y, z);
         _childPrefab.transform.position = new Vector3(_childPrefab.transform.position.x, _childPrefab.transform.position.y, worldZPos);
         _childPrefab.SetSorting(z);
@@ -231,12 +231,12 @@ public class AquariumDeco : MonoBehaviour, IAquariumInputHandler
 
     public void MoveToBack()
     {
-        _childPrefab.AddSortingLayerZOrder(AquariumCtrl.Instance.DecoSortingOrderBack);
+        _childPrefab.AddSortingLayerZOrder(AquariumManager.Instance.DecoSortingOrderBack);
     }
 
     public void MoveToFront()
     {
-        _childPrefab.AddSortingLayerZOrder(AquariumCtrl.Instance.DecoSortingOrderFront);
+        _childPrefab.AddSortingLayerZOrder(AquariumManager.Instance.DecoSortingOrderFront);
     }
 
     private void SetInteraction()
@@ -246,5 +246,48 @@ public class AquariumDeco : MonoBehaviour, IAquariumInputHandler
     public bool Enabled()
     {
         return _touchEnabled;
+    }
+
+    public GameObject Root => gameObject;
+
+    public Vector3 WorldCenterPosition => transform.position;
+
+    public Vector3 WorldSize => transform.lossyScale;
+
+    public bool IsDefaultDeco => _data == null || _data.DecoConfig == null;
+
+    public void SetDecoData(AquariumDecoData data)
+    {
+        _data = data;
+        Id = data.id;
+        transform.localScale = data.scale;
+        transform.localPosition = data.position;
+        AquariumManager.Instance.liveDecos[data.uuid] = this;
+    }
+
+    /// <summary>
+    /// Keeps the deco inside the bound; true when it had to be moved.
+    /// </summary>
+    public bool TryCheckDecoColliding(Bounds bound, bool moveInside)
+    {
+        Vector3 position = transform.position;
+        if (bound.Contains(new Vector3(position.x, position.y, bound.center.z)))
+        {
+            return false;
+        }
+        if (moveInside)
+        {
+            transform.position = new Vector3(Mathf.Clamp(position.x, bound.min.x, bound.max.x), Mathf.Clamp(position.y, bound.min.y, bound.max.y), position.z);
+        }
+        return true;
+    }
+
+    public void SetLerpColor(Color lerpColor)
+    {
+        if (_childPrefab == null)
+        {
+            return;
+        }
+        _childPrefab.spriteList.ForEach(x => x.color = Color.Lerp(Color.white, lerpColor, lerpColor.a));
     }
 }

@@ -39,4 +39,23 @@ public class AquariumDecoData
     public string touchSound;
 
     public int tankID;
+
+    public int useCount;
+
+    public Config DecoConfig;
+
+    public string uuid => id.ToString();
+
+    /// <summary>
+    /// A decoration's look: the colour its sprites are tinted toward.
+    /// </summary>
+    public class Config
+    {
+        public LerpColor _lerpColor;
+
+        public struct LerpColor
+        {
+            public Color _color;
+        }
+    }
 }

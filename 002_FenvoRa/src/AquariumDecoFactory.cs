@@ -55,7 +55,7 @@ public class AquariumDecoFactory : MonoBehaviour
         deco.SetDecoData(decoData);
         Debug.Log(deco.WorldCenterPosition + ", " + deco.WorldSize);
         // Checks collision against the tank bound; the second argument is passed as true.
-        deco.TryCheckDecoColliding(Utility.MakeBoundToDecoColliderData(AquariumManager.Instance.BoundData, 1), true);
+        deco.TryCheckDecoColliding(MyUtill.MakeBoundToDecoColliderData(AquariumManager.Instance.BoundData, 1), true);
         // Invoked by name, so renaming HideDecoColliderBoxRender on AquariumDeco silently breaks
         // this three second delay.
         deco.Invoke("HideDecoColliderBoxRender", 3);

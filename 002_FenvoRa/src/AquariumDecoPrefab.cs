@@ -47,4 +47,21 @@ public class AquariumDecoPrefab : MonoBehaviour
     {
         _animator.enabled = true;
     }
+
+    public UnityEngine.UI.Image rImage;
+
+    public List<SpriteRenderer> spriteList => _sprites;
+
+    /// <summary>
+    /// A deco further back (larger z) draws under the ones in front.
+    /// </summary>
+    public void SetSorting(float z)
+    {
+        _sprites.ForEach(x => x.sortingOrder = -Mathf.RoundToInt(z * 100f));
+    }
+
+    public void AddSortingLayerZOrder(int order)
+    {
+        _sprites.ForEach(x => x.sortingOrder += order);
+    }
 }

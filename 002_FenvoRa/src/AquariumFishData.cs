@@ -23,4 +23,11 @@ public class AquariumFishData
     public float Height => fishInfo.collider.rectTransform.sizeDelta.y;
     public E.FishSize FishSize => fishInfo.size;
     public E.FishType FishType => fishInfo.type;
+
+    public AquariumFishData(Guid id, Fish.Info info)
+    {
+        this.id = id;
+        fishInfo = info;
+        fishSprite = ResourceManager.GetSprite(info.filename);
+    }
 }

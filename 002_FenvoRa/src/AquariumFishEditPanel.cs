@@ -22,13 +22,17 @@ public class AquariumFishEditPanel : MonoBehaviour
 
 	private void Start()
 	{
+		_fishOutButton.onClick.AddListener(() => OnFishOutClick?.Invoke());
+		_backgroundButton.onClick.AddListener(() => OnCancelClick?.Invoke());
 	}
 
 	public void Show()
 	{
+		_panelMover.Show();
 	}
 
 	public void Hide()
 	{
+		_panelMover.Hide();
 	}
 }

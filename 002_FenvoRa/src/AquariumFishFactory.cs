@@ -31,20 +31,40 @@ public class AquariumFishFactory : MonoBehaviour
     /// </summary>
     public List<AquariumFish> MakeFishes(List<AquariumFishData> fishDatas, Action<AquariumFish> onDownAction)
     {
-        return null;
+        DestroyAllFish();
+        fishDatas.ForEach(x => MakeFish(x, onDownAction));
+        UpdateGroup();
+        return _fishes;
     }
 
     public void DestroyAllFish()
     {
+        if (_fishes != null)
+        {
+            _fishes.ForEach(x => Destroy(x.gameObject));
+        }
+        _fishes = new List<AquariumFish>();
     }
 
+    /// <summary>
+    /// Fish of one kind swim together: each is named after its fish id.
+    /// </summary>
     public void UpdateGroup()
     {
+        _fishes.ForEach(x => x.name = "Fish_" + x.Data.fishId);
     }
 
     public AquariumFish MakeFish(AquariumFishData fishData, Action<AquariumFish> onDownAction)
     {
-        return null;
+        if (_fishes == null)
+        {
+            _fishes = new List<AquariumFish>();
+        }
+        AquariumFish fish = Instantiate(_fishPrefab, _fishRoot).AddComponentIfMiss<AquariumFish>();
+        fish.gameObject.SetActive(true);
+        fish.Init(fishData, onDownAction);
+        _fishes.Add(fish);
+        return fish;
     }
 
     /// <summary>
@@ -53,9 +73,14 @@ public class AquariumFishFactory : MonoBehaviour
     /// </summary>
     public void SetCrawlerBound(Bound bound)
     {
+        _crawlerBound = bound;
     }
 
     public void RemoveFish(AquariumFish fish)
     {
+        _fishes.Remove(fish);
+        Destroy(fish.gameObject);
     }
+
+    private Bound _crawlerBound;
 }

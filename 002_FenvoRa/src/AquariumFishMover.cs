@@ -18,26 +18,47 @@ public class AquariumFishMover : MonoBehaviour
 
     private void Awake()
     {
+        _rigidBody = GetComponent<Rigidbody2D>();
     }
 
+    /// <summary>
+    /// A farther fish (distance 0 to 1) swims slower.
+    /// </summary>
     public void Init(AquariumFishData info, float distance)
     {
+        _speed = info.Speed * (1f - distance * 0.5f);
+        _rotateSpeed = info.RotateSpeed;
+        transform.position = GetRandomPosInAquarium(transform);
+        SetTargetPosToRandomPosition();
     }
 
     private void Update()
     {
+        Move();
+        RotateToTarget();
     }
 
     private void Move()
     {
+        transform.position = Vector3.MoveTowards(transform.position, TargetPos, _speed * Time.deltaTime);
+        if (Vector3.Distance(transform.position, TargetPos) < MIN_RETARGETING_DISTANCE_FROM_TARGET_POS)
+        {
+            SetTargetPosToRandomPosition();
+        }
     }
 
     private void RotateToTarget()
     {
+        AquariumFishSpriteSetter spriteSetter = GetComponent<AquariumFishSpriteSetter>();
+        if (spriteSetter != null)
+        {
+            spriteSetter.SetSpriteDirection(TargetPos - transform.position);
+        }
     }
 
     private void SetTargetPosToRandomPosition()
     {
+        TargetPos = GetRandomPosInAquarium(transform);
     }
 
     /// <summary>
@@ -46,6 +67,7 @@ public class AquariumFishMover : MonoBehaviour
     /// </summary>
     public static Vector3 GetRandomPosInAquarium(Transform tf, bool includeOutside = false)
     {
-        return Vector3.zero;
+        float maxX = includeOutside ? MAX_X + 2f : MAX_X;
+        return new Vector3(Random.Range(-maxX, maxX), Random.Range(MIN_Y, MAX_Y), tf.position.z);
     }
 }

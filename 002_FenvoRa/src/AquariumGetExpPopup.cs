@@ -36,6 +36,8 @@ public class AquariumGetExpPopup : MonoBehaviour
 
 	private void Start()
 	{
+		_confirmButton.onClick.AddListener(OnConfirmButtonClicked);
+		_cancelButton.onClick.AddListener(OnCancelButtonClicked);
 	}
 
 	/// <summary>
@@ -43,25 +45,49 @@ public class AquariumGetExpPopup : MonoBehaviour
 	/// </summary>
 	public void Show(int gearPrice, int expAmount)
 	{
+		_priceText.text = gearPrice.ToString();
+		_descText.text = string.Format("+{0} EXP", expAmount);
+		_hidingNow = false;
+		gameObject.SetActive(true);
+		_blurPanel.Appear(0.15f);
 	}
 
 	public void Hide()
 	{
+		if (_hidingNow || !gameObject.activeSelf)
+		{
+			return;
+		}
+		_hidingNow = true;
+		_blurPanel.Disappear(0.15f);
+		gameObject.SetActive(false);
+		if (_onHide != null)
+		{
+			_onHide();
+		}
 	}
 
 	public void SetOnConfirm(Action onConfirmButtonClicked)
 	{
+		_onConfirmButtonClicked = onConfirmButtonClicked;
 	}
 
 	public void SetOnHide(Action onHide)
 	{
+		_onHide = onHide;
 	}
 
-	private void OnConfirmButtonClicked()
+	public void OnConfirmButtonClicked()
 	{
+		if (_onConfirmButtonClicked != null)
+		{
+			_onConfirmButtonClicked();
+		}
+		Hide();
 	}
 
 	private void OnCancelButtonClicked()
 	{
+		Hide();
 	}
 }

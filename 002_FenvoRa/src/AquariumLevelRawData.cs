@@ -19,11 +19,10 @@ public class AquariumLevelRawData
 	public int ad_bonus_exp;
 
 	/// <summary>
-	/// Builds display text for a level reward; the body shown always returns null, so callers must
-	/// handle null.
+	/// Builds display text for a level reward, e.g. "Coin x100".
 	/// </summary>
 	public static string GetRewardText(AquariumLevelRewardType rewardType, int rewardValue)
 	{
-		return null;
+		return rewardType + " x" + rewardValue;
 	}
 }

@@ -77,4 +77,19 @@ public class AquariumLevelRewardCell : MonoBehaviour
             _ => _gearIcon,
         };
     }
+
+    public int level => BindedLevel;
+
+    public void SetData(LevelRewardData data, int level)
+    {
+        Set(level, data.rewardText, data.rewardType);
+    }
+
+    /// <summary>
+    /// A dimmed cell is a level whose reward was given.
+    /// </summary>
+    public void SetActiveDimmedPanel(bool value)
+    {
+        SetAcquired(value);
+    }
 }

@@ -13,4 +13,6 @@ public enum AquariumLevelRewardType
     AddWatertank, 
     DecoSpotBonus = DecoCapacityUp,
     Aquarium = AddWatertank,
+    DecoSpot = Deco,
+    Icy = AddWatertank + 1,
 }

@@ -139,7 +139,7 @@ public class AquariumLevelupPopup : MonoBehaviour
         _tenDigitImage.SetNativeSize();
     }
 
-    private void OnConfirmClicked()
+    public void OnConfirmClicked()
     {
         _confirmed = true;
     }

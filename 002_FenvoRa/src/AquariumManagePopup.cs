@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
@@ -160,7 +161,7 @@ public partial class AquariumManagePopup : MonoBehaviour
 			_blurPanel.SetToShow();
 		}
 		// Runs after the blur starts, whether or not it animates.
-		AquariumLobbyManager.Instance.CurrentWatertank.SetSortingLayerOnCurrTank();
+		AquariumManager.Instance.CurrentWatertank.SetSortingLayerOnCurrTank();
 	}
 
 	private void HideWithCallback()
@@ -189,7 +190,7 @@ public partial class AquariumManagePopup : MonoBehaviour
 		}
 		_hidingNow = true;
 		_blurPanel.Disappear(0.15f);
-		AquariumLobbyManager.Instance.CurrentWatertank.OnClickXButton();
+		AquariumManager.Instance.CurrentWatertank.OnClickXButton();
 		if (silentHide)
 		{
 			_hidingNow = false;
@@ -211,9 +212,9 @@ public partial class AquariumManagePopup : MonoBehaviour
 				{
 					if (onHighlightWatertank != null)
 					{
-						onHighlightWatertank(AquariumLobbyManager.Instance.CurrentWatertankIndex);
+						onHighlightWatertank(AquariumManager.Instance.CurrentWatertankIndex);
 					}
-					AquariumLobbyManager.Instance.HideCurrentWatertankButtonPopups();
+					AquariumManager.Instance.HideCurrentWatertankButtonPopups();
 				}
 			});
 		}
@@ -223,7 +224,7 @@ public partial class AquariumManagePopup : MonoBehaviour
 		{
 			onHighlightWatertank(-1);
 		}
-		AquariumLobbyManager.Instance.HideCurrentWatertankButtonPopups();
+		AquariumManager.Instance.HideCurrentWatertankButtonPopups();
 	}
 
 	/// <summary>
@@ -302,21 +303,21 @@ public partial class AquariumManagePopup : MonoBehaviour
 	/// </summary>
 	public AquariumManagePopup SelectTank(int tankID)
 	{
-		SetWaterTankData(TableSingleton<WaterTankTable>.Instance.GetDataByID(tankID));
+		SetWaterTankData(Singleton<WaterTankTable>.Instance.GetDataByID(tankID));
 		return this;
 	}
 
 	private void OnWaterTankCellClicked(int tankID)
 	{
-		SetWaterTankData(TableSingleton<WaterTankTable>.Instance.GetDataByID(tankID));
+		SetWaterTankData(Singleton<WaterTankTable>.Instance.GetDataByID(tankID));
 	}
 
-	private void OnLeftButtonClicked()
+	public void OnLeftButtonClicked()
 	{
 		TrySelectTank(_selectedWaterTankIndex - 1);
 	}
 
-	private void OnRightButtonClicked()
+	public void OnRightButtonClicked()
 	{
 		TrySelectTank(_selectedWaterTankIndex + 1);
 	}
@@ -344,7 +345,7 @@ public partial class AquariumManagePopup : MonoBehaviour
 	/// aquarium tutorial is uncleared the reward exp is also sent, so one click can send two
 	/// values.
 	/// </summary>
-	private void OnGetExpClicked()
+	public void OnGetExpClicked()
 	{
 		if (_data.tutorialStep != TutorialAquariumStep.START)
 		{
@@ -375,6 +376,56 @@ public partial class AquariumManagePopup : MonoBehaviour
 		if (!DataManager.DataContainer.tutorialClearData.isClearTutorialAquarium && onGetExpClicked != null)
 		{
 			onGetExpClicked(_data.LevelData.rewardExp);
+		}
+	}
+
+	public void OnSkipTimeButtonClicked()
+	{
+		if (onSkipTimeClicked != null)
+		{
+			onSkipTimeClicked(_currentShownTankId);
+		}
+	}
+
+	/// <summary>
+	/// Shows the tank's capacities and its EXP: gathered, per hour, and the price of skipping an hour.
+	/// Choosing another tank tells the aquarium through onSelectWatertankClicked.
+	/// </summary>
+	private void SetWaterTankData(WaterTankData tankData)
+	{
+		bool changed = tankData.tankID != _currentShownTankId;
+		_currTankData = tankData;
+		_currentShownTankId = tankData.tankID;
+		_selectedWaterTankIndex = tankData.tankID;
+		RefreshFishCapacityText();
+		RefreshDecoCapacityText();
+		UserTankExpData expData = UserAquariumData.Instance.GetExpData(tankData.tankID);
+		DateTime now = TimeManager.Now;
+		_nextGetExpTime = AquariumBooster.GetTargetTime(expData);
+		_acquiredExpAmountText.text = expData.GetCurrentExp(now).ToString();
+		_getExpButtonAmountText.text = _acquiredExpAmountText.text;
+		_perHourExpText.text = expData.GetCurrentExpPerHour().ToString();
+		_skipTimeText.text = AquariumData.SKIP_HOUR.ToString();
+		_skipPriceText.text = expData.ExpGetPrice(now).ToString();
+		if (changed && onSelectWatertankClicked != null)
+		{
+			onSelectWatertankClicked(tankData.tankID);
+		}
+	}
+
+	private void RefreshFishCapacityText()
+	{
+		if (_currTankData != null)
+		{
+			_fishCapacityText.text = string.Format(CAPACITY_FORMAT, _currTankData.containedFishDatas.Sum(x => x.Capacity), _currTankData.backgroundData.baseEnvCapacity);
+		}
+	}
+
+	private void RefreshDecoCapacityText()
+	{
+		if (_currTankData != null)
+		{
+			_decoCapacityText.text = string.Format(CAPACITY_FORMAT, _currTankData.CurrDecoCount, UserAquariumData.Instance.DecoCapacity);
 		}
 	}
 }

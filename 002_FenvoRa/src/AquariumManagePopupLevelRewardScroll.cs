@@ -20,7 +20,7 @@ public class AquariumManagePopupLevelRewardScroll : MonoBehaviour
 	private void Init()
 	{
 		_cells = new List<AquariumLevelRewardCell>();
-		LevelRewardData[] array = TableSingleton<LevelRewardTable>.Instance.LevelRewardDataList;
+		LevelRewardData[] array = Singleton<LevelRewardTable>.Instance.LevelRewardDataList;
 		for (int num = 0; num < array.Length; num++)
 		{
 			AquariumLevelRewardCell item = Object.Instantiate(_prefab, _scrollRect.content).GetComponent<AquariumLevelRewardCell>();

@@ -28,7 +28,7 @@ public class AquariumMoveSequencer : MonoBehaviour
 	public void FadeIn(float animTime = 3f)
 	{
 		_mainCanvasGroup.alpha = 0f;
-		IxmezoSingleton<AquariumCamera>.Instance.controlBlock = true;
+		Singleton<AquariumCamera>.Instance.controlBlock = true;
 		_mainCanvasGroup.DOFade(1f, animTime);
 	}
 

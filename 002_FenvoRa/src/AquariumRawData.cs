@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>
 /// Static tables for the aquarium, filled by Load; until Loaded is true every list, set and
@@ -20,11 +21,22 @@ public static class AquariumRawData
 
 	public static HashSet<int> DecoCategories { get; private set; }
 
-	/// <summary>
-	/// The body shown is empty, so calling it sets no table and leaves Loaded false.
-	/// </summary>
 	public static void Load()
 	{
+		FishRawDatas = DBManager.LoadAquariumFishRawDatas();
+		BackgroundRawData = DBManager.LoadAquariumBgRawDatas();
+		BoostRawDatas = DBManager.LoadAquaBoostDatas();
+		LevelRawDatas = DBManager.LoadAquaLevelDatas();
+		int totalExp = 0;
+		foreach (AquariumLevelRawData levelData in LevelRawDatas)
+		{
+			totalExp += levelData.require_exp;
+			levelData.requireTotalExp = totalExp;
+		}
+		FishRawDataDict = FishRawDatas.ToDictionary(x => x.id);
+		BackgroundRawDataDict = BackgroundRawData.ToDictionary(x => x.id);
+		LevelRawDataDict = LevelRawDatas.ToDictionary(x => x.level);
+		Loaded = true;
 	}
 
 	/// <summary>

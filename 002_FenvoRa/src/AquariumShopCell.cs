@@ -95,7 +95,7 @@ public class AquariumShopCell : MonoBehaviour {
 		return this;
 	}
 
-	private void OnClick()
+	public void OnClick()
 	{
 		// Throws if SetOnClick was never called, since _onClick is invoked without a null check.
 		_onClick(_id);

@@ -51,4 +51,13 @@ public class AquariumShopDecoData
 	static AquariumShopDecoData()
 	{
 	}
+
+	public int id => decoID;
+
+	public string image => thumbnailSprite != null ? thumbnailSprite.name : null;
+
+	/// <summary>
+	/// The fish capacity the decoration's water flow gives.
+	/// </summary>
+	public int flowProductivityFish => fishCapacity;
 }

@@ -19,9 +19,9 @@ public class AquariumShopDecoInfoPanel : AquariumShopInfoPanel
 
 	public void OnDecoBuyButtonClicked()
 	{
-	    AquariumWrapper.FishMax += AquariumShopManager.BUY_FISH_CAPACITY;
+	    AquariumManager.FishMax += AquariumShopManager.BUY_FISH_CAPACITY;
 	    
-	    AquariumWrapper.UpdateFishCount();
+	    AquariumManager.UpdateFishCount();
 		ShowCapacityUpAnimation();
 	}
 
@@ -29,9 +29,9 @@ public class AquariumShopDecoInfoPanel : AquariumShopInfoPanel
 	{
 		// Placing is refused once more than 5 non-wall decorations exist, so at 5 one more can
 		// still be placed; the popup shows the count over 5.
-		if (5 < AquariumWrapper.DecoCountExceptWall)
+		if (5 < AquariumManager.DecoCountExceptWall)
 		{
-			MessagePopup popup = MessagePopup.Create(StringKeys.POPUP_DECO_LOCATION_CAPACITY_SHORTAGE_MESSAGE.ToLocalizeText(), AquariumWrapper.DecoCountExceptWall + "/5");
+			Popup popup = Popup.Create(StringKeys.POPUP_DECO_LOCATION_CAPACITY_SHORTAGE_MESSAGE.ToLocalizeText(), AquariumManager.DecoCountExceptWall + "/5");
 			popup.AddCloseButton(StringKeys.BUTTON_CONFIRM_CAPS);
 			popup.Show();
 			return;
@@ -42,17 +42,17 @@ public class AquariumShopDecoInfoPanel : AquariumShopInfoPanel
 
 	public void OnDecoOutClicked()
 	{
-		int fishNum = Aquarium.Instance.FishList.Count;
+		int fishNum = AquariumManager.Instance.FishList.Count;
 		int decoFishCapacity = _data.flowProductivityFish;
 
 		// Removing this decoration lowers capacity by flowProductivityFish; e.g. FishMax 10,
 		// capacity 4, 7 fish gives 10 - 4 < 7, so removal is blocked. Both branches block and
 		// differ only in the explanatory text.
-		if (AquariumWrapper.FishMax - decoFishCapacity < fishNum)
+		if (AquariumManager.FishMax - decoFishCapacity < fishNum)
 		{
-			if(Aquarium.Instance.isWaterFlowCheck(decoFishCapacity) == true)
+			if(AquariumManager.Instance.isWaterFlowCheck(decoFishCapacity) == true)
 			{
-				MessagePopup popup = MessagePopup.Create(StringKeys.POPUP_DECO_CANNOT_OUT_MESSAGE.ToLocalizeText(),
+				Popup popup = Popup.Create(StringKeys.POPUP_DECO_CANNOT_OUT_MESSAGE.ToLocalizeText(),
 	                                                  StringKeys.POPUP_FISH_HAS_MORE_FISH_THEN_MAX.ToLocalizeText(),decoFishCapacity);
 	    	    popup.AddCloseButton();
 		        popup.Show();
@@ -60,24 +60,24 @@ public class AquariumShopDecoInfoPanel : AquariumShopInfoPanel
 			}
 			else
 			{
-				MessagePopup popup = MessagePopup.Create(StringKeys.POPUP_DECO_CANNOT_OUT_MESSAGE.ToLocalizeText(),
+				Popup popup = Popup.Create(StringKeys.POPUP_DECO_CANNOT_OUT_MESSAGE.ToLocalizeText(),
 	                                                  StringKeys.POPUP_FLOW_HAS_MORE_FISH_THEN_MAX.ToLocalizeText(),decoFishCapacity);
    	    		popup.AddCloseButton();
 		        popup.Show();
 				return;		
 			}
 		}
-		else if (0 >= AquariumWrapper.FishMax - decoFishCapacity || 0 >= AquariumWrapper.FishMax)
+		else if (0 >= AquariumManager.FishMax - decoFishCapacity || 0 >= AquariumManager.FishMax)
 		{
-			MessagePopup popup = MessagePopup.Create(StringKeys.POPUP_DECO_CANNOT_OUT_MESSAGE.ToLocalizeText(), 
+			Popup popup = Popup.Create(StringKeys.POPUP_DECO_CANNOT_OUT_MESSAGE.ToLocalizeText(), 
 				StringKeys.POPUP_DECO_OUT_MAX_IS_ZERO_MESSAGE.ToLocalizeText());
 			popup.AddCloseButton();
 			popup.Show();
 			return;
 		}
-		else if (2 >= AquariumWrapper.DecoCountExceptWall)
+		else if (2 >= AquariumManager.DecoCountExceptWall)
 		{
-			MessagePopup popup = MessagePopup.Create(StringKeys.POPUP_DECO_CANNOT_OUT_MESSAGE.ToLocalizeText(), 
+			Popup popup = Popup.Create(StringKeys.POPUP_DECO_CANNOT_OUT_MESSAGE.ToLocalizeText(), 
 				StringKeys.POPUP_DECO_OUT_MESSAGE.ToLocalizeText());
 			popup.AddCloseButton();
 			popup.Show();
@@ -98,12 +98,12 @@ public class AquariumShopDecoInfoPanel : AquariumShopInfoPanel
 		// When the decoration is not already in the tank, the preview comes from the panel's own
 		// root by index, so ids are 1-based and must not exceed its child count; a thumbnail is
 		// shown only in that case.
-		Transform decoPrefab = Aquarium.DECO_PREFAB_ROOT.FindDecoChild(data.id, tankId);
+		Transform decoPrefab = AquariumManager.DECO_PREFAB_ROOT.FindDecoChild(data.id, tankId);
 		if (decoPrefab == null)
 		{
 			decoPrefab = _decoPrefabRoot.GetChild(data.id - 1);
 			_thumbnailImage.SetActive(true);
-			_thumbnailImage.sprite = SpriteManager.instance.GetDecoSprite(data.image);
+			_thumbnailImage.sprite = ResourceManager.instance.GetDecoSprite(data.image);
 		}
 		else
 		{

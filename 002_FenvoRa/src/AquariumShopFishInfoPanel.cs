@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -47,18 +48,33 @@ public class AquariumShopFishInfoPanel : AquariumShopInfoPanel
 
 	private void Awake()
 	{
+		_amountTexts = GetAmountTexts();
+		_putButton.AddListener(OnFishPutButtonClicked);
+		_outButton.AddListener(OnFishOutClicked);
 	}
 
 	public void OnFishBuyButtonClicked()
 	{
+		if (onFishBuyButtonClicked != null)
+		{
+			onFishBuyButtonClicked(_data.fishId);
+		}
 	}
 
 	public void OnFishPutButtonClicked()
 	{
+		if (onFishPutButtonClicked != null)
+		{
+			onFishPutButtonClicked(_data.fishId);
+		}
 	}
 
 	public void OnFishOutClicked()
 	{
+		if (onFishOutClicked != null)
+		{
+			onFishOutClicked(_data.fishId);
+		}
 	}
 
 	/// <summary>
@@ -66,14 +82,26 @@ public class AquariumShopFishInfoPanel : AquariumShopInfoPanel
 	/// </summary>
 	public void Set(AquariumShopFishData data, int tankId)
 	{
+		_data = data;
+		UserAquariumData user = UserAquariumData.Instance;
+		_fishNameText.text = Global.GetText(data.fishNameKey);
+		_fishImage.sprite = data.fishSprite;
+		_fishCapacityText.text = data.fishCapacity.ToString();
+		_fishExpText.text = data.exp + "/h";
+		_fishAmountText.text = string.Format("{0}/{1}", user.GetInFishcount(data.fishId), data.boughtFishCount);
+		_buyButton.Set(data.fishPrice, 0, RankType.NONE, 0);
+		_buyButton.gameObject.SetActive(data.buyable);
+		_putButton.SetActiveButton(user.FishAddableInTank(data.fishId));
+		_outButton.SetActiveButton(user.FishOutableInTank(tankId, data.fishId));
 	}
 
 	public void ShowCapacityUpAnimation()
 	{
+		_fishCapacityText.transform.DOPunchScale(Vector3.one * 0.2f, 0.3f);
 	}
 
 	protected override List<Text> GetAmountTexts()
 	{
-		return null;
+		return new List<Text> { _fishCapacityText, _fishAmountText };
 	}
 }

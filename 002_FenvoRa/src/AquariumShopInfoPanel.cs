@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -30,28 +31,55 @@ public abstract class AquariumShopInfoPanel : MonoBehaviour, IInfoButtonTriggabl
 
 	private void Awake()
 	{
+		_amountTexts = GetAmountTexts();
+		SetToDefaultMode();
 	}
 
-	void IInfoButtonTriggable.MyInfoButton_ButtonClicked()
+	void IInfoButtonTriggable.OnInfoButtonClicked()
 	{
+		if (_infoShown)
+		{
+			SetToDefaultMode();
+		}
+		else
+		{
+			SetToInfoShowMode();
+		}
 	}
 
 	protected void SetToDefaultMode()
 	{
+		_infoShown = false;
+		SetTexts();
+		_leftPanelRectTransform.DOAnchorPosX(GetXPosOnNotShowInfo(), 0.2f);
+		_leftPanelCanvasGroup.alpha = 1f;
 	}
 
+	/// <summary>
+	/// The details slide the left panel over by the right panel's width.
+	/// </summary>
 	protected virtual float GetXPosOnShowInfo()
 	{
-		return default(float);
+		return -_rightPanelRectTransform.sizeDelta.x;
 	}
 
 	protected virtual float GetXPosOnNotShowInfo()
 	{
-		return default(float);
+		return 0f;
 	}
 
 	private void SetToInfoShowMode()
 	{
+		_infoShown = true;
+		SetTexts();
+		_leftPanelRectTransform.DOAnchorPosX(GetXPosOnShowInfo(), 0.2f);
+		_leftPanelCanvasGroup.alpha = 0.5f;
+	}
+
+	private void SetTexts()
+	{
+		_infoTexts?.ForEach(x => x.gameObject.SetActive(_infoShown));
+		_amountTexts?.ForEach(x => x.gameObject.SetActive(!_infoShown));
 	}
 
 	/// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -104,12 +105,19 @@ public class AquariumShopPanel : MonoBehaviour
 	/// </summary>
 	private static readonly List<int> fishListFilterStrings;
 
-	public AquariumShopPanel.Tab CurrentTab { get; }
+	public AquariumShopPanel.Tab CurrentTab { get { return _currTab; } }
 
-	public bool OpenNow { get; }
+	public bool OpenNow { get { return _open; } }
 
 	private void Start()
 	{
+		_fishInfoPanel.onFishBuyButtonClicked = id => onFishBuyButtonClicked?.Invoke(id);
+		_fishInfoPanel.onFishPutButtonClicked = id => onFishPutButtonClicked?.Invoke(id);
+		_fishInfoPanel.onFishOutClicked = id => onFishOutClicked?.Invoke(id);
+		_decoInfoPanel.onDecoBuyButtonClicked = id => onDecoBuyButtonClicked?.Invoke(id);
+		_decoInfoPanel.onDecoPutButtonClicked = id => onDecoPutButtonClicked?.Invoke(id);
+		_decoInfoPanel.onDecoOutButtonClicked = id => onDecoOutButtonClicked?.Invoke(id);
+		_filterPanel.onChangeFilter = ApplyFilter;
 	}
 
 	/// <summary>
@@ -118,30 +126,88 @@ public class AquariumShopPanel : MonoBehaviour
 	/// </summary>
 	public void ShowFishList(List<AquariumShopFishData> fishDatas, bool resetPositionAndFilter = true)
 	{
+		int selectedId = _selectedCell != null && _currTab == Tab.Fish ? _cellDict.First(x => x.Value == _selectedCell).Key : -1;
+		_currTab = Tab.Fish;
+		SetCurrentCellCount(fishDatas.Count);
+		_cellDict = new Dictionary<int, AquariumShopCell>();
+		for (int i = 0; i < fishDatas.Count; i++)
+		{
+			AquariumShopFishData data = fishDatas[i];
+			_currentCells[i].SetClickId(data.fishId).SetOnClick(OnClickFishCell).SetSprite(data.fishSprite).SetMaterial(data.fishMat)
+				.SetAcquired(data.boughtFishCount > 0).SetAlpha(data.buyable ? 1f : 0.5f).SetSelect(false);
+			_cellDict[data.fishId] = _currentCells[i];
+		}
+		SetScrollToTab(Tab.Fish);
+		SetInfoToTab(Tab.Fish);
+		if (resetPositionAndFilter)
+		{
+			ResetFilterAndPosition();
+		}
+		else
+		{
+			ApplyFilter(_currFilter);
+		}
+		if (fishDatas.Count > 0)
+		{
+			OnClickFishCell(_cellDict.ContainsKey(selectedId) ? selectedId : fishDatas[0].fishId);
+		}
 	}
 
 	private void ApplyFilter(AquariumShopFilter filter)
 	{
+		_currFilter = filter;
+		_currentCells.ForEach(x => x.gameObject.SetActive(x.Alive && x.MeetFilter(filter)));
 	}
 
 	private void RemoveFilter()
 	{
+		ApplyFilter(AquariumShopFilter.NONE);
 	}
 
 	public void Open()
 	{
+		_open = true;
+		gameObject.SetActive(true);
+		_animator.Open();
+		_openButton.Open();
+		if (onOpen != null)
+		{
+			onOpen(_currTab);
+		}
 	}
 
 	public void Fold()
 	{
+		_open = false;
+		_animator.Fold();
+		_openButton.Fold();
+		if (onFold != null)
+		{
+			onFold(_currTab);
+		}
 	}
 
 	public void Hide()
 	{
+		_open = false;
+		_animator.Hide();
+		_openButton.Hide();
+		if (onHide != null)
+		{
+			onHide(_currTab);
+		}
 	}
 
 	public void ToggleOpenFold()
 	{
+		if (_open)
+		{
+			Fold();
+		}
+		else
+		{
+			Open();
+		}
 	}
 
 	internal void SelectBg(AquariumShopBgData selectedBgData, bool showAnimation)
@@ -154,10 +220,30 @@ public class AquariumShopPanel : MonoBehaviour
 	/// </summary>
 	public void SelectFish(AquariumShopFishData selectedFishData, int currentTank, bool showAnimation)
 	{
+		_currentTankId = currentTank;
+		if (_selectedCell != null)
+		{
+			_selectedCell.SetSelect(false);
+		}
+		_selectedCell = _cellDict[selectedFishData.fishId].SetSelect(true);
+		_fishInfoPanelObject.SetActive(true);
+		_fishInfoPanel.Set(selectedFishData, currentTank);
+		if (showAnimation)
+		{
+			CenterToSelectedCell();
+		}
 	}
 
+	/// <summary>
+	/// Scrolls so the selected cell sits in the middle of the list.
+	/// </summary>
 	public void CenterToSelectedCell()
 	{
+		int index = _currentCells.IndexOf(_selectedCell);
+		if (index >= 0 && _currentCells.Count > 1)
+		{
+			_cellScroll.horizontalNormalizedPosition = (float)index / (_currentCells.Count - 1);
+		}
 	}
 
 	public void SelectDeco(AquariumShopDecoData selectedDecoData, int currentTank, bool showAnimation)
@@ -170,6 +256,8 @@ public class AquariumShopPanel : MonoBehaviour
 
 	private void ResetFilterAndPosition()
 	{
+		RemoveFilter();
+		_cellScroll.horizontalNormalizedPosition = 0f;
 	}
 
 	/// <summary>
@@ -179,20 +267,44 @@ public class AquariumShopPanel : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// Keeps count cells alive, making more from the prefab as needed and hiding the rest.
+	/// </summary>
 	private void SetCurrentCellCount(int count)
 	{
+		if (_currentCells == null)
+		{
+			_currentCells = new List<AquariumShopCell>();
+		}
+		while (_currentCells.Count < count)
+		{
+			GameObject cellObject = Instantiate(_cellPrefab, _cellRoot);
+			cellObject.SetActive(true);
+			_currentCells.Add(cellObject.GetComponent<AquariumShopCell>());
+		}
+		for (int i = 0; i < _currentCells.Count; i++)
+		{
+			_currentCells[i].Alive = i < count;
+			_currentCells[i].gameObject.SetActive(i < count);
+		}
 	}
 
 	private void SetScrollToTab(AquariumShopPanel.Tab tab)
 	{
+		_cellScroll.gameObject.SetActive(tab != Tab.Bg);
+		_bgScroll.gameObject.SetActive(tab == Tab.Bg);
 	}
 
 	private void SetInfoToTab(AquariumShopPanel.Tab tab)
 	{
+		_fishInfoPanelObject.SetActive(tab == Tab.Fish);
+		_decoInfoPanelObject.SetActive(tab == Tab.Deco);
+		_bgInfoPanelObject.SetActive(tab == Tab.Bg);
 	}
 
 	private void OnClickFishCell(int fishID)
 	{
+		SelectFish(AquariumShopFishData.Dictionary[fishID], AquariumManager.Instance.CurrentWatertankIndex, true);
 	}
 
 	private void OnClickDecoCell(int decoID)
@@ -205,11 +317,12 @@ public class AquariumShopPanel : MonoBehaviour
 
 	private IInfoButtonTriggable GetCurrentTabInfoButtonTriggable()
 	{
-		return null;
+		return _currTab == Tab.Deco ? _decoInfoPanel : _fishInfoPanel;
 	}
 
 	public void OnInfoButtonClicked()
 	{
+		GetCurrentTabInfoButtonTriggable().OnInfoButtonClicked();
 	}
 
 	/// <summary>

@@ -12,17 +12,29 @@ public class AquariumShopPanelAnimator : MonoBehaviour
 
 	private void Awake()
 	{
-
+		_rectTransform = GetComponent<RectTransform>();
 	}
 
 	public void ToggleOpenFold()
 	{
-
+		if (_open)
+		{
+			Fold();
+		}
+		else
+		{
+			Open();
+		}
 	}
 
+	/// <summary>
+	/// Open shows the whole panel; folded only its top strip shows; hidden it is below the screen.
+	/// </summary>
 	public void Open()
     {
-	
+		_open = true;
+		_arrowImageRectTransform.localEulerAngles = new Vector3(0f, 0f, 180f);
+		_rectTransform.DOAnchorPosY(0f, 0.3f);
 	}
 
 	/// <summary>
@@ -30,13 +42,14 @@ public class AquariumShopPanelAnimator : MonoBehaviour
 	/// </summary>
 	public Tween Fold()
 	{
-
-		return null;
+		_open = false;
+		_arrowImageRectTransform.localEulerAngles = Vector3.zero;
+		return _rectTransform.DOAnchorPosY(-_rectTransform.sizeDelta.y * 0.5f, 0.3f);
 	}
 
 	internal Tween Hide()
 	{
-
-		return null;
+		_open = false;
+		return _rectTransform.DOAnchorPosY(-_rectTransform.sizeDelta.y, 0.3f);
 	}
 }

@@ -17,21 +17,34 @@ public class AquariumShopPanelOpenButton : MonoBehaviour
 
 	public void Open()
 	{
+		gameObject.SetActive(true);
+		SetToNormalMode();
 	}
 
 	public void Hide()
 	{
+		_tween?.Kill();
+		gameObject.SetActive(false);
 	}
 
+	/// <summary>
+	/// Folded, the button widens to the notch size so it stays easy to reach.
+	/// </summary>
 	public void Fold()
 	{
+		gameObject.SetActive(true);
+		SetToNotchMode();
 	}
 
 	private void SetToNotchMode()
 	{
+		_tween?.Kill();
+		_tween = _rootRectTransform.DOSizeDelta(new Vector2(NOTCH_SIZEDELTA_X, _rootRectTransform.sizeDelta.y), 0.2f);
 	}
 
 	private void SetToNormalMode()
 	{
+		_tween?.Kill();
+		_tween = _rootRectTransform.DOSizeDelta(new Vector2(ORIGIN_SIZEDLETA_X, _rootRectTransform.sizeDelta.y), 0.2f);
 	}
 }

@@ -38,5 +38,18 @@ public class AquariumShopTabButtons : MonoBehaviour
 	/// </summary>
 	public void SetSelected(bool selected, bool animation = true)
 	{
+		Vector2 size = new Vector2(selected ? SELECTED_WIDTH : NOT_SELECTED_WIDTH, _buttonImageRectTransform.sizeDelta.y);
+		Vector2 iconPos = new Vector2(selected ? SELECTED_ICON_X_POS : NOT_SELECTED_ICON_X_POS, _iconRectTransform.anchoredPosition.y);
+		GetComponent<CanvasGroup>().alpha = selected ? 1f : 0.7f;
+		if (animation)
+		{
+			_buttonImageRectTransform.DOSizeDelta(size, 0.2f);
+			_iconRectTransform.DOAnchorPos(iconPos, 0.2f);
+		}
+		else
+		{
+			_buttonImageRectTransform.sizeDelta = size;
+			_iconRectTransform.anchoredPosition = iconPos;
+		}
 	}
 }

@@ -9,11 +9,20 @@ public class AquariumSpriteContainer : MonoBehaviour
 {
 	private void Awake()
 	{
+		_spriteDictionary = new Dictionary<string, Sprite>();
+		_sprites?.ForEach(x => _spriteDictionary[x.name] = x);
 	}
 
+	/// <summary>
+	/// A name not in the list is loaded by name.
+	/// </summary>
 	public Sprite GetSprite(string name)
 	{
-		return null;
+		if (_spriteDictionary == null)
+		{
+			Awake();
+		}
+		return _spriteDictionary.TryGetValue(name, out Sprite sprite) ? sprite : ResourceManager.GetSprite(name);
 	}
 
 	[SerializeField]

@@ -37,6 +37,13 @@ public class CollectionManager : UnityEngine.MonoBehaviour
             this.usingIndexList = usingIndexList;
             this.timestamp = timestamp;
         }
+
+        public E.CollectionType collectionType;
+        public bool isOwned;
+        /// <summary>
+        /// How many of this fish the aquarium holds.
+        /// </summary>
+        public int useCount => UserAquariumData.Instance == null ? 0 : UserAquariumData.Instance.GetBoughtFishcount(id);
     }
 
     private static CollectionManager _instance;
@@ -139,5 +146,29 @@ public class CollectionManager : UnityEngine.MonoBehaviour
         if (Global.collectionInfoDic != null && Global.collectionInfoDic.TryGetValue(key, out info))
             return info.state;
         return E.CollectionState.None;
+    }
+
+    private Dictionary<int, CollectionInfo> _collectionsInfo = new Dictionary<int, CollectionInfo>();
+
+    /// <summary>
+    /// The caught fish (a row in the catch table), by fish id; entries are kept while the game runs.
+    /// </summary>
+    public Dictionary<int, CollectionInfo> dicCollectionsInfo
+    {
+        get
+        {
+            DBManager.LoadCatchedFishInfos(out Dictionary<int, Fish.Info> caught);
+            foreach (int id in caught.Keys)
+            {
+                if (!_collectionsInfo.ContainsKey(id))
+                    _collectionsInfo[id] = new CollectionInfo { id = id, collectionType = E.CollectionType.Fish };
+            }
+            return _collectionsInfo;
+        }
+    }
+
+    public CollectionInfo GetCollectionData(int id)
+    {
+        return dicCollectionsInfo.TryGetValue(id, out CollectionInfo info) ? info : null;
     }
 }

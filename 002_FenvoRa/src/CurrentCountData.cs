@@ -10,4 +10,15 @@ public struct CurrentCountData
     public Sprite sprite;
     public int count;
     public Material material;
+
+    public int capacity;
+
+    public int dataID => ID;
+
+    public CurrentCountData(int id, int count, int capacity) : this()
+    {
+        ID = id;
+        this.count = count;
+        this.capacity = capacity;
+    }
 }

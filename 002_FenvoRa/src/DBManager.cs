@@ -12,6 +12,7 @@ using static HarpoonGun;
 using static Fish;
 using System.Security.Cryptography;
 using JalvoNor.SQLite;
+using Newtonsoft.Json;
 using FenvoRa.SDK;
 using TextType = E.TextType;
 using ResourceType = E.ResourceType;
@@ -45,6 +46,7 @@ public static class DBManager
     const string COSTUME_TABLE = "CostumeTable";
     const string ATTENDANCE_TABLE = "UserAttendanceTable";
     const string AQUARIUM_SAVE_TABLE = "AquariumSaveTable";
+    const string USER_AQUARIUM_KEY = "userAquariumData";
     const string ADJUST_SAVE_TABLE = "AdjustSaveTable";
     static readonly string[] readOnlyTableArray = new string[]
     {
@@ -748,6 +750,9 @@ public static class DBManager
                     client.Table<UserAquariumFishCollectionData>().Insert(new UserAquariumFishCollectionData() { level = collectionId });
                 }
             }
+
+            AquariumSaveData userRow = client.Table<AquariumSaveData>().Where(x => x.key == USER_AQUARIUM_KEY).FirstOrDefault<AquariumSaveData>();
+            UserAquariumData.Instance = userRow != null ? JsonConvert.DeserializeObject<UserAquariumData>(userRow.value) : null;
         }
     }
     
@@ -822,6 +827,10 @@ public static class DBManager
             foreach (AquariumFishController controller in elements)
             {
                 db.Insert(new AquariumSaveData() { key = controller.GetInstanceID().ToString(), value = controller.GetUserFishPositionJsonString() });
+            }
+            if (UserAquariumData.Instance != null)
+            {
+                db.Insert(new AquariumSaveData() { key = USER_AQUARIUM_KEY, value = JsonConvert.SerializeObject(UserAquariumData.Instance) });
             }
         }
     }
@@ -1174,6 +1183,10 @@ public static class DBManager
                 rawData.value = fach.value; // 물고기가 가지는 가치(현금, 도감시점에 생기는 보상에 사용됨)
                 rawData.orbit = fach.orbit; // 물고기가 할퀴는 반경. 몸의 LookAt 전방에 적용됨.
                 rawData.offsetY = fach.offsetY; //물고기 프리팹 Y축 오프셋 조절.
+                rawData.aqua_price = (int)fach.price;
+                rawData.aqua_capacity = fach.capacity;
+                rawData.aqua_exp_per_hour = fach.exp;
+                rawData.fishInfo = fach;
 
                 rawDatas.Add(rawData);
             }
@@ -1209,16 +1222,8 @@ public static class DBManager
         List<AquariumBackgroundRawData> rawDatas = new List<AquariumBackgroundRawData>();
         using (Client db = new Client())
         {
-            // Fills background data from the fish table, copying only id, asset name and habit.
-            IEnumerable<Fish.Info> fishDB = db.Table<Fish.Info>();
-            foreach (Fish.Info fach in fishDB)
+            foreach (AquariumBackgroundRawData rawData in db.Table<AquariumBackgroundRawData>())
             {
-                AquariumBackgroundRawData rawData = new AquariumBackgroundRawData();
-                rawData.id = fach.id;
-                rawData.assetName = fach.assetName; // 에셋 프리팹 이름
-
-                rawData.habit = (int)fach.habit;
-
                 rawDatas.Add(rawData);
             }
             return rawDatas;

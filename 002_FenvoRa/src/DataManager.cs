@@ -398,4 +398,16 @@ public class DataManager : MonoBehaviour
     {
         return (T)System.Activator.CreateInstance(typeof(T), id);
     }
+
+    /// The aquarium's runtime data and the tutorial state its popups read.
+    /// </summary>
+    public static class DataContainer
+    {
+        public static AquariumData aquariumData;
+
+        public static class tutorialClearData
+        {
+            public static bool isClearTutorialAquarium => UserAquariumData.Instance != null && UserAquariumData.Instance.FinishedTutorial();
+        }
+    }
 }

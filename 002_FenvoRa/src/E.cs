@@ -849,4 +849,21 @@ public static class E
 		Epic,
 		Legend
 	}
+
+	public enum CollectionType
+	{
+		Fish
+	}
+
+	public enum Alarm
+	{
+		FullBonusFish
+	}
+
+	/// <summary>
+	/// A tank background, by its AquaBgTable id.
+	/// </summary>
+	public enum Aquarium
+	{
+	}
 }

@@ -98,6 +98,16 @@ public class Fish : CatchableObject
 				_dict = new Dictionary<int, Info>();
 			_dict[id] = this;
 		}
+
+		/// <summary>
+		/// Aquarium values: the room the fish takes in a tank and the EXP it gives per hour there.
+		/// </summary>
+		public int capacity;
+		public int exp;
+		public int fishId => id;
+		public float rotateSpeed => speed_rotate;
+		public E.FishSize size => fish_size;
+		public UnityEngine.UI.Graphic collider => null;
 	}
 
 	public Info info;

@@ -43,4 +43,41 @@ public struct FlockAgentData
 	[FieldOffset(Offset = "0x1C")]
 	[Token(Token = "0x40001F5")]
 	public float viewHalfAngleDegree;
+
+	public float MaxSpeed => maxSpeed;
+
+	public float MaxSteerForce => maxSteeringForce;
+
+	public float NeighborhoodDist => maxCheckNeighborRadius;
+
+	/// <summary>
+	/// Steering tuning, in frames of look-ahead and distances in multiples of MaxSpeed.
+	/// </summary>
+	public float VelocityLookAheadFrames;
+
+	public float RaylookAheadFrames;
+
+	public float MinSpeedForward;
+
+	public float SlowDist;
+
+	public float HalfDist;
+
+	public float VelocitySlowSpeedRatio;
+
+	public bool FlipX;
+
+	public Bounds2D TargetBound;
+
+	/// <summary>
+	/// The area the agent keeps to: x from xwMin to xwMax, y from yhMin to yhMax.
+	/// </summary>
+	[Serializable]
+	public struct Bounds2D
+	{
+		public float xwMin;
+		public float xwMax;
+		public float yhMin;
+		public float yhMax;
+	}
 }

@@ -680,4 +680,6 @@ public class GameManager : MonoBehaviour
             onClosed();
         }
     }
+
+    public GuildManager GuildManager { get; } = new GuildManager();
 }

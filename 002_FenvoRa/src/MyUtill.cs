@@ -350,4 +350,62 @@ public static class MyUtill
             DG.Tweening.TweenSettingsExtensions.SetLoops(sequence, -1);
         return sequence;
     }
+
+    /// Floors with a small tolerance, so float drift like 9.99999 counts as 10.
+    /// </summary>
+    public static int ApproximateFloorToInt(this float value)
+    {
+        return Mathf.FloorToInt(value + 0.0001f);
+    }
+
+    public static void LogNonFatal(string message)
+    {
+        Debug.LogWarning(message);
+    }
+
+    public static void AddListenerOnce(this UnityEngine.UI.Button.ButtonClickedEvent onClick, UnityEngine.Events.UnityAction call)
+    {
+        onClick.RemoveListener(call);
+        onClick.AddListener(call);
+    }
+
+    /// <summary>
+    /// The bound a decoration must stay in, shrunk by the given margin on every side.
+    /// </summary>
+    public static Bounds MakeBoundToDecoColliderData(Bounds bound, int margin)
+    {
+        return new Bounds(bound.center, bound.size - new Vector3(margin * 2, margin * 2, 0));
+    }
+
+    /// <summary>
+    /// Where the screen point falls on the collider's bounds, from 0 to 1 on each axis.
+    /// </summary>
+    public static void ScreenPointToDeco(this EdgeCollider2D collider, Vector2 screenPoint, out AquariumDeco deco, out Vector2 local)
+    {
+        Vector3 world = Camera.main != null ? Camera.main.ScreenToWorldPoint(screenPoint) : (Vector3)screenPoint;
+        Bounds bounds = collider.bounds;
+        local = new Vector2(bounds.size.x == 0 ? 0.5f : (world.x - bounds.min.x) / bounds.size.x, bounds.size.y == 0 ? 0.5f : (world.y - bounds.min.y) / bounds.size.y);
+        deco = collider.GetComponentInParent<AquariumDeco>();
+    }
+
+    public static void SetActive(this Component component, bool value)
+    {
+        component.gameObject.SetActive(value);
+    }
+
+    /// <summary>
+    /// Shows only the child with the given name.
+    /// </summary>
+    public static void SetChildActiveSelf(this GameObject go, string childName)
+    {
+        foreach (Transform child in go.transform)
+        {
+            child.gameObject.SetActive(child.name == childName);
+        }
+    }
+
+    public static string ToLocalizeText(this string key)
+    {
+        return LocalizationManager.GetText(key);
+    }
 }

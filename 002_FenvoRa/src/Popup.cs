@@ -210,4 +210,31 @@ public class Popup : MonoBehaviour
 	{
 		ShowPopup(type.ToString(), "", "OK", okCallback, false, false, true, "Cancel", noCallback);
 	}
+
+	private string _messageTitle;
+	private string _messageDesc;
+	private string _messageButton = "OK";
+
+	/// <summary>
+	/// A message popup built in steps: Create, AddCloseButton, then Show.
+	/// </summary>
+	public static Popup Create(string title, string desc, params object[] args)
+	{
+		Popup popup = new GameObject("MessagePopup").AddComponent<Popup>();
+		popup._messageTitle = title;
+		popup._messageDesc = args.Length > 0 ? string.Format(desc, args) : desc;
+		return popup;
+	}
+
+	public Popup AddCloseButton(string text = "OK")
+	{
+		_messageButton = text;
+		return this;
+	}
+
+	public void Show()
+	{
+		Show(_messageTitle, _messageDesc, _messageButton);
+		Destroy(gameObject);
+	}
 }

@@ -5,5 +5,6 @@ public enum RankType
 {
     HowBigAFishDidYouCatch,
     HowManyFishDidYouCatch,
-    HowMuchMoneyDidYouMake
+    HowMuchMoneyDidYouMake,
+    NONE
 }

@@ -272,4 +272,9 @@ public class ResourceManager : Singleton<ResourceManager>
     {
         return GetSprite(name);
     }
+
+    public Sprite GetDecoSprite(string name)
+    {
+        return GetSprite(name);
+    }
 }

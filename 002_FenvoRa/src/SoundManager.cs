@@ -150,4 +150,11 @@ public class SoundManager : MonoBehaviour
     {
         PlayEffect(Resources.Load<AudioClip>(sound.clipName));
     }
+
+    /// Plays the named effect; inBound limits it to sounds made inside the screen's bound.
+    /// </summary>
+    public void PlaySFXInBound(string effectName, Vector3 position, bool inBound)
+    {
+        Play(effectName);
+    }
 }

@@ -327,4 +327,6 @@ public class TimeManager : MonoBehaviour
     {
         return DateTime.Parse(text, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
     }
+
+    public static DateTime Now => DateTime.UtcNow;
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Newtonsoft.Json;
 
 [Serializable]
@@ -16,7 +17,7 @@ public class UserAquariumData
 	{
 		get
 		{
-			return 0;
+			return AquariumUserLevelChecker.GetCurrentLevel(Exp);
 		}
 	}
 
@@ -25,7 +26,7 @@ public class UserAquariumData
 	{
 		get
 		{
-			return 0f;
+			return AquariumUserLevelChecker.GetCurrentLevelProgress(Level, Exp);
 		}
 	}
 
@@ -34,7 +35,7 @@ public class UserAquariumData
 	{
 		get
 		{
-			return 0;
+			return AquariumUserLevelChecker.GetCurrLevelExp(Level, Exp);
 		}
 	}
 
@@ -43,7 +44,7 @@ public class UserAquariumData
 	{
 		get
 		{
-			return 0;
+			return AquariumUserLevelChecker.GetCurrentLevelMaxExp(Level);
 		}
 	}
 
@@ -52,30 +53,40 @@ public class UserAquariumData
 	{
 		get
 		{
-			return 0;
+			return AquariumData.DEFAULT_DECO_CAPACITY + decoCapacityUpByLevelUp;
 		}
 	}
 
 	public bool MaxLevelNow()
 	{
-		return false;
+		return AquariumUserLevelChecker.GetCurrentLevelMaxExp(Level) == 0;
 	}
 
 	public void Init()
 	{
+		rewardedLevel = 1;
+		tankIndexes = new HashSet<int>();
+		allFishDatas = new List<UserAquariumFishData>();
+		allDecoDatas = new List<UserAquariumDecoData>();
+		allBgDatas = new List<UserAquariumBgData>();
+		boostDataDict = new Dictionary<int, UserTankExpData>();
 	}
 
 	public bool ExistsReward(DateTime currTime)
 	{
-		return false;
+		return rewardedLevel < Level;
 	}
 
 	public void AddNewFish(int fishID)
 	{
+		allFishDatas.Add(new UserAquariumFishData { id = Guid.NewGuid(), fishID = fishID, tankID = NOT_IN_TANK });
 	}
 
 	internal void AddNewWaterTank(DateTime currTime)
 	{
+		int tankID = tankIndexes.Count;
+		tankIndexes.Add(tankID);
+		boostDataDict[tankID] = InitTankData(tankID, currTime);
 	}
 
 	public void SetDecoData(AquariumDecoData data)
@@ -89,12 +100,12 @@ public class UserAquariumData
 
 	internal bool ExistsWaterTank()
 	{
-		return false;
+		return tankIndexes.Count > 0;
 	}
 
 	internal bool Inited()
 	{
-		return false;
+		return tankIndexes != null;
 	}
 
 	public void AddNewDeco(int decoID)
@@ -107,17 +118,31 @@ public class UserAquariumData
 
 	public UserAquariumFishData PutFishToTank(int tankID, int fishID, DateTime utcNow)
 	{
-		return null;
+		UserAquariumFishData fish = allFishDatas.FirstOrDefault(x => x.fishID == fishID && x.tankID == NOT_IN_TANK);
+		if (fish != null)
+		{
+			fish.tankID = tankID;
+			fish.tankInDate = utcNow;
+		}
+		return fish;
 	}
 
 	internal UserAquariumFishData OutFishFromTank(int tankID, int fishID, DateTime currentTime)
 	{
-		return null;
+		UserAquariumFishData fish = allFishDatas.FirstOrDefault(x => x.fishID == fishID && x.tankID == tankID);
+		return fish == null ? null : OutFishFromTank(fish.id, currentTime);
 	}
 
 	internal UserAquariumFishData OutFishFromTank(Guid id, DateTime currentTime)
 	{
-		return null;
+		// The fish's EXP so far stays with the tank.
+		UserAquariumFishData fish = allFishDatas.FirstOrDefault(x => x.id == id && x.tankID != NOT_IN_TANK);
+		if (fish != null)
+		{
+			GetExpData(fish.tankID).outFishExp += (int)fish.GetExpOnTimeSpan(currentTime - fish.tankInDate);
+			fish.tankID = NOT_IN_TANK;
+		}
+		return fish;
 	}
 
 	internal UserAquariumDecoData PutDecoToTank(int tankID, int decoID)
@@ -131,41 +156,43 @@ public class UserAquariumData
 
 	public UserTankExpData GetExpData(int tankID)
 	{
-		return null;
+		return boostDataDict[tankID];
 	}
 
 	private UserTankExpData InitTankData(int tankID, DateTime currentTime)
 	{
-		return null;
+		return new UserTankExpData { tankID = tankID, lastGetExpTime = currentTime };
 	}
 
 	public int GetInFishcount(int fishID)
 	{
-		return 0;
+		return allFishDatas.Count(x => x.fishID == fishID && x.tankID != NOT_IN_TANK);
 	}
 
 	public int GetBackgroundID(int tankID)
 	{
-		return 0;
+		UserAquariumBgData bg = allBgDatas.FirstOrDefault(x => x.tankID == tankID);
+		return bg != null ? bg.bgID : DEFAULT_BACKGROUND_KEY;
 	}
 
 	public void SetToFinishedTutorial()
 	{
+		finishedTutorial = true;
 	}
 
 	public bool FinishedTutorial()
 	{
-		return false;
+		return finishedTutorial;
 	}
 
 	public int GetTotalBoughtFishCount()
 	{
-		return 0;
+		return allFishDatas.Count;
 	}
 
 	public int GetBoughtFishcount(int fishID)
 	{
-		return 0;
+		return allFishDatas.Count(x => x.fishID == fishID);
 	}
 
 	internal int GetTotalBoughtDecoCount()
@@ -209,12 +236,12 @@ public class UserAquariumData
 
 	internal bool FishAddableInTank(int fishId)
 	{
-		return false;
+		return GetNotInTankFishCount(fishId) > 0;
 	}
 
 	internal bool FishOutableInTank(int tankId, int fishID)
 	{
-		return false;
+		return GetInTankFishCount(fishID, tankId) > 0;
 	}
 
 	internal bool DecoAddableInTank(int decoID)
@@ -229,12 +256,12 @@ public class UserAquariumData
 
 	private int GetInTankFishCount(int fishID, int tankID)
 	{
-		return 0;
+		return allFishDatas.Count(x => x.fishID == fishID && x.tankID == tankID);
 	}
 
 	private int GetNotInTankFishCount(int fishId)
 	{
-		return 0;
+		return allFishDatas.Count(x => x.fishID == fishId && x.tankID == NOT_IN_TANK);
 	}
 
 	private int GetNoInTankDecoCount(int decoID)
@@ -244,25 +271,52 @@ public class UserAquariumData
 
 	internal bool TrySkipTime(int tankID, DateTime currentTime)
 	{
-		return false;
+		// Pays the price shown (AquariumBooster.LockCurrentBuyPrice) in gear.
+		if (Global.gear < AquariumBooster.CachedPrice)
+		{
+			return false;
+		}
+		Global.gear -= AquariumBooster.CachedPrice;
+		ForceSkipTime(tankID, currentTime);
+		return true;
 	}
 
 	internal void ForceSkipTime(int tankID, DateTime currentTime)
 	{
+		// The tank's fish count as SKIP_HOUR longer in the tank.
+		foreach (UserAquariumFishData fish in allFishDatas.Where(x => x.tankID == tankID))
+		{
+			fish.tankInDate = fish.tankInDate.AddHours(-AquariumData.SKIP_HOUR);
+		}
 	}
 
 	internal bool TryGetExp(int tankID, DateTime currentTime)
 	{
-		return false;
+		UserTankExpData expData = GetExpData(tankID);
+		int exp = expData.GetCurrentExp(currentTime);
+		if (exp < 1)
+		{
+			return false;
+		}
+		AddExp(exp, currentTime);
+		foreach (UserAquariumFishData fish in allFishDatas.Where(x => x.tankID == tankID))
+		{
+			fish.tankInDate = currentTime;
+		}
+		expData.outFishExp = 0;
+		expData.Done = false;
+		expData.ResetToCurrTime(currentTime);
+		return true;
 	}
 
 	public void AddExp(int expGetAmount, DateTime currentTime)
 	{
+		Exp += expGetAmount;
 	}
 
 	internal bool HasEnoughCapacityToPutFish(int tankID, int fishID)
 	{
-		return false;
+		return GetCurrInFishCapacity(tankID) + AquariumRawData.FishRawDataDict[fishID].aqua_capacity <= GetTankCapacity(tankID);
 	}
 
 	internal bool HasEnoughCapacityToPutDeco(int tankID, int decoID)
@@ -282,17 +336,19 @@ public class UserAquariumData
 
 	private int GetCurrInFishCapacity(int tankID)
 	{
-		return 0;
+		return allFishDatas.Where(x => x.tankID == tankID).Sum(x => AquariumRawData.FishRawDataDict[x.fishID].aqua_capacity);
 	}
 
 	private int GetBgFishCapacity(int tankID)
 	{
-		return 0;
+		int bgID = GetBackgroundID(tankID);
+		AquariumBackgroundRawData bg = bgID == DEFAULT_BACKGROUND_KEY ? AquariumRawData.BackgroundRawData.First() : AquariumRawData.BackgroundRawDataDict[bgID];
+		return bg.fish_capacity;
 	}
 
 	private int GetTankCapacity(int tankID)
 	{
-		return 0;
+		return GetBgFishCapacity(tankID);
 	}
 
 	/// <summary>

@@ -38,7 +38,7 @@ public class UserTankExpData
                 if (currExp < 0)
                 {
                     Debug.LogError("error Exp Under 0 "+tankID);
-                    FailLogger.LogNonFatal("incorrect Exp");
+                    MyUtill.LogNonFatal("incorrect Exp");
                 }
                 return currExp;
             }
@@ -93,7 +93,7 @@ public class UserTankExpData
 
         int price = GetBoostPrice(baseExp) * FormulaBase.GetCostBasedOnResUkey(Local.Gem) / normalPrice;
 
-        int tanksCount = AquariumCtrl.Instance.tankEntities.Count;
+        int tanksCount = AquariumManager.Instance.tankEntities.Count;
         for (int i = 1; i < tanksCount; i++)
         {
             price = (int)(price * 1.1f);
@@ -109,7 +109,7 @@ public class UserTankExpData
 
     public bool IsDone(DateTime currTime)
     {
-        return false;
+        return currTime >= AquariumBooster.GetTargetTime(this);
     }
 
     public void ResetToCurrTime(DateTime currTime)
@@ -119,6 +119,8 @@ public class UserTankExpData
 
     public void SetAsDone(DateTime currTime)
     {
+        DoneExp = GetCurrentExp(currTime);
+        Done = true;
     }
 
     static float GetCurrentFishExp(UserAquariumFishData fishData, DateTime currentTime)
@@ -133,17 +135,16 @@ public class UserTankExpData
             return 0;
         }
 
-        var rawDatas = DataFacade.Instance.GetAquariumBoostRawDatas();
+        var rawDatas = DBManager.LoadAquaBoostDatas();
 
         float price = 0f;
 
-        // This takes the first row whose skipExpOnGet is at most the request, so row order decides
-        // the tier. First throws if no row matches.
-        var boostRawData = rawDatas.First(x => x.skipExpOnGet <= skipExpOnGet);
+        // The row whose exp range holds the request sets the gear rate. First throws if no row
+        // matches.
+        var boostRawData = rawDatas.First(x => x.min_exp <= skipExpOnGet && skipExpOnGet <= x.max_exp);
 
-        // The price is prorated. A row of 50 exp for 20, with 120 requested, gives 20 * 120 / 50 =
-        // 48.
-        price = boostRawData.SpendPrice * skipExpOnGet / boostRawData.skipExpOnGet;
+        // A rate of 1.2 with 120 requested gives 144.
+        price = boostRawData.gear_rate * skipExpOnGet;
 
         return FormulaBase.ApproximateFloorToInt(price);
     }

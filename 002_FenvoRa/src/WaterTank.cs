@@ -42,4 +42,28 @@ public class WaterTank : MonoBehaviour
     public AquariumDecoZPositionSetter zPosSetter;
 
     public FlockTarget FollowTarget => _followTarget;
+
+    public List<AquariumFish> Fishes => _fishes;
+
+    /// <summary>
+    /// Shows the tank: its background and its fish.
+    /// </summary>
+    public void SetData(WaterTankData data)
+    {
+        _background.Set(data.backgroundData, false);
+        _fishes = _fishFactory.MakeFishes(data.containedFishDatas, fish => onTouchFish?.Invoke(fish));
+    }
+
+    /// <summary>
+    /// While a popup is over the tank its background stops moving; the X button starts it again.
+    /// </summary>
+    public void SetSortingLayerOnCurrTank()
+    {
+        _background.Pause();
+    }
+
+    public void OnClickXButton()
+    {
+        _background.Resume();
+    }
 }

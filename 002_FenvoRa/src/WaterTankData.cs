@@ -160,4 +160,11 @@ public class WaterTankData
     {
         containedDecoDatas.Add(decoData);
     }
+
+    public WaterTankData(int tankID)
+    {
+        this.tankID = tankID;
+        containedFishDatas = new List<AquariumFishData>();
+        containedDecoDatas = new List<AquariumDecoData>();
+    }
 }

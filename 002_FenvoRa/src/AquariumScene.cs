@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The aquarium scene object handed to the AquariumSceneState handlers.
+/// </summary>
+public class AquariumScene : MonoBehaviour
+{
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// The currencies a price can be counted in.
+/// </summary>
+public enum Local
+{
+    Gem,
+    Gold
+}
