@@ -29,7 +29,19 @@ namespace FenvoRa.Host
             Engine.RegisterScene("Guide", new Type[0]);
             Engine.RegisterScene("Result", new Type[0]);
             Engine.RegisterScene("Collection", new Type[0]);
-            Engine.RegisterScene("Aquarium", new Type[] { typeof(AquariumCamera) });
+            Engine.RegisterScene("Aquarium", new Type[] { typeof(AquariumManager), typeof(AquariumCamera), typeof(AquariumShopCell), typeof(AquariumLevelupPopup) }, () =>
+            {
+                // The shop cell and the level-up popup are the scene's templates (prefabs): a cell needs its "Button" child, the popup its 20 digit sprites.
+                var cell = Object.FindObjectOfType<AquariumShopCell>();
+                new GameObject("Button").AddComponent<Button>().transform.SetParent(cell.transform);
+                SetField(Object.FindObjectOfType<AquariumShopPanel>(), "_cellPrefab", cell.gameObject);
+                cell.gameObject.SetActive(false);
+                var levelup = Object.FindObjectOfType<AquariumLevelupPopup>();
+                SetField(levelup, "_digitSprites", new Sprite[20]);
+                levelup.gameObject.SetActive(false);
+                Object.FindObjectOfType<AquariumManagePopup>().gameObject.SetActive(false);
+                Object.FindObjectOfType<AquariumGetExpPopup>().gameObject.SetActive(false);
+            });
             Engine.RegisterScene("Ending", new Type[0]);
             Engine.RegisterScene("InfraTestBed", new Type[] { typeof(InfraTestBed) }, () =>
             {
@@ -41,6 +53,12 @@ namespace FenvoRa.Host
                 }
             });
             Engine.RegisterScene("AdTestBed", new Type[] { typeof(AdTestBed) });
+        }
+    
+        // Sets a serialized field no code sets, as the scene file would.
+        static void SetField(object target, string name, object value)
+        {
+            target.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(target, value);
         }
     }
 }
