@@ -1,5 +1,8 @@
 // The scene table: each scene's root components (scene files are not written), as far as they are in the build.
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using Object = UnityEngine.Object;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -22,7 +25,43 @@ namespace FenvoRa.Host
                 var home = Object.FindObjectOfType<UIManager_Home>();
                 home.resourceGains = new[] { home.character.resourceGain };
             });
-            Engine.RegisterScene("Store", new Type[0]);
+            Engine.RegisterScene("Store", new Type[] { typeof(UIManager_Store), typeof(I.Restart.UserController), typeof(UIManager) }, () =>
+            {
+                // The store uses the GameManager for its UI camera and gauge sprites only; its dive loop stays off.
+                var game = new GameObject("GameManager").AddComponent<GameManager>();
+                game.uiCamera = new GameObject("UICamera").AddComponent<Camera>();
+                game.enabled = false;
+                var store = Object.FindObjectOfType<UIManager_Store>();
+                foreach (SpriteContainer sprites in store.GetComponentsInChildren<SpriteContainer>(true))
+                    typeof(SpriteContainer).GetField("_sprites", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(sprites, Enumerable.Range(0, 7).Select(i => Resources.Load<Sprite>(sprites.name + i)).ToList());
+                foreach (int id in DataManager.instance.dicHarpoonInfo.Keys.OrderBy(id => id))
+                {
+                    var button = new GameObject("Harpoon" + id).AddComponent<UIButton_ScrollViewItem>();
+                    button._id = id;
+                    button.transform.SetParent(store.harpoonGraph.transform);
+                    store.harpoonGraph.buttons.Add(button);
+                }
+                // The buy buttons' face: its sixth part is the coloured image the upgrade effects read.
+                foreach (UIButton_Buy buy in new[] { store.airtankUpgradeBtn, store.harpoonLevelBtn, store.harpoonEquipBtn, store.shipBuyBtn })
+                {
+                    var face = new GameObject("Face").transform;
+                    face.SetParent(buy.transform.GetChild(0));
+                    for (int i = 0; i < 6; i++) new GameObject("Part" + i).transform.SetParent(face);
+                    face.GetChild(5).gameObject.AddComponent<Image>();
+                }
+                // One buy button and one gauge stand behind every such field: each field gets its own copy.
+                foreach (FieldInfo field in typeof(UIManager_Store).GetFields().Where(f => f.FieldType == typeof(UIButton_Buy) || f.FieldType == typeof(UpgradeGuage)))
+                {
+                    var copy = Object.Instantiate((Component)field.GetValue(store), store.transform);
+                    copy.name = field.Name;
+                    field.SetValue(store, copy);
+                }
+                store.wormboxBtn.gameObject.AddComponent<ColorCtrl>();
+                store.shipUpgradeEffectObj.AddComponent<ParticleSystem>();
+                for (int i = 0; i < 5; i++) new GameObject("DemandIcon" + i).AddComponent<Image>().transform.SetParent(store.harpoonStat_Demand.transform.parent);
+                store.scrollSnap.itemList = new List<UIItem_Harpoon>();
+                store.scrollSnap.scrollRect.content = new GameObject("Content").AddComponent<HorizontalLayoutGroup>().GetComponent<RectTransform>();
+            });
             Engine.RegisterScene("StageSelect", new Type[] { typeof(StageSelectAdButton), typeof(StageSelectNyantlantisButton) });
             Engine.RegisterScene("Ingame", new Type[0]);
             Engine.RegisterScene("Tutorial", new Type[0]);

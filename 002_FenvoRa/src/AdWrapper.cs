@@ -124,4 +124,10 @@ public class AdWrapper : MonoBehaviour, IAdShower
     {
         LoadRewardedAd();
     }
+
+    // A rewarded video for the store's worm box.
+    public void ShowVideoAd(System.Action<bool> callback)
+    {
+        ShowAd(E.AdPlace.ShopBonusItem, callback);
+    }
 }

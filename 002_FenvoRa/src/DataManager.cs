@@ -101,6 +101,7 @@ public class DataManager : MonoBehaviour
             }
         }
 
+        gear_data.Load("GearData");
         DBManager.LoadData();
         // The live state starts from the local save; a server load replaces it later.
         Global.day = saveData.day;
@@ -158,6 +159,9 @@ public class DataManager : MonoBehaviour
     {
         public int stage = 1;
         public int gearLv_Airtank;
+        public int gearLv_Bait;
+        public int gearLv_Net;
+        public int gearLv_Battery;
         public int tutorialStep;
         public bool deepSea13;
         public bool stage_end_b;
@@ -204,10 +208,49 @@ public class DataManager : MonoBehaviour
         {
             public float AirConsumptionDown;
             public float HardnessWeightDown;
+            public int Airtank_Price;
+            public int Airtank_Value;
+            public int Harpoon_Price;
+            public float Harpoon_Value;
+            public float HarpoonUpgrade_Value;
+            public int HarpoonUpgrade_Price;
+            public float HarpoonUpgrade_Gain;
+            public int Bait_Price;
+            public int Net_Price;
+            public int Battery_Price;
+            public int ShipUpgrade_Price;
+            public int ShipUpgrade_Value;
         }
 
         // Keyed by gear level.
         public Dictionary<int, Row> dic = new Dictionary<int, Row>();
+
+        /// <summary>
+        /// Rows of the bundled "GearData" table: a header of Row's field names ("Level" first), then
+        /// one tab-separated row per level.
+        /// </summary>
+        public void Load(string path)
+        {
+            TextAsset table = Resources.Load<TextAsset>(path);
+            if (table == null)
+                return;
+            string[] lines = table.text.Replace("\r", "").Split('\n');
+            string[] header = lines[0].Split('\t');
+            for (int i = 1; i < lines.Length; i++)
+            {
+                string[] cols = lines[i].Split('\t');
+                if (cols.Length < header.Length || int.TryParse(cols[0], out int level) == false)
+                    continue;
+                Row row = new Row();
+                for (int c = 1; c < header.Length; c++)
+                {
+                    System.Reflection.FieldInfo field = typeof(Row).GetField(header[c]);
+                    if (field != null)
+                        field.SetValue(row, Convert.ChangeType(cols[c], field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                }
+                dic[level] = row;
+            }
+        }
     }
 
     public class QuestData
@@ -399,6 +442,7 @@ public class DataManager : MonoBehaviour
         return (T)System.Activator.CreateInstance(typeof(T), id);
     }
 
+    /// <summary>
     /// The aquarium's runtime data and the tutorial state its popups read.
     /// </summary>
     public static class DataContainer
@@ -410,4 +454,46 @@ public class DataManager : MonoBehaviour
             public static bool isClearTutorialAquarium => UserAquariumData.Instance != null && UserAquariumData.Instance.FinishedTutorial();
         }
     }
+
+    /// <summary>
+    /// The live balances as the UI reads them (Global's money and gear), with change events carrying
+    /// the new value.
+    /// </summary>
+    public class LocalData
+    {
+        public class CregData
+        {
+            public int _progressCount;
+        }
+
+        public class Achievement
+        {
+            public Dictionary<eCreDataType, CregData> achievementCregDataInit = new Dictionary<eCreDataType, CregData>
+            {
+                { eCreDataType.totalMoney8, new CregData() },
+                { eCreDataType.totalGear8, new CregData() }
+            };
+        }
+
+        public class Harpoon
+        {
+            public int CurrentHarpoonIndex;
+        }
+
+        public event Action<int> OnMoneyChanged;
+        public event Action<int> OnGearChanged;
+        public Achievement AchievementInfo = new Achievement();
+        public Harpoon HarpoonInfo = new Harpoon();
+
+        public int Money { get { return Global.money; } set { Global.money = value; } }
+        public int Gear { get { return Global.gear; } set { Global.gear = value; } }
+
+        public LocalData()
+        {
+            Global.moneyChange += () => OnMoneyChanged?.Invoke(Global.money);
+            Global.gearChange += () => OnGearChanged?.Invoke(Global.gear);
+        }
+    }
+
+    public LocalData localData = new LocalData();
 }

@@ -866,4 +866,68 @@ public static class E
 	public enum Aquarium
 	{
 	}
+
+	// Store harpoons by id.
+	public enum HarpoonId
+	{
+		HARPOON_NORMAL,
+		HARPOON_NET,
+		HARPOON_TRIO,
+		HARPOON_GOLDEN,
+		HARPOON_FREEZER,
+		HARPOON_BUBBLE,
+		HARPOON_DINO
+	}
+
+	public enum ZoneType
+	{
+		COMMON
+	}
+
+	public enum RewardType
+	{
+		MONEY,
+		HARPOON,
+		AIRTANK,
+		SHIP
+	}
+
+	public static class Const
+	{
+		public static readonly Gradient GRAPH_COLOR = new Gradient();
+	}
+
+	// The harpoon settings by level, as the store's graph scales them; a level with no harpoon row
+	// gives blank settings.
+	public static class ItemConfigContainer
+	{
+		static HarpoonGun.Info Get(int level)
+		{
+			HarpoonGun.Info info;
+			return DataManager.instance.dicHarpoonInfo.TryGetValue(level, out info) ? info : new HarpoonGun.Info();
+		}
+
+		public static HarpoonGun.Info HARPOON_ITEM0 => Get(0);
+		public static HarpoonGun.Info HARPOON_ITEM1 => Get(1);
+		public static HarpoonGun.Info HARPOON_ITEM2 => Get(2);
+		public static HarpoonGun.Info HARPOON_ITEM3 => Get(3);
+		public static HarpoonGun.Info HARPOON_ITEM4 => Get(4);
+		public static HarpoonGun.Info HARPOON_ITEM5 => Get(5);
+		public static HarpoonGun.Info HARPOON_ITEM6 => Get(6);
+		public static HarpoonGun.Info HARPOON_ITEM7 => Get(7);
+		public static HarpoonGun.Info HARPOON_ITEM8 => Get(8);
+		public static HarpoonGun.Info HARPOON_ITEM9 => Get(9);
+		public static HarpoonGun.Info HARPOON_ITEM10 => Get(10);
+		public static HarpoonGun.Info HARPOON_ITEM11 => Get(11);
+		public static HarpoonGun.Info HARPOON_ITEM12 => Get(12);
+		public static HarpoonGun.Info HARPOON_ITEM13 => Get(13);
+		public static HarpoonGun.Info HARPOON_ITEM14 => Get(14);
+		public static HarpoonGun.Info HARPOON_ITEM15 => Get(15);
+		public static HarpoonGun.Info HARPOON_ITEM16 => Get(16);
+		public static HarpoonGun.Info HARPOON_ITEM17 => Get(17);
+		public static HarpoonGun.Info HARPOON_ITEM18 => Get(18);
+		public static HarpoonGun.Info HARPOON_ITEM19 => Get(19);
+		public static HarpoonGun.Info HARPOON_ITEM20 => Get(20);
+		public static HarpoonGun.Info HARPOON_ITEM21 => Get(21);
+	}
 }

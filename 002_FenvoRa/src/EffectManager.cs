@@ -93,4 +93,12 @@ public class EffectManager
     {
         return group + "/" + name + "/" + index;
     }
+
+    /// <summary>
+    /// Spawns the effect of this name at the position, at depth z.
+    /// </summary>
+    public static GameObject Play(string name, Vector3 position, float z, Color color, string sortingLayer)
+    {
+        return new EffectManager(name).SetPosition(new Vector3(position.x, position.y, z)).Spawn();
+    }
 }

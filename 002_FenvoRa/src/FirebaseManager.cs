@@ -324,4 +324,21 @@ public static class FirebaseManager
     {
         TrackEvent(eventName, new Dictionary<string, object> { { "value1", value1 }, { "value2", value2 } });
     }
+
+    // The store sent the player on to the in-app store from this menu.
+    public static void MonitorGotoiap(string menu)
+    {
+        TrackEvent("store_goto_iap", new Dictionary<string, object> { { "menu", menu } });
+    }
+
+    public static void Analytics_RewardBigMoney(Dictionary<string, object> parameters)
+    {
+        TrackEvent("reward_big_money", parameters);
+    }
+
+    // The first harpoon equipped over the starting one.
+    public static void CheckStartEquip(int fromHarpoonId, int toHarpoonId)
+    {
+        TrackEvent("start_equip", new Dictionary<string, object> { { "from", fromHarpoonId }, { "to", toHarpoonId } });
+    }
 }

@@ -682,4 +682,22 @@ public class GameManager : MonoBehaviour
     }
 
     public GuildManager GuildManager { get; } = new GuildManager();
+
+    /// <summary>
+    /// The on and off cell sprites of the upgrade gauges.
+    /// </summary>
+    [System.Serializable]
+    public class GuageResourceInfo
+    {
+        public Sprite on;
+        public Sprite off;
+    }
+
+    public Camera uiCamera;
+    public GuageResourceInfo guageResourceInfo = new GuageResourceInfo();
+
+    public static DetectionSpawnOption GetDetectionSpawnOption(DetectionType type)
+    {
+        return new DetectionSpawnOption { type = type };
+    }
 }

@@ -979,4 +979,42 @@ public static partial class Global
     {
         return LocalizationManager.GetText(key);
     }
+
+    /// <summary>
+    /// Texts by number from the bundled "StoreText" table: a header "id, then one column per
+    /// E.Language name", then one tab-separated row per text. A missing language gives the first.
+    /// </summary>
+    public class Localization
+    {
+        private Dictionary<int, string[]> rows;
+        private string[] header;
+
+        public string GetLocalizedText(int id, E.Language language)
+        {
+            if (rows == null)
+            {
+                rows = new Dictionary<int, string[]>();
+                string[] lines = Resources.Load<TextAsset>("StoreText").text.Replace("\r", "").Split('\n');
+                header = lines[0].Split('\t');
+                foreach (string line in lines)
+                {
+                    string[] cols = line.Split('\t');
+                    if (int.TryParse(cols[0], out int key))
+                        rows[key] = cols;
+                }
+            }
+            string[] row;
+            if (!rows.TryGetValue(id, out row))
+                return string.Empty;
+            for (int column = 1; column < header.Length && column < row.Length; column++)
+            {
+                E.Language columnLanguage;
+                if (Enum.TryParse(header[column], out columnLanguage) && columnLanguage == language)
+                    return row[column];
+            }
+            return row.Length > 1 ? row[1] : string.Empty;
+        }
+    }
+
+    public static Localization localization = new Localization();
 }

@@ -48,6 +48,36 @@ public abstract class HarpoonGun : MonoBehaviour
         {
             list = new List<LevelInfo>();
         }
+
+        // How the store shows and prices a harpoon.
+        public enum Status
+        {
+            NeedUpdate,
+            Expend,
+            Using
+        }
+
+        public Status status { get; set; }
+        public string name => TextOf(name_id);
+        public string description => TextOf(name_id + 100);
+        public int price => StoreManager.instance.GetPrice_HarpoonPurchase(id);
+        public int nextID => id + 1;
+        public int sharpness => Mathf.RoundToInt(sharp);
+        public float item_value => sharp;
+        public float fishing_power => sharp;
+        public float multi_catch_time => interval;
+        public float hook_delay => speed;
+        public float upgrade_price => demand;
+        public float maxRope => rope;
+        public int multi_catch_count => grade;
+        public int max_single_catch => point;
+
+        // Harpoon texts (the name at name_id, the description 100 after it).
+        static string TextOf(int textId)
+        {
+            DataManager.Text.Info text = System.Linq.Enumerable.FirstOrDefault(DataManager.instance.harpoonTextData ?? new DataManager.Text.Info[0], x => x.id == textId);
+            return text != null ? text.text : string.Empty;
+        }
     }
 
     public System.Action OnFireAction;
@@ -540,5 +570,21 @@ public abstract class HarpoonGun : MonoBehaviour
             public float duration;
             public float effectValue;
         }
+    }
+
+    public float maxRope;
+
+    /// <summary>
+    /// Sets the gun up from store stats (as the store's graph does to read the rope it reaches).
+    /// </summary>
+    public void Init(float fishingPower, int multiCatchCount, float hookDelay, float multiCatchTime, E.ZoneType zone, int price, object owner, float ropeFactor, int level, int costume, int skin, object onFire, int maxSingleCatch, E.HarpoonType type, object onInit)
+    {
+        info.sharp = fishingPower;
+        info.grade = multiCatchCount;
+        info.speed = hookDelay;
+        info.interval = multiCatchTime;
+        info.point = maxSingleCatch;
+        info.type = type;
+        maxRope = info.rope * _ropeLengthFactor;
     }
 }

@@ -408,4 +408,21 @@ public static class MyUtill
     {
         return LocalizationManager.GetText(key);
     }
+
+    // Every transform below this one, depth first.
+    public static System.Collections.Generic.IEnumerable<Transform> GetchildrenRecursive(this Transform transform)
+    {
+        foreach (Transform child in transform)
+        {
+            yield return child;
+            foreach (Transform grandChild in child.GetchildrenRecursive())
+                yield return grandChild;
+        }
+    }
+
+    // This object's position as a point of the UI's world.
+    public static Vector2 ConvertGameObjectPosToUIWorldPos(this Transform transform, Component ui)
+    {
+        return ui.transform.InverseTransformPoint(transform.position);
+    }
 }

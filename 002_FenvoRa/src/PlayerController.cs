@@ -14,4 +14,15 @@ public class PlayerController
     {
         dialogue = text;
     }
+
+    /// <summary>
+    /// A harpoon gun of this type for the zone, on a new object.
+    /// </summary>
+    public static HarpoonGun Create(E.ZoneType zone, E.HarpoonType type)
+    {
+        GameObject go = new GameObject("HarpoonGun_" + type);
+        HarpoonGun gun = type == E.HarpoonType.Gatling ? (HarpoonGun)go.AddComponent<GatlingHarpoonGun>() : go.AddComponent<DefaultHarpoonGun>();
+        gun.info.type = type;
+        return gun;
+    }
 }

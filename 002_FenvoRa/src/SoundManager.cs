@@ -151,10 +151,41 @@ public class SoundManager : MonoBehaviour
         PlayEffect(Resources.Load<AudioClip>(sound.clipName));
     }
 
+    /// <summary>
     /// Plays the named effect; inBound limits it to sounds made inside the screen's bound.
     /// </summary>
     public void PlaySFXInBound(string effectName, Vector3 position, bool inBound)
     {
         Play(effectName);
+    }
+
+    /// <summary>
+    /// The store's sounds, by menu.
+    /// </summary>
+    public class StoreSounds
+    {
+        public class Menu
+        {
+            public AudioClip appear;
+            public AudioClip disappear;
+            public AudioClip close;
+            public AudioClip upgrade;
+            public AudioClip shake;
+        }
+
+        public Menu airTank = new Menu();
+        public Menu harpoon = new Menu();
+        public Menu wormBox = new Menu();
+        public Menu ship = new Menu();
+        public AudioClip buy;
+        public AudioClip sell;
+        public AudioClip wormEarn;
+    }
+
+    public StoreSounds store = new StoreSounds();
+
+    public void PlaySound(AudioClip clip)
+    {
+        _effectSource.PlayOneShot(clip);
     }
 }

@@ -29,4 +29,10 @@ public class SpriteContainer : MonoBehaviour
     /// </summary>
     public Sprite idleSprite;
     public Sprite emptySprite;
+
+    // The sprite at this place of the list (a level or a harpoon's place).
+    public Sprite GetSprite(int index)
+    {
+        return _sprites[index];
+    }
 }

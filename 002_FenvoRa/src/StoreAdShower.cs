@@ -23,7 +23,7 @@ public static class StoreAdShower
         // Only one callback is held, so a second ShowAd before the first result replaces the
         // earlier caller.
         _additionalCallback = additionalCallback;
-        var mng = GameSystems.GetInstance().GetSystem<MaxVideoAdManager>();
+        var mng = AdWrapper.Inst;
         mng.ShowVideoAd(Callback);
     }
 

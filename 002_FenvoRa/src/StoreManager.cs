@@ -25,60 +25,60 @@ public class StoreManager : MonoBehaviour
 
     public int GetPrice_Airtank(int level)
     {       
-        return LoadDataManager.instance.gear_data.dic[level].Airtank_Price;
+        return DataManager.instance.gear_data.dic[level].Airtank_Price;
     }
 
     public int GetGear_Airtank(int level)
     {
-        return LoadDataManager.instance.gear_data.dic[level].Airtank_Value;
+        return DataManager.instance.gear_data.dic[level].Airtank_Value;
     }
 
     public int GetPrice_HarpoonPurchase(int id)
     {
-        return LoadDataManager.instance.gear_data.dic[id].Harpoon_Price;
+        return DataManager.instance.gear_data.dic[id].Harpoon_Price;
     }
 
     public int GetGear_HarpoonPurchase(int id)
     {
-        return (int)LoadDataManager.instance.gear_data.dic[id].Harpoon_Value;
+        return (int)DataManager.instance.gear_data.dic[id].Harpoon_Value;
     }
 
     public int GetGear_HarpoonUpgrade(int id)
     {
-        return (int)LoadDataManager.instance.gear_data.dic[id].HarpoonUpgrade_Value;
+        return (int)DataManager.instance.gear_data.dic[id].HarpoonUpgrade_Value;
     }
 
     public int GetPrice_HarpoonUpgrade(int id, int level)
     {
         // The upgrade price grows linearly with level. For example, a base of 100 and gain of 12.5
         // at level 3 gives 100 + 37 = 137, with the fraction truncated.
-        return LoadDataManager.instance.gear_data.dic[id].HarpoonUpgrade_Price + (int)(LoadDataManager.instance.gear_data.dic[id].HarpoonUpgrade_Gain * level);
+        return DataManager.instance.gear_data.dic[id].HarpoonUpgrade_Price + (int)(DataManager.instance.gear_data.dic[id].HarpoonUpgrade_Gain * level);
     }
 
     public int GetPrice_Bait(int count)
     {
         // The unit price comes from the player's current bait gear level, times the count. Net and
         // battery work the same way.
-        return LoadDataManager.instance.gear_data.dic[DataManager.instance.userData.gearLv_Bait].Bait_Price * count;
+        return DataManager.instance.gear_data.dic[DataManager.instance.userData.gearLv_Bait].Bait_Price * count;
     }
 
     public int GetPrice_Net(int count)
     {
-        return LoadDataManager.instance.gear_data.dic[DataManager.instance.userData.gearLv_Net].Net_Price * count;
+        return DataManager.instance.gear_data.dic[DataManager.instance.userData.gearLv_Net].Net_Price * count;
     }
 
     public int GetPrice_Battery(int count)
     {
-        return LoadDataManager.instance.gear_data.dic[DataManager.instance.userData.gearLv_Battery].Battery_Price * count;
+        return DataManager.instance.gear_data.dic[DataManager.instance.userData.gearLv_Battery].Battery_Price * count;
     }
 
     public int GetPrice_ShipUpgrade(int id)
     {
-        return LoadDataManager.instance.gear_data.dic[id].ShipUpgrade_Price;
+        return DataManager.instance.gear_data.dic[id].ShipUpgrade_Price;
     }
 
     public int GetGear_ShipUpgrade(int id)
     {
-        return LoadDataManager.instance.gear_data.dic[id].ShipUpgrade_Value;
+        return DataManager.instance.gear_data.dic[id].ShipUpgrade_Value;
     }
 }

@@ -102,4 +102,10 @@ public class TutorialManager : MonoBehaviour
     {
         return CheckTutorialClear(E.TutorialState.Tuto_Fish);
     }
+
+    // Points the running tutorial at the object of this name.
+    public static void FocusOnClick(string objName)
+    {
+        m_strPreTutorialObjName = objName;
+    }
 }

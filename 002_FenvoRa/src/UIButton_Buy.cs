@@ -1,3 +1,4 @@
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -115,5 +116,51 @@ public class UIButton_Buy : MonoBehaviour
 				buttonBgImage.color = disableColor;
 				break;
 		}
+	}
+
+	public Image productImage;
+	public bool IsRefund;
+
+	private string _title;
+	private string _description;
+	private int _price;
+	private System.Action _onClick;
+	private E.RewardType _rewardType;
+	private int _rewardId;
+	private float _rewardValue;
+
+	/// <summary>
+	/// Shows a product: its title in the player's language and its price. Without an action the
+	/// button shows only its title, greyed (or in the equip colour when it is a refund).
+	/// </summary>
+	public void SetProductButton(string titleKor, string titleEng, int price, string description, E.Language language, System.Action onClick)
+	{
+		_title = Global.language == E.Language.Korean ? titleKor : titleEng;
+		_description = description;
+		_price = price;
+		_onClick = onClick;
+		Refresh();
+	}
+
+	public void Refresh()
+	{
+		if (_price > 0)
+			SetPrice(_price, _onClick != null && Global.money >= _price);
+		SetNoti(_title, IsRefund ? E.ButtonColor.equipped : (_onClick != null && Global.money >= _price ? E.ButtonColor.enable : E.ButtonColor.disable));
+	}
+
+	// What the button stands for (a harpoon id, ...).
+	public void C_SetReference(E.RewardType type, int id, float value)
+	{
+		_rewardType = type;
+		_rewardId = id;
+		_rewardValue = value;
+	}
+
+	// The press of an active button: a short punch, then its state again.
+	public void C_FunctionActivates()
+	{
+		transform.DOPunchScale(Vector3.one * 0.1f, 0.2f, 10, 0.5f);
+		Refresh();
 	}
 }

@@ -222,4 +222,14 @@ public class UIGraph : MonoBehaviour
 	private const float MAX_YPOS = -501.5f;
 
 	private const float MIN_YPOS = -955.9f;
+
+	public System.Collections.Generic.List<FlatButton> buttons = new System.Collections.Generic.List<FlatButton>();
+
+	public FlatButton current;
+
+	// Selects the button, as a scroll to it would.
+	public void JumpToButton(FlatButton button)
+	{
+		this.current = button;
+	}
 }

@@ -61,4 +61,28 @@ public class UIManager : MonoBehaviour
     {
         gameTextRoot.SetActive(isVisible);
     }
+
+    public Text toastText;
+    public Image shipImage;
+    public ColorKey ck = new ColorKey();
+
+    /// <summary>
+    /// Effect colours keyed by sprite name; a name without one is white.
+    /// </summary>
+    public class ColorKey
+    {
+        public System.Collections.Generic.Dictionary<string, Color> colors = new System.Collections.Generic.Dictionary<string, Color>();
+
+        public Color GetColor(string name)
+        {
+            Color color;
+            return colors.TryGetValue(name, out color) ? color : Color.white;
+        }
+    }
+
+    public void ShowToastUI(string text)
+    {
+        toastText.text = text;
+        toastText.gameObject.SetActive(true);
+    }
 }

@@ -337,6 +337,7 @@ public partial class UIManager_Store : MonoBehaviour
 
 	public void Refresh_UpgradableShip()
 	{
+		this.shipUpgradableObj.SetActive(UserController.instance.Check_UpgradeShip());
 	}
 
 	public void Refresh_AirtankButton()
@@ -401,7 +402,8 @@ public partial class UIManager_Store : MonoBehaviour
 
 	private Material GetHarpoonMaterial(int id)
 	{
-		return null;
+		// Owned harpoons are drawn plainly; the others with the item material.
+		return UserController.instance.GetOwnHarpoonInfo().Exists((HarpoonGun.Info x) => x.id == id) ? this._spriteDefaultMaterial : this._itemMaterial;
 	}
 
 	public void Refresh_HarpoonButton()
@@ -451,7 +453,7 @@ public partial class UIManager_Store : MonoBehaviour
 	{
 		// First throws when no button carries this id, so the id must belong to a button in the
 		// graph.
-		HarpoonGun.Info component = this.harpoonGraph.buttons.First((FlatButton x) => (x as UIButton_ScrollViewItem)._id == id).GetComponent<HarpoonGun.Info>();
+		HarpoonGun.Info component = this.harpoonInfo[(this.harpoonGraph.buttons.First((FlatButton x) => (x as UIButton_ScrollViewItem)._id == id) as UIButton_ScrollViewItem)._id];
 		this.harpoonNameText.text = component.name;
 		this.harpoonDescriptionText.text = component.description;
 		// Five demand icons are picked by digit in their names; icons whose index is below demand
@@ -466,13 +468,13 @@ public partial class UIManager_Store : MonoBehaviour
 		int sharpness = component.sharpness;
 		harpoonStat_Sharp.text = sharpness.ToString();
 		Text harpoonStat_Interval = this.harpoonStat_Interval;
-		sharpness = component.interval;
+		sharpness = (int)component.interval;
 		harpoonStat_Interval.text = sharpness.ToString();
 		Text harpoonStat_Speed = this.harpoonStat_Speed;
-		sharpness = component.speed;
+		sharpness = (int)component.speed;
 		harpoonStat_Speed.text = sharpness.ToString();
 		Text harpoonStat_Rope = this.harpoonStat_Rope;
-		sharpness = component.maxRope;
+		sharpness = (int)component.maxRope;
 		harpoonStat_Rope.text = sharpness.ToString();
 		bool isOwned = UserController.instance.GetOwnHarpoonInfo().Exists((HarpoonGun.Info x) => x.id == id);
 		UpgradeElement currentHarpoonUpgradeElement = UserController.instance.GetCurrentHarpoonUpgradeElement();
@@ -483,11 +485,11 @@ public partial class UIManager_Store : MonoBehaviour
 		if (isOwned)
 		{
 			this.harpoonEquipBtn.IsRefund = true;
-			this.harpoonEquipBtn.SetProductButton(RestartManager.instance.localization.GetLocalizedText(0, global::E.Language.Korean), RestartManager.instance.localization.GetLocalizedText(0, global::E.Language.English), 0, "", global::E.Language.Korean, this.harpoonEquipBtn.C_FunctionActivates);
+			this.harpoonEquipBtn.SetProductButton(Global.localization.GetLocalizedText(0, global::E.Language.Korean), Global.localization.GetLocalizedText(0, global::E.Language.English), 0, "", global::E.Language.Korean, this.harpoonEquipBtn.C_FunctionActivates);
 			return;
 		}
 		this.harpoonEquipBtn.IsRefund = false;
-		this.harpoonEquipBtn.SetProductButton(RestartManager.instance.localization.GetLocalizedText(4, global::E.Language.Korean), RestartManager.instance.localization.GetLocalizedText(4, global::E.Language.English), component.price, string.Format(RestartManager.instance.localization.GetLocalizedText(5, global::E.Language.Korean), component.price), global::E.Language.Korean, this.harpoonEquipBtn.C_FunctionActivates);
+		this.harpoonEquipBtn.SetProductButton(Global.localization.GetLocalizedText(4, global::E.Language.Korean), Global.localization.GetLocalizedText(4, global::E.Language.English), component.price, string.Format(Global.localization.GetLocalizedText(5, global::E.Language.Korean), component.price), global::E.Language.Korean, this.harpoonEquipBtn.C_FunctionActivates);
 	}
 
 	public void Refresh_SubItem()
@@ -550,7 +552,7 @@ public partial class UIManager_Store : MonoBehaviour
 		switch (this.currentMenuType)
 		{
 		case E.StoreMenuType.Airtank:
-			UIAudioManager.instance.PlaySound(UIAudioManager.instance.store.airTank.close);
+			SoundManager.instance.PlaySound(SoundManager.instance.store.airTank.close);
 			if (this.showMenu != null)
 			{
 				base.StopCoroutine(this.showMenu);
@@ -558,7 +560,7 @@ public partial class UIManager_Store : MonoBehaviour
 			this.showMenu = base.StartCoroutine(this.CoHideAirtankMenu());
 			break;
 		case E.StoreMenuType.Harpoon:
-			UIAudioManager.instance.PlaySound(UIAudioManager.instance.store.harpoon.close);
+			SoundManager.instance.PlaySound(SoundManager.instance.store.harpoon.close);
 			if (this.showMenu != null)
 			{
 				base.StopCoroutine(this.showMenu);
@@ -566,7 +568,7 @@ public partial class UIManager_Store : MonoBehaviour
 			this.showMenu = base.StartCoroutine(this.CoHideHarpoonMenu());
 			break;
 		case E.StoreMenuType.Wormbox:
-			UIAudioManager.instance.PlaySound(UIAudioManager.instance.store.wormBox.close);
+			SoundManager.instance.PlaySound(SoundManager.instance.store.wormBox.close);
 			if (this.showMenu != null)
 			{
 				base.StopCoroutine(this.showMenu);
@@ -604,7 +606,7 @@ public partial class UIManager_Store : MonoBehaviour
 
 	private IEnumerator CoShowAirtankMenu()
 	{
-		UIAudioManager.instance.PlaySound(UIAudioManager.instance.store.airTank.appear);
+		SoundManager.instance.PlaySound(SoundManager.instance.store.airTank.appear);
 		this.airtankPanel.SetActive(true);
 		this.harpoonPanel.SetActive(false);
 		this.wormboxPanel.SetActive(false);
@@ -635,7 +637,7 @@ public partial class UIManager_Store : MonoBehaviour
 		localPosition.y -= 100f;
 		transform2.DOLocalMove(localPosition, 0.25f, false);
 		yield return new WaitForSeconds(0.25f);
-		UIAudioManager.instance.PlaySound(UIAudioManager.instance.store.airTank.disappear);
+		SoundManager.instance.PlaySound(SoundManager.instance.store.airTank.disappear);
 		this.airtankPanel.SetActive(false);
 		yield break;
 	}
@@ -657,7 +659,7 @@ public partial class UIManager_Store : MonoBehaviour
 
 	private IEnumerator CoShowHarpoonMenu()
 	{
-		UIAudioManager.instance.PlaySound(UIAudioManager.instance.store.harpoon.appear);
+		SoundManager.instance.PlaySound(SoundManager.instance.store.harpoon.appear);
 		this.airtankPanel.SetActive(false);
 		this.harpoonPanel.SetActive(true);
 		this.wormboxPanel.SetActive(false);
@@ -694,7 +696,7 @@ public partial class UIManager_Store : MonoBehaviour
 		localPosition.y -= 100f;
 		transform2.DOLocalMove(localPosition, 0.25f, false);
 		yield return new WaitForSeconds(0.25f);
-		UIAudioManager.instance.PlaySound(UIAudioManager.instance.store.harpoon.disappear);
+		SoundManager.instance.PlaySound(SoundManager.instance.store.harpoon.disappear);
 		this.harpoonPanel.SetActive(false);
 		yield break;
 	}
@@ -706,7 +708,7 @@ public partial class UIManager_Store : MonoBehaviour
 			UIButton_ScrollViewItem scrollViewItem = this.harpoonGraph.buttons[i] as UIButton_ScrollViewItem;
 			if (this.harpoonGraph.current == scrollViewItem)
 			{
-				Analytics_Starter.Instance.CheckStartEquip(UserController.instance.GetCurrentHarpoon().id, scrollViewItem._id);
+				FirebaseManager.CheckStartEquip(UserController.instance.GetCurrentHarpoon().id, scrollViewItem._id);
 				UserController.instance.SetHarpoonEquip(i);
 				break;
 			}
@@ -734,7 +736,7 @@ public partial class UIManager_Store : MonoBehaviour
 			}
 			UpgradeElement.LevelInfo currentLevelInfo = currentHarpoonUpgradeElement.GetCurrentLevelInfo();
 			UIButton_ScrollViewItem scrollViewItem = this.harpoonGraph.buttons[i] as UIButton_ScrollViewItem;
-			HarpoonGun.Info component = scrollViewItem.GetComponent<HarpoonGun.Info>();
+			HarpoonGun.Info component = this.harpoonInfo[scrollViewItem._id];
 			bool isExpended = false;
 			if (currentLevelInfo.price == scrollViewItem._id)
 			{
@@ -799,7 +801,7 @@ public partial class UIManager_Store : MonoBehaviour
 
 	private IEnumerator CoShowWormBoxMenu()
 	{
-		UIAudioManager.instance.PlaySound(UIAudioManager.instance.store.wormBox.appear);
+		SoundManager.instance.PlaySound(SoundManager.instance.store.wormBox.appear);
 		this.airtankPanel.SetActive(false);
 		this.harpoonPanel.SetActive(false);
 		this.wormboxPanel.SetActive(true);
@@ -819,6 +821,16 @@ public partial class UIManager_Store : MonoBehaviour
 
 	private void UpdateAdButton()
 	{
+		int leftCount = StoreAdShower.ADD_COUNT - this.GetWormBoxAdCount();
+		this._wormBoxAdButton.SetOnClickAdButton(new Action(this.OnAdButtonClicked));
+		this._wormBoxAdButton.SetLeftCount(leftCount, StoreAdShower.ADD_COUNT);
+		this._wormBoxAdButton.SetLeftTime(DateTime.Today.AddDays(1.0) - DateTime.Now);
+		if (leftCount > 0)
+		{
+			this._wormBoxAdButton.SetEnable(true);
+			return;
+		}
+		this._wormBoxAdButton.SetToEnd();
 	}
 
 	private IEnumerator CoHideWormBoxMenu()
@@ -847,7 +859,7 @@ public partial class UIManager_Store : MonoBehaviour
 				ParticleSystem.MainModule main = component.main;
 				Color color = main.startColor.color;
 				color.a = 1f;
-				main.startColor = new ParticleSystem.MinMaxCurve(color);
+				main.startColor = new ParticleSystem.MinMaxGradient(color);
 				component.gameObject.SetActive(true);
 				component.Simulate(0.01f);
 				component.Play();
@@ -922,7 +934,7 @@ public partial class UIManager_Store : MonoBehaviour
 
 	private IEnumerator CoShowShipMenu()
 	{
-		UIAudioManager.instance.PlaySound(UIAudioManager.instance.store.ship.appear);
+		SoundManager.instance.PlaySound(SoundManager.instance.store.ship.appear);
 		this.airtankPanel.SetActive(false);
 		this.harpoonPanel.SetActive(false);
 		this.wormboxPanel.SetActive(false);
@@ -947,7 +959,7 @@ public partial class UIManager_Store : MonoBehaviour
 		localPosition.y -= 100f;
 		transform.DOLocalMove(localPosition, 0.25f, false);
 		yield return new WaitForSeconds(0.25f);
-		UIAudioManager.instance.PlaySound(UIAudioManager.instance.store.ship.disappear);
+		SoundManager.instance.PlaySound(SoundManager.instance.store.ship.disappear);
 		this.shipPanel.SetActive(false);
 		yield break;
 	}
@@ -973,11 +985,11 @@ public partial class UIManager_Store : MonoBehaviour
 		if (!UserController.instance.shipInfo.IsBought)
 		{
 			this.shipBuyBtn.IsRefund = false;
-			this.shipBuyBtn.SetProductButton(RestartManager.instance.localization.GetLocalizedText(1, global::E.Language.Korean), RestartManager.instance.localization.GetLocalizedText(1, global::E.Language.English), info.price, string.Format(RestartManager.instance.localization.GetLocalizedText(2, global::E.Language.Korean), info.price), global::E.Language.Korean, this.shipBuyBtn.C_FunctionActivates);
+			this.shipBuyBtn.SetProductButton(Global.localization.GetLocalizedText(1, global::E.Language.Korean), Global.localization.GetLocalizedText(1, global::E.Language.English), info.price, string.Format(Global.localization.GetLocalizedText(2, global::E.Language.Korean), info.price), global::E.Language.Korean, this.shipBuyBtn.C_FunctionActivates);
 			return;
 		}
 		this.shipBuyBtn.IsRefund = false;
-		this.shipBuyBtn.SetProductButton(RestartManager.instance.localization.GetLocalizedText(3, global::E.Language.Korean), RestartManager.instance.localization.GetLocalizedText(3, global::E.Language.English), 0, "", global::E.Language.Korean, null);
+		this.shipBuyBtn.SetProductButton(Global.localization.GetLocalizedText(3, global::E.Language.Korean), Global.localization.GetLocalizedText(3, global::E.Language.English), 0, "", global::E.Language.Korean, null);
 	}
 
 	private void SetBlurPanel(bool isBlur = true)
@@ -998,7 +1010,7 @@ public partial class UIManager_Store : MonoBehaviour
 		{
 			guage.gameObject.SetActive(false);
 			upgradeBtn.IsRefund = false;
-			upgradeBtn.SetProductButton(RestartManager.instance.localization.GetLocalizedText(0, global::E.Language.Korean), RestartManager.instance.localization.GetLocalizedText(0, global::E.Language.English), 0, "", global::E.Language.Korean, null);
+			upgradeBtn.SetProductButton(Global.localization.GetLocalizedText(0, global::E.Language.Korean), Global.localization.GetLocalizedText(0, global::E.Language.English), 0, "", global::E.Language.Korean, null);
 			upgradeBtn.transform.GetChild(0).gameObject.GetSafeComponent<HighlightCtrl>().SetHighlight(false);
 			return;
 		}
@@ -1031,14 +1043,14 @@ public partial class UIManager_Store : MonoBehaviour
 		}
 		if (level != 4)
 		{
-			UpgradeElement.LevelInfo upgradeLevelInfo = upgradeBtn.GetComponentInParent<UpgradeElement.LevelInfo>();
+			UpgradeElement.LevelInfo upgradeLevelInfo = this.GetUpgradeElement(guage).GetCurrentLevelInfo();
 			upgradeBtn.IsRefund = false;
-			upgradeBtn.SetProductButton(RestartManager.instance.localization.GetLocalizedText(13, global::E.Language.Korean), RestartManager.instance.localization.GetLocalizedText(13, global::E.Language.English), price, string.Format(RestartManager.instance.localization.GetLocalizedText(14, global::E.Language.Korean) + "\n" + upgradeLevelInfo.explanation.Replace("\\n", "\n"), price), global::E.Language.Korean, upgradeBtn.C_FunctionActivates);
+			upgradeBtn.SetProductButton(Global.localization.GetLocalizedText(13, global::E.Language.Korean), Global.localization.GetLocalizedText(13, global::E.Language.English), price, string.Format(Global.localization.GetLocalizedText(14, global::E.Language.Korean) + "\n" + upgradeLevelInfo.explanation.Replace("\\n", "\n"), price), global::E.Language.Korean, upgradeBtn.C_FunctionActivates);
 			return;
 		}
 		upgradeBtn.IsRefund = false;
-		UpgradeElement.LevelInfo componentInChildren = upgradeBtn.GetComponentInChildren<UpgradeElement.LevelInfo>();
-		upgradeBtn.SetProductButton(RestartManager.instance.localization.GetLocalizedText(13, global::E.Language.Korean), RestartManager.instance.localization.GetLocalizedText(13, global::E.Language.English), price, string.Format(RestartManager.instance.localization.GetLocalizedText(15, global::E.Language.Korean), price, componentInChildren.explanation.Replace("\\n", "\n")), global::E.Language.Korean, null);
+		UpgradeElement.LevelInfo componentInChildren = this.GetUpgradeElement(guage).GetCurrentLevelInfo();
+		upgradeBtn.SetProductButton(Global.localization.GetLocalizedText(13, global::E.Language.Korean), Global.localization.GetLocalizedText(13, global::E.Language.English), price, string.Format(Global.localization.GetLocalizedText(15, global::E.Language.Korean), price, componentInChildren.explanation.Replace("\\n", "\n")), global::E.Language.Korean, null);
 	}
 
 	private IEnumerator CoSetBlurPanel(bool isBlur)
@@ -1123,6 +1135,15 @@ public partial class UIManager_Store : MonoBehaviour
 
 	public void OnClick_Back()
 	{
+		// With a menu open the back button closes it; on the store itself it leaves for home.
+		if (this.currentMenuType != E.StoreMenuType.None)
+		{
+			this.HideMenu();
+			this.currentMenuType = E.StoreMenuType.None;
+			this.backBtn.gameObject.SetActive(false);
+			return;
+		}
+		UnityEngine.SceneManagement.SceneManager.LoadScene("Home");
 	}
 
 	public void OnClick_UpgradeAirtank()
@@ -1130,7 +1151,7 @@ public partial class UIManager_Store : MonoBehaviour
 		UserController.instance.UpgradeAirtank();
 		this.Refresh_AirtankButton();
 		this.Refresh_UpgradableAll();
-		UIAudioManager.instance.PlaySound(UIAudioManager.instance.store.airTank.upgrade);
+		SoundManager.instance.PlaySound(SoundManager.instance.store.airTank.upgrade);
 		float duration = 0.5f;
 		float strength = 15f;
 		int vibrato = 10;
@@ -1144,7 +1165,7 @@ public partial class UIManager_Store : MonoBehaviour
 			// The effect is placed at the button's screen point, 32.5 units in front of the UI
 			// camera.
 			EffectManager.Play("fx_arai_upgrade", snapping_Screen, GameManager.instance.uiCamera.transform.position.z + 32.5f, upgradeColor, "InGame");
-			UIAudioManager.instance.PlaySound(UIAudioManager.instance.store.airTank.shake);
+			SoundManager.instance.PlaySound(SoundManager.instance.store.airTank.shake);
 			this.airtankImage.rectTransform.DOShakeAnchorPos(duration, strength, vibrato, randomness, false, fadeOut).OnComplete(delegate()
 			{
 				this.AirTankEffect();
@@ -1198,7 +1219,7 @@ public partial class UIManager_Store : MonoBehaviour
 	{
 		UserController.instance.AddNet();
 		this.Refresh_SubItem();
-		UIAudioManager.instance.PlaySound(UIAudioManager.instance.store.sell);
+		SoundManager.instance.PlaySound(SoundManager.instance.store.sell);
 		this.netBtn.productImage.transform.DOBlendableLocalMoveBy(Vector3.up * 20f, 0.2f).SetLoops(2, LoopType.Yoyo);
 	}
 
@@ -1206,7 +1227,7 @@ public partial class UIManager_Store : MonoBehaviour
 	{
 		UserController.instance.AddBait();
 		this.Refresh_SubItem();
-		UIAudioManager.instance.PlaySound(UIAudioManager.instance.store.sell);
+		SoundManager.instance.PlaySound(SoundManager.instance.store.sell);
 		this.baitBtn.productImage.transform.DOBlendableLocalMoveBy(Vector3.up * 20f, 0.2f).SetLoops(2, LoopType.Yoyo);
 	}
 
@@ -1214,7 +1235,7 @@ public partial class UIManager_Store : MonoBehaviour
 	{
 		UserController.instance.AddBattery();
 		this.Refresh_SubItem();
-		UIAudioManager.instance.PlaySound(UIAudioManager.instance.store.sell);
+		SoundManager.instance.PlaySound(SoundManager.instance.store.sell);
 		this.batteryBtn.productImage.transform.DOBlendableLocalMoveBy(Vector3.up * 20f, 0.2f).SetLoops(2, LoopType.Yoyo);
 	}
 
@@ -1228,7 +1249,7 @@ public partial class UIManager_Store : MonoBehaviour
 		// When the survival count is above the box capacity, a toast is shown instead of the ad.
 		if (currentWormboxInfo.capacity < UserController.instance.currentSurvivalCount)
 		{
-			global::UIManager.instance.ShowToastUI(RestartManager.instance.localization.GetLocalizedText(31, global::E.Language.Korean));
+			global::UIManager.instance.ShowToastUI(Global.localization.GetLocalizedText(31, global::E.Language.Korean));
 			return;
 		}
 		this._wormBoxAdButton.PlayAd();
@@ -1248,12 +1269,12 @@ public partial class UIManager_Store : MonoBehaviour
 					UserController.instance.shipInfo.UpgradeShipLevel();
 					SetShipInfo();
 					ShipEffect();
-					UIAudioManager.instance.PlaySound(UIAudioManager.instance.store.ship.upgrade);
+					SoundManager.instance.PlaySound(SoundManager.instance.store.ship.upgrade);
 				}
 				else
 				{
 					GoToIapStore();
-					Analytics_StoreGoToIap.Instance.MonitorGotoiap("Ship");
+					FirebaseManager.MonitorGotoiap("Ship");
 				}
 			}
 		}
@@ -1263,12 +1284,12 @@ public partial class UIManager_Store : MonoBehaviour
 			SetShipInfo();
 			Refresh_SubItem();
 			ShipEffect();
-			UIAudioManager.instance.PlaySound(UIAudioManager.instance.store.ship.upgrade);
+			SoundManager.instance.PlaySound(SoundManager.instance.store.ship.upgrade);
 		}
 		else
 		{
 			GoToIapStore();
-			Analytics_StoreGoToIap.Instance.MonitorGotoiap("Ship");
+			FirebaseManager.MonitorGotoiap("Ship");
 		}
 		// info was read before any upgrade, so the sprite chosen here belongs to the level before
 		// this click.
@@ -1296,7 +1317,7 @@ public partial class UIManager_Store : MonoBehaviour
 		{
 			this.harpoonLevelUG.UpgradeGraph(0.25f, delegate()
 			{
-				UIAudioManager.instance.PlaySound(UIAudioManager.instance.store.harpoon.shake);
+				SoundManager.instance.PlaySound(SoundManager.instance.store.harpoon.shake);
 			});
 			return;
 		}
@@ -1304,7 +1325,7 @@ public partial class UIManager_Store : MonoBehaviour
 		this.Refresh_HarpoonButton();
 		this.Refresh_UpgradableHarpoon();
 		this.Refresh_HarpoonPanel(UserController.instance.GetCurrentHarpoon().id);
-		UIAudioManager.instance.PlaySound(UIAudioManager.instance.store.harpoon.upgrade);
+		SoundManager.instance.PlaySound(SoundManager.instance.store.harpoon.upgrade);
 		float duration = 0.5f;
 		float strength = 15f;
 		int vibrato = 10;
@@ -1316,7 +1337,7 @@ public partial class UIManager_Store : MonoBehaviour
 		this.harpoonLevelUG.UpgradeGraph(0.5f, new Action(delegate()
 		{
 			EffectManager.Play("fx_arai_upgrade", snapping_Screen, GameManager.instance.uiCamera.transform.position.z + 32.5f, upgradeColor, "InGame");
-			UIAudioManager.instance.PlaySound(UIAudioManager.instance.store.harpoon.shake);
+			SoundManager.instance.PlaySound(SoundManager.instance.store.harpoon.shake);
 			this.harpoonBodyImage.rectTransform.DOShakeAnchorPos(duration, strength, vibrato, randomness, false, fadeOut).OnComplete(delegate()
 			{
 				this.Refresh_HarpoonButton();
@@ -1360,7 +1381,7 @@ public partial class UIManager_Store : MonoBehaviour
 
 	public void OnClick_EquipHarpoon()
 	{
-		UIAudioManager.instance.PlaySound(UIAudioManager.instance.store.buy);
+		SoundManager.instance.PlaySound(SoundManager.instance.store.buy);
 		Color upgradeColor = (this.harpoonEquipBtn.transform as RectTransform).GetChild(0).GetChild(0).GetChild(5).GetComponent<Image>().color;
 		ProgressBarManager.instance.C_StartProgressBar(this, new FunctionActivationOption(default(int), true, (FunctionActivationInfo x) => EffectManager.Play("fx_arai_buy", GameManager.instance.uiCamera.WorldToScreenPoint((this.harpoonEquipBtn.transform as RectTransform).position), UIConstant.UI_POSITION_FOR_DETCTION.z - 5f, upgradeColor, "MarkerGroup"), delegate(FunctionActivationInfo x)
 		{
@@ -1413,7 +1434,7 @@ public partial class UIManager_Store : MonoBehaviour
 			spawnOption.sortOrder = ProgressBarManager.CanvasSortingOrder.UNDER_POPUP;
 			this._upgradeCoroutine = ProgressBarManager.instance.C_StartProgressBar(this, new FunctionActivationOption(5, true, delegate(FunctionActivationInfo x)
 			{
-				UIAudioManager.instance.PlaySound(UIAudioManager.instance.store.ship.shake);
+				SoundManager.instance.PlaySound(SoundManager.instance.store.ship.shake);
 			}, null, null, null), spawnOption);
 			return;
 		}
@@ -1446,7 +1467,7 @@ public partial class UIManager_Store : MonoBehaviour
 			this.shipBackLightImage.sprite = this.shipOutlineImage.sprite;
 			this.Refresh_SubItem();
 			this.SetShipInfo();
-			UIAudioManager.instance.PlaySound(UIAudioManager.instance.store.ship.upgrade);
+			SoundManager.instance.PlaySound(SoundManager.instance.store.ship.upgrade);
 			this.shipBackLightImage.rectTransform.DOPunchScale(Vector3.one * 0.25f, 0.5f, 10, 0.5f);
 			Color color = this.imageColor_alpha;
 			color.a = 0f;
@@ -1457,6 +1478,24 @@ public partial class UIManager_Store : MonoBehaviour
 
 	private void OnAdButtonClicked()
 	{
+		// The day's ads are counted when one is watched to the end; none are shown past the limit.
+		if (this.GetWormBoxAdCount() >= StoreAdShower.ADD_COUNT)
+		{
+			this.UpdateAdButton();
+			return;
+		}
+		StoreAdShower.ShowAd(delegate(bool isRewarded)
+		{
+			if (!isRewarded)
+			{
+				this.OnAdRewardFailed();
+				return;
+			}
+			PlayerPrefs.SetString("WormBoxAd_Day", DateTime.Today.ToString("yyyy-MM-dd"));
+			PlayerPrefs.SetInt("WormBoxAd_Count", this.GetWormBoxAdCount() + 1);
+			PlayerPrefs.Save();
+			this.OnAdRewarded();
+		});
 	}
 
 	private static Tween ShakeX(RectTransform[] rectTransforms)
@@ -1496,17 +1535,17 @@ public partial class UIManager_Store : MonoBehaviour
 		var consumeableItemList3 = UserController.instance.GetConsumeableItemList(ConsumeableItem.ItemType.Net);
 		if (!consumeableItemList.mainItem.isOwn)
 		{
-			TutorialFocusClick.FocusOnClick("ConsumableItem(Bait)");
+			TutorialManager.FocusOnClick("ConsumableItem(Bait)");
 		}
 		else if (!consumeableItemList2.mainItem.isOwn)
 		{
-			TutorialFocusClick.FocusOnClick("ConsumableItem(Battery)");
+			TutorialManager.FocusOnClick("ConsumableItem(Battery)");
 		}
 		else if (!consumeableItemList3.mainItem.isOwn)
 		{
-			TutorialFocusClick.FocusOnClick("ConsumableItem(Net)");
+			TutorialManager.FocusOnClick("ConsumableItem(Net)");
 		}
-		Analytics_Money.Analytics_RewardBigMoney(new Dictionary<string, object>
+		FirebaseManager.Analytics_RewardBigMoney(new Dictionary<string, object>
 		{
 			{
 				"Type",
@@ -1518,7 +1557,7 @@ public partial class UIManager_Store : MonoBehaviour
 		Vector2 currentPanelSpace = base.transform.ConvertGameObjectPosToUIWorldPos(UIManager.instance);
 		ProgressBarManager.instance.C_StartProgressBar(this, new FunctionActivationOption(default(int), true, (FunctionActivationInfo x) => EffectManager.Play("fx_arai_coinNoise", currentPanelSpace, UIConstant.UI_POSITION_FOR_DETCTION.z - 5f, Color.white, "InGame"), delegate(FunctionActivationInfo x)
 		{
-			UIAudioManager.instance.PlaySound(UIAudioManager.instance.store.wormEarn);
+			SoundManager.instance.PlaySound(SoundManager.instance.store.wormEarn);
 		}, null, null));
 		Refresh_SubItem();
 		this.StartUpdateLeftTimeCoroutine();
@@ -1527,7 +1566,7 @@ public partial class UIManager_Store : MonoBehaviour
 
 	private void OnAdRewardFailed()
 	{
-		UIManager.instance.ShowToastUI(RestartManager.instance.localization.GetLocalizedText(33, global::E.Language.Korean));
+		UIManager.instance.ShowToastUI(Global.localization.GetLocalizedText(33, global::E.Language.Korean));
 	}
 
 	private void Update()
@@ -1539,5 +1578,110 @@ public partial class UIManager_Store : MonoBehaviour
 		{
 			UnityEngine.Object.FindObjectOfType<I.Restart.UserController>().SetExtraGoldController(100, false);
 		}
+	}
+
+	private Coroutine _upgradeCoroutine;
+
+	public Image harpoonMenuImage;
+
+	public Image harpoonMenuOutlineImage;
+
+	public UIButton_Buy airtankEquipBtn;
+
+	public List<UIButton_Sea_Wormbox> wormButtons = new List<UIButton_Sea_Wormbox>();
+
+	public bool isTutorMode;
+
+	[SerializeField]
+	private SpriteContainer airtankSpriteContainer;
+
+	[SerializeField]
+	private SpriteContainer airtankOutlineSpriteContainer;
+
+	[SerializeField]
+	private SpriteContainer shipSpriteContainer;
+
+	[SerializeField]
+	private SpriteContainer shipOutlineSpriteContainer;
+
+	[SerializeField]
+	private Sprite _wormBoxActiveSprite;
+
+	[SerializeField]
+	private Sprite _wormBoxInActiveSprite;
+
+	private E.StoreMenuType _selectedStoreMenuType;
+
+	private string _selectedMenuName;
+
+	// The store opens on its saved state: money, air tank, harpoon and ship.
+	private void Start()
+	{
+		this.harpoonInfo = DataManager.instance.dicHarpoonInfo;
+		this.Refresh_HarpoonButton();
+		this.SetShipInfo();
+		this.Refresh_UpgradableAll();
+		this.Refresh_SubItem();
+	}
+
+	// Too little money: the player is pointed at the in-app store.
+	private void ShowIapStore(bool isBackToMenu)
+	{
+		UIManager.instance.ShowToastUI(Global.localization.GetLocalizedText(32, Global.language));
+	}
+
+	private void TryPurchaseBait()
+	{
+		this.TryPurchase(E.ConsumableItem.Bait, StoreManager.instance.GetPrice_Bait(1), new Action(this.OnClick_BaitImage), new Action(this.BaitEffect));
+	}
+
+	private void TryPurchaseBattery()
+	{
+		this.TryPurchase(E.ConsumableItem.Battery, StoreManager.instance.GetPrice_Battery(1), new Action(this.OnClick_BatteryImage), new Action(this.BatteryEffect));
+	}
+
+	private void TryPurchaseNet()
+	{
+		this.TryPurchase(E.ConsumableItem.Net, StoreManager.instance.GetPrice_Net(1), new Action(this.OnClick_NetImage), new Action(this.NetEffect));
+	}
+
+	// A full item shakes; too little money goes to the in-app store; else one is bought.
+	private void TryPurchase(E.ConsumableItem item, int price, Action buy, Action refusedEffect)
+	{
+		if (UserConsumableItem.CountExceeded(item))
+		{
+			refusedEffect();
+			return;
+		}
+		if (!UserController.instance.IsEnoughMoney(price))
+		{
+			this.GoToIapStore();
+			return;
+		}
+		buy();
+	}
+
+	private void StartUpdateLeftTimeCoroutine()
+	{
+		this.UpdateAdButton();
+	}
+
+	// Worm box ads watched today.
+	private int GetWormBoxAdCount()
+	{
+		if (PlayerPrefs.GetString("WormBoxAd_Day", "") != DateTime.Today.ToString("yyyy-MM-dd"))
+		{
+			return 0;
+		}
+		return PlayerPrefs.GetInt("WormBoxAd_Count", 0);
+	}
+
+	private UpgradeElement GetUpgradeElement(UpgradeGuage guage)
+	{
+		if (guage == this.harpoonLevelUG)
+		{
+			return UserController.instance.GetCurrentHarpoonUpgradeElement();
+		}
+		return UserController.instance.GetCurrentAirtankUpgradeElement();
 	}
 }

@@ -58,7 +58,7 @@ public class UIScrollSnap_Harpoon : MonoBehaviour
             // With 4 items the points are 0, 0.333, 0.667 and 1. A single item divides 0 by 0,
             // giving NaN.
             itemPoints[i] = i / (float)(itemList.Count - 1);
-            Debug.LogFormat("{0}://Initialized...{1}", UtilClass.GetTime(), itemPoints[i]);
+            Debug.LogFormat("{0}://Initialized...{1}", MyUtill.GetTime(), itemPoints[i]);
         }
     }
 
@@ -103,7 +103,7 @@ public class UIScrollSnap_Harpoon : MonoBehaviour
     // UI-ScrollRect OnValueChanged(Vector2) Editor
     public void OnDrag_Start()
     {
-        Debug.LogFormat("{0}://Drag_Start {1}", UtilClass.GetTime(), currentItemIndex);
+        Debug.LogFormat("{0}://Drag_Start {1}", MyUtill.GetTime(), currentItemIndex);
         for (int i = 0; i < itemList.Count; i++)
         {
             itemList[i].transform.localScale = Vector3.one * 0.8f;
@@ -115,7 +115,7 @@ public class UIScrollSnap_Harpoon : MonoBehaviour
     // UI-ScrollRect OnEndDrag Editor
     public void OnDrag_End()
     {
-        Debug.LogFormat("{0}::Drag_End {1} {2} {3}", UtilClass.GetTime(), scrollRect.horizontalNormalizedPosition, currentItemIndex, itemPoints[currentItemIndex]);
+        Debug.LogFormat("{0}::Drag_End {1} {2} {3}", MyUtill.GetTime(), scrollRect.horizontalNormalizedPosition, currentItemIndex, itemPoints[currentItemIndex]);
         // The snap target is the point of the item nearest when the drag ended.
         targetPos = itemPoints[currentItemIndex];
         for (int i = 0; i < itemList.Count; i++)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -53,5 +54,22 @@ public class UpgradeGuage : MonoBehaviour
         {
             myRectTransform = GetComponent<RectTransform>();
         }
+    }
+
+    // Lights one cell per level reached.
+    public void Initialize(bool isBought, int level, bool isAnimate)
+    {
+        CellCount = isBought ? level : 0;
+    }
+
+    public void ResetGraph()
+    {
+        CellCount = 0;
+    }
+
+    // A short punch of the gauge; onComplete runs when it ends.
+    public void UpgradeGraph(float duration, System.Action onComplete)
+    {
+        transform.DOPunchScale(Vector3.one * 0.1f, duration, 10, 0.5f).OnComplete(() => onComplete?.Invoke());
     }
 }

@@ -33,48 +33,83 @@ public class WormBoxAdButtonUi : MonoBehaviour
 
     private void Start()
     {
+        _adButton.onClick.AddListener(OnClickAdButton);
     }
 
     public void SetOnClickAdButton(Action action)
     {
+        _onClickAdButtonAction = action;
     }
 
     private void OnClickAdButton()
     {
+        _onClickAdButtonAction?.Invoke();
+    }
+
+    /// <summary>
+    /// The store's tap on the worm box plays the ad as the ad button would.
+    /// </summary>
+    public void PlayAd()
+    {
+        OnClickAdButton();
     }
 
     public void Hide()
     {
+        _cat.Hide();
+        gameObject.SetActive(false);
     }
 
     public void HideTalkBox()
     {
+        _cat.HideTalkBox();
     }
 
     public void SetEnable(bool value)
     {
+        gameObject.SetActive(true);
+        _adEnableGroup.SetActive(value);
+        _adDisableGroup.SetActive(!value);
+        _adButton.interactable = value;
+        if (value)
+            _cat.Show();
+        else
+            _cat.Hide();
     }
 
+    /// <summary>
+    /// No ad left today: the disabled group shows and the end objects go away.
+    /// </summary>
     public void SetToEnd()
     {
+        SetEnable(false);
+        if (_onEndDisabledObjects != null)
+            _onEndDisabledObjects.ForEach(x => x.SetActive(false));
     }
 
     public void SetLeftTime(TimeSpan leftTime)
     {
+        _targetTime = DateTime.Now + leftTime;
+        if (_leftTimeRoutine != null)
+            StopCoroutine(_leftTimeRoutine);
+        _leftTimeRoutine = StartCoroutine(LeftTimeRoutine());
     }
 
     public void SetLeftCount(int currentCount, int maxCount)
     {
+        _leftCountText.text = string.Format("{0}/{1}", currentCount, maxCount);
     }
 
     /// <summary>
-    /// Loops once per frame until the coroutine is stopped, yielding null each time.
+    /// Shows the time left until _targetTime, once a second, until the coroutine is stopped.
     /// </summary>
     private IEnumerator LeftTimeRoutine()
     {
         while (true)
         {
-            yield return null;
+            TimeSpan left = _targetTime - DateTime.Now;
+            _leftTimeText.text = (left > TimeSpan.Zero ? left : TimeSpan.Zero).ToString(@"hh\:mm\:ss");
+            yield return new WaitForSecondsRealtime(1f);
         }
     }
 }

@@ -35,30 +35,44 @@ public class WormBoxCat : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     /// </summary>
     public void Show()
     {
+        _rootRectTransform.gameObject.SetActive(true);
         HideTalkBox();
     }
 
     internal void HideTalkBox()
     {
+        _talkBoxRectTransform.gameObject.SetActive(false);
     }
 
     public void Hide()
     {
+        _scaleTween?.Kill();
+        _rootRectTransform.gameObject.SetActive(false);
     }
 
     private void ShowTalkBox()
     {
+        _talkBoxRectTransform.gameObject.SetActive(true);
+        _talkBoxRectTransform.DOScale(Vector3.one, 0.2f).From(Vector3.zero);
     }
 
     private void ShowHeart()
     {
+        _heartRectTransform.gameObject.SetActive(true);
+        _heartParticle.Play();
     }
 
     void IPointerDownHandler.OnPointerDown(PointerEventData eventData)
     {
+        _scaleTween?.Kill();
+        _scaleTween = _imageRectTransform.DOScale(Vector3.one * 0.9f, 0.1f);
     }
 
     void IPointerUpHandler.OnPointerUp(PointerEventData eventData)
     {
+        _scaleTween?.Kill();
+        _scaleTween = _imageRectTransform.DOScale(Vector3.one, 0.1f);
+        ShowTalkBox();
+        ShowHeart();
     }
 }

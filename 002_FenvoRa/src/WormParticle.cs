@@ -144,4 +144,6 @@ public class WormParticle : MonoBehaviour
 			wormImage = GetComponent<Image>();
 		}
 	}
+
+	public GameObject particleObj;
 }
