@@ -83,6 +83,11 @@ public class HomeCharacter : MonoBehaviour
     private void OnDestroy()
     {
         StopAllCoroutines();
+        if (GetIdleFishingCount() == 0)
+        {
+            SaveObject.user.LastFishingTime = DateTime.Now.ToString("o");
+            SaveObject.UserSave();
+        }
     }
 
     private IEnumerator Start()
@@ -633,14 +638,31 @@ public class HomeCharacter : MonoBehaviour
         return sb.ToString();
     }
 
+    /// <summary>
+    /// The fish caught while the player was away: one every IDLE_FISHING_CATCH_TIME minutes from
+    /// the last fishing to the arrival on the home screen.
+    /// </summary>
     public int GetIdleFishingCount()
     {
-        return 0;
+        if (startFishingTime.Year == 1 || idleFishingtime <= startFishingTime)
+            return 0;
+        return (int)((idleFishingtime - startFishingTime).TotalMinutes / IDLE_FISHING_CATCH_TIME);
     }
 
+    /// <summary>
+    /// What a fish brings on average, over the fish of the game.
+    /// </summary>
     public int GetIdleFishingAvarageReward()
     {
-        return 0;
+        float sum = 0f;
+        int count = 0;
+        foreach (var stageFishes in DataManager.instance.allFishDatas)
+            foreach (var info in stageFishes.Values)
+            {
+                sum += info.price;
+                ++count;
+            }
+        return count == 0 ? 0 : Mathf.RoundToInt(sum / count);
     }
 
     private void SetHomeFishingTime()

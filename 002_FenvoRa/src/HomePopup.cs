@@ -10,9 +10,12 @@ public abstract class HomePopup : MonoBehaviour
 
 	public virtual void Show()
 	{
+		ShownNow = true;
 	}
 
 	protected void SetToCompletelyHide()
 	{
+		ShownNow = false;
+		gameObject.SetActive(false);
 	}
 }

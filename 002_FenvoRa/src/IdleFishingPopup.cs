@@ -13,6 +13,7 @@ public class IdleFishingPopup : HomePopup
 
 	private void Start()
 	{
+		idleFishingPanel.SetActive(ShownNow);
 	}
 
 	/// <summary>
@@ -20,10 +21,26 @@ public class IdleFishingPopup : HomePopup
 	/// </summary>
 	public void SetFishingCount(int count, int averageRewardPerFish)
 	{
+		_fishingCount = count;
+		_averageRewardPerFish = averageRewardPerFish;
+		// Watching the ad doubles the catch's worth.
+		bonusPrice = count * averageRewardPerFish * 2;
 	}
 
 	public override void Show()
 	{
+		base.Show();
+		isAccept = false;
+		gameObject.SetActive(true);
+		idleFishingPanel.SetActive(true);
+		idleFishingText.text = string.Format("{0} fish", _fishingCount);
+		idleFishingRewardText.text = (_fishingCount * _averageRewardPerFish).ToCurrency();
+		idleFishingButton_ok.SetPrice(_fishingCount * _averageRewardPerFish);
+		idleFishingButton_showad.SetPrice(bonusPrice, AdWrapper.Inst.AdAvailable());
+
+		if (restReward != null)
+			StopCoroutine(restReward);
+		restReward = StartCoroutine(CoRestReward());
 	}
 
 	/// <summary>
@@ -31,15 +48,20 @@ public class IdleFishingPopup : HomePopup
 	/// </summary>
 	private IEnumerator CoRestReward()
 	{
-		return null;
+		idleFishingContentImageGroup.localScale = Vector3.zero;
+		idleFishingContentImageGroup.DOScale(1f, 0.3f);
+		yield return new WaitForSeconds(0.3f);
+		restReward = null;
 	}
 
 	public void OnClick_IdleFishingAccept()
 	{
+		Accept(_fishingCount * _averageRewardPerFish);
 	}
 
 	public void OnClick_IdleFishingShowAD()
 	{
+		AdWrapper.Inst.ShowAd(E.AdPlace.AutoFishing, IdleFishingShowAdCallback);
 	}
 
 	/// <summary>
@@ -47,6 +69,26 @@ public class IdleFishingPopup : HomePopup
 	/// </summary>
 	public void IdleFishingShowAdCallback(bool isSuccess)
 	{
+		if (isSuccess)
+			Accept(bonusPrice);
+	}
+
+	/// <summary>
+	/// The catch is paid into the saved money, the cat's fishing starts counting again and the
+	/// popup closes.
+	/// </summary>
+	private void Accept(int reward)
+	{
+		if (isAccept)
+			return;
+		isAccept = true;
+		Global.money += reward;
+		DBManager.SetMoney(Global.money);
+		UIManager_Home.instance.SetResourceGain(reward, idleFishingRewardText.transform.position, E.ResourceType.Coin);
+		MyUtill.SaveObject.user.LastFishingTime = System.DateTime.Now.ToString("o");
+		MyUtill.SaveObject.UserSave();
+		idleFishingPanel.SetActive(false);
+		gameObject.SetActive(false);
 	}
 
 	[SerializeField]

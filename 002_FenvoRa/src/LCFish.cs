@@ -9,7 +9,11 @@ public class LCFish
     public LCFish(int id)
     {
         this.id = id;
-        int index = Global.fishInfoList == null ? -1 : Global.fishInfoList.FindIndex(x => x.id == id);
-        Rank = index < 0 ? 0 : UnityEngine.Mathf.Clamp(Global.fishInfoList[index].level - 1, 0, 3);
+        foreach (var stageFishes in DataManager.instance.allFishDatas)
+        {
+            Fish.Info info;
+            if (stageFishes.TryGetValue(id, out info))
+                Rank = UnityEngine.Mathf.Clamp(info.level - 1, 0, 3);
+        }
     }
 }

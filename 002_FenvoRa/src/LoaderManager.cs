@@ -16,10 +16,11 @@ public class LoaderManager
 
     LoaderManager()
     {
-        var infos = Global.fishInfoList ?? new System.Collections.Generic.List<Fish.Info>();
-        fishServerDatas = new FishServerData[infos.Count];
-        for (int i = 0; i < infos.Count; i++)
-            fishServerDatas[i] = new FishServerData { ID = infos[i].id };
+        var ids = new System.Collections.Generic.List<FishServerData>();
+        foreach (var stageFishes in DataManager.instance.allFishDatas)
+            foreach (int id in stageFishes.Keys)
+                ids.Add(new FishServerData { ID = id });
+        fishServerDatas = ids.ToArray();
     }
 }
 

@@ -75,21 +75,21 @@ public class Mail : MonoBehaviour
 
     private static bool ShouldShowLargePanel()
     {
-        return GameManager.instance.languageId == (int)Language.Korean ||
-                GameManager.instance.languageId == (int)Language.Japan ||
-                GameManager.instance.languageId == (int)Language.Germany;
+        return (int)Global.language == (int)Language.Korean ||
+                (int)Global.language == (int)Language.Japan ||
+                (int)Global.language == (int)Language.Germany;
     }
 
     private static void SetTextType(Info info, Text targetText)
     {
         GameData_TextRow textRow = Managers.localData.GetTextRow(info.descTextId);
-        targetText.text = TextUtil.Replace(GameManager.instance.GetLanguageText(textRow));
+        targetText.text = TextUtil.Replace(textRow.GetText(Global.language));
     }
 
     private static void SetImageType(Info info, Text targetText, Image targetImage, UIMailPanel utill)
     {
         GameData_TextRow textRow = Managers.localData.GetTextRow(info.descTextId);
-        targetText.text = TextUtil.Replace(GameManager.instance.GetLanguageText(textRow));
+        targetText.text = TextUtil.Replace(textRow.GetText(Global.language));
         // Line spacing is set only on image-type mail, so text-type mail keeps the spacing set on
         // its component.
         targetText.lineSpacing = GetLineHeightFactor();
@@ -103,12 +103,12 @@ public class Mail : MonoBehaviour
     {
         // English and German get 0.82 and Simplified Chinese gets 0.68; every other language keeps
         // the default factor of 1.
-        if (GameManager.instance.languageId == (int)Language.English ||
-            GameManager.instance.languageId == (int)Language.Germany)
+        if ((int)Global.language == (int)Language.English ||
+            (int)Global.language == (int)Language.Germany)
         {
             return 0.82f;
         }
-        else if (GameManager.instance.languageId == (int)Language.Chinese_Simplified)
+        else if ((int)Global.language == (int)Language.Chinese_Simplified)
         {
             return 0.68f;
         }

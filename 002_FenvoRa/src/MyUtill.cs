@@ -302,6 +302,11 @@ public static class MyUtill
             FishSave();
         }
 
+        public static void UserSave()
+        {
+            PlayerPrefs.SetString("SaveObject.user", Newtonsoft.Json.JsonConvert.SerializeObject(user));
+        }
+
         public static void FishSave()
         {
             PlayerPrefs.SetString("SaveObject.fish", Newtonsoft.Json.JsonConvert.SerializeObject(fish));

@@ -188,12 +188,27 @@ public class Popup : MonoBehaviour
 			descText.alignment = TextAnchor.UpperLeft;
 	}
 
+	static Popup scenePopup;
+
 	/// <summary>
-	/// The scene's own message popup (the home screen holds one).
+	/// A message popup made from the scene's own one (the home screen holds one, kept hidden as
+	/// the pattern), since a popup is destroyed once hidden.
 	/// </summary>
 	public static Popup instance
 	{
-		get { return FindObjectOfType<Popup>(); }
+		get
+		{
+			if (scenePopup == null)
+			{
+				scenePopup = FindObjectOfType<Popup>();
+				if (scenePopup == null)
+					return null;
+				scenePopup.gameObject.SetActive(false);
+			}
+			Popup popup = Instantiate(scenePopup, scenePopup.transform.parent);
+			popup.gameObject.SetActive(true);
+			return popup;
+		}
 	}
 
 	public enum Type

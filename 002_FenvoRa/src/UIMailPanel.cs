@@ -86,6 +86,16 @@ public class UIMailPanel : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 		mailColors[2] = new Color(1, 1, 1, 0.5f);
 
 		mailList = new List<Mail>();
+		foreach (Mail mail in myRectTransform.GetComponentsInChildren<Mail>())
+			if (mail != mailPrefab)
+				Destroy(mail.gameObject);
+		mailInfoList = DataManager.GetMailList();
+		foreach (Mail.Info info in mailInfoList)
+		{
+			Mail mail = Instantiate(mailPrefab, myRectTransform);
+			mail.SetMail(this, info);
+			mailList.Add(mail);
+		}
 
 		currentShowMailIndex = 0;
 		activeMailCount = 3;
@@ -93,6 +103,7 @@ public class UIMailPanel : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 
 		SetAllMail();
 		SetMailCount();
+		MarkRead();
 
 		targetAlpha = 0;
 		isPress = false;
@@ -173,6 +184,7 @@ public class UIMailPanel : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 
 		SetMailCount();
 		SetAllMail();
+		MarkRead();
 	}
 
 	public void Hide()
@@ -344,10 +356,31 @@ public class UIMailPanel : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 
 	public Sprite GetSprite(string name)
 	{
-		
-		return null;
+		return mailAtlas.GetSprite(name);
 	}
 	#endregion
 
 	public UnityEngine.U2D.SpriteAtlas mailAtlas;
+
+	/// <summary>
+	/// The card the letters are made from.
+	/// </summary>
+	public Mail mailPrefab;
+
+	/// <summary>
+	/// Whether the letter was opened (it was the top card once).
+	/// </summary>
+	public static bool IsRead(int dataKey)
+	{
+		return PlayerPrefs.GetInt("MailRead_" + dataKey, 0) == 1;
+	}
+
+	/// <summary>
+	/// The letter on top is open: it counts as read.
+	/// </summary>
+	private void MarkRead()
+	{
+		if (currentShowMailIndex < mailInfoList.Count)
+			PlayerPrefs.SetInt("MailRead_" + mailInfoList[currentShowMailIndex].dataKey, 1);
+	}
 }

@@ -800,37 +800,57 @@ public partial class UIManager_Home : MonoBehaviour
 
     IEnumerator CoShowCredit()
     {
-
-        yield break;
+        creditPanel.SetActive(true);
+        creditGroup.alpha = 0f;
+        creditGroup.DOFade(1f, 0.3f);
+        HideMenuPanel();
+        yield return new WaitForSeconds(0.3f);
+        creditTalkbox.Show();
     }
 
     IEnumerator CoHideCredit()
     {
-
-        yield break;
+        if (!creditPanel.activeSelf)
+            yield break;
+        creditGroup.DOFade(0f, 0.3f);
+        yield return new WaitForSeconds(0.3f);
+        creditPanel.SetActive(false);
+        ShowMenuPanel();
     }
 
     IEnumerator CoShowCalendar()
     {
-
+        calendarRT.gameObject.SetActive(true);
+        calendarText.text = string.Format("DAY {0}", Global.day);
+        calendarRT.localScale = Vector3.zero;
+        calendarRT.DOScale(1f, 0.3f);
         yield break;
     }
 
     IEnumerator CoHideCalendar()
     {
-
-        yield break;
+        if (!calendarRT.gameObject.activeSelf)
+            yield break;
+        calendarRT.DOScale(0f, 0.2f);
+        yield return new WaitForSeconds(0.2f);
+        calendarRT.gameObject.SetActive(false);
+        UIManager_Sub.instance.calendarRoot.SetActive(false);
+        ShowMenuPanel();
     }
 
     IEnumerator CoShowMail()
     {
-
+        mailPanel.gameObject.SetActive(true);
+        mailPanel.Init();
+        mailNewText.text = UnreadMailCount().ToString();
+        mailNewText.gameObject.SetActive(UnreadMailCount() > 0);
         yield break;
     }
 
     IEnumerator CoHideMail()
     {
-
+        mailPanel.gameObject.SetActive(false);
+        ShowMenuPanel();
         yield break;
     }
 
@@ -1026,9 +1046,8 @@ public partial class UIManager_Home : MonoBehaviour
     {
         calendarButtonText.text = Global.day.ToString();
         calendarText.text = string.Format("DAY {0}", Global.day);
-        int mailCount = Global.mailIndexList == null ? 0 : Global.mailIndexList.Count;
-        mailNewText.text = mailCount.ToString();
-        mailNewText.gameObject.SetActive(mailCount > 0);
+        mailNewText.text = UnreadMailCount().ToString();
+        mailNewText.gameObject.SetActive(UnreadMailCount() > 0);
 
         mailPanel.gameObject.SetActive(false);
         missionPanel.SetActive(false);
@@ -1043,12 +1062,17 @@ public partial class UIManager_Home : MonoBehaviour
         UIManager_Sub.instance.calcuvatorRoot.SetActive(false);
         UIMissionPanel.instance.gameObject.SetActive(false);
         PopupStore.instance.EnableContent(false);
-        Popup.instance.gameObject.SetActive(false);
 
         SetIdleFishingPopup();
         CheckCollectionReward();
+        CheckRestReward();
         attendancePopup.gameObject.SetActive(false);
         if (ShouldShowAttendancePopup())
             attendancePopup.Show();
+    }
+
+    int UnreadMailCount()
+    {
+        return Global.mailIndexList.FindAll(x => !UIMailPanel.IsRead(x)).Count;
     }
 }
