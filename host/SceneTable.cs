@@ -72,17 +72,19 @@ namespace FenvoRa.Host
             Engine.RegisterScene("Guide", new Type[0]);
             Engine.RegisterScene("Result", new Type[0]);
             Engine.RegisterScene("Collection", new Type[0]);
-            Engine.RegisterScene("Aquarium", new Type[] { typeof(AquariumManager), typeof(AquariumCamera), typeof(AquariumShopCell), typeof(AquariumLevelupPopup) }, () =>
+            Engine.RegisterScene("Aquarium", new Type[] { typeof(AquariumManager), typeof(AquariumCamera), typeof(AquariumShopCell), typeof(AquariumLevelRewardCell), typeof(AquariumLevelupPopup) }, () =>
             {
-                // The shop cell and the level-up popup are the scene's templates (prefabs): a cell needs its "Button" child, the popup its 20 digit sprites.
+                // The shop cell, the level reward cell and the level-up popup are the scene's templates (prefabs): a shop cell needs its "Button" child, the popup its 20 digit sprites.
                 var cell = Object.FindObjectOfType<AquariumShopCell>();
                 new GameObject("Button").AddComponent<Button>().transform.SetParent(cell.transform);
                 SetField(Object.FindObjectOfType<AquariumShopPanel>(), "_cellPrefab", cell.gameObject);
                 cell.gameObject.SetActive(false);
+                var rewardCell = Object.FindObjectOfType<AquariumLevelRewardCell>();
+                SetField(Object.FindObjectOfType<AquariumManagePopupLevelRewardScroll>(), "_prefab", rewardCell.gameObject);
+                rewardCell.gameObject.SetActive(false);
                 var levelup = Object.FindObjectOfType<AquariumLevelupPopup>();
                 SetField(levelup, "_digitSprites", new Sprite[20]);
                 levelup.gameObject.SetActive(false);
-                Object.FindObjectOfType<AquariumManagePopup>().gameObject.SetActive(false);
                 Object.FindObjectOfType<AquariumGetExpPopup>().gameObject.SetActive(false);
             });
             Engine.RegisterScene("Ending", new Type[0]);

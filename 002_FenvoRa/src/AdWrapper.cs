@@ -10,57 +10,88 @@ public class AdWrapper : MonoBehaviour, IAdShower
 
     public static void InitOnRuntimeInitialize()
     {
-
+        if (Inst != null)
+        {
+            return;
+        }
+        GameObject go = new GameObject(nameof(AdWrapper));
+        DontDestroyOnLoad(go);
+        Inst = go.AddComponent<AdWrapper>();
+        Inst.Init();
     }
 
     private void Init()
     {
-
+        placementDic = new Dictionary<E.AdPlace, string>();
+        MaxSdkCallbacks.Rewarded.OnAdLoadedEvent += OnRewardedAdLoadedEvent;
+        MaxSdkCallbacks.Rewarded.OnAdLoadFailedEvent += OnRewardedAdLoadFailedEvent;
+        MaxSdkCallbacks.Rewarded.OnAdDisplayedEvent += OnRewardedAdDisplayedEvent;
+        MaxSdkCallbacks.Rewarded.OnAdDisplayFailedEvent += OnRewardedAdFailedToDisplayEvent;
+        MaxSdkCallbacks.Rewarded.OnAdHiddenEvent += OnRewardedAdHiddenEvent;
+        MaxSdkCallbacks.Rewarded.OnAdReceivedRewardEvent += OnRewardedAdReceivedRewardEvent;
+        MaxSdkCallbacks.Rewarded.OnAdRevenuePaidEvent += OnRewardedAdRevenuePaidEvent;
+        MaxSdk.SetSdkKey(SDK_KEY);
+        MaxSdk.InitializeSdk();
+        LoadRewardedAd();
     }
 
     private void LoadRewardedAd()
     {
-
+        MaxSdk.LoadRewardedAd(AD_UNIT_ID);
     }
 
     private string GetPlacement(E.AdPlace place)
     {
-        return null;
+        if (!placementDic.TryGetValue(place, out string placement))
+        {
+            placement = place.ToString();
+            placementDic[place] = placement;
+        }
+        return placement;
     }
 
     private void OnRewardedAdLoadedEvent(string adUnitId, MaxSdkBase.AdInfo adInfo)
     {
-        
+        retryAttempt = 0;
     }
 
+    /// <summary>
+    /// Retries with a growing wait: 2, 4, 8 ... up to 64 seconds.
+    /// </summary>
     private void OnRewardedAdLoadFailedEvent(string adUnitId, MaxSdkBase.ErrorInfo errorInfo)
     {
-        
+        retryAttempt++;
+        Invoke(nameof(LoadRewardedAd), Mathf.Pow(2, Mathf.Min(6, retryAttempt)));
     }
 
     private void OnRewardedAdDisplayedEvent(string adUnitId, MaxSdkBase.AdInfo adInfo)
     {
-        
+        videoState = E.RewardVideoState.None;
     }
 
     private void OnRewardedAdFailedToDisplayEvent(string adUnitId, MaxSdkBase.ErrorInfo errorInfo, MaxSdkBase.AdInfo adInfo)
     {
-        
+        videoState = E.RewardVideoState.Fail_NoAdsToShow;
+        isEnd = true;
+        LoadRewardedAd();
     }
 
     private void OnRewardedAdHiddenEvent(string adUnitId, MaxSdkBase.AdInfo adInfo)
     {
-        
+        isClosed = true;
+        isEnd = true;
+        LoadRewardedAd();
     }
 
     private void OnRewardedAdReceivedRewardEvent(string adUnitId, MaxSdkBase.Reward reward, MaxSdkBase.AdInfo adInfo)
     {
-        
+        isRewarded = true;
+        videoState = E.RewardVideoState.Success;
     }
 
     private void OnRewardedAdRevenuePaidEvent(string adUnitId, MaxSdkBase.AdInfo adInfo)
     {
-        
+        Debug.Log("[ad] revenue paid at " + adInfo.Placement);
     }
     
     private const string SDK_KEY = "YOUR_MAX_SDK_KEY";
@@ -100,7 +131,7 @@ public class AdWrapper : MonoBehaviour, IAdShower
 
     public bool AdAvailable()
     {
-        return false;
+        return MaxSdk.IsRewardedAdReady(AD_UNIT_ID);
     }
 
     /// <summary>
@@ -109,12 +140,35 @@ public class AdWrapper : MonoBehaviour, IAdShower
     /// </summary>
     public void ShowAd(E.AdPlace place, System.Action<bool> callback = null, bool isForce = false)
     {
-
+        if (_rewardProgress != null)
+        {
+            return;
+        }
+        currentPlace = place;
+        _onFinishCallBack = callback;
+        if (!AdAvailable())
+        {
+            videoState = E.RewardVideoState.Fail_NoAdsToShow;
+            _onFinishCallBack?.Invoke(false);
+            LoadRewardedAd();
+            return;
+        }
+        isRewarded = false;
+        isClosed = false;
+        isEnd = false;
+        MaxSdk.ShowRewardedAd(AD_UNIT_ID, GetPlacement(place));
+        _rewardProgress = StartCoroutine(RewardProgress(place));
     }
 
+    /// <summary>
+    /// Waits for the ad to end; the caller hears whether it was watched to the end.
+    /// </summary>
     private IEnumerator RewardProgress(E.AdPlace place)
     {
-        yield return null;
+        yield return new WaitUntil(() => isEnd);
+        _rewardProgress = null;
+        Debug.Log("[ad] " + place + (isRewarded ? " watched" : " not watched"));
+        _onFinishCallBack?.Invoke(isRewarded);
     }
 
     /// <summary>

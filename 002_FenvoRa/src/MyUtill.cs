@@ -16,6 +16,7 @@ public static class MyUtill
 
     public static void Log(string text)
     {
+        Debug.Log(text);
     }
 
     /// <summary>
