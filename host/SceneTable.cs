@@ -20,7 +20,8 @@ namespace FenvoRa.Host
                 title.continueButtonObject.AddComponent<Button>();
                 Object.FindObjectOfType<GdprCheckPopup>().gameObject.SetActive(false);
             });
-            Engine.RegisterScene("Home", new Type[] { typeof(UIManager_Home), typeof(HomeManager), typeof(UIManager_Sub), typeof(IslandDirector), typeof(VisualLimit3Manager), typeof(Popup), typeof(UIMissionPanel), typeof(PopupStore), typeof(MissionManager), typeof(HomeCostumeButton), typeof(HomeLeviathan), typeof(HomeAquariumButton), typeof(HomeAdUi), typeof(HomeDebugPanel) }, () =>
+            Engine.RegisterScene("Home", new Type[] { typeof(UIManager_Home), typeof(HomeManager), typeof(UIManager_Sub), typeof(IslandDirector), typeof(VisualLimit3Manager), typeof(Popup), typeof(UIMissionPanel), typeof(PopupStore), typeof(MissionManager), typeof(HomeCostumeButton), typeof(HomeLeviathan), typeof(HomeAquariumButton), typeof(HomeAdUi), typeof(HomeDebugPanel),
+                typeof(RankPanel), typeof(UIAchievementPopup), typeof(UIAccountLinkPopup), typeof(UICostumePopup), typeof(UIItem_Costume), typeof(UIItem_Rank) }, () =>
             {
                 var home = Object.FindObjectOfType<UIManager_Home>();
                 home.resourceGains = new[] { home.character.resourceGain };
@@ -28,6 +29,7 @@ namespace FenvoRa.Host
                 home.mailPanel.mailPrefab.transform.GetChild(0).SetAsFirstSibling();
                 home.mailPanel.mailPrefab.transform.GetChild(home.mailPanel.mailPrefab.transform.childCount - 1).SetAsFirstSibling();
                 home.mailPanel.mailPrefab.gameObject.SetActive(false);
+                HomeMenus();
             });
             Engine.RegisterScene("Store", new Type[] { typeof(UIManager_Store), typeof(I.Restart.UserController), typeof(UIManager) }, () =>
             {
@@ -104,6 +106,48 @@ namespace FenvoRa.Host
         static void SetField(object target, string name, object value)
         {
             target.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(target, value);
+        }
+
+        // The home menus (#8): ten language buttons, a music bar besides the effects bar, the store's gear
+        // and remove-ad items, three rank rows, three currency marks, and one costume on the costume carousel.
+        static void HomeMenus()
+        {
+            // The menus' GameManager (presses, popups, language) runs none of the dive's start.
+            var game = new GameObject("GameManager").AddComponent<GameManager>();
+            game.enabled = false;
+            game.popupManager = game.gameObject.AddComponent<PopupManager>();
+            var option = Object.FindObjectOfType<OptionPanel>();
+            option.languageButtons = Children<Button>(option, 10);
+            option.languageButtonImages = Children<Image>(option, 10);
+            typeof(OptionPanel).GetField("languageFlagRects", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(option, Children<RectTransform>(option, 10));
+            option.audioProgressBar_BGM = Object.Instantiate(option.audioProgressBar_SFX, option.transform);
+            option.audioProgressBar_BGM.type = E.AudioType.BGM;
+            var rank = Object.FindObjectOfType<RankPanel>();
+            var row = Object.FindObjectOfType<UIItem_Rank>();
+            row.transform.SetParent(rank.transform, false);
+            rank.rankList = new System.Collections.Generic.List<UIItem_Rank> { row, Object.Instantiate(row, rank.transform), Object.Instantiate(row, rank.transform) };
+            rank.gameObject.SetActive(false);
+            var iap = Object.FindObjectOfType<IAPPanel>(true);
+            iap.restoreBtnImage.gameObject.AddComponent<Button>();
+            iap.iapItems_removeAd.item = E.IAPItem.RemoveAD;
+            iap.iapItems_removeAd2.item = E.IAPItem.RemoveAD2;
+            iap.iapItems = new[] { Object.Instantiate(iap.iapItems_removeAd, iap.scrollRect.content) };
+            iap.iapItems[0].item = E.IAPItem.Gear_0;
+            var costume = Object.FindObjectOfType<UICostumePopup>();
+            costume.currencyImages = Children<Image>(costume, 3);
+            costume.scrollSnap.itemList = new System.Collections.Generic.List<UIItem_Costume> { Object.FindObjectOfType<UIItem_Costume>() };
+        }
+
+        static T[] Children<T>(Component owner, int count) where T : Component
+        {
+            var list = new T[count];
+            for (int i = 0; i < count; i++)
+            {
+                var child = new GameObject(typeof(T).Name + i);
+                child.transform.SetParent(owner.transform, false);
+                list[i] = child.GetComponent<T>() ?? child.AddComponent<T>();
+            }
+            return list;
         }
     }
 }

@@ -84,12 +84,13 @@ public partial class APIConnecter : Singleton<APIConnecter>
 
     public void SetRank(string name, int score, Action<ServerState> callback)
     {
+        SaveRank(name, score);
         callback?.Invoke(ServerState.Success);
     }
 
     public void GetRank(Action<ServerState, RankResultData> callback)
     {
-        var rankResult = new RankResultData();
+        var rankResult = LoadRank();
 
         callback?.Invoke(ServerState.Success, rankResult);
     }
@@ -349,6 +350,7 @@ public partial class APIConnecter : Singleton<APIConnecter>
         data.connected_login_platform = platform;
         data.local = MakeConnectData(platform);
         connectData = data;
+        linkTargetData = LinkedSave(platform);
         Connect(platform, guest_id, ConnectType.Normal, delegate (ServerState result, ConnectData connected)
         {
             data.connect = connected.connect;
@@ -417,6 +419,143 @@ public partial class APIConnecter : Singleton<APIConnecter>
     public void GetAdInfo(AbilityExtend ability, Action<ExtendAdInfo> callback)
     {
         callback?.Invoke(new ExtendAdInfo { place = E.AdPlace.Reward });
+    }
+
+    #endregion
+
+    #region Ranking and notices (the server stand-in's file)
+
+    /// <summary>
+    /// Keeps the player's best score under the account id.
+    /// </summary>
+    void SaveRank(string name, int score)
+    {
+        JObject ranks = (ReadServerSave("ranks") as JObject) ?? new JObject();
+        JToken mine = ranks[guest_id];
+        if (mine == null || (int)mine["score"] < score)
+            ranks[guest_id] = new JObject { ["name"] = name, ["score"] = score };
+        WriteServerSave("ranks", ranks);
+        Log("SetRank " + name + " " + score);
+    }
+
+    /// <summary>
+    /// The scores sent so far, best first; the player's own entry is myRank.
+    /// </summary>
+    RankResultData LoadRank()
+    {
+        JObject ranks = (ReadServerSave("ranks") as JObject) ?? new JObject();
+        var ordered = new System.Collections.Generic.List<JProperty>(ranks.Properties());
+        ordered.Sort((a, b) => ((int)b.Value["score"]).CompareTo((int)a.Value["score"]));
+        var result = new RankResultData { topRank = new RankData[ordered.Count] };
+        for (int i = 0; i < ordered.Count; i++)
+        {
+            result.topRank[i] = new RankData { name = (string)ordered[i].Value["name"], score = (int)ordered[i].Value["score"], rank = i + 1, percent = (i + 1) * 100f / ordered.Count };
+            if (ordered[i].Name == guest_id)
+                result.myRank = result.topRank[i];
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// The notices and coupons the server holds: a file "notices.json" under persistentDataPath,
+    /// {"notices": [notice...], "coupons": {"CODE": {"type": "Gold", "amount": 100}}}, written by
+    /// whoever runs the server. Used coupons are kept in the server's save.
+    /// </summary>
+    public static class User
+    {
+        static JObject Notices()
+        {
+            string path = System.IO.Path.Combine(Application.persistentDataPath, "notices.json");
+            return System.IO.File.Exists(path) ? JObject.Parse(System.IO.File.ReadAllText(path)) : new JObject();
+        }
+
+        public static void NoticeInfo(Action<JArray> callback)
+        {
+            JArray notices = (Notices()["notices"] as JArray) ?? new JArray();
+            Log("NoticeInfo " + notices.Count);
+            callback?.Invoke(notices);
+        }
+
+        /// <summary>
+        /// A known, unused coupon answers its reward and is used up; anything else answers the
+        /// refusal: "empty", "invalid" or "used".
+        /// </summary>
+        public static void Coupon(string code, Action<string> callback, Action<string> error)
+        {
+            code = (code ?? "").Trim();
+            JArray used = (ReadServerSave("usedCoupons") as JArray) ?? new JArray();
+            JToken reward = code.Length == 0 ? null : Notices()["coupons"]?[code];
+            string refusal = code.Length == 0 ? "empty" : reward == null ? "invalid" : System.Linq.Enumerable.Any(used, x => (string)x == code) ? "used" : null;
+            Log("Coupon " + code + " " + (refusal ?? "ok"));
+            if (refusal != null)
+            {
+                error?.Invoke(new JObject { ["result"] = refusal }.ToString());
+                return;
+            }
+            used.Add(code);
+            WriteServerSave("usedCoupons", used);
+            callback?.Invoke(new JObject { ["result"] = "ok", ["reward"] = reward }.ToString());
+        }
+    }
+
+    #endregion
+
+    #region Saves of linked accounts (the server stand-in's file: "accounts", a save per platform)
+
+    /// <summary>
+    /// The save the platform's account already holds on the server; with none, this device's save
+    /// becomes the account's and null is returned.
+    /// </summary>
+    ConnectData LinkedSave(LoginPlatform platform)
+    {
+        JObject accounts = (ReadServerSave("accounts") as JObject) ?? new JObject();
+        JToken save = accounts[platform.ToString()];
+        if (save == null)
+        {
+            accounts[platform.ToString()] = ReadServerSave("data") ?? new JObject();
+            WriteServerSave("accounts", accounts);
+            return null;
+        }
+        ConnectData target = new ConnectData
+        {
+            uid = guest_id,
+            login_platform = platform,
+            connected_login_platform = platform,
+            money = (int?)save["money"] ?? 0,
+            gear = (int?)save["gear"] ?? 0,
+            PlayTime = (int?)save["day"] ?? 0,
+            dev_model = platform.ToString(),
+        };
+        target.local = target;
+        Log("LinkAccount " + platform + " holds a save: " + target.GetString());
+        return target;
+    }
+
+    /// <summary>
+    /// Settles a link clash: ChooseCurrent gives the linked account this device's save;
+    /// ChooseTarget makes the account's save the one in use and loads it.
+    /// </summary>
+    public void ChooseConnectData(ConnectType type, Action<ServerState> callback)
+    {
+        LoginPlatform platform = linkTargetData.login_platform;
+        JObject accounts = (ReadServerSave("accounts") as JObject) ?? new JObject();
+        linkTargetData = null;
+        if (type == ConnectType.ChooseCurrent)
+        {
+            Global.SaveServerData(E.SaveType.All);
+            accounts[platform.ToString()] = ReadServerSave("data");
+            WriteServerSave("accounts", accounts);
+            Log("ChooseConnectData current");
+            callback?.Invoke(ServerState.Success);
+            return;
+        }
+        WriteServerSave("data", accounts[platform.ToString()]);
+        Log("ChooseConnectData " + platform);
+        Global.LoadServerData(delegate (ServerState result)
+        {
+            callback?.Invoke(result);
+            onConnectTargetDataChanged?.Invoke(result);
+        });
     }
 
     #endregion

@@ -1,5 +1,4 @@
 using System;
-using M2E;
 using UnityEngine;
 
 public static class AchievementChecker
@@ -25,7 +24,7 @@ public static class AchievementChecker
 			case AchieveType.LeviathanCaught:
 				if (CheckLeviathanCaught())
 				{
-					Loxodon.Log("리바이어던 사냥");
+					MyUtill.Log("리바이어던 사냥");
 					achievementType.Clear();
 				}
 				break;
@@ -176,7 +175,7 @@ public static class AchievementChecker
 	private static bool GetAllSeaCollection()
 	{
 		// Counts fish and treasure entries together; all of them must be owned.
-		DataArrayByRawMaster<ResourceMaster> masterArray = MonoBehaviourSingleton<MasterManager>.Instance.CommonMaster.resourceMaster.GetMasterArray(ResourceMaster.ResourceGroup.Fish, ResourceMaster.ResourceGroup.Treasure);
+		DataArrayByRawMaster<ResourceMaster> masterArray = Singleton<MasterManager>.Instance.CommonMaster.resourceMaster.GetMasterArray(ResourceMaster.ResourceGroup.Fish, ResourceMaster.ResourceGroup.Treasure);
 		int num = 0;
 		for (int i = 0; i < masterArray.GetDataSize(); i++)
 		{
@@ -218,7 +217,7 @@ public static class AchievementChecker
 	private static bool CheckAllHarpoonArchievement()
 	{
 		// An argument of -1 is passed to get the harpoon list this check compares against.
-		DataArrayByRawMaster<UserHarpoonMaster> userHarpoonMasters = MonoBehaviourSingleton<MasterManager>.Instance.UserMaster.userHarpoonMaster.GetUserHarpoonMaster(-1);
+		DataArrayByRawMaster<UserHarpoonMaster> userHarpoonMasters = Singleton<MasterManager>.Instance.UserMaster.userHarpoonMaster.GetUserHarpoonMaster(-1);
 		int num = 0;
 		for (int i = 0; i < userHarpoonMasters.GetDataSize(); i++)
 		{
@@ -230,5 +229,25 @@ public static class AchievementChecker
 		}
 		// Every listed harpoon must be owned. An empty list also returns true.
 		return userHarpoonMasters.GetDataSize() == num;
+	}
+
+	/// <summary>
+	/// Unlocks the achievement on the platform (once; the platform keeps it).
+	/// </summary>
+	public static void Clear(this AchieveType achievementType)
+	{
+		if (PlayerPrefs.GetInt("Achievement_" + achievementType, 0) == 1)
+			return;
+		PlayerPrefs.SetInt("Achievement_" + achievementType, 1);
+		MyUtill.Log("achievement cleared " + achievementType);
+		FenvoRa.SDK.GPGS.Instance.AchievementUnlock(achievementType.ToString());
+	}
+
+	/// <summary>
+	/// The row at this index of a master list.
+	/// </summary>
+	public static U Get<U>(this DataArrayByRawMaster<U> masterArray, int index)
+	{
+		return masterArray.list[index];
 	}
 }

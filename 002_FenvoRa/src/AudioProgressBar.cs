@@ -66,6 +66,10 @@ public class AudioProgressBar : MonoBehaviour, IBeginDragHandler, IDragHandler, 
 
     void Awake()
     {
+        // The bar spans the rect's width around its pivot, in the rect's own coordinates.
+        progressStartPos = -rectTransform.sizeDelta.x * rectTransform.pivot.x;
+        progressEndPos = progressStartPos + rectTransform.sizeDelta.x;
+        Init();
     }
 
     /// <summary>
@@ -79,25 +83,25 @@ public class AudioProgressBar : MonoBehaviour, IBeginDragHandler, IDragHandler, 
             case E.AudioType.Master:
                 volumeChange = (value) =>
                     {
-                        UserOptionManager.Instance.MasterVolume = value;
+                        SettingManager.Instance.MasterVolume = value;
                         titleText.text =
-                            $"{LocalizeData.Instance.GetText("UI_OPTION_MASTER_VOLUME")}{UserOptionManager.Instance.MasterVolume * 100f:0}%";
+                            $"{Global.GetText("UI_OPTION_MASTER_VOLUME")}{SettingManager.Instance.MasterVolume * 100f:0}%";
                     };
                 break;
             case E.AudioType.BGM:
                 volumeChange = (value) =>
                     {
-                        UserOptionManager.Instance.MusicVolume = value;
+                        SettingManager.Instance.MusicVolume = value;
                         titleText.text =
-                            $"{LocalizeData.Instance.GetText("UI_OPTION_BGM_VOLUME")}{UserOptionManager.Instance.MusicVolume * 100f:0}%";
+                            $"{Global.GetText("UI_OPTION_BGM_VOLUME")}{SettingManager.Instance.MusicVolume * 100f:0}%";
                     };
                 break;
             case E.AudioType.SFX:
                 volumeChange = (value) =>
                     {
-                        UserOptionManager.Instance.SoundsVolume = value;
+                        SettingManager.Instance.SoundsVolume = value;
                         titleText.text =
-                            $"{LocalizeData.Instance.GetText("UI_OPTION_SFX_VOLUME")}{UserOptionManager.Instance.SoundsVolume * 100f:0}%";
+                            $"{Global.GetText("UI_OPTION_SFX_VOLUME")}{SettingManager.Instance.SoundsVolume * 100f:0}%";
                     };
                 break;
         }
@@ -120,7 +124,7 @@ public class AudioProgressBar : MonoBehaviour, IBeginDragHandler, IDragHandler, 
         fill.rectTransform.anchoredPosition = pos;
 
         titleText.text =
-            $"{LocalizeData.Instance.GetText(LocalizeKey.V2_SETTING_MASTER_VOLUME.key)}{audioValue * 100f:0}%";
+            $"{Global.GetText(LocalizeKey.V2_SETTING_MASTER_VOLUME.key)}{audioValue * 100f:0}%";
 
         // For the three known types, the callback writes its own channel title after the line
         // above.
@@ -129,9 +133,9 @@ public class AudioProgressBar : MonoBehaviour, IBeginDragHandler, IDragHandler, 
 
     public virtual void OnBeginDrag(PointerEventData pointerInfo)
     {
-        Sound.Play("TouchEffect");
+        SoundManager.Play("TouchEffect");
 
-        ParticleSystem particle = ObjectPool.Spawn<ParticleSystem>("uiSliderTouchEffect");
+        ParticleSystem particle = ResourceManager.Spawn<ParticleSystem>("uiSliderTouchEffect");
         // Passing false keeps the local offset, so the effect sits on the fill and moves with it.
         particle.transform.SetParent(fill.rectTransform, false);
         particle.Clear();
@@ -147,6 +151,8 @@ public class AudioProgressBar : MonoBehaviour, IBeginDragHandler, IDragHandler, 
 
     public virtual void OnEndDrag(PointerEventData pointerInfo)
     {
+        // The volume set by the drag is kept for the next start.
+        PlayerPrefs.Save();
     }
 
     public void OnPointerClick(PointerEventData pointerInfo)
@@ -172,16 +178,16 @@ public class AudioProgressBar : MonoBehaviour, IBeginDragHandler, IDragHandler, 
         switch (type)
         {
             case E.AudioType.Master:
-                Sound.Play("MasterVolume");
-                UserOptionManager.Instance.MasterVolumeState = (E.SoundState)index;
+                SoundManager.Play("MasterVolume");
+                SettingManager.Instance.MasterVolumeState = (E.SoundState)index;
                 break;
             case E.AudioType.BGM:
-                Sound.Play("BgmVolume");
-                UserOptionManager.Instance.MusicVolumeState = (E.SoundState)index;
+                SoundManager.Play("BgmVolume");
+                SettingManager.Instance.MusicVolumeState = (E.SoundState)index;
                 break;
             case E.AudioType.SFX:
-                Sound.Play("SfxVolume");
-                UserOptionManager.Instance.SoundsVolumeState = (E.SoundState)index;
+                SoundManager.Play("SfxVolume");
+                SettingManager.Instance.SoundsVolumeState = (E.SoundState)index;
                 break;
         }
 
@@ -215,10 +221,29 @@ public class AudioProgressBar : MonoBehaviour, IBeginDragHandler, IDragHandler, 
         IEnumerator RebuildLayout()
         {
             // Waits for the end of the frame before forcing the layout rebuild.
-            yield return YieldCache.WaitForEndOfFrame;
+            yield return YieldInstructionCache.WaitForEndOfFrame;
             foreach (var _ in GetComponentsInChildren<Image>())
                 LayoutRebuilder.ForceRebuildLayoutImmediate(GetComponent<RectTransform>());
 
         }
+    }
+
+    /// <summary>
+    /// Shows the value (between min and max) on the bar; each change is handed to onChange as well
+    /// as to the bar's own channel.
+    /// </summary>
+    public void InitBarGauge(float min, float max, float value, Action<float> onChange)
+    {
+        Init();
+        Action<float> channel = volumeChange;
+        volumeChange = v =>
+        {
+            channel?.Invoke(v);
+            onChange?.Invoke(Mathf.Lerp(min, max, v));
+        };
+        _audioValue = Mathf.InverseLerp(min, max, value);
+        var pos = fill.rectTransform.anchoredPosition;
+        pos.x = progressStartPos + _audioValue * (progressEndPos - progressStartPos);
+        fill.rectTransform.anchoredPosition = pos;
     }
 }

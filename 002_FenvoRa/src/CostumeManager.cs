@@ -210,6 +210,16 @@ public class CostumeManager : MonoBehaviour
 		/// An Enable value.
 		/// </summary>
 		public int enabled;
+
+		public string name_text
+		{
+			get { return Global.GetText(name_id); }
+		}
+
+		public string bodyImageText
+		{
+			get { return filename; }
+		}
 	}
 
 	public enum Enable

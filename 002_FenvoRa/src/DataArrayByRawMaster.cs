@@ -2,9 +2,10 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// The master rows of type T by id, made once each from the id.
+/// The master rows of type T by id, made once each from the id; an instance is a list of rows read
+/// by index.
 /// </summary>
-public static class DataArrayByRawMaster<T>
+public class DataArrayByRawMaster<T>
 {
     static readonly Dictionary<int, T> rows = new Dictionary<int, T>();
 
@@ -14,5 +15,17 @@ public static class DataArrayByRawMaster<T>
         if (!rows.TryGetValue(id, out row))
             rows[id] = row = (T)Activator.CreateInstance(typeof(T), id);
         return (U)row;
+    }
+
+    public readonly List<T> list;
+
+    public DataArrayByRawMaster(List<T> list)
+    {
+        this.list = list;
+    }
+
+    public int GetDataSize()
+    {
+        return list.Count;
     }
 }

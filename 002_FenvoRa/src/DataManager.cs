@@ -106,6 +106,8 @@ public class DataManager : MonoBehaviour
         // The live state starts from the local save; a server load replaces it later.
         Global.day = saveData.day;
         Global.money = saveData.money;
+        // The language chosen in the options (kept one higher than its value).
+        Global.language = (E.Language)(player.curLanguage - 1);
         TsvLoaded = true;
     }
 
@@ -496,4 +498,14 @@ public class DataManager : MonoBehaviour
     }
 
     public LocalData localData = new LocalData();
+
+    public PlayerData player
+    {
+        get { return PlayerData; }
+    }
+
+    public SettingManager option
+    {
+        get { return SettingManager.Instance; }
+    }
 }

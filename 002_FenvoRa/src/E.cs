@@ -87,7 +87,8 @@ public static class E
 		Coin,
 		[Token(Token = "0x4000C90")]
 		Gear,
-		ConsumableItem
+		ConsumableItem,
+		Gold = Coin
 	}
 
 	[Token(Token = "0x2000288")]
@@ -293,7 +294,8 @@ public static class E
 		/// reach 4 or two names share a value.
 		/// </summary>
 		[Token(Token = "0x4000CD1")]
-		BGM = 4
+		BGM = 4,
+		Master
 	}
 
 	[Token(Token = "0x2000293")]
@@ -792,7 +794,9 @@ public static class E
 		CAP,
 		SUIT,
 		FIN,
-		GLOVE
+		GLOVE,
+		RUBBER,
+		SWEAT
 	}
 
 	public enum ClimbingState
@@ -892,9 +896,19 @@ public static class E
 		SHIP
 	}
 
+	// A speaker icon's state; Count is the number of states the icon cycles through.
+	public enum SoundState
+	{
+		On,
+		Off,
+		Custom,
+		Count
+	}
+
 	public static class Const
 	{
 		public static readonly Gradient GRAPH_COLOR = new Gradient();
+		public const string COMMON_BODY_COSTUME_RES_PATH = "GamePlay/Characters/Costume";
 	}
 
 	// The harpoon settings by level, as the store's graph scales them; a level with no harpoon row
@@ -929,5 +943,13 @@ public static class E
 		public static HarpoonGun.Info HARPOON_ITEM19 => Get(19);
 		public static HarpoonGun.Info HARPOON_ITEM20 => Get(20);
 		public static HarpoonGun.Info HARPOON_ITEM21 => Get(21);
+	}
+
+	/// <summary>
+	/// Text colour of a language button: English buttons are drawn dark, the others light.
+	/// </summary>
+	public static Color GetTextColor(this Language language)
+	{
+		return language == Language.English ? new Color(0.2f, 0.2f, 0.2f) : Color.white;
 	}
 }

@@ -341,4 +341,20 @@ public static class FirebaseManager
     {
         TrackEvent("start_equip", new Dictionary<string, object> { { "from", fromHarpoonId }, { "to", toHarpoonId } });
     }
+
+    /// <summary>
+    /// A payment through the first channel: the product, its settlement type, what it gave and its
+    /// price.
+    /// </summary>
+    public static void TrackOnesStorePayment(string key, string settlementType, Dictionary<string, object> values, string currency, double price)
+    {
+        Dictionary<string, object> parameters = new Dictionary<string, object>(values) { { "product", key }, { "settlement", settlementType }, { "currency", currency }, { "price", price } };
+        TrackEvent("store_payment_1", parameters);
+    }
+
+    public static void TrackTwosStorePayment(string key, Dictionary<string, object> values, string currency, double price)
+    {
+        Dictionary<string, object> parameters = new Dictionary<string, object>(values) { { "product", key }, { "currency", currency }, { "price", price } };
+        TrackEvent("store_payment_2", parameters);
+    }
 }

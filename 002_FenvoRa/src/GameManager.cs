@@ -700,4 +700,73 @@ public class GameManager : MonoBehaviour
     {
         return new DetectionSpawnOption { type = type };
     }
+
+    /// <summary>
+    /// Set while a menu change is settling; presses are refused until it is cleared.
+    /// </summary>
+    public static bool delayCheck;
+
+    public bool currentSoundState;
+
+    public bool prologue;
+
+    public bool isAlreadyOpenedShop;
+
+    public bool annouceReady;
+
+    public bool Ani_Prologue;
+
+    /// <summary>
+    /// The press feedback of a menu button.
+    /// </summary>
+    public void OnClick()
+    {
+        SoundManager.instance.Play((int)SoundManager.SoundList.button_sound);
+    }
+
+    public static class PopUpMessage
+    {
+        public static void OnPopUpMessage(string title, string message, bool onlyConfirm)
+        {
+            Popup.UseThisPopup(title, message);
+        }
+    }
+
+    /// <summary>
+    /// The screen parts shown over the menus: the dimmer and the web view of the terms (EULA).
+    /// </summary>
+    public static class UiManager
+    {
+        private const string EULA_URL = "https://studio.example/eula.html";
+
+        private static GameObject _dimmedBG;
+        private static GameObject _webView;
+
+        public static GameObject DimmedBG
+        {
+            get
+            {
+                if (_dimmedBG == null)
+                {
+                    _dimmedBG = new GameObject("DimmedBG");
+                    _dimmedBG.SetActive(false);
+                }
+                return _dimmedBG;
+            }
+        }
+
+        public static GameObject WebView
+        {
+            get
+            {
+                if (_webView == null)
+                {
+                    _webView = new GameObject("WebView");
+                    _webView.SetActive(false);
+                    _webView.AddComponent<WebViewObject>().url = EULA_URL;
+                }
+                return _webView;
+            }
+        }
+    }
 }

@@ -73,7 +73,7 @@ public class IAPPanel : MonoBehaviour
         GameManager.instance.OnClick();
 
         //복원하시겠습니까?
-        UIMessagePopup.UseThisPopup(Managers.localData.GetText(TextID.GameText.Desc_Pay_Retore), 
+        Popup.UseThisPopup(Managers.localData.GetText(TextID.GameText.Desc_Pay_Retore), 
             Managers.localData.GetText(TextID.GameText.Desc_Ask_Restore), delegate ()
         {
             GameManager.instance.OnClick();
@@ -83,8 +83,8 @@ public class IAPPanel : MonoBehaviour
             Refresh();
 
             //복원하였습니다.
-            SystemMsgPopup pop = UIContainer.GetIngamePanel<SystemMsgPopup>();
-            pop?.Show(Managers.localData.GetText(TextID.GameText.Desc_DoneRestore));
+            SystemMessage pop = PopupManager.GetIngamePanel<SystemMessage>();
+            pop?.ShowSystemMessage(Managers.localData.GetText(TextID.GameText.Desc_DoneRestore));
 
             Managers.data.player.playReson.isRestorePurchase = true;
         });
@@ -96,7 +96,7 @@ public class IAPPanel : MonoBehaviour
 
     public void OnClick_BuyProduct(int id)
     {
-        PopupPurchare popupPurchare = UIContainer.GetObjAs<PopupPurchare>(ObjectPool.Instance.Get(ConfigPrefabs.POPUP_PURCHASE));
+        PopupPurchare popupPurchare = PopupManager.GetObjAs<PopupPurchare>(ResourceManager.Instance.Get(ConfigPrefabs.POPUP_PURCHASE));
 
         var products = Managers.iap.products;
 
@@ -104,7 +104,7 @@ public class IAPPanel : MonoBehaviour
         {
             if (products[i].product.definition.id == IAPProductInfo.IAPProductIDs[id])
             {
-                UIContainer.GetObjAs<PopupPurchare>(popupPurchare.gameObject).Init(products[i],
+                PopupManager.GetObjAs<PopupPurchare>(popupPurchare.gameObject).Init(products[i],
                     myRectTransform, ((RectTransform)scrollRect.transform).sizeDelta, scrollRect.content.anchoredPosition);
             }
         }
@@ -116,12 +116,12 @@ public class IAPPanel : MonoBehaviour
 
         if (Managers.iap.pending_Product != null)
         {
-            LoadingPopup loadingPopUp = UIContainer.GetIngamePanel<LoadingPopup>();
+            SceneChanger loadingPopUp = SceneChanger.instance;
             loadingPopUp?.Show(Managers.localData.GetText(TextID.GameText.Desc_Purchasing), 30f, true);
         }
         else
         {
-            LoadingPopup loadingPopUp = UIContainer.GetIngamePanel<LoadingPopup>();
+            SceneChanger loadingPopUp = SceneChanger.instance;
             loadingPopUp?.Hide();
         }
     }
@@ -134,18 +134,18 @@ public class IAPPanel : MonoBehaviour
     private void UpdateLimitedElements()
     {
 
-        removeAd.SetActive(Managers.data.player.GetFlag(DataBaseManager.PlayerData.Flag.PaymentRemovAd25cm));
-        removeAd2.SetActive(Managers.data.player.GetFlag(DataBaseManager.PlayerData.Flag.PaymentRemovAd25cm1));
+        removeAd.SetActive(Managers.data.player.GetFlag(PlayerData.Flag.PaymentRemovAd25cm));
+        removeAd2.SetActive(Managers.data.player.GetFlag(PlayerData.Flag.PaymentRemovAd25cm1));
 
 
         int itemCount = 2;
 
-        if (Managers.data.player.GetFlag(DataBaseManager.PlayerData.Flag.PaymentRemovAd25cm))
+        if (Managers.data.player.GetFlag(PlayerData.Flag.PaymentRemovAd25cm))
         {
             --itemCount;
         }
 
-        if (Managers.data.player.GetFlag(DataBaseManager.PlayerData.Flag.PaymentRemovAd25cm1))
+        if (Managers.data.player.GetFlag(PlayerData.Flag.PaymentRemovAd25cm1))
         {
             --itemCount;
         }
@@ -153,7 +153,7 @@ public class IAPPanel : MonoBehaviour
         // 광고제거 둘 다 구매했다면. 구매복원 버튼의 기능을 안함
         if (itemCount == 0)
         {
-            restoreBtnImage.sprite = UIAtlas.Instance.GetSprite(3);
+            restoreBtnImage.sprite = ResourceManager.Instance.GetSprite(3);
             RectTransform rt = restoreBtnImage.GetComponent<RectTransform>();
             rt.sizeDelta = new Vector2(70, 70);
             restoreIconImage.enabled = false;
@@ -163,7 +163,7 @@ public class IAPPanel : MonoBehaviour
         }
         else
         {
-            restoreBtnImage.sprite = UIAtlas.Instance.GetSprite(30);
+            restoreBtnImage.sprite = ResourceManager.Instance.GetSprite(30);
             RectTransform rt = restoreBtnImage.GetComponent<RectTransform>();
             rt.sizeDelta = new Vector2(90, 90);
             restoreIconImage.enabled = true;

@@ -40,17 +40,17 @@ public static class IapCallbacks
             Global.totalPurchaseCount++;
             // The price is accumulated in double, then stored as float.
             Global.totalSpentCash = (float)((double)Global.totalSpentCash + priceAndSetPrice);
-            List<IAPItem> freeProdtuctIdList = PurchaseManager.instance.freeProdtuctIdList;
+            List<IAPItem> freeProdtuctIdList = Managers.iap.freeProdtuctIdList;
             if (freeProdtuctIdList != null && freeProdtuctIdList.Count > 0)
             {
                 // Free products log both the try and the confirm events here, since no separate
                 // try step is recorded for them.
-                foreach (IAPItem item in PurchaseManager.instance.freeProdtuctIdList)
+                foreach (IAPItem item in Managers.iap.freeProdtuctIdList)
                 {
                     if (item.IapKey.Equals(storeRewardItem.id))
                     {
-                        TrackingManager.instance.TrackEvent(item.Name + "_buy_try", Tracker.CreateOneValueParameters(PlayerPrefs.GetInt("advancedStage", 0)));
-                        TrackingManager.instance.TrackEvent(item.Name + "_buy_confirm", Tracker.CreateOneValueParameters(PlayerPrefs.GetInt("advancedStage", 0)));
+                        FirebaseManager.TrackEvent(item.Name + "_buy_try", FirebaseManager.CreateOneValueParameters(PlayerPrefs.GetInt("advancedStage", 0)));
+                        FirebaseManager.TrackEvent(item.Name + "_buy_confirm", FirebaseManager.CreateOneValueParameters(PlayerPrefs.GetInt("advancedStage", 0)));
                     }
                 }
             }
@@ -58,14 +58,54 @@ public static class IapCallbacks
             // others take the second.
             if (storeRewardItem.SettlementType != null)
             {
-                TrackingManager.instance.TrackOnesStorePayment(key, storeRewardItem.SettlementType, storeRewardItem.CreateSeparatedIapValueList(), currencyCode, lprice);
+                FirebaseManager.TrackOnesStorePayment(key, storeRewardItem.SettlementType, storeRewardItem.CreateSeparatedIapValueList(), currencyCode, lprice);
                 return;
             }
-            TrackingManager.instance.TrackTwosStorePayment(key, storeRewardItem.CreateSeparatedIapValueList(), currencyCode, lprice);
+            FirebaseManager.TrackTwosStorePayment(key, storeRewardItem.CreateSeparatedIapValueList(), currencyCode, lprice);
         }
     }
 
     public static void OnBuyFailed()
     {
+        Debug.Log("[iap] purchase failed");
+        if (_showFailPopup)
+        {
+            _showFailPopup = false;
+            Popup.UseThisPopup(Global.GetText(TextID.GameText.Desc_PurchaseFail));
+        }
+    }
+
+    /// <summary>
+    /// Gives back what the owned products (the store's restore list) left with the player: their
+    /// flags, such as the removed ads. A product whose flag is held already gives nothing again.
+    /// </summary>
+    public static void OnRestore(string restoreJson)
+    {
+        int restored = 0;
+        foreach (Newtonsoft.Json.Linq.JToken owned in Newtonsoft.Json.Linq.JArray.Parse(string.IsNullOrEmpty(restoreJson) ? "[]" : restoreJson))
+        {
+            StoreRewardItem item;
+            if (FileManager.instance.FindData<StoreRewardItem>("StoreRewardItem", x => x.id == (string)owned["productId"], out item) && !string.IsNullOrEmpty(item.flag))
+            {
+                PlayerData.Flag flag = (PlayerData.Flag)Enum.Parse(typeof(PlayerData.Flag), item.flag);
+                if (!Managers.data.player.GetFlag(flag))
+                {
+                    Managers.data.player.SetFlag(flag, true);
+                    restored++;
+                }
+            }
+        }
+        Managers.data.player.Save();
+        Debug.Log("[iap] restored " + restored + " products");
+    }
+
+    /// <summary>
+    /// A product given for free (no payment), tracked by its store key.
+    /// </summary>
+    public class IAPItem
+    {
+        public string IapKey;
+
+        public string Name;
     }
 }

@@ -44,4 +44,12 @@ public class LocalDataManager
         PlayerPrefs.SetString(LOGIN_DATA_KEY, JsonConvert.SerializeObject(_loginData));
         PlayerPrefs.Save();
     }
+
+    /// <summary>
+    /// True in the Kakao service's build, whose ranking, sign-in and cloud save go through Kakao.
+    /// </summary>
+    public static bool CheckServiceEnable()
+    {
+        return MX_plugins.Instance.GetUnityBundleId().EndsWith(".kakao");
+    }
 }

@@ -52,4 +52,24 @@ public class LocalNotificationManager : MonoBehaviour
     /// </summary>
     public void CreateNotification(int id, DateTime time, string desc, string title = null){
     }
+
+    public static LocalNotificationManager instance
+    {
+        get { return Singleton<LocalNotificationManager>.instance; }
+    }
+
+    public void SetAttendanceLocalPush()
+    {
+        CreateNotification(attendacnce, DateTime.Now.AddDays(1), Global.GetText(attendacnce));
+    }
+
+    public void SetUnlimitedLocalPush()
+    {
+        CreateNotification(induce, DateTime.Now.AddDays(1), Global.GetText(induce));
+    }
+
+    public void RemoveNotification()
+    {
+        Debug.Log("[notification] all removed");
+    }
 }

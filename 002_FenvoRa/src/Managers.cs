@@ -40,7 +40,63 @@ public static class Managers
             }
             return row;
         }
+
+        /// <summary>
+        /// The text of this id in the current language (Global's text table).
+        /// </summary>
+        public string GetText(int id)
+        {
+            return Global.GetText(id);
+        }
     }
 
     public static LocalData localData = new LocalData();
+
+    public static DataManager data
+    {
+        get { return DataManager.instance; }
+    }
+
+    /// <summary>
+    /// The billing SDK, made and set up (user, products, callbacks) on first use.
+    /// </summary>
+    public static FenvoRa.SDK.IAP iap
+    {
+        get
+        {
+            if (FenvoRa.SDK.IAP.Instance == null)
+                new UnityEngine.GameObject("IAP").AddComponent<FenvoRa.SDK.IAP>().Setup();
+            return FenvoRa.SDK.IAP.Instance;
+        }
+    }
+
+    public class Ingame
+    {
+        /// <summary>
+        /// Opens the ranking panel of the scene.
+        /// </summary>
+        public void EnterRankingScene()
+        {
+            RankPanel panel = PopupManager.GetIngamePanel<RankPanel>();
+            if (panel != null)
+                panel.gameObject.SetActive(true);
+        }
+    }
+
+    public static Ingame ingame = new Ingame();
+
+    /// <summary>
+    /// Runs the action on the next frame; the key names it in the log.
+    /// </summary>
+    public static void ExecuteAfter1Frame(string key, System.Action action)
+    {
+        SceneChanger.instance.StartCoroutine(CoAfter1Frame(key, action));
+    }
+
+    static System.Collections.IEnumerator CoAfter1Frame(string key, System.Action action)
+    {
+        yield return null;
+        MyUtill.Log("ExecuteAfter1Frame " + key);
+        action?.Invoke();
+    }
 }

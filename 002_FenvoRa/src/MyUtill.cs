@@ -357,6 +357,7 @@ public static class MyUtill
         return sequence;
     }
 
+    /// <summary>
     /// Floors with a small tolerance, so float drift like 9.99999 counts as 10.
     /// </summary>
     public static int ApproximateFloorToInt(this float value)
@@ -430,5 +431,13 @@ public static class MyUtill
     public static Vector2 ConvertGameObjectPosToUIWorldPos(this Transform transform, Component ui)
     {
         return ui.transform.InverseTransformPoint(transform.position);
+    }
+
+    /// <summary>
+    /// The current time as Unix seconds.
+    /// </summary>
+    public static long Timestamp
+    {
+        get { return System.DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
     }
 }

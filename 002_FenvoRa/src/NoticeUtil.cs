@@ -12,9 +12,9 @@ public static class NoticeUtil
 
     public static void GetNoticeList()
     {
-        ServerRepos.User.NoticeInfo(array =>
+        APIConnecter.User.NoticeInfo(array =>
         {
-            PDebug.Log("Update Notice.");
+            MyUtill.Log("Update Notice.");
 
             // Each response replaces the whole list rather than appending to it.
             noticeDataList = new();
@@ -33,10 +33,10 @@ public static class NoticeUtil
         if (noticeDataList == null)
             return;
 
-        PDebug.Log($" NoticeDatas Total: {noticeDataList.Count}");
+        MyUtill.Log($" NoticeDatas Total: {noticeDataList.Count}");
         for (int i = 0; i < noticeDataList.Count; i++)
         {
-            PDebug.Log($" NoticeDatas {i}: {noticeDataList[i].link}");
+            MyUtill.Log($" NoticeDatas {i}: {noticeDataList[i].link}");
         }
     }
 
@@ -45,7 +45,7 @@ public static class NoticeUtil
     /// </summary>
     public static void UseCoupon(string coupon, Action complete = null)
     {
-        ServerRepos.User.Coupon(coupon, json =>
+        APIConnecter.User.Coupon(coupon, json =>
         {
             complete?.Invoke();
             PopupManager.OpenPopup<CouponPopup>(json);
@@ -63,7 +63,7 @@ public static class NoticeUtil
     public static PromotionReward GetPromotionReward()
     {
         return noticeDataList
-            .Where(notice => notice.link == "/" && notice.endTime > Util.Timestamp)
+            .Where(notice => notice.link == "/" && notice.endTime > MyUtill.Timestamp)
             .Where(notice => notice.promReward != null)
             .Select(notice => new PromotionReward
             {

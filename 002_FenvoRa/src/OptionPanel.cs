@@ -213,24 +213,26 @@ public class OptionPanel : MonoBehaviour
                 {
                     return;
                 }
+
+                FenvoRa.SDK.GPGS.Instance.LeaderboardShowAll();
             }
             else
             {
-                UIMessagePopup.UseThisPopup(Managers.localData.GetText(TextID.GameText.Popup_Wait_Retry));
+                Popup.UseThisPopup(Managers.localData.GetText(TextID.GameText.Popup_Wait_Retry));
             }
         }
     }
 
     public void OnClick_Achivement()
     {
-        UIContainer.GetIngamePanel<UIAchievementPopup>()?.Show();
+        PopupManager.GetIngamePanel<UIAchievementPopup>()?.Show();
     }
 
     public void OnClick_AccountLink()
     {
         SoundManager.instance.Play(SoundManager.Sounds.UIOptionPanel);
 
-        UIContainer.GetIngamePanel<UIAccountLinkPopup>()?.Show();
+        PopupManager.GetIngamePanel<UIAccountLinkPopup>()?.Show();
     }
 
     public void OnClick_Language()
@@ -293,12 +295,14 @@ public class OptionPanel : MonoBehaviour
 
     public void OnClick_CloseWebView()
     {
+        GameManager.UiManager.WebView.SetActive(false);
+        GameManager.UiManager.DimmedBG.SetActive(false);
     }
 
     public void OnClick_Restore()
     {
         GameManager.instance.OnClick();
-        UIMessagePopup.UseThisPopup(Managers.localData.GetText(TextID.GameText.Desc_Pay_Retore), Managers.localData.GetText(TextID.GameText.Desc_Ask_Restore), delegate ()
+        Popup.UseThisPopup(Managers.localData.GetText(TextID.GameText.Desc_Pay_Retore), Managers.localData.GetText(TextID.GameText.Desc_Ask_Restore), delegate ()
         {
             GameManager.instance.OnClick();
 
@@ -318,14 +322,14 @@ public class OptionPanel : MonoBehaviour
             // Each flag sets its own local push again after a restore.
             if (Managers.data.player.playReson.is출석체크_2_USED)
             {
-                LocalNotificationController.instance.SetAttendanceLocalPush();
+                LocalNotificationManager.instance.SetAttendanceLocalPush();
 
                 Managers.data.player.StopPlayDay(10);
             }
 
             if (Managers.data.player.playReson.is챕터_2_USED)
             {
-                LocalNotificationController.instance.SetUnlimitedLocalPush();
+                LocalNotificationManager.instance.SetUnlimitedLocalPush();
             }
 
             Managers.data.player.playReson.isRestorePurchase = true;
@@ -375,7 +379,7 @@ public class OptionPanel : MonoBehaviour
         // updated by the caller.
         if (GameManager.delayCheck)
         {
-            UIMessagePopup.UseThisPopup(Managers.localData.GetText(TextID.GameText.Popup_Wait_Retry));
+            Popup.UseThisPopup(Managers.localData.GetText(TextID.GameText.Popup_Wait_Retry));
             return;
         }
         else
@@ -406,9 +410,9 @@ public class OptionPanel : MonoBehaviour
 
         // The language is saved and pending notifications are cleared before any confirmation
         // popup. Choosing cancel does not undo the saved language.
-        Managers.data.player.curLanguage = GameManager.instance.languageId;
+        Managers.data.player.curLanguage = GameManager.instance.languageId + 1;
         Managers.data.player.Save();
-        LocalNotificationController.instance.RemoveNotification();
+        LocalNotificationManager.instance.RemoveNotification();
 
         // When signed in with a cloud save, the save data for the new language is downloaded
         // first. The game is rebuilt only on success with status 200; any other result leaves the
@@ -416,12 +420,12 @@ public class OptionPanel : MonoBehaviour
         if (KakaoSignInManager.Instance.isCloudSaveFileExsit == true &&
             KakaoSignInManager.Instance.isSignedIn)
         {
-            UIMessagePopup.UseThisPopup(Managers.localData.GetText(TextID.GameText.Title_Change_Language), 
+            Popup.UseThisPopup(Managers.localData.GetText(TextID.GameText.Title_Change_Language), 
                 Managers.localData.GetText(1001), delegate()
             {
                 CharacterMoveManager.instance.GamePause();
 
-                GameLoadingPopup gameLoadingPopUp = UIContainer.GetIngamePanel<GameLoadingPopup>();
+                SceneChanger gameLoadingPopUp = SceneChanger.instance;
                 gameLoadingPopUp?.Show(Managers.localData.GetText(TextID.GameText.Popup_Wait_Retry));
 
                 StartCoroutine(CloudBackupManager.instance.DownloadCloudSaveDataWithLanguageID(GameManager.instance.languageId,
@@ -431,7 +435,7 @@ public class OptionPanel : MonoBehaviour
                         {
                             if (statusCode == 200)
                             {
-                                UIMessagePopup.UseThisPopup(Managers.localData.GetText(TextID.GameText.Desc_Changed_Language), 
+                                Popup.UseThisPopup(Managers.localData.GetText(TextID.GameText.Desc_Changed_Language), 
                                     Managers.localData.GetText(TextID.GameText.Desc_Change_Language), delegate ()
                                 {
                                     // Resets the prologue, shop and announcement flags so they run
@@ -468,12 +472,12 @@ public class OptionPanel : MonoBehaviour
         }
         else
         {
-            UIMessagePopup.UseThisPopup(Managers.localData.GetText(TextID.GameText.Title_Change_Language), 
+            Popup.UseThisPopup(Managers.localData.GetText(TextID.GameText.Title_Change_Language), 
                 Managers.localData.GetText(TextID.GameText.Desc_LanChanging), delegate()
             {
                 CharacterMoveManager.instance.GamePause();
 
-                GameLoadingPopup gameLoadingPopUp = UIContainer.GetIngamePanel<GameLoadingPopup>();
+                SceneChanger gameLoadingPopUp = SceneChanger.instance;
                 gameLoadingPopUp?.Show(Managers.localData.GetText(TextID.GameText.Popup_Wait_Retry));
 
                 GameObject.Find("GameManager").GetComponent<GameManager>().prologue = false;
@@ -581,5 +585,16 @@ public class OptionPanel : MonoBehaviour
         }
 
         GameManager.delayCheck = false;
+    }
+
+    // Set by the home screen while the panel is open.
+    public bool isShowing;
+
+    /// <summary>
+    /// Fills the panel's texts again in the current language.
+    /// </summary>
+    public void Refresh()
+    {
+        SetLanguagePopup();
     }
 }

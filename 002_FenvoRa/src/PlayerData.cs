@@ -78,4 +78,82 @@ public class PlayerData
         if (save)
             MyUtill.SaveObject.FishSave();
     }
+
+    public enum Flag
+    {
+        PaymentRemovAd25cm,
+        PaymentRemovAd25cm1,
+    }
+
+    public bool GetFlag(Flag flag)
+    {
+        return PlayerPrefs.GetInt("PlayerFlag_" + flag, 0) == 1;
+    }
+
+    public void SetFlag(Flag flag, bool value)
+    {
+        PlayerPrefs.SetInt("PlayerFlag_" + flag, value ? 1 : 0);
+    }
+
+    /// <summary>
+    /// The chosen language, kept one higher than its E.Language value (0: never chosen).
+    /// </summary>
+    public int curLanguage
+    {
+        get { return PlayerPrefs.GetInt("curLanguage", (int)Global.language + 1); }
+        set { PlayerPrefs.SetInt("curLanguage", value); }
+    }
+
+    /// <summary>
+    /// Whether a platform account is linked with this one.
+    /// </summary>
+    public bool isLinkedMyAccount
+    {
+        get
+        {
+            foreach (LoginPlatform platform in new[] { LoginPlatform.GooglePlay, LoginPlatform.GameCenter, LoginPlatform.Facebook })
+            {
+                if (APIConnecter.Instance.LoginPlatformState(platform) == LoginPlatformState.Connect)
+                    return true;
+            }
+            return false;
+        }
+    }
+
+    public void Save()
+    {
+        PlayerPrefs.Save();
+    }
+
+    // Why the player came back this session: restored purchases, used reminders.
+    public class PlayReason
+    {
+        public bool isRestorePurchase;
+        public bool is출석체크_2_USED;
+        public bool is챕터_2_USED;
+    }
+
+    public PlayReason playReson = new PlayReason();
+
+    public int playerLightEffectsOption;
+
+    public void AddRewardGem(int count)
+    {
+        Global.gear += count;
+        Global.gearChange?.Invoke();
+        Global.SaveServerData(E.SaveType.User, false);
+    }
+
+    /// <summary>
+    /// Keeps the number of days play stops (the attendance reminder's pause).
+    /// </summary>
+    public void StopPlayDay(int days)
+    {
+        PlayerPrefs.SetInt("StopPlayDay", days);
+    }
+
+    public E.CostumeType GetSkin()
+    {
+        return Global.currentCostumeType;
+    }
 }

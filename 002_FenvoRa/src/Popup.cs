@@ -252,4 +252,13 @@ public class Popup : MonoBehaviour
 		Show(_messageTitle, _messageDesc, _messageButton);
 		Destroy(gameObject);
 	}
+
+	/// <summary>
+	/// A message with an OK button; given a callback, it asks (OK runs it, NO closes) unless
+	/// showButtonNo is false.
+	/// </summary>
+	public static void UseThisPopup(string title, string desc = "", Action okCallback = null, bool showButtonNo = true)
+	{
+		Show(title, desc, Global.Get((int)Global.Popup.PopupState_OkBtn), okCallback, false, false, okCallback != null && showButtonNo, Global.Get(40006));
+	}
 }

@@ -79,4 +79,36 @@ public class PopupManager : MonoBehaviour
     }
 
     public static SinglePop single_pop = new SinglePop();
+
+    /// <summary>
+    /// The scene's panel of this type, shown or hidden; null when the scene has none.
+    /// </summary>
+    public static T GetIngamePanel<T>() where T : Component
+    {
+        return FindObjectOfType<T>(true);
+    }
+
+    /// <summary>
+    /// The panel component of an object taken from the pool (a blank prefab gets it added).
+    /// </summary>
+    public static T GetObjAs<T>(GameObject obj) where T : Component
+    {
+        T panel = obj.GetComponent<T>();
+        if (panel == null)
+            panel = obj.AddComponent<T>();
+        return panel;
+    }
+
+    /// <summary>
+    /// Opens the scene's popup of this type (made when missing) with the server's answer.
+    /// </summary>
+    public static T OpenPopup<T>(string json) where T : Component
+    {
+        T popup = GetIngamePanel<T>();
+        if (popup == null)
+            popup = new GameObject(typeof(T).Name).AddComponent<T>();
+        popup.gameObject.SetActive(true);
+        popup.SendMessage("Open", json);
+        return popup;
+    }
 }

@@ -8,6 +8,10 @@ public class Popup_DataSelect : MonoBehaviour
 {
 	private void Awake()
 	{
+		selectColor = new Color(1f, 0.8f, 0.2f);
+		enableColor = Color.white;
+		disableColor = new Color(0.5f, 0.5f, 0.5f);
+		disableColor_text = new Color(0.6f, 0.6f, 0.6f);
 	}
 
 	/// <summary>
@@ -15,22 +19,51 @@ public class Popup_DataSelect : MonoBehaviour
 	/// </summary>
 	public void Show(ConnectData data)
 	{
+		gameObject.SetActive(true);
+		ConnectData current = APIConnecter.Instance.connectData;
+		coinText_Current.text = current.money.ToString();
+		gearText_Current.text = current.gear.ToString();
+		dayText_Current.text = current.PlayTime.ToString();
+		coinText_Target.text = data.money.ToString();
+		gearText_Target.text = data.gear.ToString();
+		dayText_Target.text = data.PlayTime.ToString();
+		Refresh();
 	}
 
 	public void Hide()
 	{
+		gameObject.SetActive(false);
 	}
 
+	/// <summary>
+	/// Highlights the chosen account; the confirm button lights up once one is chosen.
+	/// </summary>
 	private void Refresh()
 	{
+		selectButtonImage_Current.color = selectType == ConnectType.ChooseCurrent ? selectColor : enableColor;
+		selectButtonImage_Target.color = selectType == ConnectType.ChooseTarget ? selectColor : enableColor;
+		confirmButtonImage.color = selectType == ConnectType.Normal ? disableColor : enableColor;
+		confirmButtonText.color = selectType == ConnectType.Normal ? disableColor_text : enableColor;
 	}
 
+	/// <summary>
+	/// Keeps this device's save for the linked account too.
+	/// </summary>
 	public void OnClick_SelectCurrent()
 	{
+		selectType = ConnectType.ChooseCurrent;
+		Refresh();
+		APIConnecter.Instance.ChooseConnectData(selectType, onSelectCurrent);
 	}
 
+	/// <summary>
+	/// Takes the linked account's save and loads it.
+	/// </summary>
 	public void OnClick_SelectTarget()
 	{
+		selectType = ConnectType.ChooseTarget;
+		Refresh();
+		APIConnecter.Instance.ChooseConnectData(selectType, onSelectTarget);
 	}
 
 	public RectTransform myRectTransform;

@@ -108,7 +108,7 @@ public class PromotionPopup : MonoBehaviour
 
         // Closes the popup for a reward notice that has already ended, but the rest of the update
         // still runs.
-        if (data.link == "/" && data.endTime < Util.Timestamp)
+        if (data.link == "/" && data.endTime < MyUtill.Timestamp)
         {
 
             Hide();
@@ -192,7 +192,7 @@ public class PromotionPopup : MonoBehaviour
 
         // The texture cache is rebuilt on each Show, so images download again after reopening.
         cachedTextures = new Dictionary<string, Texture>();
-        cachedNoticeDatas = NoticeUtil.noticeDataList.Where(data => data.type == 1 && data.startTime < Util.Timestamp && data.endTime > Util.Timestamp && data.noticeImage != null).ToList();
+        cachedNoticeDatas = NoticeUtil.noticeDataList.Where(data => data.type == 1 && data.startTime < MyUtill.Timestamp && data.endTime > MyUtill.Timestamp && data.noticeImage != null).ToList();
 
         // The popup opens only for a reward notice with link "/", and only when its server name
         // matches the running bundle id; otherwise it is hidden.

@@ -7,34 +7,73 @@ public class RankPanel : MonoBehaviour
 {
 	private void Awake()
 	{
+		Init();
 	}
 
+	/// <summary>
+	/// Nothing loaded yet: the list and the offline notes stay hidden until the server answers.
+	/// </summary>
 	public void Init()
 	{
+		isLoad = false;
+		rankGroup.SetActive(false);
+		offlineText.gameObject.SetActive(false);
+		offlineText_my.gameObject.SetActive(false);
 	}
 
 	public void SetOnOpen(Action action)
 	{
+		_onOpen = action;
 	}
 
 	public void SetOnClose(Action action)
 	{
+		_onClose = action;
 	}
 
 	private void OnEnable()
 	{
+		_onOpen?.Invoke();
+		APIConnecter.Instance.GetRank(SetRank);
 	}
 
 	private void OnDisable()
 	{
+		_onClose?.Invoke();
 	}
 
+	/// <summary>
+	/// Fills the list with the top ranks (the player's own one highlighted); without an answer the
+	/// offline notes show instead.
+	/// </summary>
 	private void SetRank(ServerState state, RankResultData data)
 	{
+		isLoad = true;
+		bool online = state.code == ServerState.Success.code && data != null && data.topRank != null;
+		rankGroup.SetActive(online);
+		offlineText.gameObject.SetActive(!online);
+		offlineText_my.gameObject.SetActive(!online);
+		if (!online)
+			return;
+
+		for (int i = 0; i < rankList.Count; i++)
+		{
+			bool shown = i < data.topRank.Length;
+			rankList[i].gameObject.SetActive(shown);
+			if (shown)
+				rankList[i].SetInfo(data.topRank[i], this, data.myRank != null && data.topRank[i].rank == data.myRank.rank);
+		}
+		SetMyInfo(data.myRank);
 	}
 
 	private void SetMyInfo(RankData data)
 	{
+		if (data == null)
+			return;
+		rankText_my.text = data.rank.ToString();
+		nameText_my.text = data.name;
+		scoreText_my.text = StringUtill.GetScoreText(data.score);
+		percentText_my.text = string.Format("{0:0.#}%", data.percent);
 	}
 
 	public RectTransform bodyRT;
@@ -95,4 +134,9 @@ public class RankPanel : MonoBehaviour
 	public Color iconColor_default;
 
 	public Color iconColor_highlight;
+
+	/// <summary>
+	/// The ranking's kind: 2 is the chapter ranking, whose laurels go down to rank 20.
+	/// </summary>
+	public int rankChapterType;
 }

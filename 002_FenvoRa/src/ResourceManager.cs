@@ -277,4 +277,32 @@ public class ResourceManager : Singleton<ResourceManager>
     {
         return GetSprite(name);
     }
+
+    /// <summary>
+    /// The UI atlas sprite of this number.
+    /// </summary>
+    public Sprite GetSprite(int index)
+    {
+        return GetSprite("UIAtlas/" + index);
+    }
+
+    /// <summary>
+    /// A new object made from the configured prefab.
+    /// </summary>
+    public GameObject Get(ConfigPrefabs prefab)
+    {
+        return Instantiate(Resources.Load<GameObject>("Prefabs/" + prefab));
+    }
+
+    /// <summary>
+    /// A new object of the pooled prefab of this name, with its component of type T.
+    /// </summary>
+    public static T Spawn<T>(string name) where T : Component
+    {
+        GameObject obj = CreatePoolObject(name);
+        T component = obj.GetComponent<T>();
+        if (component == null)
+            component = obj.AddComponent<T>();
+        return component;
+    }
 }

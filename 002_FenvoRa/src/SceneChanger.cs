@@ -150,4 +150,23 @@ public class SceneChanger : MonoBehaviour
         }
         return blackScreen;
     }
+
+    /// <summary>
+    /// Shows the loading overlay with a message; with a timeout it hides itself after that many
+    /// seconds.
+    /// </summary>
+    public void Show(string message, float timeout = 0f, bool isTransparent = false)
+    {
+        SetLoadingPanel(true);
+        loadingPanelGroup.alpha = isTransparent ? 0f : 1f;
+        Debug.Log("[loading] " + message);
+        CancelInvoke("Hide");
+        if (timeout > 0f)
+            Invoke("Hide", timeout);
+    }
+
+    public void Hide()
+    {
+        SetLoadingPanel(false);
+    }
 }

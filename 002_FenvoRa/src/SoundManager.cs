@@ -188,4 +188,25 @@ public class SoundManager : MonoBehaviour
     {
         _effectSource.PlayOneShot(clip);
     }
+
+    public enum Sounds
+    {
+        UIOptionPanel,
+    }
+
+    public void Play(Sounds sound)
+    {
+        Play(sound.ToString());
+    }
+
+    /// <summary>
+    /// Sets the music and effect volumes of the sources playing.
+    /// </summary>
+    public void SetVolume(float music, float effects)
+    {
+        if (_currentBGM != null)
+            _currentBGM.GetComponent<AudioSource>().volume = music;
+        _effectSource.volume = effects;
+        _outGameSource.volume = effects;
+    }
 }

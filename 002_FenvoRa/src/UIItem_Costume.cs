@@ -42,8 +42,14 @@ public class UIItem_Costume : MonoBehaviour
 		this.bodyImage.sprite = sprite;
 	}
 
+	/// <summary>
+	/// Puts the character down unselected, at its resting place.
+	/// </summary>
 	public void Sit()
 	{
+		this.isSit = true;
+		this.myAnimator.SetTrigger("sit");
+		this.bodyRectTransform.anchoredPosition = this.defaultPos;
 	}
 
 	/// <summary>
@@ -97,8 +103,31 @@ public class UIItem_Costume : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Wears the costume; one not owned yet is bought first with the saved coins, and too few coins
+	/// refuse it.
+	/// </summary>
 	public void OnClick_Character()
 	{
+		if (!MoneyManager.getInstance.HasCostume(this.costumeType, this.index))
+		{
+			if (Global.money < this.costumeInfo.price)
+			{
+				MyUtill.Log("costume " + this.costumeType + ": not enough coins");
+				Popup.UseThisPopup(Global.GetText(TextID.GameText.Desc_NotEnoughMoney));
+				return;
+			}
+			Global.money -= this.costumeInfo.price;
+			DBManager.SetMoney(Global.money);
+		}
+		MoneyManager.getInstance.SetCostume(this.costumeType, this.index, true);
+		if (this.costumeType < E.CostumeType.CAP)
+			Global.currentCostumeType = this.costumeType;
+		Global.SaveServerData(E.SaveType.Costume);
+		MyUtill.Log("costume " + this.costumeType + " worn");
+		this.isSit = false;
+		this.SetSelect();
+		this.Jump();
 	}
 
 	public RectTransform myRectTransform;

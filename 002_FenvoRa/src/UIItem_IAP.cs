@@ -36,4 +36,21 @@ public class UIItem_IAP : MonoBehaviour
 	public Image buttonImage;
 
 	private Color _initColor;
+
+	/// <summary>
+	/// The product this item sells.
+	/// </summary>
+	public E.IAPItem item;
+
+	/// <summary>
+	/// Shows the store's price of the product once the store has listed it.
+	/// </summary>
+	public void Refresh()
+	{
+		this.SetToInitColor();
+		if (!this._setText)
+			return;
+		FenvoRa.SDK.IAP.ProductItem product = Managers.iap.products.Find(x => x.product.definition.id == IAPProductInfo.IAPProductIDs[(int)this.item]);
+		this.priceText.text = product != null ? product.price : "";
+	}
 }

@@ -23,9 +23,9 @@ public class UIItem_Rank : MonoBehaviour
 	{
 		Init();
 
-		nameText.text = data.playerName;
+		nameText.text = data.name;
 		rankText.text = data.rank.ToString();
-		scoreText.text = StringUtill.GetScoreText((long)data.rankScore);
+		scoreText.text = StringUtill.GetScoreText((long)data.score);
 		backgroundImage.gameObject.SetActive(myRank);
 		// The laurel shows for ranks up to 20 when rankChapterType is 2, otherwise only up to 5;
 		// for example, rank 7 shows it only in type 2.

@@ -36,6 +36,8 @@ public class UIScrollSnap_Costume : MonoBehaviour
             // Items past count are only hidden, not repositioned.
             this.itemList[index].gameObject.SetActive(index < this.itemCount);
         }
+
+        Refresh();
     }
 
     private void Update()
@@ -73,22 +75,37 @@ public class UIScrollSnap_Costume : MonoBehaviour
 
     private int FindNearest(float f, float[] array)
     {
-        return 0;
+        int nearest = -1;
+        for (int index = 0; index < array.Length; index++)
+        {
+            if (nearest < 0 || Mathf.Abs(array[index] - f) < Mathf.Abs(array[nearest] - f))
+                nearest = index;
+        }
+        return nearest;
     }
 
 
 
     public void OnDrag_Start()
     {
+        twinkleParticle.Stop();
     }
 
+    /// <summary>
+    /// The item nearest to where the drag ended becomes the current one.
+    /// </summary>
     public void OnDrag_End()
     {
+        currentItemIndex = Mathf.Max(0, FindNearest(scrollRect.normalizedPosition.x, itemPoints));
+        targetPos = itemPoints[currentItemIndex] * 100;
+        twinkleParticle.Play();
+        Refresh();
     }
 
     // Unity uGUI Event Listener에 의해서 호출됨. Snap 조작 직접 구현했으니, 이제 실시간 계산에 자연스럽지 않을수 있음.
     public void OnValueChanged_ForTest(Vector2 pos)
     {
+        backgroundGroup.alpha = 1f - Mathf.Abs(pos.x - targetPos / 100);
     }
 
 
@@ -97,6 +114,12 @@ public class UIScrollSnap_Costume : MonoBehaviour
     /// </summary>
     private void Refresh()
     {
+        // Each page's pivot sits evenly between 0 and 1 of the scroll; every list entry gets one.
+        itemPoints = new float[Mathf.Max(itemCount, itemList.Count)];
+        for (int index = 0; index < itemPoints.Length; index++)
+            itemPoints[index] = itemCount > 1 ? (float)index / (itemCount - 1) : 0f;
+
+        refreshAction?.Invoke(currentItemIndex);
     }
 
     // 일단 필요 없어서 배려 안함.
@@ -107,5 +130,6 @@ public class UIScrollSnap_Costume : MonoBehaviour
 
     private void OnValidate()
     {
+        itemList = new List<UIItem_Costume>(scrollRect.content.GetComponentsInChildren<UIItem_Costume>());
     }
 }

@@ -36,5 +36,65 @@ namespace FenvoRa
 		/// Quantity of the item named by item_id and item_type.
 		/// </summary>
 		public int item_quantity { get; set; }
+	
+		public NoticeData()
+		{
+		}
+
+		/// <summary>
+		/// A notice as the server sends it.
+		/// </summary>
+		public NoticeData(Newtonsoft.Json.Linq.JObject json)
+		{
+			Newtonsoft.Json.JsonConvert.PopulateObject(json.ToString(), this);
+		}
+
+		/// <summary>
+		/// 1 for a notice shown in the promotion popup.
+		/// </summary>
+		public int type { get; set; }
+
+		/// <summary>
+		/// Where a tap leads; "/" marks the reward notice of a cross-promotion.
+		/// </summary>
+		public string link { get; set; }
+
+		// Unix seconds.
+		public long startTime { get; set; }
+
+		public long endTime { get; set; }
+
+		/// <summary>
+		/// The game the cross-promotion is for.
+		/// </summary>
+		public string serverName { get; set; }
+
+		public NoticeImage noticeImage { get; set; }
+
+		public NoticeImage[] noticeImages { get; set; }
+
+		public PromReward promReward { get; set; }
+
+		/// <summary>
+		/// The notice image's address for each store build.
+		/// </summary>
+		public class NoticeImage
+		{
+			public string global { get; set; }
+
+			public string kakao { get; set; }
+
+			public string tw { get; set; }
+		}
+
+		/// <summary>
+		/// What installing the promoted game gives.
+		/// </summary>
+		public class PromReward
+		{
+			public E.ResourceType type { get; set; }
+
+			public int amount { get; set; }
+		}
 	}
 }

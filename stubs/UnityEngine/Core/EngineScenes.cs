@@ -109,11 +109,13 @@ namespace UnityEngine.StandIn
                     }
                     else
                     {
-                        Component found = FindAny(ft);
+                        // A prefab's parts are its own: no scene object, and no deeper than two levels.
+                        Component found = makingPrefab ? null : FindAny(ft);
                         if (found == null)
                         {
+                            if (makingPrefab && depth >= 2) continue;
                             found = Add(Child(comp, f.Name), ft, true);
-                            if (found != null) queue.Enqueue(new KeyValuePair<Component, int>(found, 0));
+                            if (found != null) queue.Enqueue(new KeyValuePair<Component, int>(found, makingPrefab ? depth + 1 : 0));
                         }
                         v = found;
                     }

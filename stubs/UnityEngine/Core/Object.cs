@@ -75,6 +75,12 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 
+        public static T FindObjectOfType<T>(bool includeInactive) where T : Object
+        {
+            foreach (Object o in Engine.FindAll(typeof(T), true, includeInactive)) return (T)o;
+            return null;
+        }
+
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             List<T> list = new List<T>();

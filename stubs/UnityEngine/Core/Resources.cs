@@ -44,10 +44,9 @@ namespace UnityEngine
             }
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
-                GameObject prefab = Engine.NewPrefab(name);
-                if (type == typeof(GameObject)) return prefab;
+                if (type == typeof(GameObject)) return Engine.NewPrefab(name);
                 if (type.IsAbstract || type.IsInterface) return null;
-                return prefab.GetComponent(type) ?? prefab.AddComponent(type);
+                return Engine.NewPrefab(name, type);
             }
             Object blank = Engine.CreateBlank(type);
             if (blank != null) blank.name = name;

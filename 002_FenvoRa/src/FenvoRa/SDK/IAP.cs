@@ -138,6 +138,7 @@ public class IAP : MonoBehaviour
         {
             res = activityClass.CallStatic<string>("restore");
         }
+        IapCallbacks.OnRestore(res);
 
         return res;
     }
@@ -266,6 +267,10 @@ public class IAP : MonoBehaviour
     public void OnBuyProductFailed(string productId)
     {
         Debug.LogFormat("IAP.OnBuyProductFailed() productId:{0}", productId);
+        if (_buyProductCallback != null)
+        {
+            _buyProductCallback.failure?.Invoke(productId);
+        }
     }
 
     /// <summary>
@@ -274,6 +279,10 @@ public class IAP : MonoBehaviour
     public void OnBuyProductCancel(string responseCode)
     {
         Debug.LogFormat("IAP.OnBuyProductCancel() responseCode:{0}", responseCode);
+        if (_buyProductCallback != null)
+        {
+            _buyProductCallback.cancel?.Invoke();
+        }
     }
 
     public void OnBuyProductProcess()
@@ -310,6 +319,70 @@ public class IAP : MonoBehaviour
     public class ProductInfo
     {
         public int id;
+    }
+
+    /// <summary>
+    /// A product the store listed for the game.
+    /// </summary>
+    public class ProductItem
+    {
+        public Product product;
+        public string price;
+    }
+
+    public System.Collections.Generic.List<ProductItem> products = new System.Collections.Generic.List<ProductItem>();
+
+    public bool isInited;
+
+    /// <summary>
+    /// The product being bought; null while no purchase is under way.
+    /// </summary>
+    public ProductItem pending_Product;
+
+    public System.Collections.Generic.List<IapCallbacks.IAPItem> freeProdtuctIdList = new System.Collections.Generic.List<IapCallbacks.IAPItem>();
+
+    /// <summary>
+    /// Sets the billing up for this player: the products of the store, then the purchase results to
+    /// IapCallbacks.
+    /// </summary>
+    public void Setup()
+    {
+        SetUserId(APIConnecter.uid);
+        Init();
+        foreach (string productId in IAPProductInfo.IAPProductIDs)
+            AddProduct(productId);
+        SetQueryProductCallback(new EventCallback { complete = OnProductsQueried });
+        SetBuyProductCallback(new EventCallback
+        {
+            success = productId => IapCallbacks.OnBuySuccess(productId),
+            failure = productId => { pending_Product = null; IapCallbacks.OnBuyFailed(); },
+            cancel = () => { pending_Product = null; IapCallbacks.OnBuyFailed(); },
+        });
+        QueryProduct();
+    }
+
+    void OnProductsQueried()
+    {
+        products.Clear();
+        foreach (string productId in IAPProductInfo.IAPProductIDs)
+        {
+            string json = GetProduct(productId);
+            if (string.IsNullOrEmpty(json))
+                continue;
+            ProductItem item = new ProductItem { product = new Product(), price = (string)Newtonsoft.Json.Linq.JObject.Parse(json)["price"] };
+            item.product.definition.id = productId;
+            products.Add(item);
+        }
+        isInited = true;
+    }
+
+    /// <summary>
+    /// Asks the store for the products again while they are not known yet.
+    /// </summary>
+    public void CheckSubscription()
+    {
+        if (!isInited)
+            QueryProduct();
     }
 }
 }

@@ -1,0 +1,9 @@
+/// <summary>
+/// The player's currency-like consumables.
+/// </summary>
+public enum ConsumeKey
+{
+    Gem,
+    Money,
+    RemoveAd,
+}
