@@ -8,8 +8,10 @@ public class CatchableObjectManager : MonoBehaviour
     public static CatchableObjectManager instance
     {
         get
-        {                
-            return null;
+        {
+            if (_instance == null)
+                _instance = FindObjectOfType<CatchableObjectManager>();
+            return _instance;
         }
     }
 
@@ -34,21 +36,50 @@ public class CatchableObjectManager : MonoBehaviour
 
     private void Awake()
     {
-
+        _instance = this;
+        activeIdList = new Dictionary<int, bool>();
+        cachedObject = new Dictionary<int, CatchableObject>();
     }
 
     public CatchableObject GetCachedObject(GameObject obj)
     {
+        foreach (CatchableObject cached in cachedObject.Values)
+        {
+            if (cached != null && cached.gameObject == obj)
+                return cached;
+        }
         return null;
     }
 
     public void DisableObject(int id)
     {
-
+        if (activeIdList.ContainsKey(id))
+            activeIdList[id] = false;
     }
 
+    /// <summary>
+    /// Takes the first inactive id, or a new one, and marks it active.
+    /// </summary>
     public int GetActiveIndex()
     {
-        return -1;
+        int id = 0;
+        while (activeIdList.ContainsKey(id) && activeIdList[id])
+            id++;
+        activeIdList[id] = true;
+        return id;
+    }
+
+    /// <summary>
+    /// Objects still in play.
+    /// </summary>
+    public int ActiveCount
+    {
+        get
+        {
+            int count = 0;
+            foreach (bool isActive in activeIdList.Values)
+                if (isActive) count++;
+            return count;
+        }
     }
 }

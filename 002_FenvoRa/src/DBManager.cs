@@ -1381,6 +1381,7 @@ public static class DBManager
                 StageData.AddData(stageData);
             }
         }
+        LoadStageDatas();
     }
 
     /// <summary>
@@ -1696,5 +1697,39 @@ public static class DBManager
     public static int GetNumberOfCollectedSeeds()
     {
         return StageInfoBtnView.NumberOfTotalExistingSeeds;
+    }
+    /// <summary>
+    /// The dive's stage rows (air use, hardness, background) with their waves as fish ids, and the
+    /// air tank gear rows they are adjusted by.
+    /// </summary>
+    public static void LoadStageDatas()
+    {
+        StageData.ClearData();
+        foreach (DataRow row in DBUtil.GetDataTable("StageDataTable").Rows)
+        {
+            StageData data = new StageData();
+            data.id = int.Parse(row["id"].ToString());
+            data.consumeAir = float.Parse(row["consumeAir"].ToString());
+            data.hardnessWeight = float.Parse(row["hardnessWeight"].ToString());
+            data.bgInfos.Add(new StageData.BgInfo() { backgroundObject = row["backgroundObject"].ToString() });
+            data.waves = new Dictionary<int, List<float>>();
+            Stage.Info stageInfo;
+            if (DataManager.instance.dicStageInfo.TryGetValue(data.id, out stageInfo))
+            {
+                foreach (Wave.Info wave in stageInfo.waveInfo)
+                {
+                    List<float> fishes = new List<float>();
+                    foreach (Wave.FishData fish in wave.fishData)
+                        for (int i = 0; i < fish.count; i++)
+                            fishes.Add(fish.fishId);
+                    data.waves[wave.waveNumber] = fishes;
+                }
+            }
+            StageData.AddData(data);
+        }
+        foreach (DataRow row in DBUtil.GetDataTable("GearTable").Rows)
+        {
+            DataManager.instance.gear_data.dic[int.Parse(row["level"].ToString())] = new DataManager.GearData.Row() { AirConsumptionDown = float.Parse(row["AirConsumptionDown"].ToString()), HardnessWeightDown = float.Parse(row["HardnessWeightDown"].ToString()) };
+        }
     }
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Gun that keeps no spread state; it returns zero for accuracy range and a default direction.
+/// Gun that keeps no spread state: it fires where it is aimed.
 /// </summary>
 public class DefaultHarpoonGun : HarpoonGun
 {
@@ -12,10 +12,11 @@ public class DefaultHarpoonGun : HarpoonGun
 
 	public override Vector2 GetRealTargetDir(Vector2 aimedDir)
 	{
-		return default(Vector2);
+		return aimedDir;
 	}
 
 	public override void SetVisible(bool show)
 	{
+		bodySpriteRenderer.enabled = show;
 	}
 }

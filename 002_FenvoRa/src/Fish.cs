@@ -31,18 +31,14 @@ public class Fish : CatchableObject
 
 		private static Dictionary<int, Info> _dict;
 
-		/// <summary>
-		/// The getter returns null even though SetDict and the _dict field exist, so callers must
-		/// handle a null table.
-		/// </summary>
-		public static Dictionary<int, Info> Dict { get { return null; } }
+		public static Dictionary<int, Info> Dict { get { return _dict; } }
 		/// <summary>
 		/// The body ignores every argument, so a value built this way keeps all fields at their
 		/// defaults.
 		/// </summary>
 		public Info(int _id, E.FishType _type, string _filename, int _name, int _desc, E.FishSize _fish_size, float _length, float _speed_max, float _speed_min, float _speed_rotate, float _size_width, float _size_height, float _weight, float _action_delay, float _life_time, float _hardness, float _price) : this() { }
 
-		public static void SetDict(Dictionary<int, Info> d) { }
+		public static void SetDict(Dictionary<int, Info> d) { _dict = d; }
 		static Info() { }
 
 		public E.FishType fishType;
@@ -143,43 +139,105 @@ public class Fish : CatchableObject
 	public Transform iceTf;
 	public GameObject blingEffectObj;
 	public Transform lightTf;
-	/// <summary>
-	/// The getter always yields zero and the setter discards its value, so _speed is never read or
-	/// written through it.
-	/// </summary>
-	float speed { get { return default(float); } set { } }
-	bool bTargeting { get { return default(bool); } set { } }
-	/// <summary>
-	/// The getter always yields the enum default, so assigning a state here has no effect.
-	/// </summary>
-	public E.FishState state { get { return default(E.FishState); } set { } }
+	float speed { get { return _speed; } set { _speed = value; } }
+	bool bTargeting { get { return _bTargeting; } set { _bTargeting = value; } }
+	public E.FishState state { get { return _state; } set { _state = value; } }
 
 	/// <summary>
 	/// Defaults when omitted: weight 0, action delay 1, price 5, hardness 50.
 	/// </summary>
-	public void Init(int _id, int _name, string _filename, E.FishSize _size, float _length, float _speedMax, float _speedMin, float _speedRotate, float _size_width, float _size_height, float _life_time, float _sizeWeight = 0f, float _actionDelay = 1f, float _price = 5f, float _fishHardness = 50f) { }
+	public void Init(int _id, int _name, string _filename, E.FishSize _size, float _length, float _speedMax, float _speedMin, float _speedRotate, float _size_width, float _size_height, float _life_time, float _sizeWeight = 0f, float _actionDelay = 1f, float _price = 5f, float _fishHardness = 50f)
+	{
+		info.id = _id; info.name = _name; info.filename = _filename; info.fish_size = _size; info.length = _length;
+		info.speed_max = _speedMax; info.speed_min = _speedMin; info.speed_rotate = _speedRotate;
+		info.size_width = _size_width; info.size_height = _size_height; info.life_time = _life_time;
+		info.weight = _sizeWeight; info.action_delay = _actionDelay; info.price = _price; info.hardnees = _fishHardness;
+		objSize = _size;
+		hardness = _fishHardness;
+		_score = _price;
+		myTransform = transform;
+		myRigidbody = gameObject.AddComponentIfMiss<Rigidbody2D>();
+		myRigidbody.gravityScale = 0f;
+		myRigidbody.isKinematic = true;
+		BoxCollider2D box = gameObject.AddComponentIfMiss<BoxCollider2D>();
+		box.size = new Vector2(_size_width, _size_height);
+		myCollider = box;
+		myCollider.enabled = true;
+		SetSprite();
+		_state = E.FishState.Idle;
+		currentLifeTime = 0f;
+		bStun = bReturn = false;
+		ReTarget();
+	}
 
-	public Fish SetOnCatched(Action<Fish> onCatched) { return null; }
-	private void SetSprite() { }
+	public Fish SetOnCatched(Action<Fish> onCatched) { _onCatched = onCatched; return this; }
+	private void SetSprite()
+	{
+		spriteRenderer = gameObject.AddComponentIfMiss<SpriteRenderer>();
+		spriteRenderer.sprite = ResourceManager.GetSprite(info.filename);
+	}
 	/// <summary>
-	/// Always returns false, so no power value succeeds.
+	/// Too little power stuns the fish instead; a dead fish is not caught again.
 	/// </summary>
-	public override bool TryCatchWithPower(float power) { return false; }
-	/// <summary>
-	/// Always returns false.
-	/// </summary>
-	public override bool Catch() { return false; }
-	public override void Release() { }
+	public override bool TryCatchWithPower(float power)
+	{
+		if (_state == E.FishState.Dead)
+			return false;
+		if (base.TryCatchWithPower(power))
+			return true;
+		Stun();
+		return false;
+	}
+	public override bool Catch()
+	{
+		if (!base.Catch())
+			return false;
+		_state = E.FishState.Dead;
+		OnEndGame();
+		_onCatched?.Invoke(this);
+		return true;
+	}
+	public override void Release() { base.Release(); }
 
-	public void ReTarget() { }
-	public void ReturnFish() { }
-	public void SetTargetPos(Vector3 targetPos) { }
+	public void ReTarget() { SetTargetPos(GetRandomTargetPos()); }
+	public void ReturnFish()
+	{
+		bReturn = true;
+		returnPos = new Vector2(Mathf.Sign(myTransform.position.x + 0.01f) * 12f, myTransform.position.y);
+		SetTargetPos(returnPos);
+	}
+	public void SetTargetPos(Vector3 targetPos)
+	{
+		this.targetPos = targetPos;
+		speed = UnityEngine.Random.Range(info.speed_min, info.speed_max);
+	}
 	/// <summary>
-	/// Static, so it relies on no per-fish state.
+	/// A point in the water below the diver.
 	/// </summary>
-	private static Vector2 GetRandomTargetPos() { return default(Vector2); }
-	public void Move() { }
-	public void Rotate(Vector2 targetDir) { }
+	private static Vector2 GetRandomTargetPos() { return new Vector2(UnityEngine.Random.Range(-6f, 6f), UnityEngine.Random.Range(-4f, 1.5f)); }
+	public void Move()
+	{
+		Vector2 diff = targetPos - (Vector2)myTransform.position;
+		if (diff.magnitude < 0.2f)
+		{
+			if (bReturn)
+			{
+				gameObject.SetActive(false);
+				Release();
+				return;
+			}
+			ReTarget();
+			return;
+		}
+		Rotate(diff);
+		myRigidbody.velocity = diff.normalized * (bStun ? 0f : speed);
+	}
+	public void Rotate(Vector2 targetDir)
+	{
+		// Fish face left or right only.
+		if (spriteRenderer != null)
+			spriteRenderer.flipX = targetDir.x > 0f;
+	}
 	public void FishAction() { }
 	private IEnumerator CoFishAction() { return null; }
 	private IEnumerator CoSpecialFishAction() { return null; }
@@ -190,8 +248,20 @@ public class Fish : CatchableObject
 	/// <summary>
 	/// Defaults to a stun time of 1 when called with no argument.
 	/// </summary>
-	public void Stun(float time = 1) { }
-	private IEnumerator CoStun(float time) { return null; }
+	public void Stun(float time = 1)
+	{
+		if (stun != null)
+			StopCoroutine(stun);
+		stun = StartCoroutine(CoStun(time));
+	}
+	private IEnumerator CoStun(float time)
+	{
+		bStun = true;
+		myRigidbody.velocity = Vector2.zero;
+		yield return new WaitForSeconds(time);
+		bStun = false;
+		stun = null;
+	}
 	public void GrowSize() { }
 	public void Targeting(Vector3 pos, bool targeting = true) { }
 
@@ -213,6 +283,20 @@ public class Fish : CatchableObject
 	}
 
 	public override float price => info.price;
+
+	private void Update()
+	{
+		if (_state == E.FishState.Dead || isCatched || GameManager.instance == null || GameManager.instance.state != E.IngameState.Playing)
+		{
+			if (!isCatched && myRigidbody != null)
+				myRigidbody.velocity = Vector2.zero;
+			return;
+		}
+		currentLifeTime += Time.deltaTime;
+		if (!bReturn && info.life_time > 0f && currentLifeTime > info.life_time)
+			ReturnFish();
+		Move();
+	}
 
 	/// <summary>
 	/// The round is over: the fish stops whatever it was doing.

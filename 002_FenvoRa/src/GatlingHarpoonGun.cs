@@ -42,32 +42,46 @@ public class GatlingHarpoonGun : HarpoonGun
 
 	public override void SetVisible(bool show)
 	{
+		bodySpriteRenderer.enabled = show;
 	}
 
+	/// <summary>
+	/// Each shot spreads the aim and throws a bullet casing.
+	/// </summary>
 	public override void OnFire()
 	{
+		_currentRange = Mathf.Min(MAX_ACCURACY_RANGE, _currentRange + ACCURACY_DIFF_ON_FIRE);
+		_bulletParticle.transform.localPosition = _particleDiff;
+		_bulletParticle.Play();
 	}
 
 	private void Start()
 	{
+		_currentRange = MIN_ACCURACY_RANGE;
+		bodySpriteRenderer.sprite = _idleSprite;
 	}
 
 	private void Update()
 	{
+		_currentRange = Mathf.MoveTowards(_currentRange, MIN_ACCURACY_RANGE, ACCURACY_RANGE_DIFF_PER_SEC * Time.deltaTime);
 	}
 
 	protected override float GetLightOnTime()
 	{
-		return 0f;
+		return 0.05f;
 	}
 
 	public override float GetCurrentAccuracyRange()
 	{
-		return 0f;
+		return _currentRange;
 	}
 
+	/// <summary>
+	/// Turns the aim by a random angle within the cone, which widens with the range.
+	/// </summary>
 	public override Vector2 GetRealTargetDir(Vector2 aimedDir)
 	{
-		return default(Vector2);
+		float halfAngle = DEFAULT_HALF_ANGLE * _currentRange;
+		return Quaternion.Euler(0f, 0f, Random.Range(-halfAngle, halfAngle)) * aimedDir;
 	}
 }

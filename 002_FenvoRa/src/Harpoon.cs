@@ -58,25 +58,74 @@ public class Harpoon : MonoBehaviour
 
 	private Fish targetFish;
 
+	/// <summary>
+	/// Sets up the harpoon's body (sprite, trigger-less box, weightless rigidbody) and its rope, a
+	/// line from the gun's pivot to this harpoon; it rests hidden until fired.
+	/// </summary>
 	public void Init(HarpoonGun.Info data, Sprite harpoonSprite, Material harpoonMaterial, Material ropeMaterial)
 	{
+		info = data;
+		id = data.id;
+		type = data.type;
+		sharp = data.sharp;
+		speed = data.speed;
+		maxLength = data.rope;
+		_ropeMaxLengthFactor = 1f;
+		_ropeVelocityFactor = 1f;
+		catchObjectList = new List<CatchableObject>();
+		_catchChildHarpoon = new List<Harpoon>();
+		myTransform = transform;
+		if (visualTransform == null)
+			visualTransform = new GameObject("Visual").ChangeParent(myTransform).InitLocalTransformation().transform;
+		spriteRenderer = visualTransform.gameObject.AddComponentIfMiss<SpriteRenderer>();
+		spriteRenderer.sprite = harpoonSprite;
+		if (harpoonMaterial != null)
+			spriteRenderer.material = harpoonMaterial;
+		myRigidbody = gameObject.AddComponentIfMiss<Rigidbody2D>();
+		myRigidbody.gravityScale = 0f;
+		myCollider = gameObject.AddComponentIfMiss<BoxCollider2D>();
+		if (headPivot == null)
+			headPivot = myTransform;
+		if (rope == null)
+		{
+			HookRope hookRope = new GameObject("Rope").AddComponent<HookRope>();
+			hookRope.gameObject.ChangeParent(myTransform).InitLocalTransformation();
+			hookRope.mainLine = new GameObject("MainLine").ChangeParent(hookRope.transform).InitLocalTransformation().transform;
+			hookRope.mainLineRenderer = hookRope.mainLine.gameObject.AddComponent<SpriteRenderer>();
+			hookRope.lineRenderer = hookRope.gameObject.AddComponent<LineRenderer>();
+			hookRope._setting = new Rope.Setting() { length = hookRope.defaultRopeLength, friction = 1f };
+			hookRope._ropeData = new Rope.RopeData() { nodes = new List<Rope.Node>() { new Rope.Node(), new Rope.Node() }, length = maxLength };
+			hookRope.target = myTransform;
+			rope = hookRope;
+		}
+		if (ropeMaterial != null)
+			rope.lineRenderer.material = ropeMaterial;
+		state = E.HarpoonState.Idle;
+		gameObject.SetActive(false);
 	}
 
 	public virtual void Fire(Vector2 targetDir, Transform ropePivot, Transform collecting)
 	{
+		collectingPivot = collecting;
+		rope._ropeData.headPivot = ropePivot;
+		Rotate(targetDir);
+		gameObject.SetActive(true);
+		SetVelocity(GetRopeVelocity());
 	}
 
 	public float GetRopeVelocity()
 	{
-		return 0f;
+		return speed * _ropeVelocityFactor;
 	}
 
 	public void SetRopeLengthFactor(float value)
 	{
+		_ropeMaxLengthFactor = value;
 	}
 
 	public void SetRopeVelocityFactor(float value)
 	{
+		_ropeVelocityFactor = value;
 	}
 
 	/// <summary>
@@ -95,17 +144,50 @@ public class Harpoon : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// Flying, the rope runs out until its length is reached; coming back, the harpoon is reeled to
+	/// the gun and hands over what it holds.
+	/// </summary>
 	private void FixedUpdate()
 	{
+		if (myRigidbody == null)
+			return;
+		if (state == E.HarpoonState.Fire)
+		{
+			SetRopeLength();
+			if (ShouldFall() || curLength >= GetMaxLength())
+				Fall();
+		}
+		else if (state == E.HarpoonState.Back)
+		{
+			SetRopeLength();
+			Vector2 diff = RopeHead.position - myTransform.position;
+			float step = GetRopeVelocity() * Time.fixedDeltaTime;
+			if (diff.magnitude <= step)
+			{
+				myRigidbody.velocity = Vector2.zero;
+				myTransform.position = RopeHead.position;
+				CollectObject();
+			}
+			else
+				myRigidbody.velocity = diff.normalized * GetRopeVelocity();
+		}
 	}
+
+	/// <summary>
+	/// Where the rope starts: the pivot it was fired from.
+	/// </summary>
+	private Transform RopeHead => rope._ropeData.headPivot != null ? rope._ropeData.headPivot : myTransform.parent;
 
 	protected float GetMaxLength()
 	{
-		return 0f;
+		return maxLength * _ropeMaxLengthFactor;
 	}
 
 	private void SetRopeLength()
 	{
+		curLength = Vector2.Distance(RopeHead.position, myTransform.position);
+		OnRopeLengthUpdated?.Invoke(curLength);
 	}
 
 	protected virtual bool ShouldFall()
@@ -118,6 +200,10 @@ public class Harpoon : MonoBehaviour
 	/// </summary>
 	protected void Fall(bool forceBack = false)
 	{
+		if (state != E.HarpoonState.Fire && !forceBack)
+			return;
+		state = E.HarpoonState.Back;
+		myCollider.enabled = false;
 	}
 
 	public virtual void RopeCasting()
@@ -133,10 +219,23 @@ public class Harpoon : MonoBehaviour
 
 	private void OnCollisionEnter2D(Collision2D other)
 	{
+		if (state != E.HarpoonState.Fire)
+			return;
+		CatchableObject obj = other.collider.GetComponent<CatchableObject>();
+		if (obj != null && obj.catchable)
+			CollideWithCatchable(obj);
 	}
 
+	/// <summary>
+	/// A strong enough hit holds the object; otherwise the harpoon glances off and comes back.
+	/// </summary>
 	private void CollideWithCatchable(CatchableObject obj)
 	{
+		obj.parentTF = headPivot;
+		if (obj.TryCatchWithPower(GetPower(GetBonusPower(obj))))
+			CatchObject(obj);
+		else
+			Fall();
 	}
 
 	/// <summary>
@@ -144,16 +243,20 @@ public class Harpoon : MonoBehaviour
 	/// </summary>
 	private float GetPower(float bonusSharp = 1f)
 	{
-		return 0f;
+		curPower = sharp * bonusSharp * 100f;
+		return curPower;
 	}
 
 	private float GetBonusPower(CatchableObject obj)
 	{
-		return 0f;
+		return 1f;
 	}
 
 	public void CatchObject(CatchableObject obj)
 	{
+		catchObjectList.Add(obj);
+		OnContactFish?.Invoke(obj);
+		Fall();
 	}
 
 	public void SetParentHarpoon(Harpoon parent)
@@ -164,8 +267,18 @@ public class Harpoon : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// Hands what the harpoon holds to the collector and puts the harpoon back in the gun.
+	/// </summary>
 	public virtual void CollectObject()
 	{
+		foreach (CatchableObject obj in catchObjectList)
+			obj.Collect(collectingPivot != null ? collectingPivot : myTransform.parent);
+		catchObjectList.Clear();
+		state = E.HarpoonState.Wait;
+		myCollider.enabled = true;
+		rope.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 
 	private void AddCatchable(List<CatchableObject> newCatchObjects)

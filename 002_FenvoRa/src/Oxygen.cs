@@ -13,11 +13,11 @@ public class Oxygen : MonoBehaviour
     {
         get
         {
-            float result = default(float);
-            return result;
+            return _curValue;
         }
         set
         {
+            _curValue = Mathf.Clamp(value, 0f, maxValue);
         }
     }
 
@@ -26,23 +26,26 @@ public class Oxygen : MonoBehaviour
     /// </summary>
     public void Init(float max = 100f)
     {
+        maxValue = max;
+        curValue = max;
     }
 
+    /// <summary>
+    /// False once the tank is empty.
+    /// </summary>
     public bool UseOxygen(float need)
     {
-        bool result = default(bool);
-        return result;
+        curValue -= need;
+        return curValue > 0f;
     }
 
     public float GetRemainingOxygen()
     {
-        float result = default(float);
-        return result;
+        return curValue;
     }
 
     public float GetMaxOxygen()
     {
-        float result = default(float);
-        return result;
+        return maxValue;
     }
 }

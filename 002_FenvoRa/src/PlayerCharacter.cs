@@ -9,7 +9,7 @@ public class PlayerCharacter : MonoBehaviour
     {
         get
         {
-            return null;
+            return _instance;
         }
     }
 
@@ -19,7 +19,7 @@ public class PlayerCharacter : MonoBehaviour
     {
         get
         {
-            return default(Vector3);
+            return myTransform.position;
         }
     }
 
@@ -27,10 +27,11 @@ public class PlayerCharacter : MonoBehaviour
     {
         get
         {
-            return default(E.PlayerState);
+            return _state;
         }
         set
         {
+            SetState(value);
         }
     }
 
@@ -38,10 +39,11 @@ public class PlayerCharacter : MonoBehaviour
     {
         get
         {
-            return default(E.PlayerState);
+            return _idleState;
         }
         set
         {
+            _idleState = value;
         }
     }
 
@@ -49,7 +51,7 @@ public class PlayerCharacter : MonoBehaviour
     {
         get
         {
-            return null;
+            return _ropeCollectingPivot;
         }
     }
 
@@ -59,22 +61,58 @@ public class PlayerCharacter : MonoBehaviour
     /// </summary>
     private void Awake()
     {
+        _instance = this;
+        myTransform = transform;
+        animController.animator = animator;
     }
 
+    /// <summary>
+    /// Readies the diver for the dive: position, the equipped harpoon gun in the arm, full air
+    /// used at the stage's rate, and the fire button.
+    /// </summary>
     public void Init()
     {
+        myTransform.position = defaultPos;
+        // The gun is held in the arm, so aiming the arm aims the gun.
+        harpoonDefaultContainer.SetParent(armTransform, false);
+        int gunIndex = HarpoonGunType == E.HarpoonType.Gatling ? 1 : HarpoonGunType == E.HarpoonType.Rocket ? 3 : 0;
+        harpoonGun = Instantiate(HarpoonGunPrefabContainer.Instance.GetHarpoonGun(gunIndex).gameObject, harpoonDefaultContainer).GetComponent<HarpoonGun>();
+        harpoonGun.info = HarpoonGun.GetHarpoonInfo(DataManager.instance.dicHarpoonInfo[HarpoonGunId], DataManager.instance.dicHarpoonInfo[HarpoonGunId].level + 1);
+        harpoonGun.collectingPivot = _ropeCollectingPivot;
+        harpoonGun.gameObject.SetActive(true);
+        harpoonGun.Init();
+        harpoonGun.currentHarpoons = new Harpoon[harpoonGun.ropeShootPivots.Length];
+        oxygen.Init();
+        consumeOxygen = StageManager.instance.ConsumeAir;
+        harpoonTrigger.SetItemAction(PlayAim, StopAim);
+        onEnd = false;
+        SetState(_idleState);
     }
 
     public void AddConsumeOxygen(float air)
     {
+        consumeOxygen += air;
     }
 
     private void Start()
     {
     }
 
+    /// <summary>
+    /// While the dive runs the air goes down; a held gatling gun keeps firing as it is ready.
+    /// </summary>
     private void Update()
     {
+        if (harpoonGun == null || GameManager.instance.state != E.IngameState.Playing)
+            return;
+        UseOxygen(consumeOxygen * Time.deltaTime);
+        if (_aimingNow)
+        {
+            SetArmDirection(armTransform);
+            OnAimAtWorldPosition?.Invoke(myTransform.position + (Vector3)GetTouchDirection());
+            if (HarpoonGunType == E.HarpoonType.Gatling && harpoonTrigger.isPress)
+                FireHarpoon();
+        }
     }
 
     public void ResetEntangle(float v)
@@ -83,11 +121,18 @@ public class PlayerCharacter : MonoBehaviour
 
     private void SetState(E.PlayerState newState)
     {
+        _state = newState;
+        animController.ChangeState(newState);
     }
 
+    /// <summary>
+    /// From the arm to the touched point in the world.
+    /// </summary>
     private Vector2 GetTouchDirection()
     {
-        return default(Vector2);
+        Camera cam = Camera.main;
+        Vector3 touch = cam != null ? cam.ScreenToWorldPoint(Input.mousePosition) : Input.mousePosition;
+        return touch - armTransform.position;
     }
 
     private Vector3 GetArmAngle(Vector2 targetDir, float minAngle, float maxAngle)
@@ -106,6 +151,36 @@ public class PlayerCharacter : MonoBehaviour
     /// </summary>
     private void SetArmDirection(Transform armTransform, float limitAngle_s = -60f, float limitAngle_e = 75f)
     {
+        // Angles count from straight down; the arm's right side points where it aims.
+        float angle = Mathf.Clamp(Vector2.SignedAngle(Vector2.down, GetTouchDirection()), limitAngle_s, limitAngle_e);
+        armTransform.rotation = Quaternion.Euler(0f, 0f, angle - 90f);
+    }
+
+    private float _lastFireTime = -1000f;
+
+    /// <summary>
+    /// Fires when the gun's interval has passed and a harpoon is back in it; gatling spread turns
+    /// the arm to the real direction first.
+    /// </summary>
+    private void FireHarpoon()
+    {
+        if (Time.time < _lastFireTime + harpoonGun.GetInterval())
+            return;
+        bool loaded = false;
+        foreach (Harpoon harpoon in harpoonGun.cachedHarpoon.Values)
+            loaded |= !harpoon.gameObject.activeSelf;
+        if (!loaded)
+            return;
+        _lastFireTime = Time.time;
+        Vector2 dir = harpoonGun.GetRealTargetDir(GetTouchDirection());
+        float angle = Mathf.Clamp(Vector2.SignedAngle(Vector2.down, dir), -60f, 75f);
+        armTransform.rotation = Quaternion.Euler(0f, 0f, angle - 90f);
+        harpoonGun.Fire(myTransform.position + (Vector3)dir);
+        harpoonGun.OnFire();
+        harpoonGun.OnFireAction?.Invoke();
+        OnFireHarpoon?.Invoke(dir);
+        SetState(E.PlayerState.Fire);
+        ChangeStateDelay(harpoonGun.GetInterval(), _idleState);
     }
 
     public void ReadyItem(E.ConsumableItem type)
@@ -135,11 +210,16 @@ public class PlayerCharacter : MonoBehaviour
 
     public void ChangeStateDelay(float delay, E.PlayerState changeState)
     {
+        if (changeStateDelay != null)
+            StopCoroutine(changeStateDelay);
+        changeStateDelay = StartCoroutine(CoChangeStateDelay(delay, changeState));
     }
 
     private IEnumerator CoChangeStateDelay(float delay, E.PlayerState changeState)
     {
-        return null;
+        yield return new WaitForSeconds(delay);
+        SetState(changeState);
+        changeStateDelay = null;
     }
 
     private void Recoil(float power, float time)
@@ -218,8 +298,17 @@ public class PlayerCharacter : MonoBehaviour
     {
     }
 
+    /// <summary>
+    /// When the air runs out the dive is over (GameManager offers a continue).
+    /// </summary>
     public void UseOxygen(float amount)
     {
+        if (oxygen.GetRemainingOxygen() <= 0f)
+            return;
+        bool left = oxygen.UseOxygen(amount);
+        OnOxygenUpdate?.Invoke(oxygen.GetRemainingOxygen() / oxygen.GetMaxOxygen());
+        if (!left)
+            GameManager.instance.GameOver();
     }
 
     public void Escape(float duration)
@@ -230,7 +319,7 @@ public class PlayerCharacter : MonoBehaviour
     {
         get
         {
-            return 0;
+            return Global.currentHarpoonId;
         }
     }
 
@@ -238,7 +327,7 @@ public class PlayerCharacter : MonoBehaviour
     {
         get
         {
-            return default(E.HarpoonType);
+            return DataManager.instance.dicHarpoonInfo[HarpoonGunId].type;
         }
     }
 
@@ -246,7 +335,7 @@ public class PlayerCharacter : MonoBehaviour
     {
         get
         {
-            return null;
+            return DataManager.instance.dicHarpoonInfo[HarpoonGunId].gun_filename;
         }
     }
 
@@ -260,7 +349,7 @@ public class PlayerCharacter : MonoBehaviour
 
     public float GetMaxOxygen()
     {
-        return 0f;
+        return oxygen.GetMaxOxygen();
     }
 
     public float GetHarpoonGunMaxRope()
@@ -272,16 +361,37 @@ public class PlayerCharacter : MonoBehaviour
     {
     }
 
+    /// <summary>
+    /// Gives back a share (0-100) of the full tank.
+    /// </summary>
     public void AddOxygen(float percentage)
     {
+        oxygen.UseOxygen(-GetMaxOxygen() * percentage / 100f);
+        OnOxygenUpdate?.Invoke(oxygen.GetRemainingOxygen() / oxygen.GetMaxOxygen());
     }
 
+    /// <summary>
+    /// Pressing the screen aims the arm at the touch.
+    /// </summary>
     private void PlayAim()
     {
+        if (GameManager.instance.state != E.IngameState.Playing)
+            return;
+        _aimingNow = true;
+        SetState(E.PlayerState.Ready);
+        SetArmDirection(armTransform);
     }
 
+    /// <summary>
+    /// Releasing fires at the touch and ends the aim.
+    /// </summary>
     private void StopAim()
     {
+        if (!_aimingNow)
+            return;
+        _aimingNow = false;
+        FireHarpoon();
+        OnStopAim?.Invoke();
     }
 
     private Battery GetBattery()
@@ -366,6 +476,7 @@ public class PlayerCharacter : MonoBehaviour
     /// </summary>
     static PlayerCharacter()
     {
+        defaultPos = new Vector3(0f, 3.5f, 0f);
     }
 
     /// <summary>
