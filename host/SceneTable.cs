@@ -69,7 +69,33 @@ namespace FenvoRa.Host
                 store.scrollSnap.scrollRect.content = new GameObject("Content").AddComponent<HorizontalLayoutGroup>().GetComponent<RectTransform>();
             });
             Engine.RegisterScene("StageSelect", new Type[] { typeof(StageSelectAdButton), typeof(StageSelectNyantlantisButton) });
-            Engine.RegisterScene("Ingame", new Type[0]);
+            Engine.RegisterScene("Ingame", new Type[] { typeof(GameManager), typeof(StageManager), typeof(UIManager), typeof(UIManager_Ingame), typeof(PlayerCharacter), typeof(CatchableObjectManager), typeof(FishFactory), typeof(HarpoonGunPrefabContainer), typeof(DefaultHarpoonGun), typeof(GatlingHarpoonGun), typeof(Camera), typeof(MissionManager) }, () =>
+            {
+                // The gun prefabs (one rope pivot each, three on the gatling), the orthographic camera at the
+                // surface, and the full-screen fire button over the middle of the view.
+                var container = Object.FindObjectOfType<HarpoonGunPrefabContainer>();
+                SetField(container, "_defaultHarpoonGun", Prefab(Object.FindObjectOfType<DefaultHarpoonGun>(), 1));
+                SetField(container, "_gatlingHarpoonGun", Prefab(Object.FindObjectOfType<GatlingHarpoonGun>(), 3));
+                Object.FindObjectOfType<Camera>().orthographic = true;
+                Object.FindObjectOfType<UIButton_HarpoonFire>().transform.position = Vector3.zero;
+                var background = Object.FindObjectOfType<StageBackgroundSetter>();
+                background.layers = Parts<DepthLayer>(background, 3);
+                foreach (DepthLayer layer in background.layers)
+                {
+                    layer.pebbles = Parts<SpriteRenderer>(layer, 1)[0];
+                    layer.grasses = Parts<SpriteRenderer>(layer, 1)[0];
+                    layer.bushes = Parts<SpriteRenderer>(layer, 1)[0];
+                }
+                background.coralAnimators = Parts<Animator>(background, 3);
+                background.fishs = Parts<SpriteRenderer>(background, 3);
+                var lifeRope = Object.FindObjectOfType<Rope>();
+                lifeRope._setting = new Rope.Setting();
+                lifeRope._ropeData = new Rope.RopeData { nodes = new System.Collections.Generic.List<Rope.Node>() };
+                Object.FindObjectOfType<NetObject>().gameObject.SetActive(false);
+                SetField(Object.FindObjectOfType<SpriteContainer>(), "_sprites", new System.Collections.Generic.List<Sprite>());
+                Object.FindObjectOfType<UIAirTank>().color = new Gradient();
+                SoundManager.instance.bgm = new[] { Resources.Load<AudioClip>("Sound/BGM_Normal"), Resources.Load<AudioClip>("Sound/BGM_Start"), Resources.Load<AudioClip>("Sound/BGM_Tutorial") };
+            });
             Engine.RegisterScene("Tutorial", new Type[0]);
             Engine.RegisterScene("Guide", new Type[0]);
             Engine.RegisterScene("Result", new Type[0]);
@@ -101,7 +127,32 @@ namespace FenvoRa.Host
             });
             Engine.RegisterScene("AdTestBed", new Type[] { typeof(AdTestBed) });
         }
-    
+
+        static GameObject Prefab(HarpoonGun gun, int pivots)
+        {
+            gun.ropeShootPivots = new Transform[pivots];
+            for (int i = 0; i < pivots; i++)
+            {
+                gun.ropeShootPivots[i] = new GameObject("RopeShootPivot").transform;
+                gun.ropeShootPivots[i].SetParent(gun.transform, false);
+            }
+            gun.gameObject.SetActive(false);
+            return gun.gameObject;
+        }
+
+        // n children of the owner, each holding a T (the parts a scene file would list in an array).
+        static T[] Parts<T>(Component owner, int n) where T : Component
+        {
+            var parts = new T[n];
+            for (int i = 0; i < n; i++)
+            {
+                var go = new GameObject(typeof(T).Name + i);
+                go.transform.SetParent(owner.transform, false);
+                parts[i] = go.AddComponent<T>();
+            }
+            return parts;
+        }
+
         // Sets a serialized field no code sets, as the scene file would.
         static void SetField(object target, string name, object value)
         {

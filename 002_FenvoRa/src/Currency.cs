@@ -1,5 +1,6 @@
 /// <summary>
-/// A kind of money the player earns in the dive; Gold is the game's money (Global.money).
+/// A kind of money the player earns in the dive; Gold goes to the dive's earnings, which the
+/// result adds to the game's money (Global.money).
 /// </summary>
 public class Currency
 {
@@ -7,6 +8,7 @@ public class Currency
 
     public void Earn(int amount)
     {
-        Global.money += amount;
+        GameManager.instance.character.statHandler.Gold += amount;
+        UIManager.instance.moneyText.text = GameManager.instance.character.statHandler.Gold.ToString();
     }
 }

@@ -1704,32 +1704,50 @@ public static class DBManager
     /// </summary>
     public static void LoadStageDatas()
     {
-        StageData.ClearData();
+        Dictionary<int, DataRow> rows = new Dictionary<int, DataRow>();
         foreach (DataRow row in DBUtil.GetDataTable("StageDataTable").Rows)
+            rows[int.Parse(row["id"].ToString())] = row;
+        foreach (StageData data in StageData.List)
         {
-            StageData data = new StageData();
-            data.id = int.Parse(row["id"].ToString());
-            data.consumeAir = float.Parse(row["consumeAir"].ToString());
-            data.hardnessWeight = float.Parse(row["hardnessWeight"].ToString());
-            data.bgInfos.Add(new StageData.BgInfo() { backgroundObject = row["backgroundObject"].ToString() });
-            data.waves = new Dictionary<int, List<float>>();
-            Stage.Info stageInfo;
-            if (DataManager.instance.dicStageInfo.TryGetValue(data.id, out stageInfo))
+            DataRow row;
+            if (rows.TryGetValue(data.id, out row))
             {
-                foreach (Wave.Info wave in stageInfo.waveInfo)
-                {
-                    List<float> fishes = new List<float>();
-                    foreach (Wave.FishData fish in wave.fishData)
-                        for (int i = 0; i < fish.count; i++)
-                            fishes.Add(fish.fishId);
-                    data.waves[wave.waveNumber] = fishes;
-                }
+                data.consumeAir = float.Parse(row["consumeAir"].ToString());
+                data.hardnessWeight = float.Parse(row["hardnessWeight"].ToString());
+                data.bgInfos.Add(new StageData.BgInfo() { backgroundObject = row["backgroundObject"].ToString() });
             }
-            StageData.AddData(data);
+            data.waves = new Dictionary<int, List<float>>();
+            foreach (Wave.Info wave in DataManager.instance.dicStageInfo[data.id].waveInfo)
+            {
+                List<float> fishes = new List<float>();
+                foreach (Wave.FishData fish in wave.fishData)
+                    for (int i = 0; i < fish.count; i++)
+                        fishes.Add(fish.fishId);
+                data.waves[wave.waveNumber] = fishes;
+            }
         }
         foreach (DataRow row in DBUtil.GetDataTable("GearTable").Rows)
         {
             DataManager.instance.gear_data.dic[int.Parse(row["level"].ToString())] = new DataManager.GearData.Row() { AirConsumptionDown = float.Parse(row["AirConsumptionDown"].ToString()), HardnessWeightDown = float.Parse(row["HardnessWeightDown"].ToString()) };
         }
+    }
+    /// <summary>
+    /// Records a caught fish: the first catch of a species adds its catch row, and every collection
+    /// level listing it counts one more caught.
+    /// </summary>
+    public static void SaveCatchFish(int fishId)
+    {
+        using (Client db = new Client())
+        {
+            if (db.Table<UserCatchFishList>().Where(x => x.fishId == fishId).Count() > 0)
+                return;
+            db.Table<UserCatchFishList>().Insert(new UserCatchFishList() { fishId = fishId });
+        }
+        foreach (CollectionInfo info in DataManager.instance.dicCollectionInfo.Values)
+        {
+            if (info.fishIDList.Contains(fishId) && info.level < DataManager.instance.listUserCollection.Count)
+                DataManager.instance.listUserCollection[info.level].catchedCount++;
+        }
+        SaveCollectionInfos();
     }
 }

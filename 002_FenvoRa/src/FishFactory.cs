@@ -49,6 +49,7 @@ public class FishFactory : MonoBehaviour
         fish.objectNumber = index;
         CatchableObjectManager.instance.cachedObject[index] = fish;
         fish.SetOnDead(dead => CatchableObjectManager.instance.DisableObject(dead.objectNumber));
+        fish.SetOnCatched(GameManager.instance.CatchFish);
         return fish;
     }
 

@@ -37,6 +37,16 @@ public class GameContinueTime : MonoBehaviour
         timeCount = StartCoroutine(CoTimeCount());
     }
 
+    public void StopTimeCount()
+    {
+        if (timeCount != null)
+        {
+            StopCoroutine(timeCount);
+        }
+        timeCount = null;
+        remainTime = 0f;
+    }
+
     private IEnumerator CoTimeCount()
     {
         remainTime = limitTime;

@@ -183,12 +183,29 @@ public class GameManager : MonoBehaviour
         {
             SoundManager.instance.PlayOneShot(SoundManager.instance.bgm[LayerManager.Start], 1);
         }
+        StartCoroutine(GameStartRoutine());
     }
 
+    /// <summary>
+    /// Sets up the chosen stage (its deep-sea twin when the deep sea was picked) and the diver,
+    /// then plays the stage's waves.
+    /// </summary>
     private IEnumerator GameStartRoutine()
     {
         yield return new WaitForFixedUpdate();
         state = E.IngameState.Ready;
+        int stageId = StageManager.instance.StageId;
+        int deepSeaId;
+        if (WaveManager.DeepSea && StageData.NormalSeaToDeepSeaDictionary.TryGetValue(stageId, out deepSeaId) && StageData.Dictionary.ContainsKey(deepSeaId))
+            stageId = deepSeaId;
+        StageManager.instance.Init(stageId);
+        // A stage has been started, so the continue offer can be made from now on.
+        LCUser.SetBool("isFirstStage", true);
+        catchFishList.Clear();
+        totalPrice = 0;
+        character.Init();
+        state = E.IngameState.Playing;
+        StartCoroutine(FishFactory.Instance.CoPlayWaves(DataManager.instance.GetStageData(stageId).waves));
     }
 
     /// <summary>
@@ -374,6 +391,7 @@ public class GameManager : MonoBehaviour
 
         UIManager.instance.BlackImageProductionByObjectPositionSet(character.transform);
         StartCoroutine(MoveCameraRoutine());
+        SceneChanger.instance.SceneChange("Result");
     }
 
     public void CastItem(E.ConsumableItem type)
@@ -768,5 +786,40 @@ public class GameManager : MonoBehaviour
                 return _webView;
             }
         }
+    }
+
+    /// <summary>
+    /// The fish caught in the last dive, in catch order; the Result scene reads them.
+    /// </summary>
+    public static List<Fish.Info> catchFishList = new List<Fish.Info>();
+
+    /// <summary>
+    /// A fish on the harpoon: into the dive's catch, its price to the dive's total, a new species
+    /// into the collection, and the catch count on the HUD.
+    /// </summary>
+    public void CatchFish(Fish fish)
+    {
+        catchFishList.Add(fish.info);
+        totalPrice += Mathf.RoundToInt(fish.price);
+        DBManager.SaveCatchFish(fish.info.id);
+        UIManager_Ingame.instance.fishCountText.text = catchFishList.Count.ToString();
+        MyUtill.Log("catch: " + fish.info.filename + " (" + fish.price + ")");
+    }
+
+    /// <summary>
+    /// How the last continue was taken (None before any).
+    /// </summary>
+    public E.ContinueState LastContinueState { get; private set; } = E.ContinueState.None;
+
+    /// <summary>
+    /// The dive goes on after a continue: the offer's timer stops and the tank is full again.
+    /// </summary>
+    public void Continue(E.ContinueState type)
+    {
+        continueState = type;
+        LastContinueState = type;
+        GameContinueTime.Instance.StopTimeCount();
+        character.AddOxygen(100f);
+        MyUtill.Log("continue: " + type);
     }
 }

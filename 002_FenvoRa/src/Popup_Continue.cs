@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using DG.Tweening;
 using I2.Loc;
 using UnityEngine;
 using UnityEngine.UI;
@@ -8,44 +9,92 @@ public class Popup_Continue : MonoBehaviour
 {
 	private void Awake()
 	{
+		popupGroup.alpha = 0f;
+		gameObject.SetActive(false);
 	}
 
 	/// <summary>
 	/// The three callbacks are stored on this instance, so a later Show replaces any callbacks from
-	/// an earlier one.
+	/// an earlier one. An ad continue is not offered twice in a row.
 	/// </summary>
 	public void Show(int price, E.ContinueState prevContinueType, Action continue_ad, Action continue_money, Action gameover)
 	{
+		continuePrice = price;
+		continueCallback_Ad = continue_ad;
+		continueCallback_Money = continue_money;
+		gameoverCallback = gameover;
+		continuePopupCoinBtn.SetPrice(price, Global.money >= price);
+		button_ad.SetActive(prevContinueType != E.ContinueState.Ad);
+		button_coin.SetActive(true);
+		isCanclable = true;
+		gameObject.SetActive(true);
+		if (continueFlow != null)
+			StopCoroutine(continueFlow);
+		continueFlow = StartCoroutine(CoContinueFlow());
 	}
 
 	public void Hide()
 	{
+		if (continueFlow != null)
+			StopCoroutine(continueFlow);
+		continueFlow = null;
+		GameContinueTime.Instance.StopTimeCount();
+		StartCoroutine(CoHide());
 	}
 
+	/// <summary>
+	/// Fades in, then counts down the time left to accept.
+	/// </summary>
 	private IEnumerator CoContinueFlow()
 	{
-		return default(IEnumerator);
+		yield return popupGroup.DOFade(1f, 0.2f).SetUpdate(true).WaitForCompletion();
+		while (GameContinueTime.Instance.remainTime > 0f)
+		{
+			continuePopupCountText.text = Mathf.CeilToInt(GameContinueTime.Instance.remainTime).ToString();
+			yield return null;
+		}
+		continueFlow = null;
 	}
 
 	private IEnumerator CoHide()
 	{
-		return default(IEnumerator);
+		yield return popupGroup.DOFade(0f, 0.2f).SetUpdate(true).WaitForCompletion();
+		gameObject.SetActive(false);
 	}
 
 	private void GameOver()
 	{
+		Hide();
+		gameoverCallback?.Invoke();
 	}
 
 	public void OnClick_Cancel()
 	{
+		if (!isCanclable)
+			return;
+		GameOver();
 	}
 
 	public void OnClick_ContinueAd()
 	{
+		Hide();
+		continueCallback_Ad?.Invoke();
 	}
 
+	/// <summary>
+	/// Paid from the saved money; too little money shakes the button and keeps the offer open.
+	/// </summary>
 	public void OnClick_ContinueMoney()
 	{
+		if (Global.money < continuePrice)
+		{
+			continuePopupCoinBtn.transform.DOKill(true);
+			continuePopupCoinBtn.transform.DOShakePosition(0.3f, 10f);
+			return;
+		}
+		Global.money -= continuePrice;
+		Hide();
+		continueCallback_Money?.Invoke();
 	}
 
 	public RectTransform continuePopupRT;

@@ -176,12 +176,15 @@ public class UIManager_Ingame : MonoBehaviour
 	{
 		get
 		{
-			return null;
+			return _instance;
 		}
 	}
 
 	private void Awake()
 	{
+		_instance = this;
+		pausePanel.SetActive(false);
+		offsetPanelObj.SetActive(false);
 	}
 
 	public void EntangleInterface(bool isShow)
@@ -200,6 +203,7 @@ public class UIManager_Ingame : MonoBehaviour
 
 	private void OnOxygenUpdate(float value)
 	{
+		airTank.Refresh(value);
 	}
 
 	public ClickDistortPanel GetDistortPanel()
@@ -253,6 +257,7 @@ public class UIManager_Ingame : MonoBehaviour
 
 	public void SetNextWave(int wave)
 	{
+		currentWaveText.text = wave.ToString();
 	}
 
 	public void HighlightUseItemButton(E.ConsumableItem type)
@@ -267,13 +272,22 @@ public class UIManager_Ingame : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// Pausing stops the game's time; the menu is shown or hidden over unscaled time.
+	/// </summary>
 	private void PauseMenu(bool show)
 	{
+		Global.isPause = show;
+		if (pauseMenu != null)
+			StopCoroutine(pauseMenu);
+		pauseMenu = StartCoroutine(show ? CoShowPauseMenu() : CoHidePauseMenu());
 	}
 
 	private IEnumerator CoShowPauseMenu()
 	{
-		return null;
+		pausePanel.SetActive(true);
+		yield return pauseContainerRT.DOAnchorPos(Vector2.zero, 0.2f).SetUpdate(true).WaitForCompletion();
+		pauseMenu = null;
 	}
 
 	public void ShowBlur(float fadeInDuration, Color blurColor)
@@ -290,7 +304,9 @@ public class UIManager_Ingame : MonoBehaviour
 
 	private IEnumerator CoHidePauseMenu()
 	{
-		return null;
+		yield return pauseContainerRT.DOAnchorPos(PAUSE_BUTTON_ANCHOR_POS, 0.2f).SetUpdate(true).WaitForCompletion();
+		pausePanel.SetActive(false);
+		pauseMenu = null;
 	}
 
 	/// <summary>
@@ -330,14 +346,25 @@ public class UIManager_Ingame : MonoBehaviour
 
 	public void OnClick_Pause()
 	{
+		if (GameManager.instance.state != E.IngameState.Playing || Global.isPause)
+			return;
+		PauseMenu(true);
 	}
 
 	public void OnClick_Resume()
 	{
+		if (!Global.isPause)
+			return;
+		PauseMenu(false);
 	}
 
+	/// <summary>
+	/// Ends the dive from the pause menu: time runs again and the catch goes to the result.
+	/// </summary>
 	public void OnClick_Result()
 	{
+		PauseMenu(false);
+		GameManager.instance.Result();
 	}
 
 	public void OnClick_Option()
@@ -348,32 +375,47 @@ public class UIManager_Ingame : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// Shows the aim offset kept in Global.cursorOffset.
+	/// </summary>
 	public void OnClick_ShowOffsetInfo()
 	{
+		offsetPanelObj.SetActive(true);
+		offsetNameText.text = "Offset";
+		offsetInfoText.text = Global.cursorOffset.x.ToString("0.00") + ", " + Global.cursorOffset.y.ToString("0.00");
+		offsetResetText.text = "Reset";
 	}
 
 	public void OnClick_HideOffsetInfo()
 	{
+		offsetPanelObj.SetActive(false);
 	}
 
 	public void OnClick_Character()
 	{
 	}
 
+	// Debug buttons: a tenth of the tank up or down, the next wave, one more of each item.
 	public void OnClick_AirUp()
 	{
+		PlayerCharacter.instance.AddOxygen(10f);
 	}
 
 	public void OnClick_AirDown()
 	{
+		PlayerCharacter.instance.UseOxygen(PlayerCharacter.instance.GetMaxOxygen() * 0.1f);
 	}
 
 	public void OnClick_WaveSkip()
 	{
+		FishFactory.Instance.SkipWave();
 	}
 
 	public void OnClick_AddItem()
 	{
+		UserConsumableItem.AddAllType(1);
+		foreach (UIButton_Item button in itemButtons)
+			button.SetStock();
 	}
 
 	/// <summary>
@@ -382,7 +424,9 @@ public class UIManager_Ingame : MonoBehaviour
 	/// </summary>
 	private IEnumerator Start()
 	{
-		return null;
+		yield return null;
+		PlayerCharacter.instance.OnOxygenUpdate += OnOxygenUpdate;
+		fishCountText.text = "0";
 	}
 
 	/// <summary>
