@@ -20,16 +20,19 @@ namespace FenvoRa.Host
                 title.continueButtonObject.AddComponent<Button>();
                 Object.FindObjectOfType<GdprCheckPopup>().gameObject.SetActive(false);
             });
-            Engine.RegisterScene("Home", new Type[] { typeof(UIManager_Home), typeof(HomeManager), typeof(UIManager_Sub), typeof(IslandDirector), typeof(VisualLimit3Manager), typeof(Popup), typeof(UIMissionPanel), typeof(PopupStore), typeof(MissionManager), typeof(HomeCostumeButton), typeof(HomeLeviathan), typeof(HomeAquariumButton), typeof(HomeAdUi), typeof(HomeDebugPanel),
+            Engine.RegisterScene("Home", new Type[] { typeof(UIManager_Home), typeof(HomeManager), typeof(UIManager_Sub), typeof(IslandDirector), typeof(VisualLimit3Manager), typeof(Popup), typeof(UIMissionPanel), typeof(PopupStore), typeof(MissionManager), typeof(HomeAttendanceButton), typeof(HomeCostumeButton), typeof(HomeLeviathan), typeof(HomeAquariumButton), typeof(HomeAdUi), typeof(HomeDebugPanel),
                 typeof(RankPanel), typeof(UIAchievementPopup), typeof(UIAccountLinkPopup), typeof(UICostumePopup), typeof(UIItem_Costume), typeof(UIItem_Rank) }, () =>
             {
                 var home = Object.FindObjectOfType<UIManager_Home>();
                 home.resourceGains = new[] { home.character.resourceGain };
                 new GameObject("paper").AddComponent<CanvasGroup>().transform.SetParent(home.mailPanel.mailPrefab.transform, false);
-                home.mailPanel.mailPrefab.transform.GetChild(0).SetAsFirstSibling();
                 home.mailPanel.mailPrefab.transform.GetChild(home.mailPanel.mailPrefab.transform.childCount - 1).SetAsFirstSibling();
                 home.mailPanel.mailPrefab.gameObject.SetActive(false);
                 HomeMenus();
+                var attendance = Object.FindObjectOfType<HomeAttendanceButton>();
+                var stamps = (System.Collections.Generic.List<GameObject>)typeof(HomeAttendanceButton).GetField("_stampObjects", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(attendance);
+                for (int i = 0; i < AttendanceChecker.MAX_ATTENDANCE_DAY; i++)
+                    stamps.Add(new GameObject("stamp" + i));
             });
             Engine.RegisterScene("Store", new Type[] { typeof(UIManager_Store), typeof(I.Restart.UserController), typeof(UIManager) }, () =>
             {

@@ -13,7 +13,7 @@ public static class AttendanceChecker
 			return false;
 		}
 
-		return NetworkLite.Singleton.ServerState.serverTime > data.nextGetTime;
+		return MisanexNetLite.Singleton.ServerState.serverTime > data.nextGetTime;
 	}
 
 	public static DateTime GetNextTime(UserAttendanceData data)
@@ -23,7 +23,7 @@ public static class AttendanceChecker
 		// 11th at 23:00, before ToLocalTime.
 		DateTime value = new DateTime(lastGetTime.Year, lastGetTime.Month, lastGetTime.Day, 0, 0, 0).AddDays(1.0).AddHours(23.0).ToLocalTime();
 		// Also writes the result into the stored attendance record, so calling this changes state.
-		UserAttendanceDataManager.Instance.FindByKey().nextGetTime = value;
+		UserAttendanceData.GetLastAttendanceDate().nextGetTime = value;
 
 		return value;
 	}
@@ -31,7 +31,7 @@ public static class AttendanceChecker
 	public static void TryGetAttendanceReward(Action<CheckAttendanceResult, int> onComplete, bool giveSubstitueRewardOnPopup = false)
 	{
 		// The day to claim is one past the last claimed day. Past day 3 nothing happens.
-		int num = UserAttendanceDataManager.Instance.FindByKey().getDayReward + 1;
+		int num = UserAttendanceData.GetLastAttendanceDate().getDayReward + 1;
 		if (num > 3)
 		{
 			return;
@@ -39,7 +39,7 @@ public static class AttendanceChecker
 
 		Action<ServerState, DateTime> onServerState = delegate (ServerState serverState, DateTime serverTime)
 		{
-			CoroutineRunner.Instance.StartCoroutine(new WaitNetworkState(serverState, delegate
+			GlobalValue.Instance.StartCoroutine(new WaitNetworkState(serverState, delegate
 			{
 				AttendanceChecker.TryGetAttendanceReward(delegate (CheckAttendanceResult result, int day)
 				{
@@ -50,7 +50,7 @@ public static class AttendanceChecker
 				}, giveSubstitueRewardOnPopup);
 			}));
 		};
-		onServerState(NetworkLite.Singleton.ServerState, MisanexNetLite.Singleton.ServerTime);
+		onServerState(MisanexNetLite.Singleton.ServerState, MisanexNetLite.Singleton.ServerTime);
 	}
 
 	private const int ATTENDANCE_TERM_HOUR = 23;

@@ -39,37 +39,109 @@ public class MissionManager : MonoBehaviour
     /// Unity runs Awake before Start, so anything set here is ready for Start and other objects.
     /// </summary>
     void Awake(){
+        _instance = this;
     }
 
     void Start()
     {
+        LoadMission();
     }
     
+    /// <summary>
+    /// The mission from the saved MissionTable; with none saved, or an offer of an earlier day that
+    /// was never taken, the day's mission is made.
+    /// </summary>
     public void LoadMission(){
+        DBManager.LoadMission(out missionTime, out targetFish, out targetCount, out currentCount, out acceptDay, out rewardType);
+        targetFishInfo = FindFishInfo(targetFish);
+        rewardAmount = Mathf.Clamp(targetCount * (int)targetFishInfo.price, MIN_REWARD_GEAR, MAX_REWARD_GEAR);
+
+        if (targetFish == 0 || (acceptDay == 0 && missionTime.Date != DateTime.Now.Date))
+            SetMissionInfo();
+        UpdateTownCheck();
     }
 
     /// <summary>
     /// A call without count records one catch.
     /// </summary>
     public bool CollectData(int id, int count = 1){
-        return default(bool);
+        if (GetMissionState() != E.MissionState.Accept || !IsTargetFish(id))
+            return false;
+
+        currentCount = Mathf.Min(targetCount, currentCount + count);
+        SaveDataSet();
+        UpdateTownCheck();
+        return true;
     }
 
+    /// <summary>
+    /// The day's offer: a fish of the game, 3 to 10 of them, for gear.
+    /// </summary>
     public void SetMissionInfo(){
+        var ids = new System.Collections.Generic.List<int>();
+        foreach (var stageFishes in DataManager.instance.allFishDatas)
+            ids.AddRange(stageFishes.Keys);
+
+        targetFish = ids.Count > 0 ? ids[UnityEngine.Random.Range(0, ids.Count)] : 0;
+        targetFishInfo = FindFishInfo(targetFish);
+        targetCount = UnityEngine.Random.Range(3, 11);
+        currentCount = 0;
+        acceptDay = 0;
+        missionTime = DateTime.Now;
+        rewardType = E.ResourceType.Gear;
+        rewardAmount = Mathf.Clamp(targetCount * (int)targetFishInfo.price, MIN_REWARD_GEAR, MAX_REWARD_GEAR);
+        SaveDataSet();
     }
 
     public void MissionAccept(){
+        acceptDay = Global.day;
+        missionTime = DateTime.Now;
+        SaveDataSet();
+        UpdateTownCheck();
     }
 
+    /// <summary>
+    /// A fulfilled mission pays its reward once; the next offer comes with the next day.
+    /// </summary>
     public void MissionComplete(){
+        if (GetMissionState() != E.MissionState.Complete)
+            return;
+
+        if (rewardType == E.ResourceType.Coin)
+            UserConsumableDataManager.IncreaseConsumable(ConsumeKey.Money, rewardAmount);
+        else
+            UserConsumableDataManager.IncreaseConsumable(ConsumeKey.Gem, rewardAmount);
+
+        acceptDay = -1;
+        SaveDataSet();
+        UpdateTownCheck();
     }
 
     public E.MissionState GetMissionState(){
-        return default(E.MissionState);
+        if (targetFish == 0)
+            return E.MissionState.None;
+        if (acceptDay < 0)
+            return E.MissionState.Rest;
+        if (acceptDay == 0)
+            return E.MissionState.Mission;
+        if (currentCount >= targetCount)
+            return E.MissionState.Complete;
+        return acceptDay < Global.day ? E.MissionState.Accept_Long : E.MissionState.Accept;
     }
 
     public bool IsTargetFish(int id){
-        return default(bool);
+        return id == targetFish;
+    }
+
+    static Fish.Info FindFishInfo(int id)
+    {
+        foreach (var stageFishes in DataManager.instance.allFishDatas)
+        {
+            Fish.Info info;
+            if (stageFishes.TryGetValue(id, out info))
+                return info;
+        }
+        return default(Fish.Info);
     }
 
     /// <summary>

@@ -10,26 +10,51 @@ public class Popup_Attendance : HomePopup
 {
 	private void Start()
 	{
+		_substitutePopupRectTransform.gameObject.SetActive(false);
 	}
 
 	public override void Show()
 	{
+		base.Show();
+		ShowOnce = true;
+		_outNow = false;
+		gameObject.SetActive(true);
+		SetCurrentDay(UserAttendanceData.GetCurrentDay());
+		bool canGet = UserAttendanceData.CanGetReward();
+		_rewardButtonObject.SetActive(canGet);
+		_comeNextTimeText.gameObject.SetActive(!canGet);
+		_comeNextTimeText.text = string.Format("{0}h", UserAttendanceData.GetNextHour());
+		ShowAppearAnimation();
 	}
 
 	public void Hide()
 	{
+		if (_outNow)
+			return;
+		_outNow = true;
+		ShowHideAnimation(() =>
+		{
+			SetToCompletelyHide();
+			onClose.Invoke();
+		});
 	}
 
 	private void ShowAppearAnimation()
 	{
+		_bodyRectTransform.localScale = Vector3.zero;
+		_bodyRectTransform.DOScale(1f, 0.3f);
+		_broRectTrasnform.anchoredPosition = BRO_INIT_ANCHORED_POSITION;
 	}
 
 	private void ShowHideAnimation(Action onComplete)
 	{
+		_bodyRectTransform.DOScale(0f, 0.2f).OnComplete(() => onComplete());
 	}
 
 	private void ShowSubstitutePopup()
 	{
+		_substitubeRewardPopupText.text = AttendanceReward.DAY_3_GEAR_REWARD.ToCurrency();
+		_substitutePopupRectTransform.gameObject.SetActive(true);
 	}
 
 	/// <summary>
@@ -37,6 +62,9 @@ public class Popup_Attendance : HomePopup
 	/// </summary>
 	private void HideSubstitutePopup(Action onComplete = null)
 	{
+		_substitutePopupRectTransform.gameObject.SetActive(false);
+		if (onComplete != null)
+			onComplete();
 	}
 
 	/// <summary>
@@ -44,18 +72,60 @@ public class Popup_Attendance : HomePopup
 	/// </summary>
 	public void SetCurrentDay(int day, bool playAnimation = false)
 	{
+		for (int i = 0; i < _items.Count; i++)
+		{
+			if (i < day)
+				_items[i].Set(AttendancePopupItem.State.Acquired, playAnimation && i == day - 1);
+			else if (i == day)
+				_items[i].Set(AttendancePopupItem.State.Current);
+			else
+				_items[i].Set(AttendancePopupItem.State.NotAcquired);
+		}
 	}
 
+	/// <summary>
+	/// The next day's reward, once per day: refused while the next claim has not opened or all
+	/// days are claimed.
+	/// </summary>
 	public void OnClickGetReward()
 	{
+		UserAttendanceData data = UserAttendanceData.GetLastAttendanceDate();
+		data.nextGetTime = AttendanceChecker.GetNextTime(data);
+		if (!AttendanceChecker.CanGetReward(data))
+		{
+			OnGetRewardResult(data.getDayReward >= AttendanceChecker.MAX_ATTENDANCE_DAY ? CheckAttendanceResult.MaxReached : CheckAttendanceResult.TimeNotPast, data.getDayReward);
+			return;
+		}
+
+		int day = data.getDayReward + 1;
+		UserAttendanceData.SaveData(day, DateTime.Now);
+		AttendanceReward.GiveReward(day);
+		OnGetRewardResult(CheckAttendanceResult.Success, day);
 	}
 
 	public void OnClickGetSubstituteReward()
 	{
+		HideSubstitutePopup(Hide);
 	}
 
 	private void OnGetRewardResult(CheckAttendanceResult result, int attendDay)
 	{
+		switch (result)
+		{
+			case CheckAttendanceResult.Success:
+				FirebaseManager.LogAttendanceEvent(attendDay);
+				SetCurrentDay(attendDay, true);
+				_rewardButtonObject.SetActive(false);
+				_systemMessage.ShowSystemMessage(string.Format("Day {0}: +{1}", attendDay, attendDay == 1 ? AttendanceReward.DAY_1_MONEY_REWARD.ToCurrency() : AttendanceReward.DAY_3_GEAR_REWARD.ToCurrency()));
+				_catTalkBox.Show();
+				break;
+			case CheckAttendanceResult.ShouldSubstituteReward:
+				ShowSubstitutePopup();
+				break;
+			default:
+				_systemMessage.ShowSystemMessage(string.Format("Come back in {0}h", UserAttendanceData.GetNextHour()));
+				break;
+		}
 	}
 
 	/// <summary>

@@ -75,4 +75,9 @@ public class ServerState : ServerSaveRequestBody
 
     // The server keeps no state for the account.
     public static readonly ServerState EMPTY = UserDataNotFound;
+
+    /// <summary>
+    /// The server's time when it answered.
+    /// </summary>
+    public System.DateTime serverTime;
 }

@@ -19,6 +19,7 @@ public class SystemMessage : MonoBehaviour {
             StopCoroutine(_systemMessage);
         }
 
+        gameObject.SetActive(true);
         _systemMessage = StartCoroutine(CoShowSystemMessage(content, duration, time));
 	}
 

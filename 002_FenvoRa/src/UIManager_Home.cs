@@ -868,6 +868,7 @@ public partial class UIManager_Home : MonoBehaviour
     IEnumerator CoShowMissionPanel()
     {
         UIMissionPanel.instance.gameObject.SetActive(true);
+        SetMissionPanel();
         HideMenuPanel(); yield break;
     }
 
@@ -1055,7 +1056,6 @@ public partial class UIManager_Home : MonoBehaviour
         creditPanel.SetActive(false);
         calendarRT.gameObject.SetActive(false);
         optionPanel.gameObject.SetActive(false);
-        systemMessage.gameObject.SetActive(false);
         highlightCursorRT.gameObject.SetActive(false);
         introPanel.SetActive(false);
         UIManager_Sub.instance.calendarRoot.SetActive(false);
@@ -1074,5 +1074,24 @@ public partial class UIManager_Home : MonoBehaviour
     int UnreadMailCount()
     {
         return Global.mailIndexList.FindAll(x => !UIMailPanel.IsRead(x)).Count;
+    }
+
+    /// <summary>
+    /// The brother's mission as the panel opens: an offer is taken, a fulfilled one pays; the
+    /// panel shows the fish, the count caught of the count asked and the reward.
+    /// </summary>
+    void SetMissionPanel()
+    {
+        MissionManager mission = MissionManager.instance;
+        if (mission.GetMissionState() == E.MissionState.Mission)
+            mission.MissionAccept();
+        else if (mission.GetMissionState() == E.MissionState.Complete)
+            mission.MissionComplete();
+
+        missionPanel.SetActive(true);
+        missionFishImage.sprite = Resources.Load<Sprite>("Fish/" + mission.targetFishInfo.filename);
+        missionText.text = string.Format("{0}/{1}", mission.currentCount, mission.targetCount);
+        missionRewardText.text = mission.rewardAmount.ToCurrency();
+        uiMission.Refresh();
     }
 }

@@ -18,58 +18,110 @@ public class UserAttendanceData
 
     public void SetDate(DateTime date)
     {
+        Date = date;
+    }
+
+    /// <summary>
+    /// The entries are the loaded save's (DataManager.dicUserAttendance, day to date).
+    /// </summary>
+    private static List<UserAttendanceData> Datas
+    {
+        get
+        {
+            _datas = new List<UserAttendanceData>();
+            foreach (KeyValuePair<int, DateTime> pair in DataManager.instance.dicUserAttendance)
+            {
+                UserAttendanceData data = new UserAttendanceData { Day = pair.Key };
+                data.SetDate(pair.Value);
+                _datas.Add(data);
+            }
+            return _datas;
+        }
     }
 
     public static void ClearData()
     {
+        DataManager.instance.dicUserAttendance.Clear();
     }
 
     public static void SetData(int day, DateTime date)
     {
-    }
-
-    public static void SaveData(int day, DateTime date)
-    {
+        DataManager.instance.dicUserAttendance[day] = date;
     }
 
     /// <summary>
-    /// Returns 0 in the shown body, so callers see day 0.
+    /// The claimed day goes to the loaded save and a new UserAttendanceTable row.
+    /// </summary>
+    public static void SaveData(int day, DateTime date)
+    {
+        SetData(day, date);
+        DBManager.SaveUserAttendance(day, date);
+    }
+
+    /// <summary>
+    /// The last day claimed; 0 before the first claim.
     /// </summary>
     public static int GetCurrentDay()
     {
-        return 0;
+        UserAttendanceData last = GetLastAttendanceDate();
+        return last.Day;
     }
 
     internal static bool Loaded()
     {
-        return false;
+        return DataManager.instance.TsvLoaded;
     }
 
     public static bool CanGetReward()
     {
-        return false;
+        UserAttendanceData last = GetLastAttendanceDate();
+        last.nextGetTime = AttendanceChecker.GetNextTime(last);
+        return AttendanceChecker.CanGetReward(last);
     }
 
     public static bool ReachedMax()
     {
-        return false;
-    }
-
-    public static int GetNextHour()
-    {
-        return 0;
+        return GetCurrentDay() >= AttendanceChecker.MAX_ATTENDANCE_DAY;
     }
 
     /// <summary>
-    /// Returns the default DateTime in the shown body.
+    /// Whole hours until the next claim opens (rounded up; 0 when it is open).
     /// </summary>
-    public static DateTime GetNextTimeUtc()
+    public static int GetNextHour()
     {
-        return new DateTime();
+        return Math.Max(0, (int)Math.Ceiling((GetNextTimeUtc() - DateTime.UtcNow).TotalHours));
     }
 
+    public static DateTime GetNextTimeUtc()
+    {
+        return AttendanceChecker.GetNextTime(GetLastAttendanceDate()).ToUniversalTime();
+    }
+
+    /// <summary>
+    /// The entry of the last day claimed; a day-0 entry before the first claim.
+    /// </summary>
     public static UserAttendanceData GetLastAttendanceDate()
     {
-        return null;
+        UserAttendanceData last = new UserAttendanceData();
+        foreach (UserAttendanceData data in Datas)
+        {
+            if (data.Day > last.Day)
+                last = data;
+        }
+        return last;
     }
+
+    // The record as the attendance checker reads it: the days claimed, the last claim and when
+    // the next opens.
+    public int getDayReward
+    {
+        get { return Day; }
+    }
+
+    public DateTime lastGetTime
+    {
+        get { return Date; }
+    }
+
+    public DateTime nextGetTime;
 }

@@ -25,4 +25,22 @@ public class UserConsumableDataManager
         }
         return amount > 0 ? amount : (int?)null;
     }
+
+    /// <summary>
+    /// Money goes to the saved money, gems to the gear (kept with the server save).
+    /// </summary>
+    public static void IncreaseConsumable(ConsumeKey key, int amount)
+    {
+        switch (key)
+        {
+            case ConsumeKey.Money:
+                Global.money += amount;
+                DBManager.SetMoney(Global.money);
+                break;
+            case ConsumeKey.Gem:
+                Global.gear += amount;
+                Global.SaveServerData();
+                break;
+        }
+    }
 }

@@ -13,4 +13,12 @@ public class MisanexNetLite
             return default(T);
         return (T)Convert.ChangeType(value, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
     }
+
+    /// <summary>
+    /// The server's time; this machine's clock stands in for it.
+    /// </summary>
+    public DateTime ServerTime
+    {
+        get { return DateTime.Now; }
+    }
 }

@@ -135,7 +135,7 @@ namespace UnityEngine.StandIn
         // fields and lists too), never as null.
         static object SerializableValue(Type ft, int depth)
         {
-            if (depth > 3 || IsEngine(ft) || ft.IsAbstract || ft.GetConstructor(Type.EmptyTypes) == null) return null;
+            if (depth > 3 || (IsEngine(ft) && !typeof(Events.UnityEventBase).IsAssignableFrom(ft)) || ft.IsAbstract || ft.GetConstructor(Type.EmptyTypes) == null) return null;
             bool list = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>);
             if (!list && !(ft.IsClass && ft.IsDefined(typeof(SerializableAttribute), false))) return null;
             object v = Activator.CreateInstance(ft);
