@@ -85,6 +85,7 @@ namespace FenvoRa.Host
         static object Convert(string text, Type type)
         {
             if (type.IsEnum) return Enum.Parse(type, text);
+            if (typeof(Delegate).IsAssignableFrom(type)) return null;
             return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
         }
 

@@ -15,14 +15,13 @@ namespace FenvoRa.SDK
         public Action process;
 
         /// <summary>
-        /// These handlers have empty bodies and do not invoke the matching delegate fields, so
-        /// assigned actions never run through them.
+        /// Each handler runs its matching delegate field when one is assigned.
         /// </summary>
-        public void OnSuccess(string value) { }
-        public void OnFailure(string value) { }
-        public void OnError(string value) { }
-        public void OnCancel() { }
-        public void OnComplete() { }
-        public void OnProcess() { }
+        public void OnSuccess(string value) { success?.Invoke(value); }
+        public void OnFailure(string value) { failure?.Invoke(value); }
+        public void OnError(string value) { error?.Invoke(value); }
+        public void OnCancel() { cancel?.Invoke(); }
+        public void OnComplete() { complete?.Invoke(); }
+        public void OnProcess() { process?.Invoke(); }
     }
 }

@@ -357,4 +357,14 @@ public static class FirebaseManager
         Dictionary<string, object> parameters = new Dictionary<string, object>(values) { { "product", key }, { "currency", currency }, { "price", price } };
         TrackEvent("store_payment_2", parameters);
     }
+
+    public static void LogEvent(string eventName, Dictionary<string, string> parameters)
+    {
+        Dictionary<string, object> values = new Dictionary<string, object>();
+        foreach (KeyValuePair<string, string> pair in parameters)
+        {
+            values.Add(pair.Key, pair.Value);
+        }
+        TrackEvent(eventName, values);
+    }
 }

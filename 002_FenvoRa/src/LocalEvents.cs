@@ -52,14 +52,21 @@ public static class LocalEvents
     }
 
     /// <summary>
-    /// Signs in with the platform chosen at start (a guest signs in with the device's account); the
-    /// user id is known once it answers.
+    /// Signs in with the platform chosen at start (a guest signs in with the device's account), then
+    /// with the game server; the user id is known once it answers.
     /// </summary>
     public static void BeginLoading()
     {
-        APIConnecter.Instance.LoginAccountPlatform(delegate (ServerState result)
+        LoginPlatform platform = Global.loginPlatform == LoginPlatform.None ? LoginPlatform.Guest : Global.loginPlatform;
+        LoginManager.Instance.Login(platform, delegate (bool isLogin, string authData)
         {
-            Debug.Log("[login] " + result + " uid " + APIConnecter.uid);
+            Debug.Log("[login] " + platform + (isLogin ? " signed in " + LoginManager.Instance.uid : " failed " + authData));
+            if (!isLogin)
+                return;
+            APIConnecter.Instance.LoginAccountPlatform(delegate (ServerState result)
+            {
+                Debug.Log("[login] " + result + " uid " + APIConnecter.uid);
+            });
         });
     }
 

@@ -39,6 +39,21 @@ public class LoginManager : Singleton<LoginManager> {
 		AuthType.LC_IL_APPLE_ID
 	};
 
+	private void Awake() {
+		loginCallback = new EventCallback {
+			success = (authData) => { LoginSuccess(authData); mLoginCallback?.Invoke(true, authData); ReleaseLoginCallback(); },
+			failure = (code) => { LoginFailed(code); mLoginCallback?.Invoke(false, code); ReleaseLoginCallback(); },
+			error = (error) => { LoginError(error); mLoginCallback?.Invoke(false, error); ReleaseLoginCallback(); },
+			cancel = () => { LoginCancel(); mLoginCallback?.Invoke(false, null); ReleaseLoginCallback(); }
+		};
+		authDataCallback = new EventCallback {
+			success = (authData) => { AuthDataSuccess(authData); mConnectCallback?.Invoke(LcpResult.Success, authData); },
+			failure = (code) => { AuthDataFailed(code); mConnectCallback?.Invoke(LcpResult.Fail, code); },
+			error = (code) => { AuthDataError(code); mConnectCallback?.Invoke(LcpResult.Fail, code); },
+			cancel = () => { AuthDataCancel(); mConnectCallback?.Invoke(LcpResult.Cancel, null); }
+		};
+	}
+
 	#region Login Timeout
 	
 	// 로그인 타임 아웃
@@ -184,8 +199,9 @@ public class LoginManager : Singleton<LoginManager> {
 	/// 로그인의 타임 아웃 코루틴
 	/// </summary>
 	private IEnumerator CoLoginTimeout(float time) {
-		// Only waits; nothing runs after the wait, so expiry reports nothing to the caller.
 		yield return new WaitForSecondsRealtime(time);
+		_loginTimeout = null;
+		loginCallback.error("timeout");
 	}
 	
 	/// <summary>
@@ -243,7 +259,7 @@ public class LoginManager : Singleton<LoginManager> {
 			{"millis(Login_Success)" , DateTime.Now.Millisecond.ToString() }
 		};
 
-		AnalyticsManager.LogEvent("Login_Success", dict_patternB);
+		FirebaseManager.LogEvent("Login_Success", dict_patternB);
 	   
 		// Cached before the case call because uid, pid and sid below read from cachedPlayerData.
 		cachedPlayerData = LC.GetData();
@@ -267,7 +283,7 @@ public class LoginManager : Singleton<LoginManager> {
 
 		var dict_patternC = new Dictionary<string, string>() { {"login_platform", LoginPlatformUtil.Convert(curLoginPlatform) }, { "millis(Error)" , DateTime.Now.Millisecond.ToString() } };
 
-		AnalyticsManager.LogEvent("Login_Error", dict_patternC);
+		FirebaseManager.LogEvent("Login_Error", dict_patternC);
 	}
 
 	/// <summary>
@@ -279,7 +295,7 @@ public class LoginManager : Singleton<LoginManager> {
 	   
 		var dict_patternC = new Dictionary<string, string>() { {"login_platform", LoginPlatformUtil.Convert(curLoginPlatform) }, { "millis(Error)" , DateTime.Now.Millisecond.ToString() }, { "message" ,error} };
 
-		AnalyticsManager.LogEvent("Login_Error", dict_patternC);
+		FirebaseManager.LogEvent("Login_Error", dict_patternC);
 	}
 
 	public void LoginCancel() {
@@ -302,15 +318,15 @@ public class LoginManager : Singleton<LoginManager> {
 			{"millis(AuthData_Success)" , DateTime.Now.Millisecond.ToString() }
 		};
 
-		AnalyticsManager.LogEvent("AuthData_Success", dict_patternB);
+		FirebaseManager.LogEvent("AuthData_Success", dict_patternB);
 
 		// Stored as the AuthType's integer value, so reordering the enum changes what a saved
 		// value means.
-		PlayerPrefsManager.instance.SetValue("lastLoginPlatform" , (int)curLoginPlatform);
+		LCUser.SetInt("lastLoginPlatform" , (int)curLoginPlatform);
 
 		// Shows loading only while cases are still queued; with a count of zero nothing is shown.
 		if(CaseManager.Instance.count > 0) {
-			UIController.Instance.ShowLoading();
+			UIManager.Instance.ShowLoading();
 		}
 	}
 
@@ -319,7 +335,7 @@ public class LoginManager : Singleton<LoginManager> {
 	/// </summary>
 	/// <param name="code"></param>
 	public void AuthDataFailed(string code) {
-		UIController.Instance.ShowRetryPopup(
+		UIManager.Instance.ShowRetryPopup(
 			() => {
 				// Logout and the return to intro are skipped while the store is busy, so retrying
 				// then leaves the player signed in on this screen.
@@ -328,22 +344,22 @@ public class LoginManager : Singleton<LoginManager> {
 
 					LoginScene.Instance.OnMoveToIntro();
 				}
-			}, TextManager.instance.GetText("login_fail_failed_login"));
+			}, LocalizationManager.GetText("login_fail_failed_login"));
 
 		// This path logs two events: AuthData_Failed and also Login_Error.
 		var dict_log = new Dictionary<string, string>() { {"login_platform", LoginPlatformUtil.Convert(curLoginPlatform) }, { "millis(AuthData_Failed)" , DateTime.Now.Millisecond.ToString() } };
-		AnalyticsManager.LogEvent("AuthData_Failed", dict_log);
+		FirebaseManager.LogEvent("AuthData_Failed", dict_log);
 
 		var dict_patternC = new Dictionary<string, string>() { {"login_platform", LoginPlatformUtil.Convert(curLoginPlatform) }, { "millis(Error)" , DateTime.Now.Millisecond.ToString() } };
 	   
-		AnalyticsManager.LogEvent("Login_Error", dict_patternC);
+		FirebaseManager.LogEvent("Login_Error", dict_patternC);
 	}
 
 	/// <summary>
 	/// auth data 결과가 취소되었을 경우 실행되는 콜백
 	/// </summary>
 	public void AuthDataCancel() {
-		UIController.Instance.ShowRetryPopup(() => {
+		UIManager.Instance.ShowRetryPopup(() => {
 			LoginScene.Instance.OnMoveToIntro();
 		});
 	}
@@ -353,13 +369,20 @@ public class LoginManager : Singleton<LoginManager> {
 	/// </summary>
 	/// <param name="code"></param>
 	public void AuthDataError(string code) {
-		UIController.Instance.ShowRetryPopup(() => {
+		UIManager.Instance.ShowRetryPopup(() => {
 			LoginScene.Instance.OnMoveToIntro();
 		});
 
 		// Built with the AuthData_Failed key but sent under the Login_Error event name.
 		var dict_log = new Dictionary<string, string>() { {"login_platform", LoginPlatformUtil.Convert(curLoginPlatform) }, { "millis(AuthData_Failed)" , DateTime.Now.Millisecond.ToString() } };
-		AnalyticsManager.LogEvent("Login_Error", dict_log);
+		FirebaseManager.LogEvent("Login_Error", dict_log);
 	}	
 	#endregion
+
+	/// <summary>
+	/// The signed-in player's uid; empty before a sign-in.
+	/// </summary>
+	public string GetCachedUid() {
+		return HasPlayer ? uid : string.Empty;
+	}
 }

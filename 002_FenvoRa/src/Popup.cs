@@ -42,7 +42,7 @@ public class Popup : MonoBehaviour
 	{
 		// The instance comes from the popup manager under the popup_attendance_opt key, and
 		// HidePopupTerms looks that same key up by name, so changing one means changing the other.
-		var popup = GameManager.Instance.popupManager.Show<Popup>(PopupManager.Popup.popup_attendance_opt);
+		var popup = Manager.Show<Popup>(PopupManager.Popup.popup_attendance_opt);
 		popup.ShowPopup(title, desc, buttonOk, okCallback, showCoin, showGear, showButtonNo, buttonNo, noCallback);
 	}
 
@@ -150,14 +150,14 @@ public class Popup : MonoBehaviour
 
 	public static void ShowPopupTerms()
 	{
-		Popup.Show(Global.Get(40068), Global.Get(40069), Global.Get(40072), () => GameManager.Instance.ActionQuit(), false, false, true, Global.Get(40006), () => Application.OpenURL("https://studio.example/privacy_policy.html"));
+		Popup.Show(Global.Get(40068), Global.Get(40069), Global.Get(40072), () => Global.QuitApplication(), false, false, true, Global.Get(40006), () => Application.OpenURL("https://studio.example/privacy_policy.html"));
 	}
 
 	public static void HidePopupTerms()
 	{
 		// The search matches by GameObject name, which has to equal the enum name for the lookup
 		// to succeed.
-		var popup = GameManager.Instance.popupManager.popupList.Find(x => x.name == PopupManager.Popup.popup_attendance_opt.ToString() );
+		var popup = Manager.popupList.Find(x => x.name == PopupManager.Popup.popup_attendance_opt.ToString() );
 		if( popup )
 		{
 			if( popup.GetComponent<Popup>() != null )
@@ -172,7 +172,7 @@ public class Popup : MonoBehaviour
 	/// </summary>
 	public static Popup Instance
 	{
-		get { return GameManager.Instance.popupManager.Show<Popup>(PopupManager.Popup.popup_attendance_opt); }
+		get { return Manager.Show<Popup>(PopupManager.Popup.popup_attendance_opt); }
 	}
 
 	public void ShowCommonMessagePopup(CommonMessagePopupData data)
@@ -260,5 +260,19 @@ public class Popup : MonoBehaviour
 	public static void UseThisPopup(string title, string desc = "", Action okCallback = null, bool showButtonNo = true)
 	{
 		Show(title, desc, Global.Get((int)Global.Popup.PopupState_OkBtn), okCallback, false, false, okCallback != null && showButtonNo, Global.Get(40006));
+	}
+
+	/// <summary>
+	/// The in-game popup manager; outside the game (the title, home) the scene's own one, made when there is none.
+	/// </summary>
+	static PopupManager Manager
+	{
+		get
+		{
+			if (GameManager.Instance != null)
+				return GameManager.Instance.popupManager;
+			PopupManager manager = FindObjectOfType<PopupManager>();
+			return manager != null ? manager : new GameObject(nameof(PopupManager)).AddComponent<PopupManager>();
+		}
 	}
 }

@@ -81,4 +81,18 @@ public class StoreManager : MonoBehaviour
     {
         return DataManager.instance.gear_data.dic[id].ShipUpgrade_Value;
     }
+
+    // Outside the game (no GameManager to hold it) the store stands on its own object.
+    public static StoreManager Instance
+    {
+        get
+        {
+            if (_instance == null && GameManager.instance == null)
+                _instance = new GameObject(nameof(StoreManager)).AddComponent<StoreManager>();
+            return instance;
+        }
+    }
+
+    // Set while a purchase is under way, so a sign-in failure does not sign out in the middle of it.
+    public bool isBusy;
 }

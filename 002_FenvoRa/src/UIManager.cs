@@ -85,4 +85,34 @@ public class UIManager : MonoBehaviour
         toastText.text = text;
         toastText.gameObject.SetActive(true);
     }
+
+    public static UIManager Instance
+    {
+        get
+        {
+            if (instance == null)
+            {
+                _instance = new GameObject(nameof(UIManager)).AddComponent<UIManager>();
+            }
+            return _instance;
+        }
+    }
+
+    public void ShowLoading()
+    {
+        SceneChanger.ShowLoading(false);
+    }
+
+    /// <summary>
+    /// Closes the loading overlay and asks the player to retry; the retry button runs onRetry.
+    /// </summary>
+    public void ShowRetryPopup(System.Action onRetry, string message = null)
+    {
+        SceneChanger.HideLoding();
+        CommonMessagePopupData param = new CommonMessagePopupData();
+        param.Message = message ?? LocalizationManager.GetText("login_fail_retry");
+        param.Button1String = LocalizationManager.GetText("retry");
+        param.ConfirmAction = onRetry;
+        Popup.Instance.ShowCommonMessagePopup(param);
+    }
 }

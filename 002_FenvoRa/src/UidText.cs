@@ -13,6 +13,6 @@ public class UidText : MonoBehaviour, IPointerDownHandler
 
     void Start()
     {
-        _text.text = AuthManager.Instance.GetCachedUid();
+        _text.text = LoginManager.Instance.GetCachedUid();
     }
 }

@@ -1,4 +1,6 @@
-// Stand-in for the LC platform sign-in SDK: every platform signs in the device's local account (made from SystemInfo.deviceUniqueIdentifier); the signed-in platform is kept in PlayerPrefs. Nothing leaves this machine.
+// Stand-in for the LC platform sign-in SDK: each platform signs in through the SDK's platform adapter in the game (FenvoRa.SDK.Guest, GPGS, Facebook, Auth for Apple), which asks its Android plugin stand-in; every platform signs in the device's local account (made from SystemInfo.deviceUniqueIdentifier); the signed-in platform is kept in PlayerPrefs. Nothing leaves this machine.
+using System;
+using System.Reflection;
 using FenvoRa.SDK;
 using FenvoRa.SDK.Models;
 using Newtonsoft.Json.Linq;
@@ -25,9 +27,40 @@ public static class LC
 
     public static void Login(AuthType type, EventCallback callback)
     {
-        PlayerPrefs.SetInt(PLATFORM_KEY, (int)type);
-        PlayerPrefs.Save();
-        callback.success?.Invoke(AuthData(type));
+        SignIn(type, callback, delegate
+        {
+            PlayerPrefs.SetInt(PLATFORM_KEY, (int)type);
+            PlayerPrefs.Save();
+        });
+    }
+
+    // The platform adapter signs in (its plugin answers at the end of the frame); its answer goes on to the callback.
+    private static void SignIn(AuthType type, EventCallback callback, Action onSuccess)
+    {
+        EventCallback answer = new EventCallback
+        {
+            success = delegate (string result) { onSuccess(); callback.success?.Invoke(AuthData(type)); },
+            failure = callback.failure,
+            error = callback.error,
+            cancel = callback.cancel,
+        };
+        string adapter = type == AuthType.LC_IL_GL ? "GPGS" : type == AuthType.LC_IL_FB ? "Facebook" : type == AuthType.LC_IL_APPLE_ID ? "Auth" : "Guest";
+        Type platformManager = GameType("PlatformManager");
+        platformManager.GetMethod("Init").Invoke(null, new object[] { LCSDK.Instance.GameObject });
+        Type adapterType = GameType(adapter);
+        object platform = adapterType.GetProperty("Instance").GetValue(null);
+        adapterType.GetMethod("SetLoginCallback").Invoke(platform, new object[] { answer });
+        adapterType.GetMethod(type == AuthType.LC_IL_APPLE_ID ? "LoginAppleId" : "Login").Invoke(platform, null);
+    }
+
+    private static Type GameType(string name)
+    {
+        foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+        {
+            Type type = assembly.GetType("FenvoRa.SDK." + name);
+            if (type != null) return type;
+        }
+        throw new InvalidOperationException("no FenvoRa.SDK." + name);
     }
 
     /// <summary>
@@ -40,7 +73,7 @@ public static class LC
 
     public static void Connect(AuthType type, EventCallback callback)
     {
-        callback.success?.Invoke(AuthData(type));
+        SignIn(type, callback, delegate { });
     }
 
     public static string GetPlatformToken(AuthType type)

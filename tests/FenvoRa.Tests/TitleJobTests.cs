@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -43,6 +44,60 @@ namespace FenvoRa.Tests
             Game.Run("frames:60");
             Assert.Null(Object.FindObjectOfType<UI_NicknamePopup>());
             Assert.Contains("[scene] Home", Log);
+        }
+
+        [Fact]
+        public void J03_TermsPopupOpensThePrivacyPolicyOnTheTitle()
+        {
+            Game.Run("frames:100");
+            Game.Run("call:Popup.ShowPopupTerms");
+            Game.Run("frames:10");
+            Game.Run("call:Popup.OnClick_NO");
+            Game.Run("frames:20");
+            Assert.Contains("OpenURL: https://studio.example/privacy_policy.html", Log);
+            Assert.Null(Object.FindObjectOfType<Popup>());
+        }
+
+        [Fact]
+        public void J04_SignInThroughEachPlatformsPlugin()
+        {
+            Game.Run("frames:100");
+            Assert.Contains(Log, l => l.StartsWith("[login] Guest signed in "));
+            var answers = new List<string>();
+            foreach (var platform in new[] { LoginPlatform.Facebook, LoginPlatform.Google, LoginPlatform.GameCenter })
+            {
+                LoginManager.Instance.Login(platform, (ok, data) => answers.Add(platform + " " + ok));
+                Game.Run("frames:1");
+                Assert.True(LoginManager.Instance.IsLogin(platform));
+            }
+            Assert.Equal(new[] { "Facebook True", "Google True", "GameCenter True" }, answers);
+            Assert.Contains(Log, l => l.StartsWith("[facebook] signed in local-"));
+            Assert.Contains(Log, l => l.StartsWith("[gpgs] signed in local-"));
+            Assert.Contains(Log, l => l.StartsWith("[auth] signed in local-") && l.EndsWith("with apple"));
+            Assert.Equal(SystemInfo.deviceUniqueIdentifier, LoginManager.Instance.GetCachedUid());
+
+            LoginManager.Instance.Connect(LoginPlatform.Facebook, (result, data) => answers.Add("connect " + result));
+            Game.Run("frames:1");
+            Assert.Equal("connect Success", answers[3]);
+            Assert.Equal((int)AuthType.LC_IL_APPLE_ID, PlayerPrefs.GetInt("lastLoginPlatform"));
+        }
+
+        [Fact]
+        public void J04_FailedSignInsFallBackOrOfferARetryThatReturnsToTheTitle()
+        {
+            Game.Run("frames:100");
+            LoginManager.Instance.Login(LoginPlatform.GameCenter, null);
+            LoginManager.Instance.LoginFailed("ERROR_NETWORK");
+            Assert.Equal(AuthType.LC_IL_GL, LoginManager.Instance.curLoginPlatform);
+            Assert.False(LoginManager.Instance.HasPlayer);
+
+            LoginManager.Instance.AuthDataFailed("500");
+            Game.Run("frames:10");
+            Assert.Contains("[ui] PopupManager/popup_attendance_opt/descText: 로그인에 실패했습니다", Log);
+            Game.Run("call:Popup.OnClick_OK");
+            Game.Run("frames:30");
+            Assert.Contains(Log, l => l.StartsWith("[analytics] AuthData_Failed"));
+            Assert.Equal(2, Log.FindAll(l => l == "[scene] Title").Count);
         }
     }
 }

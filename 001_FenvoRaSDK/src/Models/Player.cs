@@ -23,5 +23,11 @@ namespace FenvoRa.SDK.Models
         /// HasValue before use.
         /// </summary>
         public bool? is_dormant { get; set; }
+
+        /// <summary>
+        /// The signed-in player is its own authorizer (pid, uid, sid, token) and user info (name).
+        /// </summary>
+        public Player authorizer { get { return this; } }
+        public Player userInfo { get { return this; } }
     }
 }

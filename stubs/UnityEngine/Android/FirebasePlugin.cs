@@ -38,6 +38,7 @@ namespace UnityEngine.StandIn
                     Log("LogEvent " + Str(args, 0) + (args.Length > 2 ? Pairs(args[1], args[2]) : ""));
                     return null;
                 case "SetUserId":
+                case "SubscribeToTopic":
                 case "SetCrashlyticsUserId":
                 case "LogMessage":
                     Log(method + " " + Str(args, 0));

@@ -12,47 +12,109 @@ namespace FenvoRa.SDK
         {
             get
             {
-                return null;
+#if UNITY_IOS
+                if (null == _Instance)
+                {
+                    _Instance = LCSDK.Instance.GameObject.AddComponent<AppleId>();
+                }
+#endif
+                return _Instance;
             }
         }
 
         private string currentAuthData = null;
 
-        void Awake() { }
+        // Sign in with Apple is native on iOS only; on Android the Apple sign-in goes through Auth's web sign-in.
+        void Awake()
+        {
+            if (Application.isPlaying)
+            {
+                GameObject.DontDestroyOnLoad(this.gameObject);
+            }
+#if UNITY_IOS
+            _Instance = this;
+#endif
+        }
 
         private EventCallback _loginCallback = null;
 
-        public void SetLoginCallback(EventCallback loginCallback) { }
+        public void SetLoginCallback(EventCallback loginCallback)
+        {
+            _loginCallback = loginCallback;
+        }
 
-        public void SetGameObject(string gameObjectName) { }
+        public void SetGameObject(string gameObjectName)
+        {
+            return;
+        }
 
-        public void Init() { }
-        public void Login() { }
+        public void Init()
+        {
+            return;
+        }
+        public void Login()
+        {
+            return;
+        }
 
-        public void Logout() { }
+        public void Logout()
+        {
+            currentAuthData = null;
+        }
 
         public string GetCurrentAuthData()
         {
-            return null;
+            return currentAuthData;
         }
 
         public bool AvailableCheck()
         {
-            return default;
+#if UNITY_IOS
+            return true;
+#else
+            return false;
+#endif
         }
 
-        void OnSignInAppleId(string result) { }
+        void OnSignInAppleId(string result)
+        {
+            if (!IsValidJson(result))
+            {
+                OnFailureAppleId(result);
+                return;
+            }
+            currentAuthData = result;
+            JObject message = new JObject();
+            message["status"] = (int)StatusResult.Login_Success;
+            message["message"] = "";
+            message["idToken"] = JObject.Parse(result)["id_token"];
+            _loginCallback?.success?.Invoke(JsonConvert.SerializeObject(message));
+        }
 
-        void OnFailureAppleId(string statusCode) { }
+        void OnFailureAppleId(string statusCode)
+        {
+            _loginCallback?.failure?.Invoke(JsonConvert.SerializeObject(StatusErrorJson(StatusResult.Login_Failure, statusCode, null)));
+        }
 
-        void OnErrorAppleId(string e) { }
+        void OnErrorAppleId(string e)
+        {
+            _loginCallback?.error?.Invoke(JsonConvert.SerializeObject(StatusErrorJson(StatusResult.Login_Badger_Connect, e, null)));
+        }
 
         /// <summary>
         /// Only a validity check; callers still do their own parsing.
         /// </summary>
         public bool IsValidJson(string json)
         {
-            return default;
+            try
+            {
+                JObject.Parse(json);
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
         }
 
         /// <summary>
@@ -61,14 +123,23 @@ namespace FenvoRa.SDK
         /// argument.
         /// </summary>
         public JObject StatusErrorJson(StatusResult status = default(StatusResult), JObject param = null) {
-            return null;
+            return StatusErrorJson(status, (string)null, param);
         }
 
         /// <summary>
         /// Adds a reason string to the error; the param JObject stays optional.
         /// </summary>
         public JObject StatusErrorJson(StatusResult status = default(StatusResult), string reason = null, JObject param = null) {
-            return null;
+            if (param == null)
+            {
+                param = new JObject();
+            }
+            param["status"] = (int)status;
+            if (!string.IsNullOrEmpty(reason))
+            {
+                param["reason"] = reason;
+            }
+            return param;
         }
     }
 }

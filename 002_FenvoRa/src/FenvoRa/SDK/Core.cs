@@ -17,34 +17,61 @@ namespace FenvoRa.SDK
         {
             get
             {
-                // Always null here, so callers must null-check before calling the device queries.
-                return null;
+#if UNITY_ANDROID
+                if (null == _Instance)
+                {
+                    _Instance = LCSDK.Instance.GameObject.AddComponent<Core>();
+                }
+#endif
+                return _Instance;
             }
         }
 
-        void Awake() { }
+        void Awake()
+        {
+            _Instance = this;
+            CallStatic<string>("SetGameObject", gameObject.name);
+        }
 
-        public void ReviewFlow(bool fake = false) { }
+        public void ReviewFlow(bool fake = false)
+        {
+            CallStatic<string>("ReviewFlow", fake);
+        }
 
         public string GetId() {
-            return null;
+            return CallStatic<string>("GetId");
         }
 
         public string getNetworkCountryIso() {
-            return null;
+            return CallStatic<string>("getNetworkCountryIso");
         }
 
         public string getNetworkOperatorName() {
-            return null;
+            return CallStatic<string>("getNetworkOperatorName");
         }
 
         public string getSimCountryIso() {
-            return null;
+            return CallStatic<string>("getSimCountryIso");
         }
 
         public string getSimOperatorName()
         {
-            return null;
+            return CallStatic<string>("getSimOperatorName");
+        }
+
+        private T CallStatic<T>(string method, params object[] args)
+        {
+#if UNITY_ANDROID
+            try
+            {
+                return new AndroidJavaClass(ClassName).CallStatic<T>(method, args);
+            }
+            catch (System.Exception e)
+            {
+                Debug.LogError("Core:" + method + ": error - " + e);
+            }
+#endif
+            return default(T);
         }
     }
 }

@@ -16,11 +16,13 @@ namespace FenvoRa.SDK {
         private int retry;
 
         public WebCommunicator SetTimeout(int sec) {
-            return default;
+            timeout = sec;
+            return this;
         }
 
         public WebCommunicator SetRetry(int count) {
-            return default;
+            retry = count;
+            return this;
         }
 
         /// <summary>
@@ -28,19 +30,48 @@ namespace FenvoRa.SDK {
         /// StartCoroutine.
         /// </summary>
         public IEnumerator RequestProcess() {
-            return default;
+            while (requestQueue.Count > 0) {
+                RequestData data = requestQueue.Dequeue();
+                for (int attempt = 0; attempt <= retry; attempt++) {
+                    using (UnityWebRequest request = NewWebRequest(data)) {
+                        yield return request.SendWebRequest();
+                        if (request.result == UnityWebRequest.Result.Success) {
+                            data.Success?.Invoke(request.downloadHandler.text);
+                            break;
+                        }
+                        if (attempt == retry)
+                            data.Error?.Invoke(request.error);
+                    }
+                }
+            }
         }
 
         private UnityWebRequest NewWebRequest(RequestData data) {
-            return default;
+            UnityWebRequest request = new UnityWebRequest(data.Url, data.Method);
+            request.downloadHandler = new DownloadHandlerBuffer();
+            if (data.Body != null)
+                request.uploadHandler = new UploadHandlerRaw(System.Text.Encoding.UTF8.GetBytes(data.Body));
+            if (data.Headers != null)
+                foreach (KeyValuePair<string, string> header in data.Headers)
+                    request.SetRequestHeader(header.Key, header.Value);
+            request.timeout = timeout;
+            return request;
         }
 
         public RequestData Post(string url) {
-           return default;
+            RequestData data = new RequestData(UnityWebRequest.kHttpVerbPOST, url);
+            requestQueue.Enqueue(data);
+            return data;
         }
 
         public RequestData Get(string url) {
-          return default;
+            RequestData data = new RequestData(UnityWebRequest.kHttpVerbGET, url);
+            requestQueue.Enqueue(data);
+            return data;
+        }
+
+        public WebCommunicator() {
+            requestQueue = new Queue<RequestData>();
         }
     }
 
@@ -66,19 +97,30 @@ namespace FenvoRa.SDK {
         public Action<string> Error { get; private set; }
 
         public RequestData SetHeaders(IDictionary<string, string> value) {
-            return default;
+            Headers = value;
+            return this;
         }
 
         public RequestData SetBody(string value) {
-            return default;
+            Body = value;
+            return this;
         }
 
         public RequestData SetOnSuccess(Action<string> value) {
-            return default;
+            Success = value;
+            return this;
         }
 
         public RequestData SetOnError(Action<string> value) {
-            return default;
+            Error = value;
+            return this;
+        }
+
+        public RequestData(string method, string url) {
+            Method = method;
+            Url = url;
+            Success = _defaultAction;
+            Error = _defaultAction;
         }
     }
 }

@@ -194,6 +194,18 @@ namespace FenvoRa.SDK
 
         public void SubscribeToTopic(string topic)
         {
+#if UNITY_ANDROID
+            try
+            {
+                ajc.CallStatic("SubscribeToTopic", topic);
+            }
+            catch (Exception e)
+            {
+                Log.Error("Firebase:SubscribeToTopic: error - {0}", e);
+            }
+#else
+            return;
+#endif
         }
 
         public void SetUserId(string userId)

@@ -59,11 +59,13 @@ namespace FenvoRa.SDK
 
 		public static void SetTestUrl(string url)
 		{
+			testUrl = url;
+			testMode = !string.IsNullOrEmpty(url);
 		}
 
 		public static string GetServerUrl()
 		{
-			return null;
+			return testMode ? testUrl : serviceUrl;
 		}
 
 		/// <summary>
@@ -71,21 +73,41 @@ namespace FenvoRa.SDK
 		/// </summary>
 		public static bool IsPlugin<T>() where T : new()
 		{
-			return default(bool);
+			return plugins != null && plugins.Contains(typeof(T).Name);
 		}
 
 		private static string ReadApplicationId()
 		{
-			return null;
+			return Application.identifier;
 		}
 
 		public static string GetApplicationId()
 		{
-			return null;
+			if (string.IsNullOrEmpty(applicationId))
+			{
+				applicationId = ReadApplicationId();
+			}
+			return applicationId;
 		}
 
 		public static void Init(GameObject gameObject)
 		{
+			packageName = Application.identifier;
+			version = Application.version;
+			locale = Application.systemLanguage.ToString();
+			deviceUniqueIdentifier = SystemInfo.deviceUniqueIdentifier;
+			operatingSystem = SystemInfo.operatingSystem;
+			deviceName = SystemInfo.deviceName;
+			deviceModel = SystemInfo.deviceModel;
+			GetApplicationId();
+
+			plugins = new List<string>();
+			AddPlugin<Guest>(gameObject, null);
+#if UNITY_ANDROID
+			AddPlugin<GPGS>(gameObject, () => GPGS.Instance.Init());
+			AddPlugin<Facebook>(gameObject, () => Facebook.Instance.Init());
+			AddPlugin<Auth>(gameObject, () => Auth.Instance.Init());
+#endif
 		}
 
 		/// <summary>
@@ -93,29 +115,48 @@ namespace FenvoRa.SDK
 		/// </summary>
 		private static void AddPlugin<T>(GameObject gameObject, Action init)
 		{
+			plugins.Add(typeof(T).Name);
+			init?.Invoke();
 		}
 
 		public static bool PolicyUpdateCheck()
 		{
-			return default(bool);
+			return PlayerPrefs.GetInt("IsPolicyUpdate", 0) == 1;
 		}
 
+		/// <summary>
+		/// Keeps the user's policy answer; a policy time other than the one kept before marks the policy as updated.
+		/// </summary>
 		public static void SetPolicyUpdate(JObject userPolicyResult)
 		{
+			string policyTime = (string)userPolicyResult["policy_time"];
+			if (PlayerPrefs.HasKey(PLAYERPREFS_POLICY_TIME_KEY) && PlayerPrefs.GetString(PLAYERPREFS_POLICY_TIME_KEY) != policyTime)
+			{
+				PlayerPrefs.SetInt("IsPolicyUpdate", 1);
+			}
+			PlayerPrefs.SetString(PLAYERPREFS_POLICY_TIME_KEY, policyTime);
+			PlayerPrefs.SetInt(PLAYERPREFS_PRIVACY_KEY, (int?)userPolicyResult["privacy"] ?? 0);
+			PlayerPrefs.SetInt(PLAYERPREFS_RESTRICT_KEY, (int?)userPolicyResult["restrict"] ?? 0);
 		}
 
 		public static string GetServerState(AuthType authType)
 		{
-			return null;
+			return CursorAuthTuple != null && CursorAuthTuple.Item1 == authType ? CursorAuthTuple.Item2 : null;
 		}
 
 		public static void SetAuthState(string state)
 		{
+			if (CursorAuthTuple != null)
+			{
+				CursorAuthTuple = new Tuple<AuthType, string>(CursorAuthTuple.Item1, state);
+			}
 		}
 
 		public static string NewAuthState(AuthType authType)
 		{
-			return null;
+			string state = Guid.NewGuid().ToString("N");
+			CursorAuthTuple = new Tuple<AuthType, string>(authType, state);
+			return state;
 		}
 
 		/// <summary>
@@ -123,7 +164,11 @@ namespace FenvoRa.SDK
 		/// </summary>
 		public static Tuple<AuthType, bool> CheckAuthState(string checkAuthState)
 		{
-			return null;
+			if (CursorAuthTuple == null)
+			{
+				return null;
+			}
+			return new Tuple<AuthType, bool>(CursorAuthTuple.Item1, CursorAuthTuple.Item2 == checkAuthState);
 		}
 	}
 }

@@ -19,31 +19,46 @@ namespace FenvoRa.SDK {
         /// </summary>
         private static SNS _Instance = null;
         private string GetUrl(string path) {
-            return default;
+            return serverEndpoint + path;
         }
 
-        public static SNS Instance => default;
+        public static SNS Instance => _Instance != null ? _Instance : (_Instance = LCSDK.Instance.GameObject.AddComponent<SNS>());
 
-        public void SetServerEndpoint(string url) { }
+        public void SetServerEndpoint(string url) {
+            serverEndpoint = url;
+        }
 
-        private void Awake() { }
+        private void Awake() {
+            _Instance = this;
+            web = new WebCommunicator().SetTimeout(10).SetRetry(1);
+        }
         public bool IsValidJArray(string array) {
-          return default;
+            try {
+                JArray.Parse(array);
+                return true;
+            } catch {
+                return false;
+            }
         }
 
         public bool IsValidJson(string json) {
-          return default;
+            try {
+                JObject.Parse(json);
+                return true;
+            } catch {
+                return false;
+            }
         }
 
         public JObject StatusErrorJsonWrap(string errorJson) {
-          return default;
+            return IsValidJson(errorJson) ? JObject.Parse(errorJson) : StatusErrorJson(StatusResult.ERR_DUMY, errorJson, null);
         }
 
         /// <summary>
         /// When the caller leaves status out, it takes StatusResult.ERR_DUMY, and param stays null.
         /// </summary>
         public JObject StatusErrorJson([Optional]  [DefaultParameterValue(StatusResult.ERR_DUMY)] StatusResult status, [Optional] JObject param) {
-          return default;
+            return StatusErrorJson(status, (string)null, param);
         }
 
         /// <summary>
@@ -51,25 +66,55 @@ namespace FenvoRa.SDK {
         /// omitted.
         /// </summary>
         public JObject StatusErrorJson([Optional] [DefaultParameterValue(StatusResult.ERR_DUMY)] StatusResult status, [Optional] string reason, [Optional] JObject param) {
-          return default;
+            if (param == null)
+                param = new JObject();
+            param["status"] = (int)status;
+            if (!string.IsNullOrEmpty(reason))
+                param["reason"] = reason;
+            return param;
         }
 
         public string SystemLanguageToLocale(SystemLanguage currentLanguage) {
-          return default;
+            switch (currentLanguage) {
+                case SystemLanguage.Korean: return "ko";
+                case SystemLanguage.Japanese: return "ja";
+                case SystemLanguage.ChineseSimplified: return "zh-Hans";
+                case SystemLanguage.ChineseTraditional: return "zh-Hant";
+                default: return "en";
+            }
         }
 
         public string GetCustomUserData() {
-          return default;
+            JObject data = new JObject();
+            data["device_id"] = SystemInfo.deviceUniqueIdentifier;
+            data["locale"] = SystemLanguageToLocale(Application.systemLanguage);
+            return data.ToString(Newtonsoft.Json.Formatting.None);
+        }
+
+        // Posts a JSON body to the endpoint's path; the answer (or the error as a status JSON) goes to success, then complete runs.
+        private void Request(string path, JObject body, System.Action<JObject> success, System.Action complete) {
+            web.Post(GetUrl(path))
+                .SetHeaders(new System.Collections.Generic.Dictionary<string, string> { { "Content-Type", "application/json" } })
+                .SetBody(body.ToString(Newtonsoft.Json.Formatting.None))
+                .SetOnSuccess(result => { success?.Invoke(StatusErrorJsonWrap(result)); complete?.Invoke(); })
+                .SetOnError(error => { success?.Invoke(StatusErrorJson(StatusResult.ERR_DUMY, error, null)); complete?.Invoke(); });
+            StartCoroutine(web.RequestProcess());
         }
 
         /// <summary>
         /// Both callbacks are optional and null when not passed, so callers may register without
         /// any handlers.
         /// </summary>
-        public void PushRegister(string mobileApp, string deviceToken,[Optional] System.Action<JObject> success,[Optional] System.Action complete) { }
+        public void PushRegister(string mobileApp, string deviceToken,[Optional] System.Action<JObject> success,[Optional] System.Action complete) {
+            Request("/push/register", new JObject { ["mobile_app"] = mobileApp, ["device_token"] = deviceToken, ["custom_user_data"] = GetCustomUserData() }, success, complete);
+        }
 
-        public void TopicSubscribe(string mobileApp, string deviceArn,[Optional] System.Action<JObject> success,[Optional] System.Action complete) { }
+        public void TopicSubscribe(string mobileApp, string deviceArn,[Optional] System.Action<JObject> success,[Optional] System.Action complete) {
+            Request("/topic/subscribe", new JObject { ["mobile_app"] = mobileApp, ["device_arn"] = deviceArn }, success, complete);
+        }
 
-        public void TopicUnsubscribe(string subscribeArn,[Optional] System.Action<JObject> success,[Optional]  System.Action complete) { }
+        public void TopicUnsubscribe(string subscribeArn,[Optional] System.Action<JObject> success,[Optional]  System.Action complete) {
+            Request("/topic/unsubscribe", new JObject { ["subscribe_arn"] = subscribeArn }, success, complete);
+        }
     }
 }
