@@ -100,7 +100,7 @@ public class AquariumManager : MonoBehaviour
         _getExpPopup.Hide();
     }
 
-    private Coroutine _levelUpRoutine;
+    private bool _levelUpRunning;
 
     private void Awake()
     {
@@ -144,7 +144,8 @@ public class AquariumManager : MonoBehaviour
         _shopPanel.onFishPutButtonClicked = OnFishPut;
         _shopPanel.onFishOutClicked = OnFishOut;
         Refresh();
-        _levelUpRoutine = StartCoroutine(LevelUpRoutine());
+        _shopPanel.ShowFishList(AquariumShopFishData.Datas);
+        StartCoroutine(LevelUpRoutine());
     }
 
     /// <summary>
@@ -281,9 +282,9 @@ public class AquariumManager : MonoBehaviour
     {
         Save();
         Refresh();
-        if (_levelUpRoutine == null)
+        if (!_levelUpRunning)
         {
-            _levelUpRoutine = StartCoroutine(LevelUpRoutine());
+            StartCoroutine(LevelUpRoutine());
         }
     }
 
@@ -292,6 +293,7 @@ public class AquariumManager : MonoBehaviour
     /// </summary>
     private IEnumerator LevelUpRoutine()
     {
+        _levelUpRunning = true;
         UserAquariumData user = UserAquariumData.Instance;
         while (user.ExistsReward(TimeManager.Now))
         {
@@ -306,7 +308,7 @@ public class AquariumManager : MonoBehaviour
             Save();
             Refresh();
         }
-        _levelUpRoutine = null;
+        _levelUpRunning = false;
     }
 
     /// <summary>

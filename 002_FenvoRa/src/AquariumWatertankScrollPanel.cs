@@ -3,18 +3,13 @@ using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// The manage popup's list of tanks; an index is a tank's place in the list.
+/// The manage popup's list of the aquarium's tanks; an index is a tank's place in the list.
 /// </summary>
 public class AquariumWatertankScrollPanel : MonoBehaviour
 {
-    private List<WaterTankSelectData> _datas = new List<WaterTankSelectData>();
+    private List<WaterTankSelectData> _datas => DataManager.DataContainer.aquariumData.GetWaterTankSelectData().ToList();
 
     public int SelectedIndex { get; private set; }
-
-    public void SetData(IEnumerable<WaterTankSelectData> datas)
-    {
-        _datas = datas.ToList();
-    }
 
     public bool CanSelect(int index)
     {
