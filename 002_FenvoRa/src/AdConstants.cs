@@ -20,6 +20,25 @@ public static class AdConstants
 
 	private static List<int> _homeAdRewards;
 
+	/// <summary>
+	/// The settings per place: ads that removing ads turns off, the wait between two ads, the ads
+	/// a day and the home bird's gear reward for the first, second ... ad of the day.
+	/// </summary>
+	static AdConstants()
+	{
+		_removeAdAffectedPlaces = new HashSet<E.AdPlace> { E.AdPlace.Interstitial, E.AdPlace.Banner, E.AdPlace.AppOpen };
+		_removeAd2AffectedPlaces = new HashSet<E.AdPlace> { E.AdPlace.Interstitial, E.AdPlace.Banner, E.AdPlace.AppOpen, E.AdPlace.IngameContinue };
+		_minTimeSpanPerPlaceDictionary = new Dictionary<E.AdPlace, TimeSpan> { { E.AdPlace.Home, TimeSpan.FromMinutes(10) }, { E.AdPlace.Interstitial, TimeSpan.FromMinutes(3) } };
+		_homeAdRewards = new List<int> { 10, 15, 20, 25, 30 };
+		_maxAdWatchCountPerDayDictionary = new Dictionary<E.AdPlace, int>();
+		_adPlaceNameDictionary = new Dictionary<E.AdPlace, string>();
+		foreach (E.AdPlace place in Enum.GetValues(typeof(E.AdPlace)))
+		{
+			_maxAdWatchCountPerDayDictionary[place] = place == E.AdPlace.Home ? _homeAdRewards.Count : 20;
+			_adPlaceNameDictionary[place] = place.ToString();
+		}
+	}
+
 	public static bool AdPlaceAffectedByRemoveAd(E.AdPlace adPlace)
 	{
 		return _removeAdAffectedPlaces.Contains(adPlace);
@@ -51,7 +70,7 @@ public static class AdConstants
 	{
 		// Today's home watch count is used as an index into the reward list. The count must stay
 		// below the list length, or the lookup throws.
-		return _homeAdRewards[Singleton<UserDataManager>.Instance.GetTodayWatchCount(E.AdPlace.Home)];
+		return _homeAdRewards[AdWatchTimeContainer.GetTodayWatchCount(E.AdPlace.Home)];
 	}
 
 	public static int GetMaxWatchCount(E.AdPlace adPlace)

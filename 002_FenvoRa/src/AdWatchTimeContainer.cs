@@ -26,11 +26,10 @@ public static class AdWatchTimeContainer
 		_timeDictionary = new Dictionary<E.AdPlace, DateTime>();
 		_watchCountDictionary = new Dictionary<E.AdPlace, int>();
 		Array allAdPlaces = Enum.GetValues(typeof(E.AdPlace));
-		ServerTimeManager instance = Singleton<ServerTimeManager>.Instance;
 		// Per-placement entries are filled only once server time arrives. Until then the lookups
 		// below report "not capped", zero count and MinValue. This assignment replaces any
 		// callback already set on the manager.
-		instance.requestServerTimeCallback = delegate(ServerState state, DateTime dateTime)
+		TimeManager.requestServerTimeCallback = delegate(ServerState state, DateTime dateTime)
 		{
 			for (int idx = 0; idx < allAdPlaces.Length; idx++)
 			{
@@ -50,7 +49,7 @@ public static class AdWatchTimeContainer
 				{
 					continue;
 				}
-				DateTime today = Singleton<ServerTimeManager>.Instance.GetServerTime().Date;
+				DateTime today = TimeManager.GetServerTime().Date;
 				// The saved string is checked before the in-memory value when deciding whether the
 				// count belongs to an earlier server day.
 				if (PlayerPrefs.HasKey(GetWatchTimePrefKey(adPlace)))
@@ -97,7 +96,7 @@ public static class AdWatchTimeContainer
 	/// </summary>
 	public static TimeSpan GetLeftTime(E.AdPlace adPlace)
 	{
-		double totalMilliseconds = (Singleton<ServerTimeManager>.Instance.GetServerTime() - GetLastWatchDateTime(adPlace)).TotalMilliseconds;
+		double totalMilliseconds = (TimeManager.GetServerTime() - GetLastWatchDateTime(adPlace)).TotalMilliseconds;
 		TimeSpan minTimeSpan = AdConstants.GetMinTimeSpan(adPlace);
 		return TimeSpan.FromMilliseconds(minTimeSpan.TotalMilliseconds - totalMilliseconds);
 	}
@@ -124,7 +123,7 @@ public static class AdWatchTimeContainer
 		if (PlayerPrefs.HasKey(GetWatchTimePrefKey(adPlace)))
 		{
 			DateTime date = DateTime.Parse(PlayerPrefs.GetString(GetWatchTimePrefKey(adPlace))).Date;
-			DateTime date2 = Singleton<ServerTimeManager>.Instance.GetServerTime().Date;
+			DateTime date2 = TimeManager.GetServerTime().Date;
 			if (date < date2)
 			{
 				count = 0;
@@ -135,7 +134,7 @@ public static class AdWatchTimeContainer
 
 	public static void SaveWatchDateTimeToNow(E.AdPlace adPlace)
 	{
-		DateTime dateTime = Singleton<ServerTimeManager>.Instance.GetServerTime();
+		DateTime dateTime = TimeManager.GetServerTime();
 		PlayerPrefs.SetString(GetWatchTimePrefKey(adPlace), dateTime.ToString());
 		// Only placements already loaded get their in-memory time updated. The saved pref is
 		// written either way.
@@ -183,7 +182,7 @@ public static class AdWatchTimeContainer
 		string watchTimePrefKey = GetWatchTimePrefKey(adPlace);
 		// When nothing is saved, the current local time is written to the pref, but MinValue is
 		// returned, so the placement still counts as never watched.
-		DateTime result = LocalDate.Now.DateTime;
+		DateTime result = TimeManager.Now;
 		if (PlayerPrefs.HasKey(watchTimePrefKey))
 		{
 			string savedTime = PlayerPrefs.GetString(watchTimePrefKey);

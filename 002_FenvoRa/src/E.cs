@@ -473,7 +473,10 @@ public static class E
 		Interstitial,
 		Reward,
 		C0,
-		C1
+		C1,
+		Home,
+		Banner,
+		AppOpen
 	}
 
 	/// <summary>

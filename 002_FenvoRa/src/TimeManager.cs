@@ -329,4 +329,12 @@ public class TimeManager : MonoBehaviour
     }
 
     public static DateTime Now => DateTime.UtcNow;
+
+    /// <summary>
+    /// Setting the callback asks the server for its time; the callback gets the answer.
+    /// </summary>
+    public static Action<ServerState, DateTime> requestServerTimeCallback
+    {
+        set { APIConnecter.Instance.GetServerTime(value); }
+    }
 }

@@ -6,10 +6,15 @@ public class HomeAdBird : MonoBehaviour
 {
 	public void FlyIn()
 	{
+		_scaleTween?.Kill();
+		transform.localScale = Vector3.one;
+		gameObject.SetActive(true);
+		FlyToPos(_endPosition, null);
 	}
 
 	public void FlyOutToStartPos()
 	{
+		FlyToPos(_startPosition, null);
 	}
 
 	/// <summary>
@@ -17,14 +22,23 @@ public class HomeAdBird : MonoBehaviour
 	/// </summary>
 	public void FlyToPos(Transform targetPosition, Action onComplete, float time = 3f)
 	{
+		_moveTween?.Kill();
+		_moveTween = transform.DOMove(targetPosition.position, time).OnComplete(() => onComplete?.Invoke());
 	}
 
 	public void Shrink()
 	{
+		_scaleTween?.Kill();
+		_scaleTween = transform.DOScale(SHRINK_SIZE, 0.3f);
 	}
 
+	/// <summary>
+	/// Back to the start, shrinking away on the way.
+	/// </summary>
 	public void Retract()
 	{
+		FlyToPos(_startPosition, null, 1f);
+		Shrink();
 	}
 
 	/// <summary>

@@ -1066,6 +1066,7 @@ public partial class UIManager_Home : MonoBehaviour
         SetIdleFishingPopup();
         CheckCollectionReward();
         CheckRestReward();
+        _adUi.Init();
         attendancePopup.gameObject.SetActive(false);
         if (ShouldShowAttendancePopup())
             attendancePopup.Show();
