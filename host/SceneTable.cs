@@ -20,7 +20,7 @@ namespace FenvoRa.Host
                 title.continueButtonObject.AddComponent<Button>();
                 Object.FindObjectOfType<GdprCheckPopup>().gameObject.SetActive(false);
             });
-            Engine.RegisterScene("Home", new Type[] { typeof(UIManager_Home), typeof(HomeManager), typeof(UIManager_Sub), typeof(IslandDirector), typeof(VisualLimit3Manager), typeof(Popup), typeof(UIMissionPanel), typeof(PopupStore), typeof(MissionManager), typeof(HomeAttendanceButton), typeof(HomeCostumeButton), typeof(HomeLeviathan), typeof(HomeAquariumButton), typeof(HomeAdUi), typeof(HomeDebugPanel),
+            Engine.RegisterScene("Home", new Type[] { typeof(UIManager_Home), typeof(HomeManager), typeof(UIManager_Sub), typeof(IslandDirector), typeof(VisualLimit3Manager), typeof(Popup), typeof(UIMissionPanel), typeof(PopupStore), typeof(MissionManager), typeof(HomeAttendanceButton), typeof(UI_Money), typeof(UI_Gear), typeof(HomeCostumeButton), typeof(HomeLeviathan), typeof(HomeAquariumButton), typeof(HomeAdUi), typeof(HomeDebugPanel),
                 typeof(RankPanel), typeof(UIAchievementPopup), typeof(UIAccountLinkPopup), typeof(UICostumePopup), typeof(UIItem_Costume), typeof(UIItem_Rank) }, () =>
             {
                 var home = Object.FindObjectOfType<UIManager_Home>();
