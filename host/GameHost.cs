@@ -44,6 +44,7 @@ namespace FenvoRa.Host
                 case "scene": SceneManager.LoadScene(arg); Engine.Frame(); break;
                 case "call": Call(arg); Engine.Frame(); break;
                 case "tap": UnityEngine.StandIn.Pointer.Tap(Find(arg).gameObject); Engine.Frame(); break;
+                case "pause": Engine.Pause(bool.Parse(arg)); Engine.Frame(); break;
                 case "key":
                     foreach (string key in arg.Split('+'))
                         Engine.HoldKey((KeyCode)Enum.Parse(typeof(KeyCode), key));

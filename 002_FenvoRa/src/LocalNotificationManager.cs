@@ -17,7 +17,7 @@ public class LocalNotificationManager : MonoBehaviour
     {
         get
         {
-            return null;
+            return Application.productName;
         }
     }
 
@@ -33,24 +33,53 @@ public class LocalNotificationManager : MonoBehaviour
     /// </summary>
     [RuntimeInitializeOnLoadMethod]
     private static void InitLocalNotification(){
+        instance.Init();
     }
 
+    /// <summary>
+    /// The notifications manager sits on this object, with the game's one channel.
+    /// </summary>
     public void Init(){
+        gameObject.AddComponentIfMiss<GameNotificationsManager>().Initialize(new GameNotificationChannel(_channelId, GameTitle, GameTitle));
     }
     
     /// <summary>
     /// Unity passes true when the app goes to the background and false when it returns.
     /// </summary>
     void OnApplicationPause( bool pause ){
+        if (pause)
+            SetNotification();
+        else
+        {
+            GetComponent<GameNotificationsManager>().CancelAllNotifications();
+            RemoveNotification();
+        }
     }
 
+    /// <summary>
+    /// While the game is away: the attendance reminder while days are left to claim, the idle
+    /// fishing's end while it runs, and the call to come back.
+    /// </summary>
     void SetNotification(){
+        if (!UserAttendanceData.ReachedMax())
+            SetAttendanceLocalPush();
+        int idleFishingTimer = LCUser.GetInt(PrefKey.IdleFishing_timer, 0);
+        if (idleFishingTimer > 0)
+            CreateNotification(fishing, DateTime.Now.AddSeconds(idleFishingTimer), Global.GetText(fishing));
+        SetUnlimitedLocalPush();
     }
 
     /// <summary>
     /// The title parameter is optional and defaults to null.
     /// </summary>
     public void CreateNotification(int id, DateTime time, string desc, string title = null){
+        GameNotificationsManager manager = GetComponent<GameNotificationsManager>();
+        IGameNotification notification = manager.CreateNotification();
+        notification.Id = id;
+        notification.Title = title ?? GameTitle;
+        notification.Body = desc;
+        notification.DeliveryTime = time;
+        manager.ScheduleNotification(notification);
     }
 
     public static LocalNotificationManager instance
