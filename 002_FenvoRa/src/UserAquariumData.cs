@@ -110,6 +110,7 @@ public class UserAquariumData
 
 	public void AddNewDeco(int decoID)
 	{
+		allDecoDatas.Add(new UserAquariumDecoData { id = Guid.NewGuid(), decoID = decoID, tankID = NOT_IN_TANK });
 	}
 
 	public void AddNewBg(int bgID)
