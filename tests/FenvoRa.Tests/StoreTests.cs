@@ -1,0 +1,178 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace FenvoRa.Tests
+{
+    // The Store scene (#9): each job from its store button, through the saved money and gear.
+    public class StoreTests : GameFixture
+    {
+        void OpenStore(int money)
+        {
+            DBManager.SetMoney(money);
+            Global.money = money;
+            Game.Run("frames:3");
+            Game.Run("scene:Store");
+            Game.Run("frames:2");
+        }
+
+        void Click(string method, int frames = 20)
+        {
+            Game.Run("call:UIManager_Store." + method);
+            Game.Run("frames:" + frames);
+        }
+
+        [Fact]
+        public void J38_AirtankUpgradePaysItsPriceAndSavesTheLevel()
+        {
+            OpenStore(20000);
+            Click("OnClick_Airtank");
+            Click("OnClick_UpgradeAirtank");
+
+            Assert.Equal(19500, DBManager.GetMoney());
+            Assert.Equal(1, DBManager.GetAirtankLevel());
+            Assert.Equal("19.500", UIManager_Store.instance.money.text.text);
+            Assert.Equal("1,500", UIManager_Store.instance.airtankUpgradeBtn.priceText.text);
+        }
+
+        [Fact]
+        public void J38_AirtankRefusedWithTooLittleMoneyOrAtTheTop()
+        {
+            OpenStore(499);
+            Click("OnClick_UpgradeAirtank");
+            Assert.Equal(0, DBManager.GetAirtankLevel());
+            Assert.Equal(499, DBManager.GetMoney());
+
+            DBManager.SetAirtankLevel(2);
+            OpenStore(20000);
+            Click("OnClick_UpgradeAirtank");
+            Assert.Equal(2, DBManager.GetAirtankLevel());
+            Assert.Equal(20000, DBManager.GetMoney());
+        }
+
+        [Fact]
+        public void J39_HarpoonUpgradeIsPaidAndSavedUntilTheLastNeedLevel()
+        {
+            OpenStore(20000);
+            Click("OnClick_Harpoon");
+            Click("Refresh_HarpoonPanel:0", 1);
+            Click("OnClick_UpgradeHarpoon");
+            Assert.Equal(19700, DBManager.GetMoney());
+
+            Restart();
+            Assert.Equal(1, DataManager.instance.dicHarpoonInfo[0].level);
+
+            // Grade 1 has five need levels (0-4): the top one buys nothing.
+            var info = DataManager.instance.dicHarpoonInfo[0];
+            info.level = 4;
+            DataManager.instance.dicHarpoonInfo[0] = info;
+            OpenStore(20000);
+            Click("OnClick_UpgradeHarpoon");
+            Assert.Equal(20000, DBManager.GetMoney());
+            Assert.Equal(4, DataManager.instance.dicHarpoonInfo[0].level);
+        }
+
+        [Fact]
+        public void J40_UnownedHarpoonIsBoughtThenOwnedOnesAreEquippedFree()
+        {
+            OpenStore(1999);
+            Click("SetHarpoonUpgradeButton:1", 1);
+            Click("OnClick_EquipHarpoon");
+            Assert.Equal(0, PlayerPrefs.GetInt("Harpoon", 0));
+            Assert.Equal(1999, DBManager.GetMoney());
+
+            OpenStore(20000);
+            Click("SetHarpoonUpgradeButton:1", 1);
+            Click("OnClick_EquipHarpoon");
+            Assert.Equal(1, PlayerPrefs.GetInt("Harpoon", 0));
+            Assert.Equal(18000, DBManager.GetMoney());
+
+            Click("SetHarpoonUpgradeButton:0", 1);
+            Click("OnClick_EquipHarpoon");
+            Click("SetHarpoonUpgradeButton:1", 1);
+            Click("OnClick_EquipHarpoon");
+            Assert.Equal(1, Global.currentHarpoonId);
+            Assert.Equal(18000, DBManager.GetMoney());
+        }
+
+        [Fact]
+        public void J41_ConsumablesAreBoughtOneATapUpToTheMaximum()
+        {
+            OpenStore(1000);
+            Click("OnClick_Wormbox");
+            Click("OnClick_ConsumableItemBait", 1);
+            Click("OnClick_BatteryImage", 1);
+            Click("OnClick_ConsumableItemNet", 1);
+            Assert.Equal(1, UserConsumableItem.GetItemCount(E.ConsumableItem.Bait));
+            Assert.Equal(1, UserConsumableItem.GetItemCount(E.ConsumableItem.Battery));
+            Assert.Equal(1, UserConsumableItem.GetItemCount(E.ConsumableItem.Net));
+            Assert.Equal(1000 - 50 - 60 - 80, DBManager.GetMoney());
+
+            UserConsumableItem.SetItemCount(E.ConsumableItem.Bait, UserConsumableItem.MAX_ITEM_COUNT);
+            Click("OnClick_ConsumableItemBait", 1);
+            Click("OnClick_BaitImage", 1);
+            Assert.Equal(UserConsumableItem.MAX_ITEM_COUNT, PlayerPrefs.GetInt("ConsumableItem_Bait"));
+            Assert.Equal(810, DBManager.GetMoney());
+
+            OpenStore(10);
+            Click("OnClick_ConsumableItemNet", 1);
+            Assert.Equal(1, UserConsumableItem.GetItemCount(E.ConsumableItem.Net));
+            Assert.Equal("코인이 부족합니다", UIManager.instance.toastText.text);
+        }
+
+        [Fact]
+        public void J42_WormBoxAdPaysCoinsOnceAWatchUpToTheDailyLimit()
+        {
+            OpenStore(0);
+            // The title sets ads up only on a first sign-in of the process; later tests sign in from the kept uid.
+            AdWrapper.InitOnRuntimeInitialize();
+            Game.Run("frames:2");
+            Click("OnClick_Wormbox");
+            Click("OnClick_WormBoxImage", 10);
+            Assert.Equal(200, DBManager.GetMoney());
+            Assert.Equal(1, PlayerPrefs.GetInt("WormBoxAd_Count"));
+
+            Click("OnClick_WormBoxImage", 10);
+            Click("OnClick_WormBoxImage", 10);
+            Log.Clear();
+            Click("OnClick_WormBoxImage", 10);
+            Assert.Equal(600, DBManager.GetMoney());
+            Assert.DoesNotContain(Log, line => line.StartsWith("[max] rewarded ad"));
+        }
+
+        [Fact]
+        public void J43_ShipIsBoughtThenUpgradedAndRefusedWithoutMoney()
+        {
+            OpenStore(500);
+            Click("OnClick_Ship");
+            Click("OnClick_ShipImage", 1);
+            Assert.Equal(-1, PlayerPrefs.GetInt("Ship", -1));
+            Assert.Equal(500, DBManager.GetMoney());
+
+            // Buying and each upgrade pay the level's price; the ship effect pays back 200 each time.
+            OpenStore(20000);
+            Click("OnClick_ShipImage", 1);
+            Assert.Equal(0, PlayerPrefs.GetInt("Ship", -1));
+            Assert.Equal(19200, DBManager.GetMoney());
+            Click("OnClick_ShipImage", 1);
+            Assert.Equal(1, PlayerPrefs.GetInt("Ship", -1));
+            Assert.Equal(18400, DBManager.GetMoney());
+        }
+
+        [Fact]
+        public void J44_BackClosesTheMenuThenLeavesForHomeWithTheMoneyKept()
+        {
+            OpenStore(20000);
+            Click("OnClick_Airtank");
+            Click("OnClick_UpgradeAirtank");
+            Click("OnClick_Back", 30);
+            Assert.Equal("Store", SceneManager.GetActiveScene().name);
+            Assert.False(UIManager_Store.instance.backBtn.gameObject.activeSelf);
+
+            Click("OnClick_Back", 5);
+            Assert.Equal("Home", SceneManager.GetActiveScene().name);
+            Assert.Equal(19500, Global.money);
+            Assert.Equal(19500, DBManager.GetMoney());
+        }
+    }
+}
