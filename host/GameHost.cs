@@ -43,7 +43,7 @@ namespace FenvoRa.Host
                 case "frames": Engine.Frames(int.Parse(arg)); break;
                 case "scene": SceneManager.LoadScene(arg); Engine.Frame(); break;
                 case "call": Call(arg); Engine.Frame(); break;
-                case "tap": UnityEngine.StandIn.Pointer.Tap(Find(arg).gameObject); Engine.Frame(); break;
+                case "tap": UnityEngine.StandIn.Pointer.Tap(arg.Contains('/') ? GameObject.Find(arg) ?? throw new InvalidOperationException("no " + arg + " in the scene") : Find(arg).gameObject); Engine.Frame(); break;
                 case "pause": Engine.Pause(bool.Parse(arg)); Engine.Frame(); break;
                 case "key":
                     foreach (string key in arg.Split('+'))

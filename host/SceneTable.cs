@@ -19,6 +19,7 @@ namespace FenvoRa.Host
                 var title = Object.FindObjectOfType<UIManager_Title>();
                 title.continueButtonObject.AddComponent<Button>();
                 Object.FindObjectOfType<GdprCheckPopup>().gameObject.SetActive(false);
+                TitlePopups(title);
             });
             Engine.RegisterScene("Home", new Type[] { typeof(UIManager_Home), typeof(HomeManager), typeof(UIManager_Sub), typeof(IslandDirector), typeof(VisualLimit3Manager), typeof(Popup), typeof(UIMissionPanel), typeof(PopupStore), typeof(MissionManager), typeof(HomeAttendanceButton), typeof(UI_Money), typeof(UI_Gear), typeof(HomeCostumeButton), typeof(HomeLeviathan), typeof(HomeAquariumButton), typeof(HomeAdUi), typeof(HomeDebugPanel),
                 typeof(RankPanel), typeof(UIAchievementPopup), typeof(UIAccountLinkPopup), typeof(UICostumePopup), typeof(UIItem_Costume), typeof(UIItem_Rank) }, () =>
@@ -190,6 +191,27 @@ namespace FenvoRa.Host
             var costume = Object.FindObjectOfType<UICostumePopup>();
             costume.currencyImages = Children<Image>(costume, 3);
             costume.scrollSnap.itemList = new System.Collections.Generic.List<UIItem_Costume> { Object.FindObjectOfType<UIItem_Costume>() };
+        }
+
+        // The title's consent popups (#6): the privacy row and the two confirm buttons stand on their own, and the
+        // agreement popup waits hidden beside the consent popup until an under-age year opens it.
+        static void TitlePopups(UIManager_Title title)
+        {
+            var agreement = Object.FindObjectOfType<UserAgreementPopup>(true);
+            SetField(agreement, "_personalInfoCheckEntry", Own<GdprPopupCheckEntry>(agreement, "_personalInfoCheckEntry"));
+            SetField(agreement, "_confirmButton", Own<DimmableButton>(agreement, "_confirmButton"));
+            var birthYear = Object.FindObjectOfType<BirthYearCheckPopup>(true);
+            SetField(birthYear, "_confirmButton", Own<DimmableButton>(birthYear, "_confirmButton"));
+            agreement.transform.SetParent(title.transform, false);
+            agreement.gameObject.SetActive(false);
+        }
+
+        // A part of its own under the owner, made from its placeholder prefab.
+        static T Own<T>(Component owner, string name) where T : Component
+        {
+            T part = Object.Instantiate(Resources.Load<T>(name), owner.transform);
+            part.name = name;
+            return part;
         }
 
         static T[] Children<T>(Component owner, int count) where T : Component

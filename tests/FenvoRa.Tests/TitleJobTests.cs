@@ -99,5 +99,42 @@ namespace FenvoRa.Tests
             Assert.Contains(Log, l => l.StartsWith("[analytics] AuthData_Failed"));
             Assert.Equal(2, Log.FindAll(l => l == "[scene] Title").Count);
         }
+
+        const string BirthYearConfirm = "tap:UIManager_Title/_gdprPopup/_birthYearCheckPopup/_confirmButton/_button";
+
+        [Fact]
+        public void J02_AnAdultsBirthYearIsConsentEnough()
+        {
+            Game.Run("frames:150");
+            Game.Run(BirthYearConfirm);
+            Game.Run("frames:20");
+            Assert.Equal(1, PlayerPrefs.GetInt("gdpr2", -1));
+            Assert.True(GdprChecker.AgreedGdpr());
+            Assert.False(Object.FindObjectOfType<UIManager_Title>().GetComponentInChildren<GdprCheckPopup>(true).gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void J02_AnUnderAgeYearNeedsBothAgreementRowsTicked()
+        {
+            Game.Run("frames:150");
+            var content = GameObject.Find("UIManager_Title/_gdprPopup/_birthYearCheckPopup/_yearScroll/_scroll/_content");
+            content.transform.localPosition = new Vector3(0, 100 * (System.DateTime.Now.Year - 10 - 1904), 0);
+            Game.Run("frames:30");
+            Game.Run(BirthYearConfirm);
+            Game.Run("frames:20");
+            Assert.Equal(-1, PlayerPrefs.GetInt("gdpr2", -1));
+            var confirm = GameObject.Find("UIManager_Title/_agreementPopup/_confirmButton/_button").GetComponent<UnityEngine.UI.Button>();
+            Assert.False(confirm.interactable);
+
+            Game.Run("tap:UIManager_Title/_agreementPopup/_serviceCheckEntry/_button");
+            Game.Run("tap:UIManager_Title/_agreementPopup/_serviceCheckEntry/_descButton");
+            Assert.False(confirm.interactable);
+            Game.Run("tap:UIManager_Title/_agreementPopup/_personalInfoCheckEntry/_button");
+            Assert.True(confirm.interactable);
+            Game.Run("tap:UIManager_Title/_agreementPopup/_confirmButton/_button");
+            Game.Run("frames:20");
+            Assert.Equal(1, PlayerPrefs.GetInt("gdpr2", -1));
+            Assert.Contains(Log, l => l.StartsWith("OpenURL: https://fenvora.example/agreement_"));
+        }
     }
 }
