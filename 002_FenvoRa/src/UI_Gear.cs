@@ -17,7 +17,7 @@ public class UI_Gear : MonoBehaviour
         SetGearText();
         // Only increases go through the delayed "+amount" display. Decreases and unchanged values
         // are applied to the text right away.
-        DataManager.instance.localData.OnGearChanged += (newValue) =>
+        (_localData = DataManager.instance.localData).OnGearChanged += _onGearChanged = (newValue) =>
         {
             if ((newValue - currentGear) > 0f)
             {
@@ -147,8 +147,10 @@ public class UI_Gear : MonoBehaviour
         UpdateGearText();
     }
 
+    // The counter stops following the balance when it goes with its scene.
     private void OnDestroy()
     {
+        _localData.OnGearChanged -= _onGearChanged;
     }
 
     private void OnValidate()
@@ -158,4 +160,7 @@ public class UI_Gear : MonoBehaviour
             myRectTransform = GetComponent<RectTransform>();
         }
     }
+
+    private System.Action<int> _onGearChanged;
+    private DataManager.LocalData _localData;
 }

@@ -15,7 +15,7 @@ public class UI_Money : MonoBehaviour
     {
         currentMoney = DataManager.instance.localData.Money;
         SetMoneyText();
-        DataManager.instance.localData.OnMoneyChanged += (newValue) =>
+        (_localData = DataManager.instance.localData).OnMoneyChanged += _onMoneyChanged = (newValue) =>
         {
             if ((newValue - currentMoney) > 0f)
             {
@@ -141,8 +141,10 @@ public class UI_Money : MonoBehaviour
         UpdateMoneyText();
     }
 
+    // The counter stops following the balance when it goes with its scene.
     private void OnDestroy()
     {
+        _localData.OnMoneyChanged -= _onMoneyChanged;
     }
 
     // 에디터 상에서 figure 할당
@@ -153,4 +155,7 @@ public class UI_Money : MonoBehaviour
             myRectTransform = GetComponent<RectTransform>();
         }
     }
+
+    private System.Action<int> _onMoneyChanged;
+    private DataManager.LocalData _localData;
 }
