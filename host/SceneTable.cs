@@ -22,7 +22,7 @@ namespace FenvoRa.Host
                 TitlePopups(title);
             });
             Engine.RegisterScene("Home", new Type[] { typeof(UIManager_Home), typeof(HomeManager), typeof(UIManager_Sub), typeof(IslandDirector), typeof(VisualLimit3Manager), typeof(Popup), typeof(UIMissionPanel), typeof(PopupStore), typeof(MissionManager), typeof(HomeAttendanceButton), typeof(UI_Money), typeof(UI_Gear), typeof(HomeCostumeButton), typeof(HomeLeviathan), typeof(HomeAquariumButton), typeof(HomeAdUi), typeof(HomeDebugPanel),
-                typeof(RankPanel), typeof(UIAchievementPopup), typeof(UIAccountLinkPopup), typeof(UICostumePopup), typeof(UIItem_Costume), typeof(UIItem_Rank) }, () =>
+                typeof(RankPanel), typeof(UIAchievementPopup), typeof(UIAccountLinkPopup), typeof(UICostumePopup), typeof(UIItem_Costume), typeof(UIItem_Rank), typeof(CharacterMoveManager), typeof(BannerOqupie), typeof(Popup_Event2), typeof(popupEvent3) }, () =>
             {
                 var home = Object.FindObjectOfType<UIManager_Home>();
                 home.resourceGains = new[] { home.character.resourceGain };
@@ -164,7 +164,8 @@ namespace FenvoRa.Host
         }
 
         // The home menus (#8): ten language buttons, a music bar besides the effects bar, the store's gear
-        // and remove-ad items, three rank rows, three currency marks, and one costume on the costume carousel.
+        // and remove-ad items (the store popup's content), three rank rows, three currency marks, and two costumes
+        // on the costume carousel (the costume root the home screen opens).
         static void HomeMenus()
         {
             // The menus' GameManager (presses, popups, language) runs none of the dive's start.
@@ -190,7 +191,13 @@ namespace FenvoRa.Host
             iap.iapItems[0].item = E.IAPItem.Gear_0;
             var costume = Object.FindObjectOfType<UICostumePopup>();
             costume.currencyImages = Children<Image>(costume, 3);
-            costume.scrollSnap.itemList = new System.Collections.Generic.List<UIItem_Costume> { Object.FindObjectOfType<UIItem_Costume>() };
+            var look = Object.FindObjectOfType<UIItem_Costume>();
+            costume.scrollSnap.itemList = new System.Collections.Generic.List<UIItem_Costume> { look, Object.Instantiate(look, look.transform.parent) };
+            costume.scrollSnap.sizeCurve = AnimationCurve.Linear(0f, 1f, 1f, 0.8f);
+            Object.FindObjectOfType<UIManager_Sub>().calcuvatorRoot = costume.gameObject;
+            costume.gameObject.SetActive(false);
+            Object.FindObjectOfType<PopupStore>().content = iap.gameObject;
+            iap.gameObject.SetActive(false);
         }
 
         // The title's consent popups (#6): the privacy row and the two confirm buttons stand on their own, and the

@@ -14,6 +14,7 @@ public class CharacterMoveManager : Singleton<CharacterMoveManager>
     void Awake()
     {
         GenerateCharcterAt(0f, 0f);
+        SetCharacterSkin(Managers.data.player.GetSkin());
     }
 
     public void GenerateCharcterAt(float x, float y)

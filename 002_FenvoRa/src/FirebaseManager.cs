@@ -348,13 +348,20 @@ public static class FirebaseManager
     /// </summary>
     public static void TrackOnesStorePayment(string key, string settlementType, Dictionary<string, object> values, string currency, double price)
     {
-        Dictionary<string, object> parameters = new Dictionary<string, object>(values) { { "product", key }, { "settlement", settlementType }, { "currency", currency }, { "price", price } };
+        Dictionary<string, object> parameters = new Dictionary<string, object>(values);
+        parameters["product"] = key;
+        parameters["settlement"] = settlementType;
+        parameters["currency"] = currency;
+        parameters["price"] = price;
         TrackEvent("store_payment_1", parameters);
     }
 
     public static void TrackTwosStorePayment(string key, Dictionary<string, object> values, string currency, double price)
     {
-        Dictionary<string, object> parameters = new Dictionary<string, object>(values) { { "product", key }, { "currency", currency }, { "price", price } };
+        Dictionary<string, object> parameters = new Dictionary<string, object>(values);
+        parameters["product"] = key;
+        parameters["currency"] = currency;
+        parameters["price"] = price;
         TrackEvent("store_payment_2", parameters);
     }
 

@@ -254,12 +254,16 @@ public class Popup : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A message with an OK button; given a callback, it asks (OK runs it, NO closes) unless
-	/// showButtonNo is false.
+	/// A message with an OK button, on the scene's own popup when it holds one; given a callback,
+	/// it asks (OK runs it, NO closes) unless showButtonNo is false.
 	/// </summary>
 	public static void UseThisPopup(string title, string desc = "", Action okCallback = null, bool showButtonNo = true)
 	{
-		Show(title, desc, Global.Get((int)Global.Popup.PopupState_OkBtn), okCallback, false, false, okCallback != null && showButtonNo, Global.Get(40006));
+		Popup popup = instance;
+		if (popup != null)
+			popup.ShowPopup(title, desc, Global.Get((int)Global.Popup.PopupState_OkBtn), okCallback, false, false, okCallback != null && showButtonNo, Global.Get(40006));
+		else
+			Show(title, desc, Global.Get((int)Global.Popup.PopupState_OkBtn), okCallback, false, false, okCallback != null && showButtonNo, Global.Get(40006));
 	}
 
 	/// <summary>

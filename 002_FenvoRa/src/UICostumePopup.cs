@@ -1,9 +1,11 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The costume popup: the costumes on a carousel and the currency the chosen one is paid in.
+/// The costume popup: the costumes of the costume table on a carousel, and the currency the
+/// chosen one is paid in.
 /// </summary>
 public class UICostumePopup : MonoBehaviour
 {
@@ -18,6 +20,22 @@ public class UICostumePopup : MonoBehaviour
     void Awake()
     {
         instance = this;
+    }
+
+    /// <summary>
+    /// Puts the whole-body costumes on the carousel's items, in table order.
+    /// </summary>
+    void Start()
+    {
+        Dictionary<E.CostumeType, CostumeManager.Info> infos;
+        DBManager.GetCostumeInfo(out infos);
+        List<KeyValuePair<E.CostumeType, CostumeManager.Info>> costumes = infos.Where(x => x.Key < E.CostumeType.CAP).ToList();
+        scrollSnap.Init(Mathf.Min(costumes.Count, scrollSnap.itemList.Count));
+        for (int i = 0; i < costumes.Count && i < scrollSnap.itemList.Count; i++)
+        {
+            scrollSnap.itemList[i].index = (int)costumes[i].Key;
+            scrollSnap.itemList[i].Init(costumes[i].Key, costumes[i].Value);
+        }
     }
 
     /// <summary>

@@ -787,7 +787,7 @@ public partial class UIManager_Home : MonoBehaviour
     IEnumerator CoShowOption()
     {
         optionPanel.isShowing = true;
-        optionPanel.gameObject.SetActive(true);
+        optionPanel.Show();
         HideMenuPanel(); yield break;
     }
 
