@@ -98,7 +98,7 @@ namespace FenvoRa.Host
                 Object.FindObjectOfType<NetObject>().gameObject.SetActive(false);
                 SetField(Object.FindObjectOfType<SpriteContainer>(), "_sprites", new System.Collections.Generic.List<Sprite>());
                 Object.FindObjectOfType<UIAirTank>().color = new Gradient();
-                UIManager_Ingame.instance.itemButtons = new UIButton_Item[0];
+                Object.FindObjectOfType<UIManager_Ingame>().itemButtons = new UIButton_Item[0];
                 SoundManager.instance.bgm = new[] { Resources.Load<AudioClip>("Sound/BGM_Normal"), Resources.Load<AudioClip>("Sound/BGM_Start"), Resources.Load<AudioClip>("Sound/BGM_Tutorial") };
             });
             Engine.RegisterScene("Tutorial", new Type[0]);
