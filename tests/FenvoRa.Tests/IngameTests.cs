@@ -147,6 +147,8 @@ namespace FenvoRa.Tests
         public void J54_ContinueByAdOrGiveUp()
         {
             StartDive();
+            // The title starts the ad SDK only for a new user id; an earlier test in this process has one.
+            AdWrapper.InitOnRuntimeInitialize();
             RunOutOfAir();
             Game.Run("call:Popup_Continue.OnClick_ContinueAd");
             Game.Run("frames:60");
