@@ -87,6 +87,7 @@ namespace FenvoRa.Host
         {
             if (type.IsEnum) return Enum.Parse(type, text);
             if (typeof(Delegate).IsAssignableFrom(type)) return null;
+            if (type == typeof(Vector2)) { string[] xy = text.Split('/'); return new Vector2(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture)); }
             return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
         }
 

@@ -105,8 +105,9 @@ namespace FenvoRa.Host
             Engine.RegisterScene("Guide", new Type[0]);
             Engine.RegisterScene("Result", new Type[0]);
             Engine.RegisterScene("Collection", new Type[0]);
-            Engine.RegisterScene("Aquarium", new Type[] { typeof(AquariumManager), typeof(AquariumCamera), typeof(AquariumShopCell), typeof(AquariumLevelRewardCell), typeof(AquariumLevelupPopup) }, () =>
+            Engine.RegisterScene("Aquarium", new Type[] { typeof(AquariumManager), typeof(AquariumCamera), typeof(AquariumShopCell), typeof(AquariumLevelRewardCell), typeof(AquariumLevelupPopup), typeof(AquariumTouchChecker), typeof(AquariumDeco), typeof(AquariumShopFilterCell), typeof(AquariumFishTalkBox), typeof(AquariumShopTabButtons) }, () =>
             {
+                AquariumDecoTemplates();
                 // The shop cell, the level reward cell and the level-up popup are the scene's templates (prefabs): a shop cell needs its "Button" child, the popup its 20 digit sprites.
                 var cell = Object.FindObjectOfType<AquariumShopCell>();
                 new GameObject("Button").AddComponent<Button>().transform.SetParent(cell.transform);
@@ -159,6 +160,54 @@ namespace FenvoRa.Host
         }
 
         // Sets a serialized field no code sets, as the scene file would.
+        // The aquarium's decorations, backgrounds, tabs and tutorial (#15): the deco, filter cell and fish talk box
+        // templates (prefabs, kept under an inactive holder), one deco/background prefab per table row, three shop
+        // tabs, the shop's deco previews and the tutorial's steps.
+        static void AquariumDecoTemplates()
+        {
+            var holder = new GameObject("Prefabs");
+            holder.SetActive(false);
+            var deco = Object.FindObjectOfType<AquariumDeco>();
+            var filterCell = Object.FindObjectOfType<AquariumShopFilterCell>();
+            var talkBox = Object.FindObjectOfType<AquariumFishTalkBox>();
+            foreach (Component c in new Component[] { deco, filterCell, talkBox }) c.transform.SetParent(holder.transform);
+            SetField(filterCell, "_button", filterCell.gameObject.AddComponent<Button>());
+            var decoFactory = Object.FindObjectOfType<AquariumDecoFactory>();
+            SetField(decoFactory, "_defaultDeco", deco.gameObject);
+            SetField(decoFactory, "_decoPrefab", deco.gameObject);
+            SetField(Object.FindObjectOfType<AquariumShopFilterListPanel>(), "_buttonPrefab", filterCell.gameObject);
+            var fishFactory = Object.FindObjectOfType<AquariumFishFactory>();
+            SetField(fishFactory, "_fishTalkBoxPrefab", talkBox.gameObject);
+            ((GameObject)typeof(AquariumFishFactory).GetField("_fishPrefab", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fishFactory)).AddComponent<CircleCollider2D>();
+            var manager = Object.FindObjectOfType<AquariumManager>();
+            var decoPreviews = (Transform)typeof(AquariumShopDecoInfoPanel).GetField("_decoPrefabRoot", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Object.FindObjectOfType<AquariumShopDecoInfoPanel>());
+            var decoPrefabs = new List<GameObject>();
+            foreach (string name in new[] { "deco_rock", "deco_plant", "deco_shell" })
+            {
+                var prefab = new GameObject(name).AddComponent<AquariumDecoPrefab>();
+                prefab.transform.SetParent(holder.transform);
+                SetField(prefab, "_sprites", new List<SpriteRenderer> { prefab.gameObject.AddComponent<SpriteRenderer>() });
+                prefab.gameObject.AddComponent<EdgeCollider2D>().points = new[] { new Vector2(-0.5f, -0.5f), new Vector2(0.5f, -0.5f), new Vector2(0.5f, 0.5f), new Vector2(-0.5f, 0.5f), new Vector2(-0.5f, -0.5f) };
+                decoPrefabs.Add(prefab.gameObject);
+                new GameObject(name).transform.SetParent(decoPreviews);
+            }
+            SetField(typeof(AquariumManager).GetField("_decoPrefabContainer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager), "_prefabs", decoPrefabs);
+            var bgContainer = new GameObject("_bgPrefabContainer").AddComponent<AquariumPrefabContainer>();
+            bgContainer.transform.SetParent(manager.transform);
+            var bgPrefab = new GameObject("bg_reef");
+            bgPrefab.transform.SetParent(holder.transform);
+            SetField(bgContainer, "_prefabs", new List<GameObject> { bgPrefab });
+            SetField(manager, "_bgPrefabContainer", bgContainer);
+            var tab = Object.FindObjectOfType<AquariumShopTabButtons>();
+            tab.gameObject.AddComponent<Button>();
+            tab.gameObject.AddComponent<CanvasGroup>();
+            SetField(Object.FindObjectOfType<AquariumShopTabPanel>(), "_buttons", new[] { tab, Object.Instantiate(tab, tab.transform.parent), Object.Instantiate(tab, tab.transform.parent) });
+            SetField(manager, "_tutorialSequences", new List<AquariumTutorialSequence> {
+                new AquariumTutorialSequence { showTalkbox = true, talkboxTextKey = 741, endType = AquariumTutorialEndSeqType.touchAny },
+                new AquariumTutorialSequence { showTalkbox = true, talkboxTextKey = 742, endType = AquariumTutorialEndSeqType.touchAny },
+                new AquariumTutorialSequence { showTalkbox = true, talkboxTextKey = 743, endType = AquariumTutorialEndSeqType.time, endTime = 1f } });
+        }
+
         static void SetField(object target, string name, object value)
         {
             target.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(target, value);

@@ -23,6 +23,7 @@ public class AquariumBackgroundData {
         AquariumBackgroundRawData raw = (int)bgID == UserAquariumData.DEFAULT_BACKGROUND_KEY ? AquariumRawData.BackgroundRawData.First() : AquariumRawData.BackgroundRawDataDict[(int)bgID];
         capacity = raw.fish_capacity;
         thumbnailSprite = spriteContainer.GetSprite(raw.bg_thumbnail);
+        prefab = prefabContainer.GetPrefab(raw.bg_object);
         lerpColor = Color.white;
     }
 }

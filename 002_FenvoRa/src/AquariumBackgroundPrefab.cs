@@ -8,16 +8,20 @@ public class AquariumBackgroundPrefab : MonoBehaviour
 	{
 		get
 		{
-			return null;
+			return _crawlerBound;
 		}
 	}
 
 	public void PauseAnimations()
 	{
+		_particleSystems?.ForEach(x => x.Pause());
+		_animators?.ForEach(x => x.enabled = false);
 	}
 
 	public void ResumeAnimations()
 	{
+		_particleSystems?.ForEach(x => x.Play());
+		_animators?.ForEach(x => x.enabled = true);
 	}
 
 	/// <summary>
@@ -26,6 +30,12 @@ public class AquariumBackgroundPrefab : MonoBehaviour
 	[ContextMenu("강제로 배경 리스트 재위치시킴")]
 	public void ForceBgLayer()
 	{
+		// Each sprite draws behind the ones after it, all behind the tank's contents.
+		SpriteRenderer[] sprites = GetComponentsInChildren<SpriteRenderer>(true);
+		for (int i = 0; i < sprites.Length; i++)
+		{
+			sprites[i].sortingOrder = i - sprites.Length;
+		}
 	}
 
 	[SerializeField]

@@ -82,6 +82,11 @@ public class AquariumData
 		{
 			tank.AddFish(new AquariumFishData(fish.id, AquariumRawData.FishRawDataDict[fish.fishID].fishInfo));
 		}
+		foreach (UserAquariumDecoData deco in userData.GetTankDecoDatas(tankID))
+		{
+			AquariumDecoRawData raw = AquariumRawData.DecoRawDataDict[deco.decoID];
+			tank.AddDeco(new AquariumDecoData(deco.id, deco.decoID, raw.fish_capacity, raw.category) { position = deco.position, scale = deco.scale, onForward = deco.onForward, prefab = decoPrefabContainer.GetPrefab(raw.object_name), mainSprite = decoMainSpriteContainer.GetSprite(raw.thumbnail_image), touchSound = raw.touch_sound, tankID = tankID, useCount = 1 });
+		}
 	}
 
 	/// <summary>

@@ -108,6 +108,7 @@ public class AquariumDeco : MonoBehaviour, IAquariumInputHandler
         // jump under the finger.
         _initTouchPositionDiff = new Vector2(local.x - 0.5f, local.y - 0.5f);
         onDown.Invoke(this);
+        SetInteraction();
     }
 
     public void OnHold(Vector2 touchPosition)
@@ -128,6 +129,11 @@ public class AquariumDeco : MonoBehaviour, IAquariumInputHandler
 
     private void SetIdle()
     {
+        // Back to its size and spot as its data holds them.
+        transform.DOKill();
+        transform.localScale = _data.scale;
+        transform.localPosition = new Vector3(_data.position.x, _data.position.y, transform.localPosition.z);
+        SendToKinds("OnUp");
     }
 
     public void SetScale(Vector3 scale)
@@ -241,6 +247,18 @@ public class AquariumDeco : MonoBehaviour, IAquariumInputHandler
 
     private void SetInteraction()
     {
+        SendToKinds("OnDown");
+    }
+
+    /// <summary>
+    /// The deco's own kinds (lantern, game machine, plasma globe...) answer its press and release.
+    /// </summary>
+    private void SendToKinds(string message)
+    {
+        foreach (Transform part in _childPrefab.GetComponentsInChildren<Transform>(true))
+        {
+            part.gameObject.SendMessage(message, SendMessageOptions.DontRequireReceiver);
+        }
     }
 
     public bool Enabled()
@@ -258,11 +276,8 @@ public class AquariumDeco : MonoBehaviour, IAquariumInputHandler
 
     public void SetDecoData(AquariumDecoData data)
     {
-        _data = data;
         Id = data.id;
-        transform.localScale = data.scale;
-        transform.localPosition = data.position;
-        AquariumManager.Instance.liveDecos[data.uuid] = this;
+        SetData(data, data.prefab);
     }
 
     /// <summary>

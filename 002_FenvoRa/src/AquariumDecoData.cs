@@ -46,6 +46,14 @@ public class AquariumDecoData
 
     public string uuid => id.ToString();
 
+    public AquariumDecoData(System.Guid id, int decoId, int fishCapacity, int category)
+    {
+        this.id = id;
+        this.decoId = decoId;
+        this.fishCapacity = fishCapacity;
+        this.category = category;
+    }
+
     /// <summary>
     /// A decoration's look: the colour its sprites are tinted toward.
     /// </summary>

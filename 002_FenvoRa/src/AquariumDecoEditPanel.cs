@@ -69,22 +69,40 @@ public class AquariumDecoEditPanel : MonoBehaviour
 
 	private void Awake()
 	{
+		_rectTransform = GetComponent<RectTransform>();
+		_canvasGroup = gameObject.AddComponentIfMiss<CanvasGroup>();
+		_mirrorButton.onClick.AddListener(() => onMirrorClicked?.Invoke());
+		_moveToForwardButton.onClick.AddListener(() => onMoveToForwardClicked?.Invoke());
+		_moveToBackwardButton.onClick.AddListener(() => onMoveToBackwardClicked?.Invoke());
+		_confirmButton.onClick.AddListener(() => onConfirmClicked?.Invoke());
+		_outButton.onClick.AddListener(() => onOutClicked?.Invoke());
+		_zoomInButton.onClick.AddListener(() => onZoomInClicked?.Invoke());
+		_zoomOutButton.onClick.AddListener(() => onZoomOutClicked?.Invoke());
 	}
 
 	public void Show()
 	{
+		gameObject.SetActive(true);
+		_rectTransform.DOKill();
+		_rectTransform.DOAnchorPosY(SHOW_Y_POS, 0.2f);
 	}
 
 	public void Hide()
 	{
+		_rectTransform.DOKill();
+		_rectTransform.DOAnchorPosY(HIDE_Y_POS, 0.2f);
 	}
 
 	public void LerpAlpha(float value)
 	{
+		_canvasGroup.DOKill();
+		_canvasGroup.DOFade(value, 0.2f);
 	}
 
 	public void SetAlpha(float value)
 	{
+		_canvasGroup.DOKill();
+		_canvasGroup.alpha = value;
 	}
 
 	/// <summary>
@@ -92,5 +110,6 @@ public class AquariumDecoEditPanel : MonoBehaviour
 	/// </summary>
 	public void SetZoom(float value)
 	{
+		_zoomText.text = Mathf.RoundToInt(value * 100f) + "%";
 	}
 }

@@ -23,7 +23,10 @@ public class AquariumDecoFactory : MonoBehaviour
         {
             var aquariumDeco = MakeDeco(x);
             _decoList.Add(aquariumDeco);
-            Debug.Log("TEST! : " + JsonConvert.SerializeObject(x));
+            // The save form: Vector3 itself would loop on its 'normalized' property.
+            var saved = new UserAquariumDecoData { id = x.id };
+            saved.SetData(x);
+            Debug.Log("TEST! : " + JsonConvert.SerializeObject(saved));
         });
         return _decoList;
     }

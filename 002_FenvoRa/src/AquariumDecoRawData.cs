@@ -4,6 +4,7 @@ using UnityEngine;
 /// One table row as read; fields follow the column names in each summary, so renaming a field can
 /// break row mapping.
 /// </summary>
+[JalvoNor.SQLite.Table("AquaDecoTable")]
 public class AquariumDecoRawData
 {
         /// <summary>

@@ -18,5 +18,7 @@ public class AquariumDimButton : DimmableButton
 
 	protected override void SetSprites(bool value)
 	{
+		base.SetSprites(value);
+		_iconImage.color = value ? _iconDefaultColor : _iconNotActiveColor;
 	}
 }

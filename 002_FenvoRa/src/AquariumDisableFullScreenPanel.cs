@@ -24,21 +24,38 @@ public class AquariumDisableFullScreenPanel : MonoBehaviour
 
 	private void Start()
 	{
+		_button.onClick.AddListener(OnTouch);
 	}
 
 	public void Show()
 	{
+		gameObject.SetActive(true);
 	}
 
 	private void OnTouch()
 	{
+		if (Time.time - lastTouchTime < DOUBLE_TOUCH_TERM)
+		{
+			OnDoubleTouch();
+		}
+		else
+		{
+			OnSingleTouch();
+		}
+		lastTouchTime = Time.time;
 	}
 
+	/// <summary>
+	/// One touch tells to touch again.
+	/// </summary>
 	private void OnSingleTouch()
 	{
+		_noticePanel.Show();
 	}
 
 	private void OnDoubleTouch()
 	{
+		gameObject.SetActive(false);
+		onDisableFullScreenClicked?.Invoke();
 	}
 }

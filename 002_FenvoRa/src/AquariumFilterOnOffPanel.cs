@@ -47,10 +47,21 @@ public class AquariumFilterOnOffPanel : MonoBehaviour
 
 	public void OnClick()
 	{
+		SetUiToOnOff(!_on);
+		OnValueChanged?.Invoke(_on);
 	}
 
 	public void SetUiToOnOff(bool value)
 	{
+		_on = value;
+		if (value)
+		{
+			On(_animTime);
+		}
+		else
+		{
+			Off(_animTime);
+		}
 	}
 
 	/// <summary>
@@ -58,9 +69,17 @@ public class AquariumFilterOnOffPanel : MonoBehaviour
 	/// </summary>
 	private void Off(float animTime)
 	{
+		_sliderRectTransform.DOAnchorPos(_offPos, animTime);
+		_background.DOColor(_backgroundOffColor, animTime);
+		_onShadow.enabled = false;
+		_offShadow.enabled = true;
 	}
 
 	private void On(float animTime)
 	{
+		_sliderRectTransform.DOAnchorPos(_onPos, animTime);
+		_background.DOColor(_backgroundOnColor, animTime);
+		_onShadow.enabled = true;
+		_offShadow.enabled = false;
 	}
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// One fish swimming in a tank, made by AquariumFishFactory from its AquariumFishData.
 /// </summary>
-public class AquariumFish : MonoBehaviour
+public class AquariumFish : MonoBehaviour, IAquariumInputHandler
 {
     [SerializeField]
     private AquariumFishMover _mover;
@@ -36,5 +36,28 @@ public class AquariumFish : MonoBehaviour
     public void OnDown()
     {
         _onDown?.Invoke(this);
+    }
+
+    public AquariumFishTalkBox TalkBox;
+
+    /// <summary>
+    /// A touch on the fish is a press; holding or letting go does nothing more.
+    /// </summary>
+    public void OnDown(Vector2 touchPosition)
+    {
+        OnDown();
+    }
+
+    public void OnHold(Vector2 touchPosition)
+    {
+    }
+
+    public void OnUp()
+    {
+    }
+
+    public bool Enabled()
+    {
+        return true;
     }
 }

@@ -63,6 +63,8 @@ public class AquariumFishFactory : MonoBehaviour
         AquariumFish fish = Instantiate(_fishPrefab, _fishRoot).AddComponentIfMiss<AquariumFish>();
         fish.gameObject.SetActive(true);
         fish.Init(fishData, onDownAction);
+        fish.TalkBox = Instantiate(_fishTalkBoxPrefab, _fishRoot).AddComponentIfMiss<AquariumFishTalkBox>().SetSpriteContainer(_aquariumEmotionSpriteContainer).SetAttachedFish(fish).SetOffset(Vector3.up);
+        fish.TalkBox.gameObject.SetActive(false);
         _fishes.Add(fish);
         return fish;
     }

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using DG.Tweening;
 using UnityEngine.EventSystems;
 
 public class AquariumFishTalkBox : MonoBehaviour
@@ -17,21 +18,61 @@ public class AquariumFishTalkBox : MonoBehaviour
     /// <summary>
     /// Each setter returns the talk box so setup calls can be chained.
     /// </summary>
-    public AquariumFishTalkBox SetSpriteContainer(AquariumEmotionSpriteContainer container) => null;
+    public AquariumFishTalkBox SetSpriteContainer(AquariumEmotionSpriteContainer container)
+    {
+        _spriteContainer = container;
+        return this;
+    }
 
-    public AquariumFishTalkBox SetAttachedFish(AquariumFish fish) => null;
+    public AquariumFishTalkBox SetAttachedFish(AquariumFish fish)
+    {
+        _fish = fish;
+        return this;
+    }
 
-    public AquariumFishTalkBox SetOffset(Vector3 offSet) => null;
+    public AquariumFishTalkBox SetOffset(Vector3 offSet)
+    {
+        _offSet = offSet;
+        return this;
+    }
 
+    /// <summary>
+    /// Shows the emotion over the fish for a while, then hides again.
+    /// </summary>
     public void Show(AquariumFishEmotion emotion)
     {
-
+        gameObject.SetActive(true);
+        _image.sprite = _spriteContainer.GetSprite(emotion);
+        AppearAnimation();
+        if (_waitAndHide != null)
+        {
+            StopCoroutine(_waitAndHide);
+        }
+        _waitAndHide = StartCoroutine(WaitAndHide());
     }
 
     public void AppearAnimation()
     {
-
+        _imageRootRectTransform.localScale = Vector3.zero;
+        _imageRootRectTransform.DOScale(1f, 0.3f).SetEase(Ease.OutBack);
     }
+
+    private System.Collections.IEnumerator WaitAndHide()
+    {
+        yield return new WaitForSeconds(2f);
+        _waitAndHide = null;
+        gameObject.SetActive(false);
+    }
+
+    private void LateUpdate()
+    {
+        if (_fish != null)
+        {
+            transform.position = _fish.transform.position + _offSet;
+        }
+    }
+
+    private AquariumFish _fish;
 }
 
 public class AquariumTouchChecker : MonoBehaviour
@@ -40,24 +81,71 @@ public class AquariumTouchChecker : MonoBehaviour
 
     void Start()
     {
-
+        LAYER_MASK = Physics2D.DefaultRaycastLayers;
     }
 
-    // Update is called once per frame
+    /// <summary>
+    /// A touch goes to the deco or fish under it (down, hold, up), else to the empty-water callbacks.
+    /// Touches on the UI are left to it.
+    /// </summary>
     void Update()
     {
-
+        if (InputDown())
+        {
+            if (_eventSystem != null && _eventSystem.IsPointerOverGameObject())
+            {
+                return;
+            }
+            Vector2 worldPos = GetTouchWorldPos();
+            _currInputHandler = GetTouchedHandler(worldPos);
+            if (_currInputHandler != null)
+            {
+                _currInputHandler.OnDown(Input.mousePosition);
+            }
+            else
+            {
+                onEmptyAreaDown?.Invoke(worldPos);
+            }
+        }
+        else if (InputHold())
+        {
+            if (_currInputHandler != null)
+            {
+                _currInputHandler.OnHold(Input.mousePosition);
+            }
+            else
+            {
+                onEmptyAreaHold?.Invoke(GetTouchWorldPos());
+            }
+        }
+        else if (InputUp())
+        {
+            if (_currInputHandler != null)
+            {
+                _currInputHandler.OnUp();
+            }
+            else
+            {
+                onEmptyAreaUp?.Invoke();
+            }
+            _currInputHandler = null;
+        }
     }
 
-    private bool InputDown() => false;
+    private bool InputDown() => Input.GetMouseButtonDown(0);
 
-    private bool InputHold() => false;
+    private bool InputHold() => Input.GetMouseButton(0);
 
-    private bool InputUp() => false;
+    private bool InputUp() => Input.GetMouseButtonUp(0);
 
-    private static Vector2 GetTouchWorldPos() => Vector2.zero;
+    private static Vector2 GetTouchWorldPos() => Camera.main != null ? (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition) : (Vector2)Input.mousePosition;
 
-    private IAquariumInputHandler GetTouchedHandler(Vector2 touchedWorldPos) => null;
+    private IAquariumInputHandler GetTouchedHandler(Vector2 touchedWorldPos)
+    {
+        Collider2D hit = Physics2D.OverlapPoint(touchedWorldPos, LAYER_MASK);
+        IAquariumInputHandler handler = hit != null ? hit.GetComponentInParent<IAquariumInputHandler>() : null;
+        return handler != null && handler.Enabled() ? handler : null;
+    }
 
     /// <summary>
     /// Empty-water callbacks: down and hold pass the touch's world position, while up passes none.

@@ -48,22 +48,40 @@ public class AquariumGullTalkBox : MonoBehaviour
 
 	private void Start()
 	{
+		_bgButton.onClick.AddListener(OnClickBgButton);
+		if (_showSequence == null)
+		{
+			_gullRectTransform.anchoredPosition = new Vector2(_gullRectTransform.anchoredPosition.x, gullNotShowYPos);
+			_talkBoxGameObject.SetActive(false);
+		}
 	}
 
-	private void OnClickBgButton()
+	/// <summary>
+	/// A touch on the screen behind the gull: tells the listener (the tutorial goes on) and hides the
+	/// talk box when it hides on touch.
+	/// </summary>
+	public void OnClickBgButton()
 	{
+		if (_hideOnTouch)
+		{
+			Hide();
+		}
+		onClickBg?.Invoke();
 	}
 
 	public void SetTalkboxSize(Vector2 sizeDelta)
 	{
+		_talkBoxRectTransform.sizeDelta = sizeDelta;
 	}
 
 	public void SetArrowAnchoredPosition(Vector2 value)
 	{
+		_arrowRectTransform.anchoredPosition = value;
 	}
 
 	public void SetArrowRotation(float value)
 	{
+		_arrowRectTransform.localEulerAngles = new Vector3(0f, 0f, value);
 	}
 
 	/// <summary>
@@ -72,11 +90,25 @@ public class AquariumGullTalkBox : MonoBehaviour
 	/// </summary>
 	public Sequence Show(string text, float showDuration = 3f, float yPos = -1f)
 	{
-		return null;
+		// The gull comes up (to yPos, or its show position when yPos is -1) with the text; a positive
+		// showDuration hides it again after that time.
+		_showSequence?.Kill();
+		_tweenSequence?.Kill();
+		_hidingNow = false;
+		_text.text = text;
+		_talkBoxGameObject.SetActive(true);
+		_talkBoxAnimator.Play("Show");
+		_showSequence = DOTween.Sequence().Append(_gullRectTransform.DOAnchorPosY(yPos < 0f ? gullShowYPos : yPos, 0.3f).SetEase(Ease.OutBack));
+		if (showDuration > 0f)
+		{
+			_showSequence.AppendInterval(showDuration).AppendCallback(() => Hide());
+		}
+		return _showSequence;
 	}
 
 	internal void SetAnchoredPosition(Vector2 value)
 	{
+		_talkBoxRectTransform.anchoredPosition = value;
 	}
 
 	/// <summary>
@@ -84,6 +116,20 @@ public class AquariumGullTalkBox : MonoBehaviour
 	/// </summary>
 	public Sequence Hide(bool force = false)
 	{
-		return null;
+		if (_hidingNow && !force)
+		{
+			return _tweenSequence;
+		}
+		_hidingNow = true;
+		_showSequence?.Kill();
+		_tweenSequence?.Kill();
+		_tweenSequence = DOTween.Sequence().Append(_gullRectTransform.DOAnchorPosY(gullNotShowYPos, force ? 0f : 0.3f)).OnComplete(() =>
+		{
+			_talkBoxGameObject.SetActive(false);
+			_hidingNow = false;
+		});
+		return _tweenSequence;
 	}
+
+	public System.Action onClickBg;
 }

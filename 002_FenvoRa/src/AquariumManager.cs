@@ -54,6 +54,10 @@ public class AquariumManager : MonoBehaviour
     [SerializeField] private AquariumSpriteContainer _spriteContainer;
     [SerializeField] private AquariumPrefabContainer _decoPrefabContainer;
     [SerializeField] private AquariumPrefabContainer _bgPrefabContainer;
+    [SerializeField] private AquariumShopTabPanel _shopTabPanel;
+    [SerializeField] private AquariumDecoEditPanel _decoEditPanel;
+    [SerializeField] private AquariumGullTalkBox _gullTalkBox;
+    [SerializeField] private List<AquariumTutorialSequence> _tutorialSequences;
 
     public AquariumData Data { get; private set; }
     public int CurrentWatertankIndex { get; private set; }
@@ -65,6 +69,21 @@ public class AquariumManager : MonoBehaviour
     public SpriteRenderer DecoNoneSpriteRenderer;
     public int DecoSortingOrderBack = -100;
     public int DecoSortingOrderFront = 100;
+    public float TimeStepInitLoreTime;
+    public LoreTimer Timer = new LoreTimer();
+
+    /// <summary>
+    /// A decoration's lore (its particles) plays for loreDuration seconds from the time it is measured at.
+    /// </summary>
+    public class LoreTimer
+    {
+        public float loreDuration = 3f;
+
+        public bool IsPlayInvenLora(float loreTime)
+        {
+            return Time.time < loreTime + loreDuration;
+        }
+    }
 
     /// <summary>
     /// The shown tank's fish capacity.
@@ -143,9 +162,25 @@ public class AquariumManager : MonoBehaviour
         _shopPanel.onFishBuyButtonClicked = OnFishBuy;
         _shopPanel.onFishPutButtonClicked = OnFishPut;
         _shopPanel.onFishOutClicked = OnFishOut;
+        _shopPanel.onDecoBuyButtonClicked = OnDecoBuy;
+        _shopPanel.onDecoPutButtonClicked = OnDecoPut;
+        _shopPanel.onDecoOutButtonClicked = OnDecoOut;
+        _shopPanel.onBgBuyButtonClicked = OnBgBuy;
+        _shopPanel.onBgSetButtonClicked = OnBgSet;
+        _shopTabPanel.onClick = OnShopTabClicked;
+        _waterTank.onDownDeco = OnDownDeco;
+        _waterTank.onUpDeco = OnUpDeco;
+        _waterTank.onTouchFish = OnTouchFish;
+        _decoEditPanel.onMoveToForwardClicked = OnMoveDecoToForward;
+        _decoEditPanel.onMoveToBackwardClicked = OnMoveDecoToBackward;
+        _decoEditPanel.onConfirmClicked = _decoEditPanel.Hide;
         Refresh();
         _shopPanel.ShowFishList(AquariumShopFishData.Datas);
         StartCoroutine(LevelUpRoutine());
+        if (!UserAquariumData.Instance.FinishedTutorial())
+        {
+            StartCoroutine(TutorialRoutine());
+        }
     }
 
     /// <summary>
@@ -159,7 +194,7 @@ public class AquariumManager : MonoBehaviour
         Data.nextExpTime = AquariumBooster.GetTargetTime(expData);
         Data.LevelData.rewardExp = expData.GetCurrentExp(TimeManager.Now);
         DataManager.DataContainer.aquariumData = Data;
-        FishMax = Data.GetTankData(CurrentWatertankIndex).backgroundData.baseEnvCapacity;
+        FishMax = user.GetTankCapacity(CurrentWatertankIndex);
         _waterTank.SetData(Data.GetTankData(CurrentWatertankIndex));
         _managePopup.SetAquariumData(Data).SelectTank(CurrentWatertankIndex);
         if (user.MaxLevelNow())
@@ -171,7 +206,33 @@ public class AquariumManager : MonoBehaviour
             _managePopup.SetGauge(user.Level, user.CurrLevelExp, user.CurrMaxExp);
         }
         AquariumShopFishData.UpdateDatas();
-        _shopPanel.ShowFishList(AquariumShopFishData.Datas, false);
+        AquariumShopDecoData.UpdateDatas(_spriteContainer);
+        AquariumShopBgData.UpdateDatas(_spriteContainer);
+        ShowShopList(_shopPanel.CurrentTab, false);
+    }
+
+    private void ShowShopList(AquariumShopPanel.Tab tab, bool reset)
+    {
+        if (tab == AquariumShopPanel.Tab.Deco)
+        {
+            _shopPanel.ShowDecoList(AquariumShopDecoData.Datas, reset);
+        }
+        else if (tab == AquariumShopPanel.Tab.Bg)
+        {
+            _shopPanel.ShowBgList(AquariumShopBgData.Datas);
+        }
+        else
+        {
+            _shopPanel.ShowFishList(AquariumShopFishData.Datas, reset);
+        }
+    }
+
+    /// <summary>
+    /// The shop's tabs: 0 fish, 1 decorations, 2 backgrounds.
+    /// </summary>
+    public void OnShopTabClicked(int index)
+    {
+        ShowShopList((AquariumShopPanel.Tab)index, true);
     }
 
     public void ShowManagePopup()
@@ -276,6 +337,197 @@ public class AquariumManager : MonoBehaviour
         MyUtill.Log("[aquarium] Took fish " + fishID + " out of tank " + CurrentWatertankIndex);
         Save();
         Refresh();
+    }
+
+    private void OnDecoBuy(int decoID)
+    {
+        AquariumShopDecoData shopData = AquariumShopDecoData.Dictionary[decoID];
+        bool gear = shopData.costType == AquariumObjCostType.Gear;
+        if (!shopData.buyable || (gear ? Global.gear : Global.money) < shopData.price)
+        {
+            MyUtill.Log("[aquarium] Can't buy deco " + decoID + (shopData.buyable ? (gear ? ": not enough gear" : ": not enough money") : ": no more to buy"));
+            return;
+        }
+        if (gear)
+        {
+            Global.gear -= shopData.price;
+        }
+        else
+        {
+            Global.money -= shopData.price;
+        }
+        UserAquariumData.Instance.AddNewDeco(decoID);
+        MyUtill.Log("[aquarium] Bought deco " + decoID + " for " + shopData.price);
+        Save();
+        Refresh();
+    }
+
+    private void OnDecoPut(int decoID)
+    {
+        UserAquariumData user = UserAquariumData.Instance;
+        if (!user.DecoAddableInTank(decoID) || !user.HasEnoughCapacityToPutDeco(CurrentWatertankIndex, decoID))
+        {
+            MyUtill.Log("[aquarium] Can't put deco " + decoID + (user.DecoAddableInTank(decoID) ? ": no room for decorations" : ": none left to put"));
+            return;
+        }
+        user.PutDecoToTank(CurrentWatertankIndex, decoID);
+        _soundPlayer.PlayAquaPutSound();
+        MyUtill.Log("[aquarium] Put deco " + decoID + " in tank " + CurrentWatertankIndex);
+        Save();
+        Refresh();
+    }
+
+    private void OnDecoOut(int decoID)
+    {
+        if (UserAquariumData.Instance.OutDecoFromTank(decoID, CurrentWatertankIndex) == null)
+        {
+            MyUtill.Log("[aquarium] No deco " + decoID + " in tank " + CurrentWatertankIndex);
+            return;
+        }
+        MyUtill.Log("[aquarium] Took deco " + decoID + " out of tank " + CurrentWatertankIndex);
+        Save();
+        Refresh();
+    }
+
+    private AquariumDeco _editDeco;
+
+    private void OnDownDeco(AquariumDeco deco)
+    {
+        _editDeco = deco;
+        _decoEditPanel.Show();
+    }
+
+    /// <summary>
+    /// A deco let go stays where it was moved to.
+    /// </summary>
+    private void OnUpDeco(AquariumDeco deco)
+    {
+        AquariumDecoData data = deco.GetData();
+        UserAquariumData.Instance.SetDecoData(data);
+        MyUtill.Log("[aquarium] Deco " + data.decoId + " placed at (" + data.position.x.ToString("0.##") + ", " + data.position.y.ToString("0.##") + ")");
+        Save();
+    }
+
+    public void OnMoveDecoToForward()
+    {
+        SetEditDecoForward(true);
+    }
+
+    public void OnMoveDecoToBackward()
+    {
+        SetEditDecoForward(false);
+    }
+
+    private void SetEditDecoForward(bool forward)
+    {
+        if (_editDeco == null)
+        {
+            return;
+        }
+        if (forward)
+        {
+            _editDeco.MoveToFront();
+        }
+        else
+        {
+            _editDeco.MoveToBack();
+        }
+        _editDeco.GetData().onForward = forward;
+        UserAquariumData.Instance.SetDecoData(_editDeco.GetData());
+        MyUtill.Log("[aquarium] Deco " + _editDeco.GetData().decoId + (forward ? " to the front" : " to the back"));
+        Save();
+    }
+
+    private void OnBgBuy(int bgID)
+    {
+        AquariumShopBgData shopData = AquariumShopBgData.Dictionary[bgID];
+        bool gear = shopData.costType == AquariumObjCostType.Gear;
+        if (!shopData.buyable || (gear ? Global.gear : Global.money) < shopData.price)
+        {
+            MyUtill.Log("[aquarium] Can't buy background " + bgID + (shopData.buyable ? (gear ? ": not enough gear" : ": not enough money") : ": already bought"));
+            return;
+        }
+        if (gear)
+        {
+            Global.gear -= shopData.price;
+        }
+        else
+        {
+            Global.money -= shopData.price;
+        }
+        UserAquariumData.Instance.AddNewBg(bgID);
+        MyUtill.Log("[aquarium] Bought background " + bgID + " for " + shopData.price);
+        Save();
+        Refresh();
+    }
+
+    private void OnBgSet(int bgID)
+    {
+        AquariumShopBgData shopData = AquariumShopBgData.Dictionary[bgID];
+        if (!shopData.Putable || !UserAquariumData.Instance.HasEnoughFishCapacityToChangeBg(CurrentWatertankIndex, bgID))
+        {
+            MyUtill.Log("[aquarium] Can't set background " + bgID + (shopData.Putable ? ": too many fish for it" : shopData.useNow ? ": in use" : ": not bought"));
+            return;
+        }
+        UserAquariumData.Instance.SetBg(CurrentWatertankIndex, bgID);
+        MyUtill.Log("[aquarium] Set background " + bgID + " on tank " + CurrentWatertankIndex);
+        Save();
+        Refresh();
+    }
+
+    /// <summary>
+    /// A touched fish says how it feels.
+    /// </summary>
+    private void OnTouchFish(AquariumFish fish)
+    {
+        AquariumFishEmotion emotion = (AquariumFishEmotion)UnityEngine.Random.Range((int)AquariumFishEmotion.Neutral, (int)AquariumFishEmotion.Fun + 1);
+        fish.TalkBox.Show(emotion);
+        MyUtill.Log("[aquarium] Fish " + fish.Data.fishId + ": " + emotion);
+    }
+
+    /// <summary>
+    /// The first visit: the gull talks through the steps; each ends by a touch, a button or a time.
+    /// The finished tutorial is saved and not shown again.
+    /// </summary>
+    private IEnumerator TutorialRoutine()
+    {
+        FirebaseManager.LogAquariumTutorialStartFunnel();
+        bool touched = false;
+        _gullTalkBox.onClickBg = () => touched = true;
+        foreach (AquariumTutorialSequence step in _tutorialSequences)
+        {
+            touched = false;
+            if (step.showTalkbox)
+            {
+                _gullTalkBox.Show(Global.GetText(step.talkboxTextKey), 0f);
+            }
+            if (step.endType == AquariumTutorialEndSeqType.touchAny)
+            {
+                yield return new WaitUntil(() => touched);
+            }
+            else if (step.endType == AquariumTutorialEndSeqType.touchButton)
+            {
+                UnityEngine.UI.Button button = GameObject.Find(step.endButtonKey).GetComponent<UnityEngine.UI.Button>();
+                bool clicked = false;
+                UnityEngine.Events.UnityAction onClick = () => clicked = true;
+                button.onClick.AddListener(onClick);
+                yield return new WaitUntil(() => clicked);
+                button.onClick.RemoveListener(onClick);
+            }
+            else if (step.endType == AquariumTutorialEndSeqType.time)
+            {
+                yield return new WaitForSeconds(step.endTime);
+            }
+            if (step.talkBoxType != AquariumTutorialTalkboxType.notHidePrevious)
+            {
+                _gullTalkBox.Hide();
+            }
+        }
+        _gullTalkBox.onClickBg = null;
+        UserAquariumData.Instance.SetToFinishedTutorial();
+        MyUtill.Log("[aquarium] Tutorial finished");
+        Save();
+        FirebaseManager.LogAquariumTutorialEndFunnel();
     }
 
     private void OnExpChanged()

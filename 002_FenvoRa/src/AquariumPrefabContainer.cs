@@ -8,4 +8,9 @@ public class AquariumPrefabContainer : MonoBehaviour
 {
     [SerializeField]
     private List<GameObject> _prefabs;
+
+    public GameObject GetPrefab(string name)
+    {
+        return _prefabs?.Find(x => x != null && x.name == name);
+    }
 }

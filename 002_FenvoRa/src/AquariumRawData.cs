@@ -25,6 +25,9 @@ public static class AquariumRawData
 	{
 		FishRawDatas = DBManager.LoadAquariumFishRawDatas();
 		BackgroundRawData = DBManager.LoadAquariumBgRawDatas();
+		DecoRawDatas = DBManager.LoadAquariumDecoRawDatas();
+		DecoRawDataDict = DecoRawDatas.ToDictionary(x => x.id);
+		DecoCategories = new HashSet<int>(DecoRawDatas.Select(x => x.category));
 		BoostRawDatas = DBManager.LoadAquaBoostDatas();
 		LevelRawDatas = DBManager.LoadAquaLevelDatas();
 		int totalExp = 0;

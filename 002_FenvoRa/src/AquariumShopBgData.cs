@@ -4,6 +4,8 @@ public class AquariumShopBgData
 {
 	static AquariumShopBgData()
 	{
+		Datas = new List<AquariumShopBgData>();
+		Dictionary = new Dictionary<int, AquariumShopBgData>();
 	}
 
 	public static List<AquariumShopBgData> Datas;
@@ -33,14 +35,13 @@ public class AquariumShopBgData
 	public int price;
 
 	/// <summary>
-	/// Shown getters always return false, so placing and removing a background is never allowed
-	/// here.
+	/// A bought background not in use can be set; the one in use can be taken out.
 	/// </summary>
 	public bool Putable
 	{
 		get
 		{
-			return false;
+			return bought && !useNow;
 		}
 	}
 
@@ -48,15 +49,27 @@ public class AquariumShopBgData
 	{
 		get
 		{
-			return false;
+			return useNow;
 		}
 	}
 
 	/// <summary>
-	/// Refreshes the shop entries in Datas and Dictionary, taking sprites from the given container;
-	/// the body shown is empty.
+	/// Refreshes the shop entries in Datas and Dictionary, taking sprites from the given container.
+	/// The first row is the default background every tank has.
 	/// </summary>
 	public static void UpdateDatas(AquariumSpriteContainer spriteContainer)
 	{
+		UserAquariumData user = UserAquariumData.Instance;
+		int currBgID = user.GetBackgroundID(AquariumManager.Instance.CurrentWatertankIndex);
+		int defaultID = AquariumRawData.BackgroundRawData[0].id;
+		Datas.Clear();
+		Dictionary.Clear();
+		foreach (AquariumBackgroundRawData raw in AquariumRawData.BackgroundRawData)
+		{
+			bool bought = raw.id == defaultID || user.HasBoughtBackground(raw.id);
+			AquariumShopBgData data = new AquariumShopBgData { bgId = raw.id, bgSprite = spriteContainer.GetSprite(raw.bg_thumbnail), bgCircularThumbnailSprite = spriteContainer.GetSprite(raw.circular_thumbnail), nameKey = raw.name, descKey = raw.bg_desc, fishCapacity = raw.fish_capacity, bought = bought, buyable = !bought, useNow = currBgID == raw.id || (currBgID == UserAquariumData.DEFAULT_BACKGROUND_KEY && raw.id == defaultID), costType = raw.cost_type, price = raw.cost_value };
+			Datas.Add(data);
+			Dictionary[raw.id] = data;
+		}
 	}
 }

@@ -23,10 +23,9 @@ public class AquariumShopCell : MonoBehaviour {
 
 	public bool MeetFilter(AquariumShopFilter filter)
 	{
-		// Operator precedence makes this NONE || (Contains ^ Acquired), so NONE shows every cell;
-		// otherwise a cell passes when exactly one holds: in the filter and not acquired, or
-		// acquired and outside the filter.
-		return filter == AquariumShopFilter.NONE || filter.Contains(FilterIndex) ^ Acquired;
+		// NONE shows every cell; otherwise a cell passes when it is in the filter, and acquired when
+		// the filter asks for acquired ones only.
+		return filter == AquariumShopFilter.NONE || filter.Contains(FilterIndex) && (Acquired || !filter.acquireOnly);
 	}
 
 	public AquariumShopCell SetOnClick(System.Action<int> onClick)

@@ -19,6 +19,8 @@ public class AquariumShopDecoInfoPanel : AquariumShopInfoPanel
 
 	public void OnDecoBuyButtonClicked()
 	{
+		if (onDecoBuyButtonClicked != null)
+			onDecoBuyButtonClicked(_data.id);
 	    AquariumManager.FishMax += AquariumShopManager.BUY_FISH_CAPACITY;
 	    
 	    AquariumManager.UpdateFishCount();
@@ -94,6 +96,12 @@ public class AquariumShopDecoInfoPanel : AquariumShopInfoPanel
 	{
 		_data = data;
 		_buyButton.Set(data.price, 0, RankType.NONE, 0);
+		_buyButton.gameObject.SetActive(data.buyable);
+		_decoNameText.text = Global.GetText(data.nameKey);
+		_fishCapacityText.text = data.fishCapacity.ToString();
+		_decoAmountText.text = string.Format("{0}/{1}", data.inCount, data.boughtCount);
+		_putButton.SetActiveButton(data.Addable(tankId));
+		_outButton.SetActiveButton(data.Outable(tankId));
 
 		// When the decoration is not already in the tank, the preview comes from the panel's own
 		// root by index, so ids are 1-based and must not exceed its child count; a thumbnail is

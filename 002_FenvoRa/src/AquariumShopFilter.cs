@@ -9,7 +9,7 @@ public struct AquariumShopFilter
 
     public static readonly AquariumShopFilter NONE = new AquariumShopFilter { category = -1 };
 
-    public bool Contains(int filterIndex) => category == filterIndex;
+    public bool Contains(int filterIndex) => category < 0 || category == filterIndex;
 
     public static bool operator ==(AquariumShopFilter a, AquariumShopFilter b) => a.category == b.category && a.acquireOnly == b.acquireOnly;
 

@@ -117,6 +117,10 @@ public class AquariumShopPanel : MonoBehaviour
 		_decoInfoPanel.onDecoBuyButtonClicked = id => onDecoBuyButtonClicked?.Invoke(id);
 		_decoInfoPanel.onDecoPutButtonClicked = id => onDecoPutButtonClicked?.Invoke(id);
 		_decoInfoPanel.onDecoOutButtonClicked = id => onDecoOutButtonClicked?.Invoke(id);
+		_bgInfoPanel.onBgBuyButtonClicked = id => onBgBuyButtonClicked?.Invoke(id);
+		_bgInfoPanel.onBgSetButtonClicked = id => onBgSetButtonClicked?.Invoke(id);
+		_bgInfoPanel.onBgOutButtonClicked = id => onBgOutButtonClicked?.Invoke(id);
+		_bgScroll.onClick = OnClickBgCell;
 		_filterPanel.onChangeFilter = ApplyFilter;
 	}
 
@@ -157,6 +161,7 @@ public class AquariumShopPanel : MonoBehaviour
 	{
 		_currFilter = filter;
 		_currentCells.ForEach(x => x.gameObject.SetActive(x.Alive && x.MeetFilter(filter)));
+		MyUtill.Log("[aquarium] Shop " + _currTab + " list" + (filter == AquariumShopFilter.NONE ? "" : " filter " + filter.category + (filter.acquireOnly ? " (acquired)" : "")) + ": " + _currentCells.Count(x => x.gameObject.activeSelf) + " shown");
 	}
 
 	private void RemoveFilter()
@@ -212,6 +217,9 @@ public class AquariumShopPanel : MonoBehaviour
 
 	internal void SelectBg(AquariumShopBgData selectedBgData, bool showAnimation)
 	{
+		_bgScroll.Select(selectedBgData.bgId);
+		_bgInfoPanelObject.SetActive(true);
+		_bgInfoPanel.Set(selectedBgData);
 	}
 
 	/// <summary>
@@ -248,10 +256,51 @@ public class AquariumShopPanel : MonoBehaviour
 
 	public void SelectDeco(AquariumShopDecoData selectedDecoData, int currentTank, bool showAnimation)
 	{
+		_currentTankId = currentTank;
+		if (_selectedCell != null)
+		{
+			_selectedCell.SetSelect(false);
+		}
+		_selectedCell = _cellDict[selectedDecoData.decoID].SetSelect(true);
+		_decoInfoPanelObject.SetActive(true);
+		_decoInfoPanel.Set(selectedDecoData, currentTank);
+		if (showAnimation)
+		{
+			CenterToSelectedCell();
+		}
 	}
 
+	/// <summary>
+	/// Each cell's filter index is its decoration's category; the filter lists the categories.
+	/// </summary>
 	public void ShowDecoList(List<AquariumShopDecoData> decoDatas, bool resetPositionAndFilter = true)
 	{
+		int selectedId = _selectedCell != null && _currTab == Tab.Deco ? _cellDict.First(x => x.Value == _selectedCell).Key : -1;
+		_currTab = Tab.Deco;
+		SetCurrentCellCount(decoDatas.Count);
+		_cellDict = new Dictionary<int, AquariumShopCell>();
+		for (int i = 0; i < decoDatas.Count; i++)
+		{
+			AquariumShopDecoData data = decoDatas[i];
+			_currentCells[i].SetClickId(data.decoID).SetOnClick(OnClickDecoCell).SetSprite(data.thumbnailSprite).SetMaterial(null)
+				.SetAcquired(data.boughtCount > 0).SetAlpha(data.buyable || data.boughtCount > 0 ? 1f : 0.5f).SetFilterIndex(data.category).SetSelect(false);
+			_cellDict[data.decoID] = _currentCells[i];
+		}
+		SetScrollToTab(Tab.Deco);
+		SetInfoToTab(Tab.Deco);
+		if (resetPositionAndFilter)
+		{
+			_filterPanel.SetTexts(AquariumRawData.DecoCategories.OrderBy(x => x).ToList());
+			ResetFilterAndPosition();
+		}
+		else
+		{
+			ApplyFilter(_currFilter);
+		}
+		if (decoDatas.Count > 0)
+		{
+			OnClickDecoCell(_cellDict.ContainsKey(selectedId) ? selectedId : decoDatas[0].decoID);
+		}
 	}
 
 	private void ResetFilterAndPosition()
@@ -265,7 +314,17 @@ public class AquariumShopPanel : MonoBehaviour
 	/// </summary>
 	public void ShowBgList(List<AquariumShopBgData> bgDatas)
 	{
+		int selectedId = _currTab == Tab.Bg && _selectedBg != null ? _selectedBg.bgId : -1;
+		_currTab = Tab.Bg;
+		_bgScroll.Set(bgDatas);
+		SetScrollToTab(Tab.Bg);
+		SetInfoToTab(Tab.Bg);
+		if (bgDatas.Count > 0)
+		{
+			OnClickBgCell(bgDatas.Any(x => x.bgId == selectedId) ? selectedId : bgDatas[0].bgId);
+		}
 	}
+
 
 	/// <summary>
 	/// Keeps count cells alive, making more from the prefab as needed and hiding the rest.
@@ -309,10 +368,13 @@ public class AquariumShopPanel : MonoBehaviour
 
 	private void OnClickDecoCell(int decoID)
 	{
+		SelectDeco(AquariumShopDecoData.Dictionary[decoID], AquariumManager.Instance.CurrentWatertankIndex, true);
 	}
 
 	private void OnClickBgCell(int bgID)
 	{
+		_selectedBg = AquariumShopBgData.Dictionary[bgID];
+		SelectBg(_selectedBg, true);
 	}
 
 	private IInfoButtonTriggable GetCurrentTabInfoButtonTriggable()
@@ -324,6 +386,8 @@ public class AquariumShopPanel : MonoBehaviour
 	{
 		GetCurrentTabInfoButtonTriggable().OnInfoButtonClicked();
 	}
+
+	private AquariumShopBgData _selectedBg;
 
 	/// <summary>
 	/// Declaration order gives Fish 0, Deco 1, Bg 2.

@@ -1199,18 +1199,10 @@ public static class DBManager
         List<AquariumDecoRawData> rawDatas = new List<AquariumDecoRawData>();
         using (Client db = new Client())
         {
-            // Fills decoration data from the fish table, copying only id, asset name, value and Y
-            // offset.
-            IEnumerable<Fish.Info> fishDB = db.Table<Fish.Info>();
-            foreach (Fish.Info fach in fishDB)
+            // Fills decoration data from the decoration table.
+            IEnumerable<AquariumDecoRawData> decoDB = db.Table<AquariumDecoRawData>();
+            foreach (AquariumDecoRawData rawData in decoDB)
             {
-                AquariumDecoRawData rawData = new AquariumDecoRawData();
-                rawData.id = fach.id;
-                rawData.assetName = fach.assetName; // 에셋 프리팹 이름
-                
-                rawData.value = fach.value;
-                rawData.offsetY = fach.offsetY;
-
                 rawDatas.Add(rawData);
             }
             return rawDatas;

@@ -440,4 +440,18 @@ public static class MyUtill
     {
         get { return System.DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
     }
+
+    /// <summary>
+    /// Runs the action once the condition holds (checked each frame).
+    /// </summary>
+    public static void DelayExcute(this MonoBehaviour owner, System.Func<bool> condition, System.Action action)
+    {
+        owner.StartCoroutine(WaitAndExcute(condition, action));
+    }
+
+    static System.Collections.IEnumerator WaitAndExcute(System.Func<bool> condition, System.Action action)
+    {
+        yield return new WaitUntil(condition);
+        action();
+    }
 }

@@ -91,11 +91,12 @@ public class UserAquariumData
 
 	public void SetDecoData(AquariumDecoData data)
 	{
+		allDecoDatas.FirstOrDefault(x => x.id == data.id)?.SetData(data);
 	}
 
 	public List<UserAquariumDecoData> GetTankDecoDatas(int tankID)
 	{
-		return null;
+		return allDecoDatas.Where(x => x.tankID == tankID).ToList();
 	}
 
 	internal bool ExistsWaterTank()
@@ -115,6 +116,7 @@ public class UserAquariumData
 
 	public void AddNewBg(int bgID)
 	{
+		allBgDatas.Add(new UserAquariumBgData { id = Guid.NewGuid(), bgID = bgID, tankID = NOT_IN_TANK });
 	}
 
 	public UserAquariumFishData PutFishToTank(int tankID, int fishID, DateTime utcNow)
@@ -148,11 +150,26 @@ public class UserAquariumData
 
 	internal UserAquariumDecoData PutDecoToTank(int tankID, int decoID)
 	{
-		return null;
+		// A placed decoration starts in the middle of the tank at its own size.
+		UserAquariumDecoData deco = allDecoDatas.FirstOrDefault(x => x.decoID == decoID && x.tankID == NOT_IN_TANK);
+		if (deco != null)
+		{
+			deco.tankID = tankID;
+			deco.position = new DecoVector3(UnityEngine.Vector3.zero);
+			deco.scale = new DecoVector3(UnityEngine.Vector3.one);
+			deco.onForward = false;
+		}
+		return deco;
 	}
 
 	public void SetBg(int tankID, int bgID)
 	{
+		allBgDatas.Where(x => x.tankID == tankID).ToList().ForEach(x => x.tankID = NOT_IN_TANK);
+		UserAquariumBgData bg = allBgDatas.FirstOrDefault(x => x.bgID == bgID && x.tankID == NOT_IN_TANK);
+		if (bg != null)
+		{
+			bg.tankID = tankID;
+		}
 	}
 
 	public UserTankExpData GetExpData(int tankID)
@@ -198,41 +215,51 @@ public class UserAquariumData
 
 	internal int GetTotalBoughtDecoCount()
 	{
-		return 0;
+		return allDecoDatas.Count;
 	}
 
 	public int GetInDecoCount(int decoID)
 	{
-		return 0;
+		return allDecoDatas.Count(x => x.decoID == decoID && x.tankID != NOT_IN_TANK);
 	}
 
 	public int GetInDecoCountInTank(int decoID, int tankId)
 	{
-		return 0;
+		return allDecoDatas.Count(x => x.decoID == decoID && x.tankID == tankId);
 	}
 
 	public int GetBoughtDecoCount(int decoID)
 	{
-		return 0;
+		return allDecoDatas.Count(x => x.decoID == decoID);
 	}
 
 	public bool HasBoughtBackground(int bgID)
 	{
-		return false;
+		return allBgDatas.Any(x => x.bgID == bgID);
 	}
 
 	public bool BackgroundUsedNow(int bgID)
 	{
-		return false;
+		return allBgDatas.Any(x => x.bgID == bgID && x.tankID != NOT_IN_TANK);
 	}
 
 	internal void OutDecoFromTank(Guid id)
 	{
+		UserAquariumDecoData deco = allDecoDatas.FirstOrDefault(x => x.id == id);
+		if (deco != null)
+		{
+			deco.tankID = NOT_IN_TANK;
+		}
 	}
 
 	internal UserAquariumDecoData OutDecoFromTank(int decoId, int tankID)
 	{
-		return null;
+		UserAquariumDecoData deco = allDecoDatas.FirstOrDefault(x => x.decoID == decoId && x.tankID == tankID);
+		if (deco != null)
+		{
+			OutDecoFromTank(deco.id);
+		}
+		return deco;
 	}
 
 	internal bool FishAddableInTank(int fishId)
@@ -247,12 +274,12 @@ public class UserAquariumData
 
 	internal bool DecoAddableInTank(int decoID)
 	{
-		return false;
+		return GetNoInTankDecoCount(decoID) > 0;
 	}
 
 	internal bool DecoOutableInTank(int tankID, int decoID)
 	{
-		return false;
+		return GetInDecoCountInTank(decoID, tankID) > 0;
 	}
 
 	private int GetInTankFishCount(int fishID, int tankID)
@@ -267,7 +294,7 @@ public class UserAquariumData
 
 	private int GetNoInTankDecoCount(int decoID)
 	{
-		return 0;
+		return allDecoDatas.Count(x => x.decoID == decoID && x.tankID == NOT_IN_TANK);
 	}
 
 	internal bool TrySkipTime(int tankID, DateTime currentTime)
@@ -322,17 +349,17 @@ public class UserAquariumData
 
 	internal bool HasEnoughCapacityToPutDeco(int tankID, int decoID)
 	{
-		return false;
+		return GetTankDecoDatas(tankID).Count < DecoCapacity;
 	}
 
 	internal bool HasEnoughFishCapacityToOutDeco(int tankID, int decoID)
 	{
-		return false;
+		return GetCurrInFishCapacity(tankID) <= GetTankCapacity(tankID) - AquariumRawData.DecoRawDataDict[decoID].fish_capacity;
 	}
 
 	internal bool HasEnoughFishCapacityToChangeBg(int tankID, int toBeChangedBgID)
 	{
-		return false;
+		return GetCurrInFishCapacity(tankID) <= GetTankCapacity(tankID) - GetBgFishCapacity(tankID) + AquariumRawData.BackgroundRawDataDict[toBeChangedBgID].fish_capacity;
 	}
 
 	private int GetCurrInFishCapacity(int tankID)
@@ -347,9 +374,12 @@ public class UserAquariumData
 		return bg.fish_capacity;
 	}
 
-	private int GetTankCapacity(int tankID)
+	/// <summary>
+	/// The background's capacity and the water flow of the tank's decorations.
+	/// </summary>
+	internal int GetTankCapacity(int tankID)
 	{
-		return GetBgFishCapacity(tankID);
+		return GetBgFishCapacity(tankID) + GetTankDecoDatas(tankID).Sum(x => AquariumRawData.DecoRawDataDict[x.decoID].fish_capacity);
 	}
 
 	/// <summary>

@@ -46,12 +46,39 @@ public class WaterTank : MonoBehaviour
     public List<AquariumFish> Fishes => _fishes;
 
     /// <summary>
-    /// Shows the tank: its background and its fish.
+    /// Shows the tank: its background, its decorations (touch to move them) and its fish.
     /// </summary>
     public void SetData(WaterTankData data)
     {
         _background.Set(data.backgroundData, false);
+        _decos = _decoFactory.MakeDecos(data.containedDecoDatas);
+        _decos.ForEach(deco =>
+        {
+            deco.SetActiveTouch(true);
+            if (deco.GetData().onForward)
+            {
+                deco.MoveToFront();
+            }
+            deco.onDown.AddListener(x => onDownDeco?.Invoke(x));
+            deco.onHold.AddListener(OnHoldDeco);
+            deco.onUp.AddListener(x => onUpDeco?.Invoke(x));
+        });
         _fishes = _fishFactory.MakeFishes(data.containedFishDatas, fish => onTouchFish?.Invoke(fish));
+    }
+
+    public List<AquariumDeco> Decos => _decos;
+
+    /// <summary>
+    /// The held point is where the deco's middle goes, measured on the deco's collider (0 to 1 across
+    /// it); the spot is held inside the tank's bounds.
+    /// </summary>
+    private void OnHoldDeco(AquariumDeco deco, Vector2 local)
+    {
+        Bounds decoBound = deco.GetComponentInChildren<EdgeCollider2D>().bounds;
+        Bounds tankBound = MyUtill.MakeBoundToDecoColliderData(AquariumManager.Instance.BoundData, 1);
+        Vector3 world = new Vector3(Mathf.Clamp(decoBound.min.x + local.x * decoBound.size.x, tankBound.min.x, tankBound.max.x),
+            Mathf.Clamp(decoBound.min.y + local.y * decoBound.size.y, tankBound.min.y, tankBound.max.y), deco.transform.position.z);
+        deco.SetPosition(deco.transform.parent.InverseTransformPoint(world));
     }
 
     /// <summary>
