@@ -251,7 +251,8 @@ namespace FenvoRa.Host
         }
 
         // The title's consent popups (#6): the privacy row and the two confirm buttons stand on their own, and the
-        // agreement popup waits hidden beside the consent popup until an under-age year opens it.
+        // agreement popup waits hidden beside the consent popup until an under-age year opens it; the dormant notice
+        // waits hidden with its message text, its confirm button wired to OnClick_Confirm.
         static void TitlePopups(UIManager_Title title)
         {
             var agreement = Object.FindObjectOfType<UserAgreementPopup>(true);
@@ -261,6 +262,12 @@ namespace FenvoRa.Host
             SetField(birthYear, "_confirmButton", Own<DimmableButton>(birthYear, "_confirmButton"));
             agreement.transform.SetParent(title.transform, false);
             agreement.gameObject.SetActive(false);
+            var dormant = Object.FindObjectOfType<DormantPopup>(true);
+            var body = (RectTransform)typeof(DormantPopup).GetField("rtBody", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dormant);
+            new GameObject("message").AddComponent<Text>().transform.SetParent(body, false);
+            var confirm = (DimmableButton)typeof(DormantPopup).GetField("confirmButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dormant);
+            confirm.BtnDefault.onClick.AddListener(dormant.OnClick_Confirm);
+            dormant.gameObject.SetActive(false);
         }
 
         // A part of its own under the owner, made from its placeholder prefab.

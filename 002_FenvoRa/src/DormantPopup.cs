@@ -71,14 +71,22 @@ public class DormantPopup : MonoBehaviour
 
     public void OnClick_Close()
     {
+        Hide();
+        denyAction?.Invoke();
     }
 
+    // The "I have read this" box: confirm is usable only while it is ticked.
     public void OnClick_Check()
     {
+        isCheck = !isCheck;
+        goCheck.SetActive(isCheck);
+        confirmButton.Interactable = isCheck;
     }
 
     public void OnClick_Confirm()
     {
+        Hide();
+        confirmAction?.Invoke();
     }
 
 }

@@ -63,6 +63,8 @@ public static class LocalEvents
             Debug.Log("[login] " + platform + (isLogin ? " signed in " + LoginManager.Instance.uid : " failed " + authData));
             if (!isLogin)
                 return;
+            if (LoginManager.Instance.IsDormant)
+                DataManager.Instance.PlayerData.DormantUser = true;
             APIConnecter.Instance.LoginAccountPlatform(delegate (ServerState result)
             {
                 Debug.Log("[login] " + result + " uid " + APIConnecter.uid);

@@ -102,7 +102,7 @@ public class LoginManager : Singleton<LoginManager> {
 	// 휴면 계정
 	public bool IsDormant {
 		get {
-			return false;
+			return HasPlayer && cachedPlayerData.is_dormant == true;
 		}
 	}
 

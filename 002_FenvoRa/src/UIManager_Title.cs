@@ -223,6 +223,7 @@ public class UIManager_Title : MonoBehaviour
     private IEnumerator WaveLoop()
     {
         int currentLoopCount = 0;
+        bool dormantNoticeShown = false;
 
         while (true)
         {
@@ -273,6 +274,13 @@ public class UIManager_Title : MonoBehaviour
             }
             else
             {
+                // The dormant notice shows once; confirming it wakes the account.
+                if (dormantNoticeShown == false)
+                {
+                    dormantNoticeShown = true;
+                    _dormantPopup.SetConfirmAction(() => { playerData.DormantUser = false; }).Show();
+                }
+
                 if (currentLoopCount % 3 == 0)
                     continueText.text = DataManager.Instance.GameLocalization.FindText("data/Text_NotConnectedServerYet2");
                 else if (currentLoopCount % 3 == 1)

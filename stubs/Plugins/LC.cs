@@ -9,6 +9,8 @@ using UnityEngine;
 public static class LC
 {
     private const string PLATFORM_KEY = "LC_LoginPlatform";
+    // The platform's mark on an account left idle too long (set in PlayerPrefs, e.g. by `call:LCUser.SetBool:LC_Dormant,true`).
+    private const string DORMANT_KEY = "LC_Dormant";
 
     private static string AccountId
     {
@@ -92,7 +94,7 @@ public static class LC
             sid = AccountId,
             platform = type.ToString(),
             token = GetPlatformToken(type),
-            is_dormant = false,
+            is_dormant = PlayerPrefs.GetInt(DORMANT_KEY, 0) == 1,
         };
     }
 

@@ -136,5 +136,41 @@ namespace FenvoRa.Tests
             Assert.Equal(1, PlayerPrefs.GetInt("gdpr2", -1));
             Assert.Contains(Log, l => l.StartsWith("OpenURL: https://fenvora.example/agreement_"));
         }
+
+        [Fact]
+        public void J07_DormantNoticeWakesTheAccountOnlyOnceTicked()
+        {
+            Game.Run("frames:1");
+            DataManager.Instance.PlayerData.DormantUser = true;
+            Game.Run("frames:150");
+            var title = Object.FindObjectOfType<UIManager_Title>();
+            var continueButton = title.continueButtonObject.GetComponent<UnityEngine.UI.Button>();
+            Assert.Contains(Log, l => l.StartsWith("[ui] UIManager_Title/_dormantPopup/rtBody/message: Your ") && l.EndsWith("accumulated</color> balance has been cleared"));
+
+            const string confirm = "tap:UIManager_Title/_dormantPopup/confirmButton/_button";
+            Game.Run(confirm);
+            Game.Run("frames:5");
+            Assert.True(DataManager.Instance.PlayerData.DormantUser);
+            Assert.False(continueButton.interactable);
+
+            Game.Run("call:DormantPopup.OnClick_Check");
+            Game.Run(confirm);
+            Game.Run("frames:5");
+            Assert.False(DataManager.Instance.PlayerData.DormantUser);
+            Assert.Null(Object.FindObjectOfType<DormantPopup>());
+            Assert.True(continueButton.interactable);
+        }
+
+        [Fact]
+        public void J07_ClosingTheDormantNoticeLeavesTheStartLocked()
+        {
+            Game.Run("frames:1");
+            DataManager.Instance.PlayerData.DormantUser = true;
+            Game.Run("frames:150");
+            Game.Run("call:DormantPopup.OnClick_Close");
+            Game.Run("frames:30");
+            Assert.Null(Object.FindObjectOfType<DormantPopup>());
+            Assert.False(Object.FindObjectOfType<UIManager_Title>().continueButtonObject.GetComponent<UnityEngine.UI.Button>().interactable);
+        }
     }
 }
