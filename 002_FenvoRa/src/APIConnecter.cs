@@ -512,7 +512,9 @@ public partial class APIConnecter : Singleton<APIConnecter>
         JToken save = accounts[platform.ToString()];
         if (save == null)
         {
-            accounts[platform.ToString()] = ReadServerSave("data") ?? new JObject();
+            if (ReadServerSave("data") == null)
+                Global.SaveServerData(E.SaveType.All);
+            accounts[platform.ToString()] = ReadServerSave("data");
             WriteServerSave("accounts", accounts);
             return null;
         }

@@ -308,7 +308,8 @@ public class Popup_AccountLink : HomePopup
 
 	private void HideSelectPopup()
 	{
-
+		if( dataSelectPopup != null )
+			dataSelectPopup.Hide();
 	}
 
 	private void LoginCallback(ServerState result)
