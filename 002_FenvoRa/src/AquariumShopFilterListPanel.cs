@@ -115,7 +115,7 @@ public class AquariumShopFilterListPanel : MonoBehaviour
 	/// <summary>
 	/// Clicking the selected cell again takes the filter off.
 	/// </summary>
-	private void OnClickCell(int cellIndex)
+	public void OnClickCell(int cellIndex)
 	{
 		if (cellIndex == _selectedCellIndex)
 		{

@@ -366,12 +366,12 @@ public class AquariumShopPanel : MonoBehaviour
 		SelectFish(AquariumShopFishData.Dictionary[fishID], AquariumManager.Instance.CurrentWatertankIndex, true);
 	}
 
-	private void OnClickDecoCell(int decoID)
+	public void OnClickDecoCell(int decoID)
 	{
 		SelectDeco(AquariumShopDecoData.Dictionary[decoID], AquariumManager.Instance.CurrentWatertankIndex, true);
 	}
 
-	private void OnClickBgCell(int bgID)
+	public void OnClickBgCell(int bgID)
 	{
 		_selectedBg = AquariumShopBgData.Dictionary[bgID];
 		SelectBg(_selectedBg, true);
