@@ -19,11 +19,18 @@ namespace FenvoRa.Tests
         protected GameFixture()
         {
             Application.logMessageReceived += OnLog;
-            Game.Start(data);
+            Start();
         }
 
         // A fresh run of the program on the same data folder.
-        protected void Restart() { Game.Start(data); }
+        protected void Restart() { Start(); }
+
+        // A new process starts with the language at its default, not the one an earlier test chose.
+        void Start()
+        {
+            typeof(Global).GetField("_language", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, default(E.Language));
+            Game.Start(data);
+        }
 
         void OnLog(string condition, string stackTrace, LogType type) { Log.Add(condition); }
 
