@@ -96,11 +96,11 @@ public class PlayerData
     }
 
     /// <summary>
-    /// The chosen language, kept one higher than its E.Language value (0: never chosen).
+    /// The chosen language, kept one higher than its E.Language value; Korean until one is chosen.
     /// </summary>
     public int curLanguage
     {
-        get { return PlayerPrefs.GetInt("curLanguage", (int)Global.language + 1); }
+        get { return PlayerPrefs.GetInt("curLanguage", (int)E.Language.Korean + 1); }
         set { PlayerPrefs.SetInt("curLanguage", value); }
     }
 
