@@ -21,7 +21,7 @@ namespace FenvoRa.Host
                 Object.FindObjectOfType<GdprCheckPopup>().gameObject.SetActive(false);
                 TitlePopups(title);
             });
-            Engine.RegisterScene("Home", new Type[] { typeof(UIManager_Home), typeof(HomeManager), typeof(UIManager_Sub), typeof(IslandDirector), typeof(VisualLimit3Manager), typeof(Popup), typeof(UIMissionPanel), typeof(PopupStore), typeof(MissionManager), typeof(HomeAttendanceButton), typeof(UI_Money), typeof(UI_Gear), typeof(HomeCostumeButton), typeof(HomeLeviathan), typeof(HomeAquariumButton), typeof(HomeAdUi), typeof(HomeDebugPanel),
+            Engine.RegisterScene("Home", new Type[] { typeof(UIManager_Home), typeof(HomeManager), typeof(UIManager_Sub), typeof(IslandDirector), typeof(VisualLimit3Manager), typeof(Popup), typeof(UIMissionPanel), typeof(PopupStore), typeof(MissionManager), typeof(HomeAttendanceButton), typeof(UI_Money), typeof(UI_Gear), typeof(HomeCostumeCharacterInitializer), typeof(HomeCostumeDefaultAnimator), typeof(HomeArtAnimator), typeof(HomeAlienAnimator), typeof(HomeCheshireAnimator), typeof(HomeCostumeTigerAnimator), typeof(HomePirateAnimator), typeof(HomeMermaidAnimator), typeof(HomeCostumeButton), typeof(HomeLeviathan), typeof(HomeAquariumButton), typeof(HomeAdUi), typeof(HomeDebugPanel),
                 typeof(RankPanel), typeof(UIAchievementPopup), typeof(UIAccountLinkPopup), typeof(UICostumePopup), typeof(UIItem_Costume), typeof(UIItem_Rank), typeof(CharacterMoveManager), typeof(BannerOqupie), typeof(Popup_Event2), typeof(popupEvent3) }, () =>
             {
                 var home = Object.FindObjectOfType<UIManager_Home>();
@@ -34,6 +34,7 @@ namespace FenvoRa.Host
                 var stamps = (System.Collections.Generic.List<GameObject>)typeof(HomeAttendanceButton).GetField("_stampObjects", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(attendance);
                 for (int i = 0; i < AttendanceChecker.MAX_ATTENDANCE_DAY; i++)
                     stamps.Add(new GameObject("stamp" + i));
+                HomeCreatures();
             });
             Engine.RegisterScene("Store", new Type[] { typeof(UIManager_Store), typeof(I.Restart.UserController), typeof(UIManager) }, () =>
             {
@@ -288,6 +289,22 @@ namespace FenvoRa.Host
                 list[i] = child.GetComponent<T>() ?? child.AddComponent<T>();
             }
             return list;
+        }
+        // The home creatures: each costume's animator under its character, joined by the initializer to a button of its own.
+        static void HomeCreatures()
+        {
+            var costumes = new (E.CostumeType id, Type animator)[] { (E.CostumeType.Default, typeof(HomeCostumeDefaultAnimator)), (E.CostumeType.Art, typeof(HomeArtAnimator)), (E.CostumeType.Alien, typeof(HomeAlienAnimator)), (E.CostumeType.Chashire, typeof(HomeCheshireAnimator)), (E.CostumeType.Tiger, typeof(HomeCostumeTigerAnimator)), (E.CostumeType.Pirate, typeof(HomePirateAnimator)), (E.CostumeType.Mermaid, typeof(HomeMermaidAnimator)) };
+            var initializer = Object.FindObjectOfType<HomeCostumeCharacterInitializer>();
+            var infos = (System.Collections.Generic.List<HomeCostumeInfo>)typeof(HomeCostumeCharacterInitializer).GetField("_infos", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(initializer);
+            HomeCostumeButton first = Object.FindObjectOfType<HomeCostumeButton>();
+            foreach (var costume in costumes)
+            {
+                var character = new GameObject("creature_" + costume.id);
+                ((Component)Object.FindObjectOfType(costume.animator)).transform.SetParent(character.transform, false);
+                var button = first ?? new GameObject("HomeCostumeButton_" + costume.id).AddComponent<HomeCostumeButton>();
+                first = null;
+                infos.Add(new HomeCostumeInfo { id = costume.id, button = button, character = character.AddComponent<HomeCostumeCharacter>() });
+            }
         }
     }
 }

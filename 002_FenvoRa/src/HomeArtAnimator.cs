@@ -17,18 +17,27 @@ public class HomeArtAnimator : HomeCostumeAnimator
 
     public override void OnDown()
     {
+        DownBounce();
+        StopIdle();
     }
 
     public override void OnUp()
     {
+        UpRetract();
+        ShowRandomText();
     }
 
     public override void StartIdle()
     {
+        StartBounceIdle();
+        enabled = true;
     }
 
     public override void StopIdle()
     {
+        _bounceIdleTween?.Kill();
+        _characterSprite.transform.localScale = _characterInitScale;
+        enabled = false;
     }
 
     private IEnumerator WaitAndHide()
@@ -45,9 +54,24 @@ public class HomeArtAnimator : HomeCostumeAnimator
 
     private void ShowRandomText()
     {
+        // A talk box of three made-up words, shown until its clip has played about 2.3 times.
+        StringBuilder sb = new StringBuilder();
+        for (int i = 0; i < 3; i++)
+            AppendRandomWord(sb);
+        _text.text = sb.ToString().TrimEnd();
+        _talkboxAnimator.enabled = true;
+        _talkboxAnimator.Play("Show", 0, 0f);
+        if (_waitAndHideRoutine != null)
+            StopCoroutine(_waitAndHideRoutine);
+        _waitAndHideRoutine = StartCoroutine(WaitAndHide());
     }
 
     private static void AppendRandomWord(StringBuilder sb)
     {
+        string[] syllables = { "ka", "lo", "mi", "nu", "pa", "ri", "so", "te" };
+        int length = Random.Range(1, 4);
+        for (int i = 0; i < length; i++)
+            sb.Append(syllables[Random.Range(0, syllables.Length)]);
+        sb.Append(' ');
     }
 }

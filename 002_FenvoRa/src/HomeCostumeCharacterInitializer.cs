@@ -9,5 +9,14 @@ public class HomeCostumeCharacterInitializer : MonoBehaviour
     {
         // Every listed character prefab starts hidden.
         _infos.ForEach(info => info.CharacterPrefab.SetActive(false));
+        // Each creature's button follows it and hands its touches to it; the worn costume's shows.
+        _infos.ForEach(info =>
+        {
+            info.button.SetFollowObject(info.character.transform);
+            info.button.AddPointDownAction(info.character.OnDown);
+            info.button.AddPointUpAction(info.character.OnUp);
+            info.CharacterPrefab.SetActive(info.id == Global.currentCostumeType);
+            info.button.gameObject.SetActive(info.id == Global.currentCostumeType);
+        });
     }
 }

@@ -9,4 +9,9 @@ public struct HomeCostumeInfo
     public E.CostumeType id;
     public HomeCostumeButton button;
     public HomeCostumeCharacter character;
+
+    public UnityEngine.GameObject CharacterPrefab
+    {
+        get { return character.gameObject; }
+    }
 }

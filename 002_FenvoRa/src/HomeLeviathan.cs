@@ -11,22 +11,38 @@ public class HomeLeviathan : MonoBehaviour
 {
 	public void Show()
 	{
+	    // Grows in at one of its spots.
+	    gameObject.SetActive(true);
+	    if (_initPositionTransforms.Count > 0)
+	    	_headTransform.position = _initPositionTransforms[Random.Range(0, _initPositionTransforms.Count)].position;
+	    _headTransform.localScale = SHRINK_SIZE;
+	    _headTransform.DOScale(Vector3.one, 0.5f);
 	}
 
 	private void OnEnable()
 	{
+	    _buttonObject.SetActive(true);
+	    _headSpriteRenderer.sprite = _headIdleSprite;
 	}
 
 	private void OnDisable()
 	{
+	    _headTransform.DOKill();
+	    _buttonObject.SetActive(false);
 	}
 
 	public void OnTouchDown()
 	{
+	    _headSpriteRenderer.sprite = _headTouchSprite;
+	    _headTransform.DOKill();
+	    _headTransform.DOScale(new Vector3(1.1f, 0.9f, 1f), 0.1f);
 	}
 
 	public void OnTouchUp()
 	{
+	    _headSpriteRenderer.sprite = _headIdleSprite;
+	    _headTransform.DOKill();
+	    _headTransform.DOScale(Vector3.one, 0.2f).SetEase(Ease.OutBack);
 	}
 
 	[SerializeField]

@@ -80,9 +80,15 @@ public class HomeMermaidAnimator : HomeCostumeAnimator
     /// </summary>
     public override void OnDown()
     {
+        DownBounce();
+        StopIdle();
     }
 
     public override void OnUp()
     {
+        UpRetract();
+        // A touched mermaid dives behind; she comes to the front again at her next turn.
+        if (!_inBack)
+            ToggleBackFront();
     }
 }

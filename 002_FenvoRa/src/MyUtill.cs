@@ -454,4 +454,16 @@ public static class MyUtill
         yield return new WaitUntil(condition);
         action();
     }
+
+    public static void SetPositionX(this Transform t, float x)
+    {
+        Vector3 p = t.position;
+        t.position = new Vector3(x, p.y, p.z);
+    }
+
+    public static void SetScaleY(this Transform t, float y)
+    {
+        Vector3 s = t.localScale;
+        t.localScale = new Vector3(s.x, y, s.z);
+    }
 }

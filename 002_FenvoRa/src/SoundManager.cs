@@ -209,4 +209,9 @@ public class SoundManager : MonoBehaviour
         _effectSource.volume = effects;
         _outGameSource.volume = effects;
     }
+
+    public void PlayEffect(EffectClipName clipName)
+    {
+        PlayEffect(Resources.Load<AudioClip>("Sound/se/" + clipName));
+    }
 }

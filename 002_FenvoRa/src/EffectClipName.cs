@@ -1,0 +1,7 @@
+/// <summary>
+/// Named sound effects (the clip "Sound/se/<name>").
+/// </summary>
+public enum EffectClipName
+{
+    TigerCostume
+}
