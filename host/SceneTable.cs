@@ -253,7 +253,8 @@ namespace FenvoRa.Host
 
         // The title's consent popups (#6): the privacy row and the two confirm buttons stand on their own, and the
         // agreement popup waits hidden beside the consent popup until an under-age year opens it; the dormant notice
-        // waits hidden with its message text, its confirm button wired to OnClick_Confirm.
+        // waits hidden with its message text, its confirm button wired to OnClick_Confirm; the title's character is
+        // what the after-ending title replaces.
         static void TitlePopups(UIManager_Title title)
         {
             var agreement = Object.FindObjectOfType<UserAgreementPopup>(true);
@@ -269,6 +270,9 @@ namespace FenvoRa.Host
             var confirm = (DimmableButton)typeof(DormantPopup).GetField("confirmButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dormant);
             confirm.BtnDefault.onClick.AddListener(dormant.OnClick_Confirm);
             dormant.gameObject.SetActive(false);
+            SetField(title, "_beforeEndingTitleObjects", new List<GameObject> { title.characterRT.gameObject });
+            var afterEnding = Object.FindObjectOfType<AfterEndingTitle>(true);
+            SetField(afterEnding, "_notShowUntilStartObjects", new List<GameObject> { Children<Image>(afterEnding, 1)[0].gameObject });
         }
 
         // A part of its own under the owner, made from its placeholder prefab.

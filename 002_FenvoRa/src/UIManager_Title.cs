@@ -111,6 +111,10 @@ public class UIManager_Title : MonoBehaviour
 
         yield return CoDelayOrientation();
 
+        // Once the ending has been seen the title shows its after-ending version instead.
+        _beforeEndingTitleObjects.ForEach(obj => obj.SetActive(Global.sawEnding == false));
+        _afterEndingTitle.gameObject.SetActive(Global.sawEnding);
+
         accountLinkButton.SetActive(false);
         accountLinkText.text = string.Format("{0}\n{1}",
             DataManager.Instance.GameLocalization.FindText("data/Account_Link_Titlescreen"),

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using FenvoRa.SDK;
 using UnityEngine;
 using Xunit;
 
@@ -171,6 +172,77 @@ namespace FenvoRa.Tests
             Game.Run("frames:30");
             Assert.Null(Object.FindObjectOfType<DormantPopup>());
             Assert.False(Object.FindObjectOfType<UIManager_Title>().continueButtonObject.GetComponent<UnityEngine.UI.Button>().interactable);
+        }
+
+        [Fact]
+        public void J08_BossKillRewardsAddUpOnceIgnoringUnknownIds()
+        {
+            Game.Run("frames:1");
+            LCUser.SetBool(PrefKey.AFTER_KILL_BOSS_MONSTER_SUCCEED_TO_ENTER, true);
+            PlayerPrefs.SetInt(PrefKey.AFTER_KILL_BOSS_MONSTER_KILL_CHARACTER_EXPERIENCE, 30);
+            PlayerPrefs.SetInt(PrefKey.AFTER_KILL_BOSS_MONSTER_KILL_CHARACTER_GOLD, 500);
+            PlayerPrefs.SetString(PrefKey.AFTER_KILL_BOSS_MONSTER_WIN_REWARD, "[{\"reward_id\":2},{\"reward_id\":99},{\"reward_id\":3}]");
+            Game.Run("frames:150");
+            Assert.Contains("[popup] After_Kill_Boss_Title_Obtain_Rewards", Log);
+            Assert.Contains("[ui] PopupManager/popup_attendance_opt/descText: 경험치 30 획득\n골드 " + MyUtill.ConvertBigNum(2000) + " 획득", Log);
+            Assert.False(LCUser.GetBool(PrefKey.AFTER_KILL_BOSS_MONSTER_SUCCEED_TO_ENTER));
+
+            Game.Run("call:Popup.OnClick_NO");
+            Game.Run("frames:20");
+            Assert.Null(Object.FindObjectOfType<Popup>());
+            Restart();
+            Game.Run("frames:150");
+            Assert.Single(Log.FindAll(l => l == "[popup] After_Kill_Boss_Title_Obtain_Rewards"));
+        }
+
+        [Fact]
+        public void J09_AnUpdatedPolicyIsAgreedFirstAndTheBossRewardWaits()
+        {
+            Game.Run("frames:1");
+            PlatformManager.SetPolicyUpdate(Newtonsoft.Json.Linq.JObject.Parse("{\"policy_time\":\"2026-01-01\",\"privacy\":1}"));
+            Assert.False(PlatformManager.PolicyUpdateCheck());
+            PlatformManager.SetPolicyUpdate(Newtonsoft.Json.Linq.JObject.Parse("{\"policy_time\":\"2026-06-01\",\"privacy\":1}"));
+            Assert.True(PlatformManager.PolicyUpdateCheck());
+            LCUser.SetBool(PrefKey.AFTER_KILL_BOSS_MONSTER_SUCCEED_TO_ENTER, true);
+            Game.Run("frames:150");
+            Assert.Contains("[ui] PopupManager/popup_attendance_opt/descText: 이용약관 및 개인정보 처리방침이 변경되었습니다.", Log);
+            Assert.False(GdprChecker.AgreedGdpr());
+
+            Game.Run("call:Popup.OnClick_OK");
+            Game.Run("frames:20");
+            Assert.True(GdprChecker.AgreedGdpr());
+            Assert.Equal(0, PlayerPrefs.GetInt("IsPolicyUpdate"));
+            Assert.True(LCUser.GetBool(PrefKey.AFTER_KILL_BOSS_MONSTER_SUCCEED_TO_ENTER));
+            Assert.DoesNotContain("[popup] After_Kill_Boss_Title_Obtain_Rewards", Log);
+        }
+
+        [Fact]
+        public void J10_AfterTheEndingTheHeroWinksWhenTapped()
+        {
+            Global.sawEnding = true;
+            try
+            {
+                Game.Run("frames:10");
+                var title = Object.FindObjectOfType<UIManager_Title>();
+                var hero = Object.FindObjectOfType<AfterEndingTitle>();
+                Assert.False(title.characterRT.gameObject.activeSelf);
+                var character = hero.transform.Find("_characterImageTransform");
+                var eye = hero.transform.Find("_eyeImage").GetComponent<UnityEngine.UI.Image>();
+                var light = hero.transform.Find("_harpoonLightObject").gameObject;
+
+                Game.Run("call:AfterEndingTitle.OnClickCharacterTouchDown");
+                Game.Run("call:AfterEndingTitle.OnClickCharacterTouchUp");
+                Game.Run("frames:15");
+                Assert.Equal("_winkSprite", eye.sprite.name);
+                Assert.True(light.activeSelf);
+                Assert.Equal(Vector3.one, character.localScale);
+
+                Game.Run("frames:30");
+                Assert.Equal("_defaultSprite", eye.sprite.name);
+                Assert.False(light.activeSelf);
+                Assert.Equal(new Vector3(0.9f, 0.9f, 1f), character.localScale);
+            }
+            finally { Global.sawEnding = false; }
         }
     }
 }
