@@ -94,7 +94,7 @@ namespace FenvoRa.Tests
 
             LoginManager.Instance.AuthDataFailed("500");
             Game.Run("frames:10");
-            Assert.Contains("[ui] PopupManager/popup_attendance_opt/descText: 로그인에 실패했습니다", Log);
+            Assert.Contains("[ui] PopupManager/popup_attendance_opt/descText: " + LocalizationManager.GetText("login_fail_failed_login"), Log);
             Game.Run("call:Popup.OnClick_OK");
             Game.Run("frames:30");
             Assert.Contains(Log, l => l.StartsWith("[analytics] AuthData_Failed"));
@@ -184,7 +184,7 @@ namespace FenvoRa.Tests
             PlayerPrefs.SetString(PrefKey.AFTER_KILL_BOSS_MONSTER_WIN_REWARD, "[{\"reward_id\":2},{\"reward_id\":99},{\"reward_id\":3}]");
             Game.Run("frames:150");
             Assert.Contains("[popup] After_Kill_Boss_Title_Obtain_Rewards", Log);
-            Assert.Contains("[ui] PopupManager/popup_attendance_opt/descText: 경험치 30 획득\n골드 " + MyUtill.ConvertBigNum(2000) + " 획득", Log);
+            Assert.Contains("[ui] PopupManager/popup_attendance_opt/descText: " + string.Format(Text("data/After_Kill_Boss_Title_Message1"), 30) + "\n" + string.Format(Text("data/After_Kill_Boss_Title_Message2"), MyUtill.ConvertBigNum(2000)), Log);
             Assert.False(LCUser.GetBool(PrefKey.AFTER_KILL_BOSS_MONSTER_SUCCEED_TO_ENTER));
 
             Game.Run("call:Popup.OnClick_NO");
@@ -205,7 +205,7 @@ namespace FenvoRa.Tests
             Assert.True(PlatformManager.PolicyUpdateCheck());
             LCUser.SetBool(PrefKey.AFTER_KILL_BOSS_MONSTER_SUCCEED_TO_ENTER, true);
             Game.Run("frames:150");
-            Assert.Contains("[ui] PopupManager/popup_attendance_opt/descText: 이용약관 및 개인정보 처리방침이 변경되었습니다.", Log);
+            Assert.Contains("[ui] PopupManager/popup_attendance_opt/descText: " + Text("data/Policy_Update_Message"), Log);
             Assert.False(GdprChecker.AgreedGdpr());
 
             Game.Run("call:Popup.OnClick_OK");
@@ -244,5 +244,7 @@ namespace FenvoRa.Tests
             }
             finally { Global.sawEnding = false; }
         }
+
+        static string Text(string key) { return DataManager.Instance.GameLocalization.FindText(key); }
     }
 }
