@@ -104,7 +104,17 @@ namespace FenvoRa.Host
             });
             Engine.RegisterScene("Tutorial", new Type[0]);
             Engine.RegisterScene("Guide", new Type[0]);
-            Engine.RegisterScene("Result", new Type[0]);
+            Engine.RegisterScene("Result", new Type[] { typeof(ResultManager), typeof(UIManager_Result), typeof(UI_Money), typeof(EndingResultManager), typeof(ResourceGain), typeof(UIItem_CatchFish) }, () =>
+            {
+                // The result's list of caught fish (six rows, three NEW marks) and its gain effect (#13).
+                var result = Object.FindObjectOfType<UIManager_Result>();
+                var row = Object.FindObjectOfType<UIItem_CatchFish>();
+                row.transform.SetParent(result.scrollRect.content, false);
+                result.catchFishItems = new[] { row }.Concat(Enumerable.Range(1, 5).Select(i => Object.Instantiate(row, result.scrollRect.content))).ToArray();
+                result.newIconRTs = Parts<RectTransform>(result, 3);
+                result.newIconTexts = result.newIconRTs.Select(rt => rt.gameObject.AddComponent<Text>()).ToArray();
+                result.resourceGains = new[] { Object.FindObjectOfType<ResourceGain>() };
+            });
             Engine.RegisterScene("Collection", new Type[0]);
             Engine.RegisterScene("Aquarium", new Type[] { typeof(AquariumManager), typeof(AquariumCamera), typeof(AquariumShopCell), typeof(AquariumLevelRewardCell), typeof(AquariumLevelupPopup), typeof(AquariumTouchChecker), typeof(AquariumDeco), typeof(AquariumShopFilterCell), typeof(AquariumFishTalkBox), typeof(AquariumShopTabButtons) }, () =>
             {
@@ -122,7 +132,26 @@ namespace FenvoRa.Host
                 levelup.gameObject.SetActive(false);
                 Object.FindObjectOfType<AquariumGetExpPopup>().gameObject.SetActive(false);
             });
-            Engine.RegisterScene("Ending", new Type[0]);
+            Engine.RegisterScene("Ending", new Type[] { typeof(EndingCreditScene), typeof(EndingCreditSceneSkipper), typeof(Camera) }, () =>
+            {
+                // Three backgrounds (each with its wave) and two of the jumping fish (#13).
+                var ending = Object.FindObjectOfType<EndingCreditScene>();
+                foreach (string name in new[] { "_sunsetBackground", "_nightBackground", "_dayBackground" })
+                {
+                    var background = Parts<EndingBackground>(ending, 1)[0];
+                    var wave = Parts<EndingWave>(background, 1)[0];
+                    SetField(wave, "_spriteRenderer", wave.gameObject.AddComponent<SpriteRenderer>());
+                    wave.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Ending/wave");
+                    SetField(background, "_wave", wave);
+                    SetField(background, "_allSprites", new[] { wave.GetComponent<SpriteRenderer>() });
+                    background.gameObject.SetActive(name == "_dayBackground");
+                    SetField(ending, name, background);
+                }
+                var fishes = Parts<EndingFish>(ending, 2);
+                fishes[0].name = "fish_00301";
+                fishes[1].name = "fish_00302";
+                SetField(ending, "_fishes", fishes.ToList());
+            });
             Engine.RegisterScene("InfraTestBed", new Type[] { typeof(InfraTestBed) }, () =>
             {
                 foreach (Type pop in new[] { typeof(PopExtendLimit), typeof(PopExtendLimit2) })

@@ -44,6 +44,8 @@ public class CollectionManager : UnityEngine.MonoBehaviour
         /// How many of this fish the aquarium holds.
         /// </summary>
         public int useCount => UserAquariumData.Instance == null ? 0 : UserAquariumData.Instance.GetBoughtFishcount(id);
+
+        public UnityEngine.Sprite icon => UnityEngine.Resources.Load<UnityEngine.Sprite>("Fish/" + filename);
     }
 
     private static CollectionManager _instance;
@@ -170,5 +172,20 @@ public class CollectionManager : UnityEngine.MonoBehaviour
     public CollectionInfo GetCollectionData(int id)
     {
         return dicCollectionsInfo.TryGetValue(id, out CollectionInfo info) ? info : null;
+    }
+
+    /// <summary>
+    /// The collection entry of a fish, caught or not, with its name and file from the fish table.
+    /// </summary>
+    public CollectionInfo GetInfoWithID(int id)
+    {
+        CollectionInfo info = GetCollectionData(id) ?? new CollectionInfo { id = id, collectionType = E.CollectionType.Fish };
+        if (DataManager.instance.allFishDatas[0].TryGetValue(id, out Fish.Info fish))
+        {
+            info.filename = fish.filename;
+            info.name = fish.name;
+            info.price = fish.price;
+        }
+        return info;
     }
 }

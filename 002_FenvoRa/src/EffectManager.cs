@@ -101,4 +101,25 @@ public class EffectManager
     {
         return new EffectManager(name).SetPosition(new Vector3(position.x, position.y, z)).Spawn();
     }
+
+    /// <summary>
+    /// The ship's splash at its water line, following the ship.
+    /// </summary>
+    public Transform ShowShipSplash(Transform ship, Vector3 offset)
+    {
+        GameObject splash = new EffectManager("ShipSplash").SetPosition(ship.position + offset).Spawn();
+        Transform splashTransform = splash != null ? splash.transform : new GameObject("ShipSplash").transform;
+        splashTransform.SetParent(ship, true);
+        return splashTransform;
+    }
+
+    public void ShowFishSplash(Vector3 position, bool isBig)
+    {
+        new EffectManager(isBig ? "FishSplashBig" : "FishSplash").SetPosition(position).Spawn();
+    }
+
+    public void ShowSmallSplash(Vector3 position)
+    {
+        new EffectManager("SmallSplash").SetPosition(position).Spawn();
+    }
 }

@@ -57,4 +57,14 @@ public class EndingBackground : MonoBehaviour
 	{
 		_wave.WavePeriod = value;
 	}
+
+	public void SetActive(bool value)
+	{
+		gameObject.SetActive(value);
+	}
+
+	public void ChangeBackgroundColor(Color color)
+	{
+		SetAlpha(color.a);
+	}
 }

@@ -161,7 +161,7 @@ public class EndingCreditScene : MonoBehaviour
         yield return new WaitForSeconds(1.5f);
         // Leaves for the results at about 127.5 s. The skip button calls the same transition, so
         // both paths must reach the same state.
-        SceneTransitionManager.Instance.ToResult();
+        SceneChanger.Instance.ToResult();
     }
 
     IEnumerator ShipBackSplashRoutine()
@@ -181,7 +181,7 @@ public class EndingCreditScene : MonoBehaviour
                 _shipTransform.localScale = new Vector3(-1, 1, 1);
                 // World-space move to the stage's left bound, unlike the local moves used
                 // elsewhere.
-                _shipTransform.DOMoveX(StageManager.Instance.MinMaxBoarderX.x, 2f).SetEase(Ease.Linear);
+                _shipTransform.DOMoveX(StageManager.instance.MinMaxBoarderX.x, 2f).SetEase(Ease.Linear);
 
                 var splash = EffectManager.Instance.ShowShipSplash(_shipTransform, _shipWaterSplashOffset);
                 splash.localEulerAngles = new Vector3(0, -180, 0);
@@ -272,5 +272,10 @@ public class EndingCreditScene : MonoBehaviour
         { 
             fadeOutBackground.SetActive(false); 
         });
+    }
+
+    void PlayBGM()
+    {
+        SoundManager.PlayBGM(Resources.Load<GameObject>("Sound/BGM_Ending"));
     }
 }

@@ -22,6 +22,6 @@ public class EndingCreditSceneSkipper : MonoBehaviour, IPointerDownHandler, IPoi
     /// </summary>
     public void OnSkipButtonClicked()
     {
-        SceneTransitionManager.Instance.ToResult();
+        SceneChanger.Instance.ToResult();
     }
 }

@@ -23,7 +23,7 @@ public class EndingFish : MonoBehaviour
         var normalizedTime = 0f;
         DOTween.To(() => normalizedTime, x => normalizedTime = x, 1f, DURATION).SetEase(Ease.Linear).OnStart(() =>
         {
-            SceneEffectManager.Instance.ShowFishSplash(transform.position + new Vector3(-0.8f, 0, 0), false);
+            EffectManager.Instance.ShowFishSplash(transform.position + new Vector3(-0.8f, 0, 0), false);
         }).OnUpdate(() =>
         {
             // Once past the halfway point the x speed is set to zero and the landing splash is
@@ -47,12 +47,12 @@ public class EndingFish : MonoBehaviour
             // small splash that many units lower times two.
             if(moveYAmount == 0)
             {
-                SceneEffectManager.Instance.ShowFishSplash(transform.position + new Vector3(1.5f, -0.8f, 0f), false);
+                EffectManager.Instance.ShowFishSplash(transform.position + new Vector3(1.5f, -0.8f, 0f), false);
 
             }
             else
             {
-                SceneEffectManager.Instance.ShowSmallSplash(transform.position + new Vector3(1.5f, moveYAmount * 2, 0));
+                EffectManager.Instance.ShowSmallSplash(transform.position + new Vector3(1.5f, moveYAmount * 2, 0));
             }
         });
     }
@@ -60,6 +60,6 @@ public class EndingFish : MonoBehaviour
     IEnumerator WaitAndSplash()
     {
         yield return new WaitForSeconds(0.6f);
-        SceneEffectManager.Instance.ShowFishSplash(transform.position + new Vector3(1.5f, -0.8f, 0f), false);
+        EffectManager.Instance.ShowFishSplash(transform.position + new Vector3(1.5f, -0.8f, 0f), false);
     }
 }

@@ -52,4 +52,26 @@ public class EndingWave : MonoBehaviour
             (_startYPos + Mathf.Sin(Time.time * _period) * (Time.time/5)),
             0f);
     }
+
+    public void StartMove()
+    {
+        enabled = true;
+    }
+
+    public void StopMove()
+    {
+        enabled = false;
+    }
+
+    public float Speed
+    {
+        get => XSpeed;
+        set => XSpeed = value;
+    }
+
+    public float WavePeriod
+    {
+        get => Period;
+        set => Period = value;
+    }
 }

@@ -799,7 +799,9 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void CatchFish(Fish fish)
     {
-        catchFishList.Add(fish.info);
+        Fish.Info caught = fish.info;
+        caught.isNew = CollectionManager.instance.GetCollectionData(caught.id) == null;
+        catchFishList.Add(caught);
         totalPrice += Mathf.RoundToInt(fish.price);
         DBManager.SaveCatchFish(fish.info.id);
         UIManager_Ingame.instance.fishCountText.text = catchFishList.Count.ToString();

@@ -97,4 +97,12 @@ public class MoneyManager
             return db.Table<UserCostumeData>().ToList();
         }
     }
+
+    /// <summary>
+    /// Sales are paid in coins.
+    /// </summary>
+    public E.ResourceType getBaseCurrencyType()
+    {
+        return E.ResourceType.Coin;
+    }
 }

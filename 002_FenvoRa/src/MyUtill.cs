@@ -466,4 +466,12 @@ public static class MyUtill
         Vector3 s = t.localScale;
         t.localScale = new Vector3(s.x, y, s.z);
     }
+
+    /// <summary>
+    /// ConvertBigNum with a unit after the number.
+    /// </summary>
+    public static string ConvertBigNum(double value, string unit, bool isShort)
+    {
+        return (isShort ? ConvertBigNum(value) : ((long)value).ToString()) + unit;
+    }
 }

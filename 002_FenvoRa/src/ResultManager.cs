@@ -2,6 +2,10 @@ using System.Collections;
 
 using System.Collections.Generic;
 
+using System.Linq;
+
+using DG.Tweening;
+
 using System.Runtime.CompilerServices;
 
 
@@ -81,6 +85,10 @@ public class ResultManager : MonoBehaviour
 
     {
 
+        catchInfoDic = new Dictionary<int, UIItem_CatchFish.Info>();
+
+        catchInfoIdList = new List<int>();
+
     }
 
     
@@ -93,7 +101,67 @@ public class ResultManager : MonoBehaviour
 
     {
 
-        return null;
+        // The dive's catch, one row a species: how many, the largest, what they sold for, and
+        // whether the species was caught for the first time. The dive has paid the money already
+        // (GameManager.Result).
+        foreach (Fish.Info fish in GameManager.catchFishList)
+
+        {
+
+            int price = Mathf.RoundToInt(fish.price);
+
+            totalPrice += price;
+
+            bestSize = Mathf.Max(bestSize, fish.length);
+
+            UIItem_CatchFish.Info info;
+
+            if (catchInfoDic.TryGetValue(fish.id, out info))
+
+            {
+
+                info.count++;
+
+                info.price += price;
+
+                info.max_size = Mathf.Max(info.max_size, fish.length);
+
+                info.isNew |= fish.isNew;
+
+            }
+
+            else
+
+            {
+
+                info = new UIItem_CatchFish.Info(fish.id, 1, fish.length, price, fish.isNew);
+
+                catchInfoIdList.Add(fish.id);
+
+            }
+
+            catchInfoDic[fish.id] = info;
+
+        }
+
+        // The dive's earnings are kept in the saved money.
+        DBManager.SetMoney(Global.money);
+
+        SetCollider();
+
+        StartUnderGrounBgColorAnimation(1f);
+
+        BindCatchedFishToScrollRect();
+
+        SetFishCountInfosToUi();
+
+        yield return null;
+
+        UIManager_Result.instance.SetPositionNewIcons();
+
+        StartCoroutine(CoNewIconLoop());
+
+        yield return StartCoroutine(CoResult());
 
     }
 
@@ -103,6 +171,14 @@ public class ResultManager : MonoBehaviour
 
     {
 
+        colliderContainer.SetActive(true);
+
+        colliderTF_Left.position = new Vector3(-10f, 0f, 0f);
+
+        colliderTF_Right.position = new Vector3(10f, 0f, 0f);
+
+        colliderTF_Bottom.position = new Vector3(0f, -6f, 0f);
+
     }
 
 
@@ -110,6 +186,14 @@ public class ResultManager : MonoBehaviour
     void StartUnderGrounBgColorAnimation(float duration)
 
     {
+
+        oceanColor = undergroundBg.color;
+
+        bestColor = bestSize > 0f ? Color.white : oceanColor;
+
+        undergroundBg.DOColor(bestColor, duration);
+
+        undergroundLight.DOFade(bestSize > 0f ? 1f : 0f, duration);
 
     }
 
@@ -119,6 +203,22 @@ public class ResultManager : MonoBehaviour
 
     {
 
+        UIItem_CatchFish[] items = UIManager_Result.instance.catchFishItems;
+
+        for (int i = 0; i < items.Length; i++)
+
+        {
+
+            items[i].gameObject.SetActive(i < catchInfoIdList.Count);
+
+            if (i < catchInfoIdList.Count)
+
+                items[i].SetInfo(catchInfoDic[catchInfoIdList[i]]);
+
+        }
+
+        UIManager_Result.instance.scrollRect.verticalNormalizedPosition = 1f;
+
     }
 
 
@@ -126,6 +226,29 @@ public class ResultManager : MonoBehaviour
     void SetFishCountInfosToUi()
 
     {
+
+        UIManager_Result ui = UIManager_Result.instance;
+
+        int count = catchInfoDic.Values.Sum(x => x.count);
+
+        ui.fishCountText.text = count.ToString();
+
+        ui.fishSizeText.text = bestSize.ToString("0.#") + "cm";
+
+        if (catchInfoIdList.Count == 0)
+
+            return;
+
+        // The best catch: the species of the largest fish.
+        UIItem_CatchFish.Info best = catchInfoDic.Values.OrderByDescending(x => x.max_size).First();
+
+        ui.fishIconImage.sprite = CollectionManager.instance.GetInfoWithID(best.info_id).icon;
+
+        ui.fishCountText_Best.text = best.count.ToString();
+
+        ui.fishSizeText_Best.text = best.max_size.ToString("0.#") + "cm";
+
+        ui.priceText_Best.text = best.price.ToCurrency();
 
     }
 
@@ -135,17 +258,69 @@ public class ResultManager : MonoBehaviour
 
     {
 
-        return null;
+        UIManager_Result ui = UIManager_Result.instance;
+
+        while (true)
+
+        {
+
+            foreach (RectTransform icon in ui.newIconRTs)
+
+                if (icon.gameObject.activeSelf)
+
+                    icon.DOPunchScale(Vector3.one * 0.2f, 0.5f);
+
+            yield return new WaitForSeconds(1f);
+
+        }
 
     }
 
 
 
+    /// <summary>
+    /// The earnings count up; with a catch the bonus fish (one more of the best catch) is offered,
+    /// else the screen can be closed at once.
+    /// </summary>
     IEnumerator CoResult()
 
     {
 
-        return null;
+        UIManager_Result ui = UIManager_Result.instance;
+
+        yield return new WaitForSeconds(0.5f);
+
+        ui.SetResourceGain(totalPrice, ui.priceRT.position);
+
+        yield return new WaitForSeconds(1f);
+
+        MyUtill.Log("result: " + catchInfoDic.Values.Sum(x => x.count) + " fish, " + totalPrice + " coins, money " + Global.money);
+
+        if (catchInfoIdList.Count == 0)
+
+        {
+
+            ui.closeButtonObject.SetActive(true);
+
+            ui.bClose = true;
+
+            yield break;
+
+        }
+
+        UIItem_CatchFish.Info best = catchInfoDic.Values.OrderByDescending(x => x.max_size).First();
+
+        ui.bonusPrice = best.price / best.count;
+
+        ui.isAccept = false;
+
+        ui.adFishMoneyText.text = ui.bonusPrice.ToCurrency();
+
+        ui.adFishDescText.text = "+" + ui.bonusPrice.ToCurrency();
+
+        ui.adFishPanel.gameObject.SetActive(true);
+
+        ui.SetBlurPanel();
 
     }
 

@@ -169,4 +169,13 @@ public class SceneChanger : MonoBehaviour
     {
         SetLoadingPanel(false);
     }
+
+    /// <summary>
+    /// The ending's credits are over: its result is shown.
+    /// </summary>
+    public void ToResult()
+    {
+        ResultEndingAreaDatabase.Instance.endingArea = ResultEndingAreaDatabase.EndingArea.Ending;
+        SceneChange("Result");
+    }
 }

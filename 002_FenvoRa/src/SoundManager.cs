@@ -214,4 +214,12 @@ public class SoundManager : MonoBehaviour
     {
         PlayEffect(Resources.Load<AudioClip>("Sound/se/" + clipName));
     }
+
+    /// <summary>
+    /// Plays the sound effect of this name.
+    /// </summary>
+    public void PlaySE(string effectName)
+    {
+        Play(effectName);
+    }
 }

@@ -397,4 +397,17 @@ public class StageManager : MonoBehaviour
 	{
 		_currentStageData = null;
 	}
+
+	/// <summary>
+	/// The stage's left and right borders in world x: the edges of the main camera's view.
+	/// </summary>
+	public Vector2 MinMaxBoarderX
+	{
+		get
+		{
+			Camera camera = Camera.main;
+			float half = camera.orthographicSize * camera.aspect;
+			return new Vector2(camera.transform.position.x - half, camera.transform.position.x + half);
+		}
+	}
 }

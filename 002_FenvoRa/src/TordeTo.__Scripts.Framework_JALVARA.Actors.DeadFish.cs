@@ -30,4 +30,24 @@ public class DeadFish : MonoBehaviour
 	public Rigidbody2D myRigidbody;
 
 	private bool isDrop;
+
+	public int level;
+
+	public GameObject srcFishObject;
+
+	public bool finDeadFish;
+
+	public GameObject fishObject;
+
+	public Transform wayPointTr;
+
+	public bool wayDest;
+
+	public bool isLanding;
+
+	public Transform viewDeadFishTr;
+
+	public float distance;
+
+	public float moveSpeed;
 }

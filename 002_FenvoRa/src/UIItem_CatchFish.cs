@@ -10,13 +10,13 @@ public class UIItem_CatchFish : MonoBehaviour
 	public void SetInfo(UIItem_CatchFish.Info _info)
 	{
 		this.info = _info;
-		this.fishIconImage.sprite = FishCollectionManager.instance.GetInfoWithID(this.info.info_id).icon;
+		this.fishIconImage.sprite = CollectionManager.instance.GetInfoWithID(this.info.info_id).icon;
 		this.priceIconImage.sprite = CurrencyHelper.GetIconWithCurrencyType(MoneyManager.getInstance.getBaseCurrencyType());
-		this.fishCountText.text = Util.ConvertBigNum((long)this.info.count, "", true);
-		this.priceText.text = Util.ConvertBigNum((long)this.info.price, "", true);
+		this.fishCountText.text = MyUtill.ConvertBigNum((long)this.info.count, "", true);
+		this.priceText.text = MyUtill.ConvertBigNum((long)this.info.price, "", true);
 		// max_size goes through the double overload of ConvertBigNum while count and price go
 		// through the long one.
-		this.maxSizeText.text = Util.ConvertBigNum((double)this.info.max_size, "", true);
+		this.maxSizeText.text = MyUtill.ConvertBigNum((double)this.info.max_size, "", true);
 		this.newIconRt.gameObject.SetActive(_info.isNew);
 	}
 

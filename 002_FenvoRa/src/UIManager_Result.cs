@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -128,47 +129,208 @@ public class UIManager_Result : MonoBehaviour
 
     public UIButton_Buy ignorBtn;
 
-    public static UIManager_Result instance => null;
+    public static UIManager_Result instance => _instance;
 
-    private void Awake() { }
+    private void Awake()
+    {
+        _instance = this;
+        blurColor = blurPanel.color;
+    }
 
-    private void Start() { }
+    private void Start()
+    {
+        bClose = false;
+        closeButtonObject.SetActive(false);
+        adFishPanel.gameObject.SetActive(false);
+        snapshotRT.gameObject.SetActive(false);
+        priceText.text = "0";
+    }
 
-    private void SetTotalMoney(int totalPrice) { }
+    private void SetTotalMoney(int totalPrice)
+    {
+        if (mSetTotalMoney != null)
+            StopCoroutine(mSetTotalMoney);
+        mSetTotalMoney = StartCoroutine(CoSetTotalMoney(totalPrice));
+    }
 
-    private IEnumerator CoSetTotalMoney(int totalPrice) { return null; }
+    private IEnumerator CoSetTotalMoney(int totalPrice)
+    {
+        int startMoney = mCurrentMoney;
+        for (float t = 0f; t < 0.5f; t += Time.deltaTime)
+        {
+            mCurrentMoney = Mathf.RoundToInt(Mathf.Lerp(startMoney, totalPrice, t / 0.5f));
+            priceText.text = mCurrentMoney.ToCurrency();
+            yield return null;
+        }
+        mCurrentMoney = totalPrice;
+        priceText.text = mCurrentMoney.ToCurrency();
+        mSetTotalMoney = null;
+    }
 
-    public void SetPositionNewIcons() { }
+    /// <summary>
+    /// A NEW mark over each listed fish caught for the first time.
+    /// </summary>
+    public void SetPositionNewIcons()
+    {
+        int count = 0;
+        foreach (UIItem_CatchFish item in catchFishItems)
+        {
+            if (count < newIconRTs.Length && item.gameObject.activeSelf && item.info.isNew)
+            {
+                newIconRTs[count].position = item.newIconRt.position;
+                newIconRTs[count].gameObject.SetActive(true);
+                newIconTexts[count].text = "NEW";
+                count++;
+            }
+        }
+        for (; count < newIconRTs.Length; count++)
+            newIconRTs[count].gameObject.SetActive(false);
+    }
 
-    public void SetSnapshot() { }
+    public void SetSnapshot()
+    {
+        StageData stageData = StageManager.GetStageData(DataManager.instance.userData.stage);
+        int[] fishIdList = stageData.waves.Values.SelectMany(x => x).Select(x => (int)x).Distinct().ToArray();
+        StageData deepData = StageData.NormalSeaToDeepSeaDictionary != null && StageData.NormalSeaToDeepSeaDictionary.TryGetValue(stageData.id, out int deepId) ? StageManager.GetStageData(deepId) : null;
+        int[] fishIdList_deep = deepData == null ? new int[0] : deepData.waves.Values.SelectMany(x => x).Select(x => (int)x).Distinct().ToArray();
+        stageNameText.text = Global.GetText(stageData.titleKey);
+        StartCoroutine(CoSetSnapshot(fishIdList, fishIdList_deep));
+    }
 
     /// <summary>
     /// Takes two fish id arrays, one for the regular list and one for the deep list.
     /// </summary>
-    private IEnumerator CoSetSnapshot(int[] fishIdList, int[] fishIdList_deep) { return null; }
+    private IEnumerator CoSetSnapshot(int[] fishIdList, int[] fishIdList_deep)
+    {
+        snapshotState = 1;
+        float completion = fishIdList.Length == 0 ? 0f : (float)fishIdList.Count(id => CollectionManager.instance.GetCollectionData(id) != null) / fishIdList.Length;
+        float completion_Deep = fishIdList_deep.Length == 0 ? 0f : (float)fishIdList_deep.Count(id => CollectionManager.instance.GetCollectionData(id) != null) / fishIdList_deep.Length;
+        completionImage.fillAmount = completion;
+        completionImage_Deep.fillAmount = completion_Deep;
+        completionText.text = Mathf.RoundToInt(completion * 100f) + "%";
+        snapshotRT.gameObject.SetActive(true);
+        // The snapshot is drawn before the screen is captured.
+        yield return new WaitForEndOfFrame();
+        snapshotState = 2;
+    }
 
-    public void OnClick_Share() { }
+    public void OnClick_Share()
+    {
+        SetSnapshot();
+        ShareManager.Share(stageNameText.text + " " + completionText.text);
+    }
 
-    public void OnClick_Close() { }
+    /// <summary>
+    /// Back home with the new money; after the ending's result, to the title that follows the ending.
+    /// </summary>
+    public void OnClick_Close()
+    {
+        if (!bClose)
+            return;
+        bClose = false;
+        if (ResultEndingAreaDatabase.Instance.GetEndingArea() == ResultEndingAreaDatabase.EndingArea.Ending)
+        {
+            ResultEndingAreaDatabase.Instance.endingArea = ResultEndingAreaDatabase.EndingArea.Normal;
+            Global.sawEnding = true;
+            Global.SaveServerData();
+            SceneChanger.instance.SceneChange("Title");
+            return;
+        }
+        SceneChanger.instance.SceneChange("Home");
+    }
 
-    public void OnClick_Accept() { }
+    /// <summary>
+    /// The bonus fish is taken as offered.
+    /// </summary>
+    public void OnClick_Accept()
+    {
+        if (isAccept)
+            return;
+        isAccept = true;
+        PayBonus(bonusPrice);
+    }
 
-    public void OnClick_ShowAd() { }
+    public void OnClick_ShowAd()
+    {
+        if (isAccept)
+            return;
+        AdWrapper.Inst.ShowAd(E.AdPlace.IngameReward, ShowAdCallback);
+    }
 
     /// <summary>
     /// The ad result arrives as a bool, so a failed or skipped ad reaches this same entry point
     /// with false.
     /// </summary>
-    public void ShowAdCallback(bool isSuccess) { }
+    public void ShowAdCallback(bool isSuccess)
+    {
+        if (isSuccess)
+            ShowAdSuccess();
+    }
 
-    public void ShowAdSuccess() { }
+    /// <summary>
+    /// The ad was watched: the bonus fish comes with the dive's whole earnings doubled.
+    /// </summary>
+    public void ShowAdSuccess()
+    {
+        if (isAccept)
+            return;
+        isAccept = true;
+        PayBonus(mTargetMoney + bonusPrice * 2);
+    }
 
-    public void SetResourceGain(int value, Vector3 pos) { }
+    public void SetResourceGain(int value, Vector3 pos)
+    {
+        if (resourceGains.Length > 0)
+        {
+            resourceGains[mResourceGainPoolIdx].Set(value, pos);
+            mResourceGainPoolIdx = (mResourceGainPoolIdx + 1) % resourceGains.Length;
+        }
+        mTargetMoney += value;
+        SetTotalMoney(mTargetMoney);
+    }
 
     /// <summary>
     /// isBlur defaults to true, so calling with no argument turns the blur on.
     /// </summary>
-    public void SetBlurPanel(bool isBlur = true) { }
+    public void SetBlurPanel(bool isBlur = true)
+    {
+        if (mSetBlurPanel != null)
+            StopCoroutine(mSetBlurPanel);
+        mSetBlurPanel = StartCoroutine(CoSetBlurPanel(isBlur));
+    }
 
-    private IEnumerator CoSetBlurPanel(bool isBlur) { return null; }
+    private IEnumerator CoSetBlurPanel(bool isBlur)
+    {
+        blurPanel.gameObject.SetActive(true);
+        Color from = blurPanel.color;
+        Color to = isBlur ? blurColor : new Color(blurColor.r, blurColor.g, blurColor.b, 0f);
+        for (float t = 0f; t < 0.3f; t += Time.deltaTime)
+        {
+            blurPanel.color = Color.Lerp(from, to, t / 0.3f);
+            yield return null;
+        }
+        blurPanel.color = to;
+        blurPanel.gameObject.SetActive(isBlur);
+        mSetBlurPanel = null;
+    }
+
+    /// <summary>
+    /// The dive's earnings shown so far (the target of the count-up).
+    /// </summary>
+    private int mTargetMoney;
+
+    /// <summary>
+    /// The bonus is paid into the saved money once, and the offer closes.
+    /// </summary>
+    private void PayBonus(int amount)
+    {
+        Global.money += amount;
+        DBManager.SetMoney(Global.money);
+        SetResourceGain(amount, adFishRT.position);
+        adFishPanel.gameObject.SetActive(false);
+        SetBlurPanel(false);
+        closeButtonObject.SetActive(true);
+        bClose = true;
+    }
+
 }
