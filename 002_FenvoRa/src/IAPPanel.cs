@@ -53,8 +53,12 @@ public class IAPPanel : MonoBehaviour
         Refresh();
     }
 
+    // The purchase overlay CheckPending shows does not outlive the store unless a purchase is
+    // still under way.
     void OnDisable()
     {
+        if (Managers.iap.pending_Product == null)
+            SceneChanger.instance.Hide();
     }
 
     public void Refresh()

@@ -501,8 +501,10 @@ public class OptionPanel : MonoBehaviour
         }
     }
 
+    // Asks the player to link the account first; OK opens the account link popup.
     private void NeedLinkPopup()
     {
+        Popup.UseThisPopup(Global.Get((int)Global.Popup.PopupState_Link_Title), Global.Get((int)Global.Popup.PopupState_Link_Desc), OnClick_AccountLink);
     }
 
     private void MoveToSidePosition()
