@@ -187,4 +187,11 @@ public class Bound : MonoBehaviour
 
         return (pos, normal);
     }
+    /// <summary>
+    /// A random point inside the bound, on the plane z = 0.
+    /// </summary>
+    public Vector3 GetRandomPoint2D()
+    {
+        return new Vector3(Random.Range(Left, Right), Random.Range(Bottom, Top), 0f);
+    }
 }

@@ -9,4 +9,7 @@ public class ConstantKeyValue
 {
     public string key;
     public float value;
+
+    public string Key => key;
+    public float Float => value;
 }

@@ -1691,8 +1691,8 @@ public static class DBManager
         return StageInfoBtnView.NumberOfTotalExistingSeeds;
     }
     /// <summary>
-    /// The dive's stage rows (air use, hardness, background) with their waves as fish ids, and the
-    /// air tank gear rows they are adjusted by.
+    /// The dive's stage rows (air use, hardness, background) and their waves as fish ids, a fish
+    /// once for each of its count.
     /// </summary>
     public static void LoadStageDatas()
     {
@@ -1717,10 +1717,6 @@ public static class DBManager
                         fishes.Add(fish.fishId);
                 data.waves[wave.waveNumber] = fishes;
             }
-        }
-        foreach (DataRow row in DBUtil.GetDataTable("GearTable").Rows)
-        {
-            DataManager.instance.gear_data.dic[int.Parse(row["level"].ToString())] = new DataManager.GearData.Row() { AirConsumptionDown = float.Parse(row["AirConsumptionDown"].ToString()), HardnessWeightDown = float.Parse(row["HardnessWeightDown"].ToString()) };
         }
     }
     /// <summary>

@@ -77,7 +77,12 @@ public static class E
 		[Token(Token = "0x4000C8C")]
 		Act3,
 		[Token(Token = "0x4000C8D")]
-		Act4
+		Act4,
+		Moving,
+		Stunned,
+		Catched,
+		Returning,
+		Targeting
 	}
 
 	[Token(Token = "0x2000287")]
@@ -88,7 +93,9 @@ public static class E
 		[Token(Token = "0x4000C90")]
 		Gear,
 		ConsumableItem,
-		Gold = Coin
+		Gold = Coin,
+		BIGFOOT_RUBY,
+		BIGFOOT_PEARL
 	}
 
 	[Token(Token = "0x2000288")]
@@ -398,6 +405,17 @@ public static class E
 		Wait
 	}
 
+	/// <summary>
+	/// Size class of a fish, in the order of E.FishSize, with the boss above them.
+	/// </summary>
+	public enum FishGrade
+	{
+		SMALL,
+		MEDIUM,
+		LARGE,
+		BOSS
+	}
+
 	[Token(Token = "0x2000297")]
 	public enum FishExpression
 	{
@@ -406,7 +424,12 @@ public static class E
 		[Token(Token = "0x4000CF4")]
 		Exclamation,
 		[Token(Token = "0x4000CF5")]
-		Question
+		Question,
+		Normal,
+		Attack,
+		Catched,
+		Notice,
+		Stunned
 	}
 
 	[Token(Token = "0x2000298")]

@@ -122,4 +122,30 @@ public class EffectManager
     {
         new EffectManager("SmallSplash").SetPosition(position).Spawn();
     }
+
+    /// <summary>
+    /// A bubble rising from pos along dir, under parent when given.
+    /// </summary>
+    public void SpawnBubbleParticle(Vector3 pos, Vector3 dir, Transform parent = null)
+    {
+        GameObject bubble = new EffectManager("BubbleParticle").SetPosition(pos).Spawn();
+        if (bubble == null)
+            return;
+        if (parent != null)
+            bubble.transform.SetParent(parent, true);
+        bubble.transform.up = dir;
+    }
+
+    /// <summary>
+    /// The rocket's burst at pos, with the harpoons it throws out.
+    /// </summary>
+    public void SpawnRectExplosionParticle(Vector3 pos, List<Harpoon> harpoons)
+    {
+        new EffectManager("RectExplosion").SetPosition(pos).Spawn();
+        foreach (Harpoon harpoon in harpoons)
+        {
+            harpoon.transform.position = pos;
+            harpoon.gameObject.SetActive(true);
+        }
+    }
 }

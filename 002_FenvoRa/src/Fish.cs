@@ -104,6 +104,17 @@ public class Fish : CatchableObject
 		public float rotateSpeed => speed_rotate;
 		public E.FishSize size => fish_size;
 		public UnityEngine.UI.Graphic collider => null;
+
+		/// <summary>
+		/// Crawler values: speeds and delays under their table columns, the size as a grade, and
+		/// the animated root some fish move with.
+		/// </summary>
+		public float speedMax { get { return speed_max; } set { speed_max = value; } }
+		public float actionDelay => action_delay;
+		public int grade => (int)fish_size;
+		public State state;
+		public Transform animRoot;
+		public Vector3 animRootPos;
 	}
 
 	public Info info;
@@ -280,6 +291,15 @@ public class Fish : CatchableObject
 	public enum HabitType
 	{
 		NONE
+	}
+
+	/// <summary>
+	/// ANIMATION: the fish moves with its animated root (Info.animRoot) instead of by itself.
+	/// </summary>
+	public enum State
+	{
+		NORMAL,
+		ANIMATION
 	}
 
 	public override float price => info.price;

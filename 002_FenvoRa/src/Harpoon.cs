@@ -349,4 +349,11 @@ public class Harpoon : MonoBehaviour
 		state = E.HarpoonState.Fire;
 		myRigidbody.velocity = dir * velocity;
 	}
+	/// <summary>
+	/// Removes this harpoon from the scene.
+	/// </summary>
+	public void Destroy()
+	{
+		Object.Destroy(gameObject);
+	}
 }

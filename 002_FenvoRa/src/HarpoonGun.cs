@@ -524,7 +524,7 @@ public abstract class HarpoonGun : MonoBehaviour
 
     public abstract Vector2 GetRealTargetDir(Vector2 aimedDir);
 
-    public abstract void SetVisible(bool show);
+    public virtual void SetVisible(bool show) => bodySpriteRenderer.enabled = show;
 
     public virtual void OnFire() { }
 

@@ -132,7 +132,7 @@ public class ProjectileLine : MonoBehaviour
 		float moveTime = 0.7f;
 
 		// The sound plays once per sprite, so four times for each trace.
-		food.sfx.SoundPlayer.instance.PlaySound(food.sfx.SoundStoreRang.DEFAULT_INSTANCE.FishWorm);
+		SoundManager.Play("FishWorm");
 
 		if (isFinity)
 		{

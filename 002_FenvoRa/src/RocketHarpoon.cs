@@ -58,6 +58,30 @@ public class RocketHarpoonGun : HarpoonGun
 		component.transform.localScale = scale;
 		return component;
 	}
+	public bool IsMk2 => this.isMk2;
+
+	// The harpoon shown in the gun while it is loaded.
+	public Transform HarpoonTrans => this.ropeShootPivots[0];
+
+	public Level HarpoonGunLevel => new Level(this.info.level);
+
+	/// <summary>
+	/// The gun's upgrade level; the aim range widens by 5 a level from 45.
+	/// </summary>
+	public struct Level
+	{
+		public int level;
+
+		public Level(int level)
+		{
+			this.level = level;
+		}
+
+		public int GetRange()
+		{
+			return 45 + 5 * this.level;
+		}
+	}
 }
 
 public class RocketHarpoon : Harpoon
@@ -92,7 +116,7 @@ public class RocketHarpoon : Harpoon
 		if (this._nextBubbleTime <= 0f)
 		{
 			this._targetPos = this._collecting.position + this._collecting.up * 0.15f;
-			ParticleSystemManager.Instance.SpawnBubbleParticle(this._targetPos, this._collecting.up * 0.2f, base.transform.parent);
+			EffectManager.Instance.SpawnBubbleParticle(this._targetPos, this._collecting.up * 0.2f, base.transform.parent);
 			this._nextBubbleTime = Random.Range(0.1f, 0.25f);
 		}
 		// The head target is recomputed every frame, not only when a bubble spawns.
@@ -180,8 +204,8 @@ public class RocketHarpoon : Harpoon
 			child.DOComplete(true);
 		}
 		explosion.DOComplete(true);
-		ParticleSystemManager.Instance.SpawnBubbleParticle(this._targetPos, this._collecting.up * 0.25f, null);
-		ParticleSystemManager.Instance.SpawnRectExplosionParticle(this._targetPos, this._childHarpoons);
+		EffectManager.Instance.SpawnBubbleParticle(this._targetPos, this._collecting.up * 0.25f, null);
+		EffectManager.Instance.SpawnRectExplosionParticle(this._targetPos, this._childHarpoons);
 		explosion.Destroy();
 		// The clone's list is cleared after Destroy, so it no longer refers to the shared
 		// children.
@@ -227,4 +251,32 @@ public class RocketHarpoon : Harpoon
 	private const float MIN_SFX_INTERVAL = 0.08f;
 
 	private float _lastSFXPlayedTime;
+	// The cat riding the rocket: the template, the copy that rides this harpoon, and its sprite.
+	[SerializeField]
+	private Transform _catSprite;
+
+	private Transform _collecting;
+
+	public SpriteRenderer CatSpriteRenderer => this._collecting.GetComponentInChildren<SpriteRenderer>(true);
+
+	public GameObject LightObject => this._lightObject;
+
+	// The harpoon body, shown again in the explosion.
+	public Transform HarpoonTrans => this.visualTransform;
+
+	// The point the rope's head follows, just ahead of the cat.
+	public Transform HeadTarget => this.headPivot;
+
+	// Loaded in the gun and not fired yet.
+	private bool _waiting => this.state == E.HarpoonState.Idle || this.state == E.HarpoonState.Wait;
+
+	// What is left of the way to the aimed point; the rocket explodes close to it.
+	private Vector2 _directionVector => this._aimedPoint - (Vector2)base.transform.position;
+
+	private Vector2 _aimedPoint = new Vector2(float.MaxValue, float.MaxValue);
+
+	public void SetAimedPoint(Vector2 point)
+	{
+		this._aimedPoint = point;
+	}
 }

@@ -115,4 +115,30 @@ public class UIManager : MonoBehaviour
         param.ConfirmAction = onRetry;
         Popup.Instance.ShowCommonMessagePopup(param);
     }
+    /// <summary>
+    /// Announces a special item taken in the dive.
+    /// </summary>
+    public void ShowItem(E.ResourceType type)
+    {
+        ShowToastUI(type.ToString());
+    }
+    /// <summary>
+    /// Shows the named in-game button (order and delay are the sorting order and fade delay).
+    /// </summary>
+    public void HazbinHotelWanted(string name, int order, float delay)
+    {
+        GameObject button = GameObject.Find(name);
+        if (button != null)
+            button.SetActive(true);
+    }
+
+    /// <summary>
+    /// Hides the named in-game button.
+    /// </summary>
+    public void Wanted(string name, int order)
+    {
+        GameObject button = GameObject.Find(name);
+        if (button != null)
+            button.SetActive(false);
+    }
 }

@@ -35,7 +35,7 @@ public class WaterSplashParticle : MonoBehaviour
 			// either way.
 			if(GameObject.FindGameObjectsWithTag("Particle").Length != 0)
 			Destroy(gameObject);
-			yeon.DebugTool.Log("파티클로 인한 민트 에러 검출됨");
+			MyUtill.Log("파티클로 인한 민트 에러 검출됨");
 		}
 	}
 
