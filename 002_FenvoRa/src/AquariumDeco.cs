@@ -297,6 +297,18 @@ public class AquariumDeco : MonoBehaviour, IAquariumInputHandler
         return true;
     }
 
+    /// <summary>
+    /// The factory calls this by name a while after making the deco: its collider outline stops showing.
+    /// </summary>
+    private void HideDecoColliderBoxRender()
+    {
+        LineRenderer outline = _childPrefab.GetComponent<LineRenderer>();
+        if (outline != null)
+        {
+            outline.enabled = false;
+        }
+    }
+
     public void SetLerpColor(Color lerpColor)
     {
         if (_childPrefab == null)
