@@ -1095,4 +1095,11 @@ public partial class UIManager_Home : MonoBehaviour
         missionRewardText.text = mission.rewardAmount.ToCurrency();
         uiMission.Refresh();
     }
+
+    void Update()
+    {
+        // The phone's back key asks before quitting.
+        if (Input.GetKeyDown(KeyCode.Escape))
+            ShowQuitPopup();
+    }
 }

@@ -380,6 +380,13 @@ public class UIManager_Title : MonoBehaviour
         }
     }
 
+    private void Update()
+    {
+        // The phone's back key asks before quitting.
+        if (Input.GetKeyDown(KeyCode.Escape))
+            ShowQuitPopup();
+    }
+
     private void ShowQuitPopup()
     {
         CommonMessagePopupData param = new CommonMessagePopupData();

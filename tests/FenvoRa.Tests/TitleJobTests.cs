@@ -245,6 +245,37 @@ namespace FenvoRa.Tests
             finally { Global.sawEnding = false; }
         }
 
+        [Fact]
+        public void J11_BackKeyOnTheTitleAsksThenSavesAndQuits()
+        {
+            Game.Run("frames:150");
+            Game.Run("key:Escape");
+            Game.Run("frames:10");
+            Assert.Contains("[ui] PopupManager/popup_attendance_opt/descText: Are you sure you want to quit the game?", Log);
+            Assert.False(UnityEngine.StandIn.Engine.QuitRequested);
+            Game.Run("call:Popup.OnClick_OK");
+            Game.Run("frames:5");
+            Assert.Contains(Log, l => l.StartsWith("[server] SaveServerData"));
+            Assert.True(UnityEngine.StandIn.Engine.QuitRequested);
+        }
+
+        [Fact]
+        public void J11_BackKeyAtHomeAsksBeforeQuitting_CancelStays()
+        {
+            Game.Run("scene:Home");
+            Game.Run("frames:30");
+            Game.Run("key:Escape");
+            Game.Run("frames:10");
+            Game.Run("call:Popup.OnClick_NO");
+            Game.Run("frames:10");
+            Assert.False(UnityEngine.StandIn.Engine.QuitRequested);
+            Game.Run("key:Escape");
+            Game.Run("frames:10");
+            Assert.Contains("[ui] Popup(Clone)/titleText: Exit", Log);
+            Game.Run("call:Popup.OnClick_OK");
+            Assert.True(UnityEngine.StandIn.Engine.QuitRequested);
+        }
+
         static string Text(string key) { return DataManager.Instance.GameLocalization.FindText(key); }
     }
 }
