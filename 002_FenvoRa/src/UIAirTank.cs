@@ -25,6 +25,8 @@ public class UIAirTank : MonoBehaviour
 
 	private void Start()
 	{
+		myRectTransform = (RectTransform)transform;
+		bubbleCountCur = bubbleCountMax;
 	}
 
 	public void Refresh(float oxygen)
