@@ -138,14 +138,21 @@ namespace FenvoRa.Host
                 var ending = Object.FindObjectOfType<EndingCreditScene>();
                 foreach (string name in new[] { "_sunsetBackground", "_nightBackground", "_dayBackground" })
                 {
-                    var background = Parts<EndingBackground>(ending, 1)[0];
-                    var wave = Parts<EndingWave>(background, 1)[0];
-                    SetField(wave, "_spriteRenderer", wave.gameObject.AddComponent<SpriteRenderer>());
-                    wave.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Ending/wave");
+                    var field = typeof(EndingCreditScene).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
+                    var wired = (Component)field.GetValue(ending);
+                    if (wired != null) Object.DestroyImmediate(wired.gameObject);
+                    var go = new GameObject(name);
+                    go.SetActive(false);
+                    go.transform.SetParent(ending.transform, false);
+                    var wave = Parts<EndingWave>(go.GetComponent<Transform>(), 1)[0];
+                    var sprite = wave.gameObject.AddComponent<SpriteRenderer>();
+                    sprite.sprite = Resources.Load<Sprite>("Ending/wave");
+                    SetField(wave, "_spriteRenderer", sprite);
+                    var background = go.AddComponent<EndingBackground>();
                     SetField(background, "_wave", wave);
-                    SetField(background, "_allSprites", new[] { wave.GetComponent<SpriteRenderer>() });
-                    background.gameObject.SetActive(name == "_dayBackground");
-                    SetField(ending, name, background);
+                    SetField(background, "_allSprites", new[] { sprite });
+                    field.SetValue(ending, background);
+                    go.SetActive(name == "_dayBackground");
                 }
                 var fishes = Parts<EndingFish>(ending, 2);
                 fishes[0].name = "fish_00301";

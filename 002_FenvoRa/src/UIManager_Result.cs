@@ -193,7 +193,8 @@ public class UIManager_Result : MonoBehaviour
         int[] fishIdList = stageData.waves.Values.SelectMany(x => x).Select(x => (int)x).Distinct().ToArray();
         StageData deepData = StageData.NormalSeaToDeepSeaDictionary != null && StageData.NormalSeaToDeepSeaDictionary.TryGetValue(stageData.id, out int deepId) ? StageManager.GetStageData(deepId) : null;
         int[] fishIdList_deep = deepData == null ? new int[0] : deepData.waves.Values.SelectMany(x => x).Select(x => (int)x).Distinct().ToArray();
-        stageNameText.text = Global.GetText(stageData.titleKey);
+        DataManager.Text.Info stageText = DataManager.instance.stageTextData.FirstOrDefault(x => x.id == stageData.titleKey);
+        stageNameText.text = stageText != null ? stageText.text : string.Empty;
         StartCoroutine(CoSetSnapshot(fishIdList, fishIdList_deep));
     }
 

@@ -1,0 +1,158 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace FenvoRa.Tests
+{
+    // After the dive (#13): the result screen with its catch, the bonus fish and its ad, the share, the ending.
+    public class ResultTests : GameFixture, System.IDisposable
+    {
+        // The ending seen and its result's area last as long as the process: the next test starts anew.
+        public new void Dispose()
+        {
+            Global.sawEnding = false;
+            ResultEndingAreaDatabase.Instance.endingArea = ResultEndingAreaDatabase.EndingArea.Normal;
+            base.Dispose();
+        }
+
+        // A dive on the saved stage with two fish caught, ended by the pause menu's result button.
+        int DiveAndCatchTwo()
+        {
+            DBManager.SetMoney(100);
+            Global.money = 100;
+            Game.Run("frames:100");
+            Game.Run("scene:Ingame");
+            Game.Run("frames:30");
+            foreach (Fish fish in Object.FindObjectsOfType<Fish>().ToList())
+            {
+                if (GameManager.catchFishList.Count == 2 || !fish.gameObject.activeSelf)
+                    continue;
+                fish.Stun(5f);
+                Object.FindObjectOfType<UIButton_HarpoonFire>().transform.position = fish.transform.position;
+                Game.Run("tap:UIButton_HarpoonFire");
+                Game.Run("frames:90");
+            }
+            int total = GameManager.catchFishList.Sum(x => Mathf.RoundToInt(x.price));
+            Game.Run("call:UIManager_Ingame.OnClick_Result");
+            Game.Run("frames:200");
+            return total;
+        }
+
+        // The result of a catch as the dive leaves it, without diving.
+        void ResultOf(params int[] fishIds)
+        {
+            Game.Run("frames:100");
+            GameManager.catchFishList.Clear();
+            foreach (int id in fishIds)
+                GameManager.catchFishList.Add(DataManager.instance.allFishDatas[0][id]);
+            Global.money = 100;
+            Game.Run("scene:Result");
+            Game.Run("frames:60");
+        }
+
+        [Fact]
+        public void J58_TheDivesCatchIsListedItsEarningsSavedOnceAndCloseGoesHome()
+        {
+            int total = DiveAndCatchTwo();
+
+            Assert.Contains("[scene] Result", Log);
+            Assert.Equal(2, GameManager.catchFishList.Count);
+            var rows = UIManager_Result.instance.catchFishItems.Where(x => x.gameObject.activeSelf).ToList();
+            Assert.Equal(GameManager.catchFishList.Select(x => x.id).Distinct(), rows.Select(x => x.info.info_id));
+            Assert.All(rows, r => Assert.True(r.info.isNew && r.newIconRt.gameObject.activeSelf));
+            Assert.Equal(total.ToCurrency(), UIManager_Result.instance.priceText.text);
+            Assert.Equal(100 + total, DBManager.GetMoney());
+
+            Game.Run("scene:Result");
+            Game.Run("frames:60");
+            Assert.Equal(100 + total, DBManager.GetMoney());
+
+            Game.Run("call:UIManager_Result.OnClick_Accept");
+            int bonus = UIManager_Result.instance.bonusPrice;
+            Game.Run("frames:30");
+            Game.Run("call:UIManager_Result.OnClick_Close");
+            Game.Run("frames:30");
+            Assert.Contains("[scene] Home", Log);
+            Assert.Equal(100 + total + bonus, DBManager.GetMoney());
+            Assert.Equal((100 + total + bonus).ToString(), Object.FindObjectOfType<UI_Money>().text.text);
+        }
+
+        [Fact]
+        public void J59_TheAdDoublesTheEarningsOnceAndTheBonusIsTakenOnce()
+        {
+            // The title starts the ad SDK only for a new user id; an earlier test in this process has one.
+            AdWrapper.InitOnRuntimeInitialize();
+            ResultOf(1, 1, 2);
+            Assert.Equal(11, UIManager_Result.instance.bonusPrice);
+            Assert.False(UIManager_Result.instance.bClose);
+            Game.Run("call:UIManager_Result.OnClick_ShowAd");
+            Game.Run("frames:30");
+            Game.Run("call:UIManager_Result.OnClick_ShowAd");
+            Game.Run("call:UIManager_Result.OnClick_Accept");
+            Game.Run("frames:30");
+
+            Assert.Single(Log.Where(x => x == "[ad] IngameReward watched"));
+            // Earnings 5 + 5 + 11 = 21 (paid by the dive) and the bonus fish 11: the ad pays 21 + 2 x 11 more.
+            Assert.Equal(100 + 43, Global.money);
+            Assert.Equal(Global.money, DBManager.GetMoney());
+            Assert.True(UIManager_Result.instance.bClose);
+
+            ResultOf(3);
+            Game.Run("call:UIManager_Result.OnClick_Accept");
+            Game.Run("call:UIManager_Result.OnClick_Accept");
+            Game.Run("frames:30");
+            Assert.Equal(100 + 17, DBManager.GetMoney());
+        }
+
+        [Fact]
+        public void NothingCaughtOffersNoBonusAndClosesAtOnce()
+        {
+            ResultOf();
+            Assert.False(UIManager_Result.instance.adFishPanel.gameObject.activeSelf);
+            Assert.True(UIManager_Result.instance.bClose);
+            Assert.Equal("0", UIManager_Result.instance.fishCountText.text);
+        }
+
+        [Fact]
+        public void J60_ShareHandsTheCaptureToTheShareSheet()
+        {
+            ResultOf(1);
+            Game.Run("call:UIManager_Result.OnClick_Share");
+            Game.Run("frames:70");
+
+            Assert.Contains(Log, x => x.StartsWith("[share] ") && x.Contains("shot.png"));
+            Assert.Equal(2, UIManager_Result.instance.snapshotState);
+        }
+
+        [Fact]
+        public void J71_EndingSkipsToItsResultWhichLeadsToTheAfterEndingTitle()
+        {
+            Game.Run("frames:100");
+            Game.Run("scene:Ending");
+            Game.Run("frames:30");
+            Game.Run("call:EndingCreditSceneSkipper.OnSkipButtonClicked");
+            Game.Run("frames:60");
+            Assert.Contains("[scene] Result", Log);
+            Assert.Equal(ResultEndingAreaDatabase.EndingArea.Ending, ResultEndingAreaDatabase.Instance.GetEndingArea());
+
+            Game.Run("frames:60");
+            Game.Run("call:UIManager_Result.OnClick_Close");
+            Game.Run("frames:30");
+            Assert.Contains("[scene] Title", Log.SkipWhile(x => x != "[scene] Result"));
+            Assert.True(Global.sawEnding);
+            Assert.True(Object.FindObjectOfType<AfterEndingTitle>(true).gameObject.activeSelf);
+            Assert.Equal(ResultEndingAreaDatabase.EndingArea.Normal, ResultEndingAreaDatabase.Instance.GetEndingArea());
+        }
+
+        [Fact]
+        public void J71_TheCreditsRunToTheirEndAndShowTheResult()
+        {
+            Game.Run("frames:100");
+            Game.Run("scene:Ending");
+            Game.Run("frames:3000");
+            Assert.DoesNotContain("[scene] Result", Log);
+            Game.Run("frames:900");
+            Assert.Contains("[scene] Result", Log);
+        }
+    }
+}
