@@ -73,7 +73,34 @@ namespace FenvoRa.Host
                 store.scrollSnap.itemList = new List<UIItem_Harpoon>();
                 store.scrollSnap.scrollRect.content = new GameObject("Content").AddComponent<HorizontalLayoutGroup>().GetComponent<RectTransform>();
             });
-            Engine.RegisterScene("StageSelect", new Type[] { typeof(StageSelectAdButton), typeof(StageSelectNyantlantisButton) });
+            Engine.RegisterScene("StageSelect", new Type[] { typeof(UIManager_StageSelect), typeof(StageSelectAdButton), typeof(StageSelectNyantlantisButton), typeof(UIButton_Stage), typeof(CellWaveInfo), typeof(WaveInfoFish) }, () =>
+            {
+                // The map's islands 0-10 (9 dream, 10 Nyantlantis), its clouds, the three item buttons, three wave rows and seven bridges.
+                var ui = Object.FindObjectOfType<UIManager_StageSelect>();
+                new GameObject("GameManager").AddComponent<GameManager>().enabled = false; // holds the StoreManager whose prices the item buttons show
+                var stage = Object.FindObjectOfType<UIButton_Stage>();
+                stage.lineObjects = new[] { (RectTransform)new GameObject("line").transform };
+                stage.lineObjects[0].SetParent(stage.transform, false);
+                ui.stageButtonList = new System.Collections.Generic.List<UIButton_Stage> { stage };
+                for (int i = 1; i < 11; i++) ui.stageButtonList.Add(Object.Instantiate(stage));
+                ui.clouds = new[] { (RectTransform)new GameObject("cloud").transform };
+                ui.itemBgImages = new[] { new GameObject("bait").AddComponent<Image>(), new GameObject("net").AddComponent<Image>(), new GameObject("battery").AddComponent<Image>() };
+                ui.itemPriceObjs = new[] { new GameObject("baitPrice"), new GameObject("netPrice"), new GameObject("batteryPrice") };
+                ui.itemMaxObjs = new[] { new GameObject("baitMax"), new GameObject("netMax"), new GameObject("batteryMax") };
+                ui.itemPriceTexts = new[] { new GameObject("baitPriceText").AddComponent<Text>(), new GameObject("netPriceText").AddComponent<Text>(), new GameObject("batteryPriceText").AddComponent<Text>() };
+                ui.bItemOpens = new[] { true, true, true };
+                var cell = Object.FindObjectOfType<CellWaveInfo>();
+                var fish = Object.FindObjectOfType<WaveInfoFish>();
+                fish.transform.SetParent(cell.transform, false);
+                SetField(cell, "_fishes", new System.Collections.Generic.List<WaveInfoFish> { fish });
+                SetField(ui._waveInfoPanel, "_cells", new System.Collections.Generic.List<CellWaveInfo> { cell, Object.Instantiate(cell), Object.Instantiate(cell) });
+                SetField(ui._waveInfoPanel, "_sideBarImages", new System.Collections.Generic.List<Image>());
+                var bridges = new System.Collections.Generic.List<Image>();
+                for (int i = 0; i < 7; i++) bridges.Add(new GameObject("bridge" + i).AddComponent<Image>());
+                SetField(Object.FindObjectOfType<StageSelectNyantlantisButton>(), "_bridgeImages", bridges);
+                var ad = Object.FindObjectOfType<StageSelectAdButton>();
+                SetField(ad, "_button", ad.gameObject.AddComponent<Button>());
+            });
             Engine.RegisterScene("Ingame", new Type[] { typeof(GameManager), typeof(StageManager), typeof(UIManager), typeof(UIManager_Ingame), typeof(PlayerCharacter), typeof(CatchableObjectManager), typeof(FishFactory), typeof(HarpoonGunPrefabContainer), typeof(DefaultHarpoonGun), typeof(GatlingHarpoonGun), typeof(Camera), typeof(MissionManager) }, () =>
             {
                 // The gun prefabs (one rope pivot each, three on the gatling), the orthographic camera at the

@@ -226,7 +226,7 @@ public class UIManager_StageSelect : MonoBehaviour
 			{
 				yield return _nyantlantisButton.OpenIsland(true);
 				_nyantlantisParticleObject.SetActive(true);
-				MyUtill.Log("area open: Nyantlantis");
+				Debug.Log("area open: Nyantlantis");
 			}
 		}
 		else
@@ -236,7 +236,7 @@ public class UIManager_StageSelect : MonoBehaviour
 			yield return StartCoroutine(ShowLineAnimation(buttonIndex));
 			yield return StartCoroutine(ShowStageUnlockAnimation(stageButtonList[buttonIndex]));
 			AreaOpenManager.SetLastOpenAnimationViewedAreaId(buttonIndex);
-			MyUtill.Log("area open: " + GetStageName(buttonIndex));
+			Debug.Log("area open: " + GetStageName(buttonIndex));
 		}
 		blockPanel.SetActive(false);
 	}
@@ -566,28 +566,78 @@ public class UIManager_StageSelect : MonoBehaviour
 		HideBackButton();
 	}
 
+	/// <summary>
+	/// Buys one more of the item for the dive at the store's price and picks it for the dive; a
+	/// closed item, a full stock or too little money only shake the button.
+	/// </summary>
 	public void OnClick_ConsumableItem(int id)
 	{
+		E.ConsumableItem type = (E.ConsumableItem)id;
+		int price = GetItemPrice(type);
+		string refusal = !bItemOpens[id] ? GetStageText(669)
+			: UserConsumableItem.CountExceeded(type) ? GetStageText(670)
+			: Global.money < price ? GetStageText(668) : null;
+		if (refusal != null)
+		{
+			ShowItemButtonShake(id);
+			systemMessage.ShowSystemMessage(refusal);
+			return;
+		}
+		Global.money -= price;
+		DBManager.SetMoney(Global.money);
+		UserConsumableItem.AddItemCount(type, 1);
+		PlayerData.selectedConsumableItem.Add(type);
+		ShowItemButtonPunch(id);
+		RefreshItemInfo();
 	}
 
 	private void ShowItemButtonPunch(int id)
 	{
+		itemBgImages[id].rectTransform.DOKill(true);
+		itemBgImages[id].rectTransform.DOPunchScale(Vector3.one * 0.2f, 0.3f, 10, 1f);
 	}
 
 	private void ShowItemButtonShake(int id)
 	{
+		itemBgImages[id].rectTransform.DOKill(true);
+		itemBgImages[id].rectTransform.DOShakeAnchorPos(0.3f, 10f);
 	}
 
 	public void RefreshItemInfo()
 	{
+		Text[] countTexts = { baitCountText, netCountText, batteryCountText };
+		for (int i = 0; i < countTexts.Length; i++)
+		{
+			E.ConsumableItem type = (E.ConsumableItem)i;
+			bool max = UserConsumableItem.CountExceeded(type);
+			countTexts[i].text = UserConsumableItem.GetItemCount(type).ToString();
+			itemBgImages[i].color = bItemOpens[i] ? Color.white : Color.gray;
+			itemPriceObjs[i].SetActive(bItemOpens[i] && !max);
+			itemMaxObjs[i].SetActive(bItemOpens[i] && max);
+			itemPriceTexts[i].text = GetItemPrice(type).ToString();
+		}
 	}
 
 	private void UpdateAdButton()
 	{
+		_adButton.SetEnable(true);
 	}
 
+	/// <summary>
+	/// A fully watched ad gives one of each consumable item.
+	/// </summary>
 	private void OnClickAdButton()
 	{
+		_adButton.SetEnable(false);
+		AdWrapper.Inst.ShowAd(E.AdPlace.ShopBonusItem, delegate (bool isSuccess)
+		{
+			if (isSuccess)
+			{
+				UserConsumableItem.AddAllType(1);
+				RefreshItemInfo();
+			}
+			UpdateAdButton();
+		});
 	}
 
 	/// <summary>
@@ -637,8 +687,21 @@ public class UIManager_StageSelect : MonoBehaviour
 			AreaOpenManager.SetDreamStageOpen(false);
 		}
 		Global.SaveServerData();
-		MyUtill.Log("dive: stage " + selectIdx + (deepSea ? " deep sea" : ""));
+		Debug.Log("dive: stage " + selectIdx + (deepSea ? " deep sea" : ""));
 		SceneChanger.instance.SceneChange("Ingame");
+	}
+
+	private static int GetItemPrice(E.ConsumableItem type)
+	{
+		switch (type)
+		{
+			case E.ConsumableItem.Bait:
+				return StoreManager.instance.GetPrice_Bait(1);
+			case E.ConsumableItem.Net:
+				return StoreManager.instance.GetPrice_Net(1);
+			default:
+				return StoreManager.instance.GetPrice_Battery(1);
+		}
 	}
 
 	private static bool HasDeepSea(int idx)

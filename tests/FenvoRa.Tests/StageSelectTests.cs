@@ -1,0 +1,169 @@
+using System.Linq;
+using JalvoNor.SQLite;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace FenvoRa.Tests
+{
+    public class StageSelectTests : GameFixture
+    {
+        public StageSelectTests() { Game.Run("frames:150"); }
+
+        UIManager_StageSelect Ui { get { return Object.FindObjectOfType<UIManager_StageSelect>(); } }
+
+        void Open(int ships = 0)
+        {
+            Global.currentShipId = ships;
+            Game.Run("scene:StageSelect");
+            Game.Run("frames:60");
+            // The map takes input once its openings (and a ship prompt) have been shown.
+            for (int i = 0; i < 60 && Ui.blockPanel.activeSelf && !Ui.shipPanel.activeSelf; i++) Game.Run("frames:5");
+        }
+
+        static void Catch(params int[] fishIds)
+        {
+            using (var db = new Client())
+                foreach (int id in fishIds) db.Insert(new UserCatchFishList { fishId = id });
+        }
+
+        [Fact]
+        public void J45_PickAnOpenIslandAndDive()
+        {
+            Open(ships: 1);
+            Game.Run("call:UIManager_StageSelect.OnClick_Stage:1");
+            Game.Run("frames:20");
+            Assert.Equal("Kelp Forest", Ui.stageNameText.text);
+            Assert.True(Ui.snapshotPanel.activeSelf);
+
+            Game.Run("call:UIManager_StageSelect.OnClick_Start");
+            Game.Run("frames:30");
+
+            Assert.Contains("[scene] Ingame", Log);
+            Assert.Equal(1, DataManager.instance.userData.stage);
+            Assert.Equal(1, Global.currentStageId);
+            Assert.False(WaveManager.DeepSea);
+        }
+
+        [Fact]
+        public void LockedIslandAndLockedDeepSeaAreRefused_ACompletedIslandOpensItsDeepSea()
+        {
+            Open();
+            Game.Run("call:UIManager_StageSelect.OnClick_Stage:2");
+            Assert.Contains("[ui] UIManager_StageSelect/systemMessage/smText: This island is still locked.", Log);
+            Assert.False(Ui.snapshotPanel.activeSelf);
+
+            Game.Run("call:UIManager_StageSelect.OnClick_Stage:0");
+            Game.Run("frames:20");
+            Assert.True(Ui.deepseaLockObj.activeSelf);
+            Game.Run("call:UIManager_StageSelect.OnClick_DeepSea");
+            Game.Run("frames:30");
+            Assert.Contains("[ui] UIManager_StageSelect/systemMessage/smText: The deep sea is still locked.", Log);
+            Assert.DoesNotContain("[scene] Ingame", Log);
+
+            Catch(1, 4, 2, 7, 3, 10);
+            Game.Run("call:UIManager_StageSelect.OnClick_DeepSea");
+            Game.Run("frames:30");
+            Assert.Contains("[scene] Ingame", Log);
+            Assert.True(WaveManager.DeepSea);
+            Assert.Equal(0, DataManager.instance.userData.stage);
+        }
+
+        [Fact]
+        public void J46_WavesShowTheirFishAndTheCaughtOnes()
+        {
+            Catch(4);
+            Open();
+            Game.Run("call:UIManager_StageSelect.OnClick_Stage:0");
+            Game.Run("frames:20");
+            Game.Run("call:UIManager_StageSelect.ShowWaveInfoPanel:false");
+            Game.Run("frames:30");
+
+            var cells = Object.FindObjectsOfType<CellWaveInfo>().Where(c => c.gameObject.activeSelf).ToList();
+            Assert.Equal(3, cells.Count);
+            var first = cells.Single(c => c.IsActivated);
+            var fishes = first.GetComponentsInChildren<WaveInfoFish>().Select(f => f.GetComponentInChildren<Image>()).ToList();
+            Assert.Equal(new[] { Color.black, Color.white }, fishes.Select(i => i.color).ToArray());
+            Assert.Contains("[ui] CellWaveInfo/_waveText: 1", Log);
+
+            Game.Run("call:WaveInfoPanel.OnClickIndexButton:true");
+            Game.Run("frames:40");
+            Assert.True(WaveManager.DeepSea);
+            Assert.DoesNotContain(Object.FindObjectsOfType<CellWaveInfo>(), c => c.gameObject.activeSelf && c.IsActivated);
+        }
+
+        [Fact]
+        public void J47_ConsumableBoughtForTheDive_TooLittleMoneyRefused()
+        {
+            Open();
+            Global.money = 100;
+            int price = int.Parse(Ui.itemPriceTexts[0].text);
+            Game.Run("call:UIManager_StageSelect.OnClick_ConsumableItem:0");
+
+            Assert.Equal(100 - price, Global.money);
+            Assert.Equal(100 - price, DBManager.GetMoney());
+            Assert.Equal("1", Ui.baitCountText.text);
+            Assert.True(PlayerData.selectedConsumableItem.Exist(E.ConsumableItem.Bait));
+
+            Global.money = 0;
+            Game.Run("call:UIManager_StageSelect.OnClick_ConsumableItem:1");
+            Assert.Equal("0", Ui.netCountText.text);
+            Assert.Contains("[ui] UIManager_StageSelect/systemMessage/smText: Not enough money.", Log);
+        }
+
+        [Fact]
+        public void J48_ShipPromptOnceTheLastIslandIsCollected_BuyGoesToTheStoreShip()
+        {
+            Catch(1, 4, 2, 7, 3, 10);
+            Open();
+            Assert.True(Ui.shipPanel.activeSelf);
+            Game.Run("call:UIManager_StageSelect.OnClick_ShipTutorialOK");
+            Game.Run("frames:5");
+            Assert.False(Ui.shipPanel.activeSelf);
+            Assert.False(Ui.blockPanel.activeSelf);
+
+            Open();
+            Assert.False(Ui.shipPanel.activeSelf);
+
+            PlayerPrefs.DeleteKey("ShipTutorialViewedShipId");
+            Open();
+            Game.Run("call:UIManager_StageSelect.OnClick_ShipTutorialBuy");
+            Game.Run("frames:30");
+            Assert.True(Global.isOpenShipPanel);
+            Assert.Contains("[scene] Store", Log);
+        }
+
+        [Fact]
+        public void J49_AdGivesOneOfEachItemOnce()
+        {
+            Open();
+            AdWrapper.InitOnRuntimeInitialize(); // as the title's start does; a test's new engine left the last test's wrapper behind
+            Game.Run("frames:2");
+            Game.Run("tap:StageSelectAdButton");
+            Game.Run("frames:60");
+            Assert.Equal("1", Ui.baitCountText.text);
+            Assert.Equal("1", Ui.netCountText.text);
+            Assert.Equal("1", Ui.batteryCountText.text);
+        }
+
+        [Fact]
+        public void J50_OpenedAreasShowTheirUnlockOnceAndKeepIt()
+        {
+            Global.nyantopiaPlayCount = 7;
+            Open(ships: 1);
+            Game.Run("frames:200");
+            Assert.Contains("area open: Kelp Forest", Log);
+            Assert.Contains("area open: Nyantlantis", Log);
+            Assert.False(Ui.stageButtonList[1].lockIconGameobject.activeSelf);
+            Assert.Equal(1, AreaOpenManager.GetLastOpenAnimationViewedAreaId());
+            Assert.Equal(7, AreaOpenManager.GetLastNyatlantisOpenAnimationViewedId());
+
+            Log.Clear();
+            Open(ships: 1);
+            Game.Run("frames:100");
+            Assert.DoesNotContain(Log, l => l.StartsWith("area open"));
+            Assert.False(Ui.stageButtonList[1].lockIconGameobject.activeSelf);
+            Assert.True(Ui.stageButtonList[2].lockIconGameobject.activeSelf);
+        }
+    }
+}
