@@ -153,6 +153,13 @@ namespace FenvoRa.Tests
             Assert.DoesNotContain("[scene] Result", Log);
             Game.Run("frames:900");
             Assert.Contains("[scene] Result", Log);
+
+            // Held down, the credits run four times as fast; the speed comes back when they end.
+            Game.Run("scene:Ending");
+            ((UnityEngine.EventSystems.IPointerDownHandler)Object.FindObjectOfType<EndingCreditSceneSkipper>()).OnPointerDown(null);
+            Game.Run("frames:980");
+            Assert.Equal(2, Log.Count(x => x == "[scene] Result"));
+            Assert.Equal(1f, Time.timeScale);
         }
     }
 }
