@@ -62,7 +62,15 @@ namespace FenvoRa.Host
             string name = parts[0].Substring(dot + 1);
             string[] args = parts.Length > 1 && parts[1].Length > 0 ? parts[1].Split(',') : new string[0];
             MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance)
-                .First(m => m.Name == name && m.GetParameters().Length == args.Length);
+                .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length);
+            if (method == null && type.GetField(name, BindingFlags.Public | BindingFlags.Static)?.GetValue(null) is Delegate hook)
+            {
+                // A static hook the code publishes (a delegate field), called as its users would; missing callbacks pass none.
+                ParameterInfo[] hookParams = hook.GetType().GetMethod("Invoke").GetParameters();
+                return Invoke(() => hook.DynamicInvoke(hookParams.Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : null).ToArray()));
+            }
+            if (method == null)
+                throw new ArgumentException("no method " + spec);
             object target = method.IsStatic ? null : typeof(Component).IsAssignableFrom(type) ? Find(type.Name)
                 : type.GetProperty("Current", BindingFlags.Public | BindingFlags.Static).GetValue(null);
             object[] values = method.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();

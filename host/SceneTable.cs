@@ -22,9 +22,10 @@ namespace FenvoRa.Host
                 TitlePopups(title);
             });
             Engine.RegisterScene("Home", new Type[] { typeof(UIManager_Home), typeof(HomeManager), typeof(UIManager_Sub), typeof(IslandDirector), typeof(VisualLimit3Manager), typeof(Popup), typeof(UIMissionPanel), typeof(PopupStore), typeof(MissionManager), typeof(HomeAttendanceButton), typeof(UI_Money), typeof(UI_Gear), typeof(HomeCostumeCharacterInitializer), typeof(HomeCostumeDefaultAnimator), typeof(HomeArtAnimator), typeof(HomeAlienAnimator), typeof(HomeCheshireAnimator), typeof(HomeCostumeTigerAnimator), typeof(HomePirateAnimator), typeof(HomeMermaidAnimator), typeof(HomeCostumeButton), typeof(HomeLeviathan), typeof(HomeAquariumButton), typeof(HomeAdUi), typeof(HomeDebugPanel),
-                typeof(RankPanel), typeof(UIAchievementPopup), typeof(UIAccountLinkPopup), typeof(UICostumePopup), typeof(UIItem_Costume), typeof(UIItem_Rank), typeof(CharacterMoveManager), typeof(BannerOqupie), typeof(Popup_Event2), typeof(popupEvent3) }, () =>
+                typeof(RankPanel), typeof(UIAchievementPopup), typeof(UIAccountLinkPopup), typeof(UICostumePopup), typeof(UIItem_Costume), typeof(UIItem_Rank), typeof(CharacterMoveManager), typeof(BannerOqupie), typeof(Popup_Event2), typeof(popupEvent3), typeof(IDFAPivot) }, () =>
             {
                 var home = Object.FindObjectOfType<UIManager_Home>();
+                home.IDFAPopup.gameObject.SetActive(false);
                 home.resourceGains = new[] { home.character.resourceGain };
                 new GameObject("paper").AddComponent<CanvasGroup>().transform.SetParent(home.mailPanel.mailPrefab.transform, false);
                 home.mailPanel.mailPrefab.transform.GetChild(home.mailPanel.mailPrefab.transform.childCount - 1).SetAsFirstSibling();

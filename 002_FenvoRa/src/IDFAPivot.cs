@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using FenvoRa.SDK;
 using UnityEngine;
 
 public partial class IDFAPivot : MonoBehaviour
@@ -18,5 +20,29 @@ public partial class IDFAPivot : MonoBehaviour
         {
             StartCoroutine(popupIDFAIE(callback));
         };
+    }
+
+    /// <summary>
+    /// Where the device can ask for ad tracking, the popup asks the player first and only an allow goes on to
+    /// the system's request; the callback runs once this is settled.
+    /// </summary>
+    private IEnumerator popupIDFAIE(Action callback)
+    {
+        if (AdTracking.Instance.AvailableCheckAppTracking())
+        {
+            popupIDFA.isAllowed = null;
+            popupIDFA.gameObject.SetActive(true);
+            // Closed another way (the home screen hides it with its panels) counts as not now.
+            yield return new WaitWhile(() => popupIDFA.isAllowed == null && popupIDFA.gameObject.activeSelf);
+
+            if (popupIDFA.isAllowed == true)
+            {
+                string status = null;
+                AdTracking.Instance.TrackingPermissionCallback = answer => status = answer;
+                AdTracking.Instance.RequestPermission();
+                yield return new WaitUntil(() => status != null);
+            }
+        }
+        callback?.Invoke();
     }
 }

@@ -276,6 +276,31 @@ namespace FenvoRa.Tests
             Assert.True(UnityEngine.StandIn.Engine.QuitRequested);
         }
 
+        [Fact]
+        public void J12_AdTrackingIsRequestedOnlyAfterThePlayerAllows()
+        {
+            Game.Run("scene:Home");
+            Game.Run("frames:10");
+            int settled = 0;
+            IDFAPivot.ShowPopupIDFA(() => settled++);
+            Game.Run("frames:5");
+            var popup = Object.FindObjectOfType<Popup_IDFA>();
+            Assert.NotNull(popup);
+            Game.Run("call:Popup_IDFA.OnClick_Later");
+            Game.Run("frames:5");
+            Assert.Equal(1, settled);
+            Assert.DoesNotContain("[adtracking] permission requested: authorized", Log);
+            Assert.Equal("00000000-0000-0000-0000-000000000000", AdTracking.Instance.GetAdvertisingId());
+
+            Game.Run("call:IDFAPivot.ShowPopupIDFA:");
+            Game.Run("frames:5");
+            Game.Run("call:Popup_IDFA.OnClick_Allow");
+            Game.Run("frames:5");
+            Assert.Contains("[adtracking] permission requested: authorized", Log);
+            Assert.False(popup.gameObject.activeSelf);
+            Assert.StartsWith("local-ad-", AdTracking.Instance.GetAdvertisingId());
+        }
+
         static string Text(string key) { return DataManager.Instance.GameLocalization.FindText(key); }
     }
 }

@@ -138,6 +138,7 @@ namespace UnityEngine.StandIn
                 { "com.fenvora.android.gpgs.GpgsUnityActivity", new GpgsPlugin() },
                 { "com.fenvora.android.iap.IapUnityActivity", new IapPlugin() },
                 { "com.fenvora.android.firebase.FirebaseUnityActivity", new FirebasePlugin() },
+                { "com.fenvora.android.adtracking.AdTrackingUnityActivity", new AdTrackingPlugin() },
             };
         }
     }

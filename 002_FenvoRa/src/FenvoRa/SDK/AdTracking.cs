@@ -9,39 +9,74 @@ namespace FenvoRa.SDK
 {
     public class AdTracking : MonoBehaviour
     {
-        /// <summary>
-        /// Backing field for the singleton; the Instance getter below never reads it.
-        /// </summary>
         private static AdTracking _Instance = null;
+        private const string ClassName = "com.fenvora.android.adtracking.AdTrackingUnityActivity";
         public static AdTracking Instance
         {
             get
             {
-                // Always null here, so callers must null-check Instance before use.
-                return null;
+#if UNITY_ANDROID
+                if (null == _Instance)
+                {
+                    _Instance = LCSDK.Instance.GameObject.AddComponent<AdTracking>();
+                }
+#endif
+                return _Instance;
             }
         }
 
-        void Awake() { }
+        void Awake()
+        {
+            if (Application.isPlaying)
+            {
+                GameObject.DontDestroyOnLoad(this.gameObject);
+            }
+            _Instance = this;
+            SetGameObject(gameObject.name);
+        }
 
         /// <summary>
         /// Receives the tracking permission status as a plain string; null means no listener.
         /// </summary>
         public System.Action<string> TrackingPermissionCallback = null;
 
-        public void RequestPermission() { }
+        public void RequestPermission()
+        {
+            CallStatic<string>("RequestPermission");
+        }
 
         public string GetAdvertisingId()
         {
-            return null;
+            return CallStatic<string>("GetAdvertisingId");
         }
         public bool AvailableCheckAppTracking()
         {
-            return default;
+            return CallStatic<bool>("AvailableCheckAppTracking");
         }
 
-        void OnTrackingPermission(string status) { }
+        void OnTrackingPermission(string status)
+        {
+            TrackingPermissionCallback?.Invoke(status);
+        }
 
-        public void SetGameObject(string gameObjectName) { }
+        public void SetGameObject(string gameObjectName)
+        {
+            CallStatic<string>("SetGameObject", gameObjectName);
+        }
+
+        private T CallStatic<T>(string method, params object[] args)
+        {
+#if UNITY_ANDROID
+            try
+            {
+                return new AndroidJavaClass(ClassName).CallStatic<T>(method, args);
+            }
+            catch (Exception e)
+            {
+                Debug.LogError("AdTracking:" + method + ": error - " + e);
+            }
+#endif
+            return default(T);
+        }
     }
 }
