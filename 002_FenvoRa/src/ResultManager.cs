@@ -171,13 +171,8 @@ public class ResultManager : MonoBehaviour
 
     {
 
+        // The walls the caught fish fall between stand where the scene places them.
         colliderContainer.SetActive(true);
-
-        colliderTF_Left.position = new Vector3(-10f, 0f, 0f);
-
-        colliderTF_Right.position = new Vector3(10f, 0f, 0f);
-
-        colliderTF_Bottom.position = new Vector3(0f, -6f, 0f);
 
     }
 
