@@ -45,6 +45,31 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
+        public void J45_J51_DiveFromTheStageSelectCatchesTheStagesFishAndEndsInResult()
+        {
+            Global.currentHarpoonId = 0;
+            ContinueCount.count = 0;
+            Game.Run("frames:150");
+            Game.Run("scene:StageSelect");
+            Game.Run("frames:60");
+            Game.Run("call:UIManager_StageSelect.OnClick_Stage:0");
+            Game.Run("frames:20");
+            Game.Run("call:UIManager_StageSelect.OnClick_Start");
+            Game.Run("frames:60");
+
+            Assert.Contains("[scene] Ingame", Log);
+            Fish[] fishes = Object.FindObjectsOfType<Fish>();
+            Assert.Equal(new[] { 1, 4 }, fishes.Select(f => f.info.id).Distinct().OrderBy(x => x));
+            Assert.Equal(5, fishes.Length);
+            FireAt(fishes[0]);
+            Game.Run("call:UIManager_Ingame.OnClick_Pause");
+            Game.Run("call:UIManager_Ingame.OnClick_Result");
+            Game.Run("frames:150");
+            Assert.Contains("[scene] Result", Log);
+            Assert.Equal(new[] { fishes[0].info.id }, GameManager.catchFishList.Select(x => x.id));
+        }
+
+        [Fact]
         public void HarpoonMissesEmptyWaterAndGlancesOffTooHardAFish()
         {
             StartDive();
