@@ -102,7 +102,7 @@ namespace FenvoRa.Host
                 var ad = Object.FindObjectOfType<StageSelectAdButton>();
                 SetField(ad, "_button", ad.gameObject.AddComponent<Button>());
             });
-            Engine.RegisterScene("Ingame", new Type[] { typeof(GameManager), typeof(StageManager), typeof(UIManager), typeof(UIManager_Ingame), typeof(PlayerCharacter), typeof(CatchableObjectManager), typeof(FishFactory), typeof(HarpoonGunPrefabContainer), typeof(DefaultHarpoonGun), typeof(GatlingHarpoonGun), typeof(Camera), typeof(MissionManager) }, () =>
+            Engine.RegisterScene("Ingame", new Type[] { typeof(GameManager), typeof(StageManager), typeof(UIManager), typeof(UIManager_Ingame), typeof(PlayerCharacter), typeof(CatchableObjectManager), typeof(FishFactory), typeof(HarpoonGunPrefabContainer), typeof(DefaultHarpoonGun), typeof(GatlingHarpoonGun), typeof(Camera), typeof(MissionManager), typeof(UIButton_Item) }, () =>
             {
                 // The gun prefabs (one rope pivot each, three on the gatling), the orthographic camera at the
                 // surface, and the full-screen fire button over the middle of the view.
@@ -127,7 +127,15 @@ namespace FenvoRa.Host
                 Object.FindObjectOfType<NetObject>().gameObject.SetActive(false);
                 SetField(Object.FindObjectOfType<SpriteContainer>(), "_sprites", new System.Collections.Generic.List<Sprite>());
                 Object.FindObjectOfType<UIAirTank>().color = new Gradient();
-                Object.FindObjectOfType<UIManager_Ingame>().itemButtons = new UIButton_Item[0];
+                // The item buttons (#12): bait, net, battery, each a copy of the wired one.
+                var ingame = Object.FindObjectOfType<UIManager_Ingame>();
+                var item = Object.FindObjectOfType<UIButton_Item>();
+                ingame.itemButtons = new[] { item, Object.Instantiate(item), Object.Instantiate(item) };
+                for (int i = 0; i < 3; i++)
+                {
+                    ingame.itemButtons[i].name = ((E.ConsumableItem)i).ToString();
+                    ingame.itemButtons[i].transform.SetParent(ingame.itemContainer, false);
+                }
                 SoundManager.instance.bgm = new[] { Resources.Load<AudioClip>("Sound/BGM_Normal"), Resources.Load<AudioClip>("Sound/BGM_Start"), Resources.Load<AudioClip>("Sound/BGM_Tutorial") };
             });
             Engine.RegisterScene("Tutorial", new Type[0]);

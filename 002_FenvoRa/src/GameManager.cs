@@ -397,6 +397,7 @@ public class GameManager : MonoBehaviour
     public void CastItem(E.ConsumableItem type)
     {
         currentUseItemType = type;
+        character.ReadyItem(type);
     }
 
     /// <summary>
@@ -445,6 +446,7 @@ public class GameManager : MonoBehaviour
 
         // Logging, the use call and the per-stage count run only for the items that reach here,
         // and the selected type is then cleared to None.
+        character.ThrowItem(currentUseItemType, Camera.main.ScreenToWorldPoint(Input.mousePosition));
         FirebaseManager.Event_UseResource(E.ResourceType.ConsumableItem, currentUseItemType.ToString(), 1);
         ConsumableItemProxy.instance.UseItem(currentUseItemType);
 
@@ -465,6 +467,7 @@ public class GameManager : MonoBehaviour
     public void CancelItem()
     {
         currentUseItemType = E.ConsumableItem.None;
+        character.CancelItem();
         // The item buttons are shown again only when at least one of these counts is above zero.
         int count = ConsumableItemProxy.instance.slimeCount + ConsumableItemProxy.instance.bombCount + ConsumableItemProxy.instance.dreamWhaleCount + ConsumableItemProxy.instance.SooongOlYongCount +
                         ConsumableItemProxy.instance.jungDragonCount;

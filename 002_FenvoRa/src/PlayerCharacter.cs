@@ -185,6 +185,8 @@ public class PlayerCharacter : MonoBehaviour
 
     public void ReadyItem(E.ConsumableItem type)
     {
+        _aimingNow = false;
+        SetState(E.PlayerState.Ready);
     }
 
     /// <summary>
@@ -200,12 +202,36 @@ public class PlayerCharacter : MonoBehaviour
         return null;
     }
 
+    /// <summary>
+    /// Bait draws the fish around where it lands, the battery stuns them, the net catches what it covers.
+    /// </summary>
     public void ThrowItem(E.ConsumableItem type, Vector3 pos)
     {
+        pos.z = 0f;
+        foreach (Fish fish in FindObjectsOfType<Fish>())
+        {
+            if (fish.state == E.FishState.Dead || Vector2.Distance(fish.transform.position, pos) > ITEM_RANGE)
+                continue;
+            if (type == E.ConsumableItem.Bait)
+                fish.SetTargetPos(pos);
+            else if (type == E.ConsumableItem.Battery)
+                fish.Stun(3f);
+            else if (type == E.ConsumableItem.Net)
+                fish.Catch();
+        }
+        if (type == E.ConsumableItem.Bait)
+            bait.transform.position = pos;
+        else if (type == E.ConsumableItem.Battery)
+            GetBattery().transform.position = pos;
+        else if (type == E.ConsumableItem.Net)
+            netGun.transform.position = pos;
+        Debug.Log("[item] " + type + " at " + (Vector2)pos);
+        SetState(_idleState);
     }
 
     public void CancelItem()
     {
+        SetState(_idleState);
     }
 
     public void ChangeStateDelay(float delay, E.PlayerState changeState)
@@ -396,7 +422,10 @@ public class PlayerCharacter : MonoBehaviour
 
     private Battery GetBattery()
     {
-        return null;
+        if (batterys == null || batterys.Length == 0)
+            batterys = new[] { new GameObject("Battery").AddComponent<Battery>() };
+        batteryIdx = (batteryIdx + 1) % batterys.Length;
+        return batterys[batteryIdx];
     }
 
     public Transform AnimatorTransform
@@ -640,6 +669,9 @@ public class PlayerCharacter : MonoBehaviour
     /// Set when the round has ended for the player.
     /// </summary>
     public bool onEnd;
+
+    // How far from where an item lands it reaches fish (the bait's attract range).
+    private const float ITEM_RANGE = 3.5f;
 
     public PlayerStatHandler statHandler = new PlayerStatHandler();
 }

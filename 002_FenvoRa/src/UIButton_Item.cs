@@ -198,6 +198,7 @@ public class UIButton_Item : ActionButton, IPointerEnterHandler, IPointerExitHan
 		}
 
 		AquariumLightController.instance.CheckEffect();
+		GameManager.instance.CastItem(type);
 
 		// Power and boost entries are added before UseItem and dumped after it, so whatever
 		// UseItem triggers sees them.
@@ -210,8 +211,9 @@ public class UIButton_Item : ActionButton, IPointerEnterHandler, IPointerExitHan
 	public override void OnPointerUp(PointerEventData pointerInfo)
 	{
 		// If the item became unusable while held (for example it started cooling), buttonDown
-		// stays true until CancelItem or the next usable release.
-		if (isUseable == false)
+		// stays true until CancelItem or the next usable release. The press itself may have spent
+		// the last one; that one is still thrown.
+		if (isUseable == false && isCooling)
 			return;
 
 		if (buttonDown == false)
@@ -327,6 +329,7 @@ public class UIButton_Item : ActionButton, IPointerEnterHandler, IPointerExitHan
 		buttonDown = false;
 
 		readyObject.SetActive(false);
+		GameManager.instance.CancelItem();
 	}
 
 	private void ReleaseItem()
@@ -335,6 +338,8 @@ public class UIButton_Item : ActionButton, IPointerEnterHandler, IPointerExitHan
 		buttonDown = false;
 
 		readyObject.SetActive(false);
+		GameManager.instance.ReleaseItem();
+		SetStock();
 	}
 
 	private Coroutine runCoolTime;

@@ -427,6 +427,12 @@ public class UIManager_Ingame : MonoBehaviour
 		yield return null;
 		PlayerCharacter.instance.OnOxygenUpdate += OnOxygenUpdate;
 		fishCountText.text = "0";
+		// One button per consumable item, in the items' order (bait, net, battery).
+		for (int i = 0; i < itemButtons.Length; i++)
+		{
+			itemButtons[i].Init((E.ConsumableItem)i);
+			itemButtons[i].SetStock();
+		}
 	}
 
 	/// <summary>

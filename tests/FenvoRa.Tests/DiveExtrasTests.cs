@@ -1,0 +1,61 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace FenvoRa.Tests
+{
+    // In the dive (#12): items, the dream stage's bubbles, the tutorial dive, the boss.
+    public class DiveExtrasTests : GameFixture
+    {
+        void StartDive()
+        {
+            ContinueCount.count = 0;
+            Game.Run("frames:100");
+            Game.Run("scene:Ingame");
+            Game.Run("frames:30");
+        }
+
+        // Drags the item's button onto the fish and lets go there.
+        void UseItemOn(E.ConsumableItem type, Fish fish, float dx = 0f)
+        {
+            fish.Stun(5f);
+            Object.FindObjectsOfType<UIButton_Item>().First(b => b.type == type).transform.position = fish.transform.position + Vector3.right * dx;
+            Game.Run("tap:UIManager_Ingame/itemContainer/" + type);
+            Game.Run("frames:3");
+        }
+
+        [Fact]
+        public void J52_NetCatchesBatteryStunsBaitDrawsEachSpendingOne()
+        {
+            Game.Run("frames:1");
+            UserConsumableItem.SetItemCount(E.ConsumableItem.Net, 1);
+            UserConsumableItem.SetItemCount(E.ConsumableItem.Battery, 1);
+            UserConsumableItem.SetItemCount(E.ConsumableItem.Bait, 1);
+            StartDive();
+            Fish[] fishes = Object.FindObjectsOfType<Fish>();
+
+            UseItemOn(E.ConsumableItem.Net, fishes[0]);
+            Assert.Contains(fishes[0].info.id, GameManager.catchFishList.Select(x => x.id));
+            Assert.Equal(0, PlayerPrefs.GetInt("ConsumableItem_Net"));
+
+            // None left: the press is refused, nothing else is caught.
+            fishes = fishes.Where(f => f.state != E.FishState.Dead).ToArray();
+            int caught = GameManager.catchFishList.Count;
+            UseItemOn(E.ConsumableItem.Net, fishes[1]);
+            Assert.Equal(caught, GameManager.catchFishList.Count);
+            Assert.NotEqual(E.FishState.Dead, fishes[1].state);
+            Assert.Equal(1, ConsumableItemProxy.instance.usedCount[E.ConsumableItem.Net]);
+
+            Fish stunned = fishes.Last();
+            Game.Run("frames:200");
+            UseItemOn(E.ConsumableItem.Battery, stunned);
+            Game.Run("frames:60");
+            Assert.True(stunned.bStun);
+            Assert.Equal(0, UserConsumableItem.GetItemCount(E.ConsumableItem.Battery));
+
+            UseItemOn(E.ConsumableItem.Bait, fishes[1], 2f);
+            Assert.Equal(fishes[1].transform.position.x + 2f, ((Vector2)typeof(Fish).GetField("targetPos", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(fishes[1])).x, 2);
+            Assert.Equal("0", Object.FindObjectsOfType<UIButton_Item>().First(b => b.type == E.ConsumableItem.Bait).countText.text);
+        }
+    }
+}
