@@ -618,9 +618,21 @@ public class UIManager_StageSelect : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Used up for today, waiting out the time between two ads, or ready.
+	/// </summary>
 	private void UpdateAdButton()
 	{
-		_adButton.SetEnable(true);
+		if (!AdWatchTimeContainer.CanWatchAd(E.AdPlace.ShopBonusItem))
+		{
+			_adButton.SetToEnd();
+			return;
+		}
+		System.TimeSpan leftTime = AdWatchTimeContainer.GetLeftTime(E.AdPlace.ShopBonusItem);
+		if (leftTime > System.TimeSpan.Zero)
+			_adButton.SetWaitTime(leftTime);
+		else
+			_adButton.SetEnable(true);
 	}
 
 	/// <summary>
@@ -633,6 +645,7 @@ public class UIManager_StageSelect : MonoBehaviour
 		{
 			if (isSuccess)
 			{
+				AdWatchTimeContainer.OnAdWatched(E.AdPlace.ShopBonusItem);
 				UserConsumableItem.AddAllType(1);
 				RefreshItemInfo();
 			}

@@ -144,6 +144,14 @@ namespace FenvoRa.Tests
             Assert.Equal("1", Ui.baitCountText.text);
             Assert.Equal("1", Ui.netCountText.text);
             Assert.Equal("1", Ui.batteryCountText.text);
+
+            // The day's ads used up: the button stays off.
+            for (int i = 1; i < AdConstants.GetMaxWatchCount(E.AdPlace.ShopBonusItem); i++) AdWatchTimeContainer.OnAdWatched(E.AdPlace.ShopBonusItem);
+            Open();
+            Assert.False(Object.FindObjectOfType<StageSelectAdButton>().GetComponent<Button>().interactable);
+            Game.Run("tap:StageSelectAdButton");
+            Game.Run("frames:60");
+            Assert.Equal("1", Ui.baitCountText.text);
         }
 
         [Fact]
