@@ -151,7 +151,23 @@ namespace FenvoRa.Host
                 result.newIconTexts = result.newIconRTs.Select(rt => rt.gameObject.AddComponent<Text>()).ToArray();
                 result.resourceGains = new[] { Object.FindObjectOfType<ResourceGain>() };
             });
-            Engine.RegisterScene("Collection", new Type[0]);
+            Engine.RegisterScene("Collection", new Type[] { typeof(UIManager_Collection), typeof(UIManager), typeof(UICollectionPopup), typeof(SystemMessage), typeof(UIItem_Collection) }, () =>
+            {
+                // The collection's stage page (a cell with six fish lines), its tabs and the way back home (#13).
+                var collection = Object.FindObjectOfType<UIManager_Collection>();
+                var cell = collection.scrollSnap.spotCell;
+                cell.fishTexts = Parts<Text>(cell, 6);
+                collection.fishes = new[] { cell };
+                collection.tabIconImages = Parts<Image>(collection, 5);
+                collection.rewardTabObj = collection.tabIconImages.Select(x => x.gameObject).ToArray();
+                collection.redDotTabObj = Parts<Transform>(collection, 5).Select(x => x.gameObject).ToArray();
+                collection.cscs.stampTexts = Parts<Text>(collection.cscs, 10);
+                collection.scrollSnap.itemList = new List<UIItem_Collection>();
+                collection.bottleScrollSnap.itemList = new List<UIItem_Collection>();
+                collection.gameObject.AddComponent<FlyIn>();
+                UIManager.instance.mapWindow = new GameObject("mapWindow").AddComponent<UIManager_Sub>();
+                UIManager.instance.uiOption = new GameObject("uiOption", typeof(UIManagerLobby));
+            });
             Engine.RegisterScene("Aquarium", new Type[] { typeof(AquariumManager), typeof(AquariumCamera), typeof(AquariumShopCell), typeof(AquariumLevelRewardCell), typeof(AquariumLevelupPopup), typeof(AquariumTouchChecker), typeof(AquariumDeco), typeof(AquariumShopFilterCell), typeof(AquariumFishTalkBox), typeof(AquariumShopTabButtons) }, () =>
             {
                 AquariumDecoTemplates();

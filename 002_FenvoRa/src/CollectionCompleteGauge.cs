@@ -53,4 +53,17 @@ public class CollectionCompleteGauge : MonoBehaviour
 
         return this;
     }
+
+    public void RefreshCellsVisibility(bool visible)
+    {
+        gameObject.SetActive(visible);
+    }
+
+    /// <summary>
+    /// Gives the current stage group's reward (refused when incomplete or already taken).
+    /// </summary>
+    public void GiveCompleteGift()
+    {
+        CollectionManager.instance.GiveGroupReward(UIManager_Collection.instance.fishes[0].stageId);
+    }
 }

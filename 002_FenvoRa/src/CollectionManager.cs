@@ -46,7 +46,12 @@ public class CollectionManager : UnityEngine.MonoBehaviour
         public int useCount => UserAquariumData.Instance == null ? 0 : UserAquariumData.Instance.GetBoughtFishcount(id);
 
         public UnityEngine.Sprite icon => UnityEngine.Resources.Load<UnityEngine.Sprite>("Fish/" + filename);
-    }
+
+        public bool bReward => UnityEngine.PlayerPrefs.GetInt("KingSizeReward_" + id, 0) == 1;
+        public StageLevel level => isOwned ? StageLevel.S1 : StageLevel.NONE;
+        public Fish.Info fishData;
+        public Fish.Info cullectionData => fishData;
+}
 
     private static CollectionManager _instance;
     public static CollectionManager instance
@@ -185,7 +190,31 @@ public class CollectionManager : UnityEngine.MonoBehaviour
             info.filename = fish.filename;
             info.name = fish.name;
             info.price = fish.price;
+            info.fishData = fish;
         }
+        info.isOwned = GetCollectionData(id) != null;
         return info;
+    }
+
+    /// <summary>
+    /// A stage's fish group reward: the sum of its fish prices, paid once when every fish of the
+    /// stage is caught; saved so it is not paid again.
+    /// </summary>
+    public bool GiveGroupReward(int stageId)
+    {
+        StageData stage = StageManager.GetStageData(stageId);
+        string key = "KingSizeReward_" + stageId;
+        if (stage == null || !ChapterDataManager.IsCompletedStage(stageId) || UnityEngine.PlayerPrefs.GetInt(key, 0) == 1)
+        {
+            SystemMessage.instance.Banner("newuistr_164");
+            return false;
+        }
+        int reward = (int)stage.collectiblefishList.Sum(x => x.price);
+        UnityEngine.PlayerPrefs.SetInt(key, 1);
+        UnityEngine.PlayerPrefs.Save();
+        Global.money += reward;
+        DBManager.SetMoney(Global.money);
+        UnityEngine.Debug.Log($"collection reward: stage {stageId} +{reward}, money {Global.money}");
+        return true;
     }
 }

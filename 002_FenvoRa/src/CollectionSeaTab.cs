@@ -45,7 +45,7 @@ public class CollectionSeaTab : MonoBehaviour
         DOTween.Sequence()
             .Append(DOTween.To(
                 () => _normalSeaButtonRectTransform.anchoredPosition.y,
-                to => _normalSeaButtonRectTransform.anchoredPosition = _normalSeaButtonRectTransform.anchoredPosition.SetY(to),
+                to => _normalSeaButtonRectTransform.anchoredPosition = _normalSeaButtonRectTransform.anchoredPosition.AlterY(to),
                 BUTTON_SHOW_Y_POSITION,
                 0.3f
             ).SetEase(Ease.OutQuad))
@@ -59,7 +59,7 @@ public class CollectionSeaTab : MonoBehaviour
         DOTween.Sequence()
             .Append(DOTween.To(
                 () => _deepSeaButtonRectTransform.anchoredPosition.y,
-                to => _deepSeaButtonRectTransform.anchoredPosition = _deepSeaButtonRectTransform.anchoredPosition.SetY(to),
+                to => _deepSeaButtonRectTransform.anchoredPosition = _deepSeaButtonRectTransform.anchoredPosition.AlterY(to),
                 BUTTON_SHOW_Y_POSITION,
                 0.3f
             ).SetEase(Ease.OutQuad))
@@ -77,7 +77,7 @@ public class CollectionSeaTab : MonoBehaviour
         DOTween.Sequence()
             .Append(DOTween.To(
                 () => _normalSeaButtonRectTransform.anchoredPosition.y,
-                to => _normalSeaButtonRectTransform.anchoredPosition = _normalSeaButtonRectTransform.anchoredPosition.SetY(to),
+                to => _normalSeaButtonRectTransform.anchoredPosition = _normalSeaButtonRectTransform.anchoredPosition.AlterY(to),
                 BUTTON_HIDE_Y_POSITION,
                 0.3f
             ).SetEase(Ease.OutQuad))
@@ -91,7 +91,7 @@ public class CollectionSeaTab : MonoBehaviour
         DOTween.Sequence()
             .Append(DOTween.To(
                 () => _deepSeaButtonRectTransform.anchoredPosition.y,
-                to => _deepSeaButtonRectTransform.anchoredPosition = _deepSeaButtonRectTransform.anchoredPosition.SetY(to),
+                to => _deepSeaButtonRectTransform.anchoredPosition = _deepSeaButtonRectTransform.anchoredPosition.AlterY(to),
                 BUTTON_HIDE_Y_POSITION,
                 0.3f
             ).SetEase(Ease.OutQuad))
@@ -130,7 +130,7 @@ public class CollectionSeaTab : MonoBehaviour
         DOTween.Sequence()
             .Append(DOTween.To(
                 () => buttonBackgroundRectTransform.anchoredPosition.y,
-                to => buttonBackgroundRectTransform.anchoredPosition = buttonBackgroundRectTransform.anchoredPosition.SetY(to),
+                to => buttonBackgroundRectTransform.anchoredPosition = buttonBackgroundRectTransform.anchoredPosition.AlterY(to),
                 0,
                 animTime
             ).SetEase(Ease.OutQuad))
@@ -142,7 +142,7 @@ public class CollectionSeaTab : MonoBehaviour
         DOTween.Sequence()
             .Append(DOTween.To(
                 () => buttonBackgroundRectTransform.anchoredPosition.y,
-                to => buttonBackgroundRectTransform.anchoredPosition = buttonBackgroundRectTransform.anchoredPosition.SetY(to),
+                to => buttonBackgroundRectTransform.anchoredPosition = buttonBackgroundRectTransform.anchoredPosition.AlterY(to),
                 BUTTON_NOT_SELECTED_INTRUDE,
                 animTime
             ).SetEase(Ease.OutQuad))
@@ -159,7 +159,7 @@ public class CollectionSeaTab : MonoBehaviour
             .SetDelay(delay)
             .Append(DOTween.To(
                 () => buttonRectTransform.anchoredPosition.y,
-                to => buttonRectTransform.anchoredPosition = buttonRectTransform.anchoredPosition.SetY(to),
+                to => buttonRectTransform.anchoredPosition = buttonRectTransform.anchoredPosition.AlterY(to),
                 0,
                 0.2f
             ).SetEase(Ease.InQuad))
@@ -187,7 +187,7 @@ public class CollectionSeaTab : MonoBehaviour
             .SetDelay(delay)
             .Append(DOTween.To(
                 () => buttonRectTransform.anchoredPosition.y,
-                to => buttonRectTransform.anchoredPosition = buttonRectTransform.anchoredPosition.SetY(to),
+                to => buttonRectTransform.anchoredPosition = buttonRectTransform.anchoredPosition.AlterY(to),
                 BUTTON_HIDE_Y_POSITION,
                 0.2f
             ).SetEase(Ease.InQuad))

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Struct, so a cell's data is copied when passed to a cell.
 /// </summary>
-public struct CollectionStageSelectCellData
+public struct CollectionStageSelectCellData : ScrollSnapCell
 {
     public int id;
     public Sprite islandSprite;
@@ -15,4 +15,9 @@ public struct CollectionStageSelectCellData
     public bool showRedDot;
     public float imageYPos;
     public float imageWidth;
+    public StageData Data;
+    public System.Action<int> OnClick;
+    public KingSizeInfo kingSizeInfo;
+    public float completeInfo;
+    public Sprite islandImage;
 }

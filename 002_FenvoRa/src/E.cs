@@ -935,7 +935,8 @@ public static class E
 	{
 		public static readonly Gradient GRAPH_COLOR = new Gradient();
 		public const string COMMON_BODY_COSTUME_RES_PATH = "GamePlay/Characters/Costume";
-	}
+		public static Sprite COLLECTION_NAME_BOARD_RARE => Resources.Load<Sprite>("UI/collection_name_board_rare");
+}
 
 	// The harpoon settings by level, as the store's graph scales them; a level with no harpoon row
 	// gives blank settings.
@@ -977,5 +978,16 @@ public static class E
 	public static Color GetTextColor(this Language language)
 	{
 		return language == Language.English ? new Color(0.2f, 0.2f, 0.2f) : Color.white;
+	}
+
+	public static class ConstInfo
+	{
+		public const int PREMIUM_DURATION = 30;
+	}
+
+	public enum GoalEvent
+	{
+		PREMIUM_SIZE,
+		COLLECTION,
 	}
 }

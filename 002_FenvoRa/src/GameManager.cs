@@ -827,4 +827,7 @@ public class GameManager : MonoBehaviour
         character.AddOxygen(100f);
         MyUtill.Log("continue: " + type);
     }
+
+    public static GameManager getInstance => instance;
+    public PlayerController playerControl => PlayerController.instance;
 }

@@ -29,7 +29,8 @@ public class MoneyManager
     public class SaveData
     {
         public CustomData customData = new CustomData();
-    }
+        public System.DateTime lastPremium;
+}
 
     public SaveData saveData
     {

@@ -25,4 +25,19 @@ public class PlayerController
         gun.info.type = type;
         return gun;
     }
+
+    /// <summary>
+    /// A goal's progress, kept as the highest value reported.
+    /// </summary>
+    public void Goal(E.GoalEvent goal, long value)
+    {
+        string key = "Goal_" + goal;
+        if (value > long.Parse(PlayerPrefs.GetString(key, "0")))
+            PlayerPrefs.SetString(key, value.ToString());
+    }
+
+    public void useGoal(E.GoalEvent goal)
+    {
+        Goal(goal, long.Parse(PlayerPrefs.GetString("Goal_" + goal, "0")) + 1);
+    }
 }

@@ -102,4 +102,8 @@ public class ResourceGain : MonoBehaviour
 		++Util_BigFishing.successCnt;
 		ClickCatchbutton(E.FishRank.Legend);
 	}
+
+	public int StartValue;
+	public int Gain;
+	public Vector3 StartPosition;
 }

@@ -305,4 +305,9 @@ public class ResourceManager : Singleton<ResourceManager>
             component = obj.AddComponent<T>();
         return component;
     }
+
+    public Sprite GetSpriteFromAtlas(string atlas, string name)
+    {
+        return GetSprite(atlas + "/" + name);
+    }
 }

@@ -152,4 +152,23 @@ public class StageData
 		data.progress = fishIds.Count > 0 ? catchedCount / (float)fishIds.Count : 0f;
 		return data;
 	}
+
+	public string island_atlas_icon => islandSprite;
+	public bool isClear => ChapterDataManager.IsCompletedStage(id);
+	public int diving_depth => deepSea ? 1500 + land * 100 : (land - 1) * 4000;
+	public int group_id => land;
+	public bool is_exploration = true;
+
+	/// <summary>
+	/// The stage's distinct fish, each with its saved catch.
+	/// </summary>
+	public List<CollectionManager.CollectionInfo> collectiblefishList =>
+		wavesFishId.SelectMany(x => x).Distinct().Select(x => CollectionManager.instance.GetInfoWithID(x)).ToList();
+
+	public string GetMeetSignName(StageIndex index)
+	{
+		return "\t\t" + stageName;
+	}
+
+	public string stageName => DataManager.instance.stageTextData.FirstOrDefault(x => x.id == titleKey)?.text;
 }

@@ -92,4 +92,10 @@ public class SystemMessage : MonoBehaviour {
 
 		_systemMessage = null;
 	}
+
+	public static SystemMessage instance => FindObjectOfType<SystemMessage>();
+
+	public void Banner(string textKey) {
+		ShowSystemMessage(Global.GetText(textKey));
+	}
 }

@@ -98,4 +98,17 @@ public class TalkBox : MonoBehaviour {
 		text.text = Global.GetText(TALK_TYPE_TEXT + (int)type * 10 + (int)status);
 		Show();
 	}
+
+	public Transform Parent => transform;
+	public bool touchable = true;
+
+	public void TypingDone() {
+		Show();
+	}
+
+	public void StartTying(string message) {
+		touchable = false;
+		text.text = message;
+		Show();
+	}
 }

@@ -59,4 +59,16 @@ public class TutorialPanel : MonoBehaviour {
 	IEnumerator CoDefaultTutorial() {
 		return null;
 	}
+
+	public void FadeIn() {
+		ShowTutorial(0);
+	}
+
+	public IEnumerator CoPlay() {
+		yield return null;
+	}
+
+	public IEnumerator CoCloseTutorial() {
+		yield return null;
+	}
 }

@@ -48,10 +48,10 @@ public class UIItem_Collection : MonoBehaviour
 
 	public void OnClick_KingsizeReward()
 	{
-		Analytics.instance.LogEvent("txt_event_zzuni2");
+		FirebaseManager.LogEvent("txt_event_zzuni2", new System.Collections.Generic.Dictionary<string, string>());
 		// The premium size goal counts only while less than PREMIUM_DURATION days have passed
 		// since the last premium.
-		if (DateTimeHelper.Now.Subtract(SingletonMonoBehaviour<MoneyManager>.getInstance.saveData.lastPremium).TotalDays < (double)E.ConstInfo.PREMIUM_DURATION)
+		if (TimeManager.Now.Subtract(MoneyManager.getInstance.saveData.lastPremium).TotalDays < (double)E.ConstInfo.PREMIUM_DURATION)
 		{
 			GameManager.getInstance.playerControl.useGoal(E.GoalEvent.PREMIUM_SIZE);
 		}
@@ -91,4 +91,8 @@ public class UIItem_Collection : MonoBehaviour
 	public GameObject bestObject;
 
 	public Image bestTagImage;
+
+	public bool isEmpty;
+
+	public Canvas imgBack;
 }

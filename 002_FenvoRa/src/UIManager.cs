@@ -141,4 +141,7 @@ public class UIManager : MonoBehaviour
         if (button != null)
             button.SetActive(false);
     }
+
+    public UIManager_Sub mapWindow;
+    public GameObject uiOption;
 }

@@ -262,22 +262,22 @@ public partial class UIManager_Collection : MonoBehaviour
 		// 물고기 보유 여부에 따른 상단 타이틀(이름) 및 하단 텍스트(힌트) 변경
 		if (currentStageIdx == 0)
 		{
-			fishes[idx].GetComponent<CollectionCellStageOne>().SetCurrentStageCellInfo(collectionInfo.level);
+			fishes[idx].GetComponent<CollectionCell>().SetCurrentStageCellInfo(collectionInfo.level);
 		}
 
 		else if (currentStageIdx == 1)
 		{
-			fishes[idx].GetComponent<CollectionCellStageTwo>().SetCurrentStageCellInfo(collectionInfo.level);
+			fishes[idx].GetComponent<CollectionCell>().SetCurrentStageCellInfo(collectionInfo.level);
 		}
 
 		else if (currentStageIdx == 2)
 		{
-			fishes[idx].GetComponent<CollectionCellStageThree>().SetCurrentStageCellInfo(collectionInfo.level);
+			fishes[idx].GetComponent<CollectionCell>().SetCurrentStageCellInfo(collectionInfo.level);
 		}
 
 		else if (currentStageIdx == 3)
 		{
-			fishes[idx].GetComponent<CollectionCellStageFour>().SetCurrentStageCellInfo(collectionInfo.level);
+			fishes[idx].GetComponent<CollectionCell>().SetCurrentStageCellInfo(collectionInfo.level);
 		}
 	}
 
@@ -423,7 +423,7 @@ public partial class UIManager_Collection : MonoBehaviour
 			if (stageData.collectiblefishList.Count > 0)
 			{
 				// 색적탐사 되지 않은 스테이지가 있으면 reject.
-				CenterPopupUI.instance.Banner("newuistr_160");
+				SystemMessage.instance.Banner("newuistr_160");
 				return;
 			}
 		}
@@ -464,9 +464,9 @@ public partial class UIManager_Collection : MonoBehaviour
 		else
 		{
 			if (stageData.collectiblefishList.Count > 0)
-				CenterPopupUI.instance.Banner("newuistr_164");
+				SystemMessage.instance.Banner("newuistr_164");
 			else
-				CenterPopupUI.instance.Banner("newuistr_163");
+				SystemMessage.instance.Banner("newuistr_163");
 		}
 	}
 	
@@ -488,4 +488,32 @@ public partial class UIManager_Collection : MonoBehaviour
 	public Image blackCover;
 
 	private Coroutine _change_sea;
+
+	public GameObject integrated;
+	public CollectionStageListPanel cscs;
+	public UIScrollSnap_Collection bottleScrollSnap;
+	public Image blackCover_deepSea;
+	public Image normalSeaImage;
+	public TalkBox _talkbox;
+	public int currentStageIdx;
+	public List<CollectionStageSelectCellData> scrollList = new List<CollectionStageSelectCellData>();
+	public CollectionCell[] fishes;
+	public GameObject[] redDotTabObj;
+	private Dictionary<int, StageData> _stageList => StageData.Dictionary;
+
+	private void Awake()
+	{
+		_instance = this;
+	}
+
+	private void Start()
+	{
+		SetStageListPanel();
+	}
+
+	private void SetCheckAnimation(StageLevel level)
+	{
+		for (int i = 0; i < tabIconImages.Length; i++)
+			tabIconImages[i].material = i == (int)level ? uiDefaultColorMaterial : uiGrayColorMaterial;
+	}
 }

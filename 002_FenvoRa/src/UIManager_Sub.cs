@@ -31,4 +31,19 @@ public class UIManager_Sub : MonoBehaviour
         calcuvatorRoot.SetActive(false);
         calendarRoot.SetActive(false);
     }
+
+    /// <summary>
+    /// Back from the collection to the home page.
+    /// </summary>
+    public void ChageBottomNavi()
+    {
+        closeAuto = true;
+        StartCoroutine(CoToHome());
+    }
+
+    System.Collections.IEnumerator CoToHome()
+    {
+        yield return new WaitForSeconds(0.3f);
+        SceneManager.LoadScene("Home");
+    }
 }

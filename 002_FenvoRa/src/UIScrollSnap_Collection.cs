@@ -1,3 +1,4 @@
+using DG.Tweening;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -132,5 +133,42 @@ public class UIScrollSnap_Collection : MonoBehaviour
 
     private void OnValidate()
     {
+    }
+
+    public CollectionCell spotCell;
+    public float scrollPlateSpace = 4000f;
+    public List<ScrollSnapCell> items = new List<ScrollSnapCell>();
+
+    public void SetList(List<CollectionStageSelectCellData> list)
+    {
+        SetItems(list.ConvertAll(x => x as ScrollSnapCell));
+    }
+
+    public void SetItems(List<ScrollSnapCell> list)
+    {
+        items = list;
+        Init(list.Count);
+    }
+
+    public void MoveToCellIdx(int idx)
+    {
+        currentItemIndex = Mathf.Clamp(idx, 0, Mathf.Max(itemCount - 1, 0));
+        refreshAction?.Invoke(currentItemIndex);
+    }
+
+    public void NextPage()
+    {
+        MoveToCellIdx(currentItemIndex + 1);
+    }
+
+    public void PrevPage()
+    {
+        MoveToCellIdx(currentItemIndex - 1);
+    }
+
+    public void MoveByOffset(float offset, Action onComplete)
+    {
+        RectTransform content = scrollRect.content;
+        content.DOAnchorPosY(content.anchoredPosition.y + offset, 0.3f).OnComplete(() => onComplete());
     }
 }

@@ -1,0 +1,4 @@
+public enum ActivityAt
+{
+	SCENE_AT,
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CollectionCharIntegrated : MonoBehaviour
+{
+	public void StartUp(StageLevel level)
+	{
+		gameObject.SetActive(true);
+	}
+}

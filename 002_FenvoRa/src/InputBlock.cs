@@ -1,0 +1,4 @@
+public static class InputBlock
+{
+	public static bool touchable = true;
+}

@@ -1,0 +1,4 @@
+public class SETUPMINIGAME_STAGE
+{
+	public KeepFishData keep;
+}

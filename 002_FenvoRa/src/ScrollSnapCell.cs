@@ -1,0 +1,6 @@
+/// <summary>
+/// A cell's data a scroll snap lists.
+/// </summary>
+public interface ScrollSnapCell
+{
+}

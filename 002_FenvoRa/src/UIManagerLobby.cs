@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UIManagerLobby : MonoBehaviour
+{
+	public void TutorialCheckTwo(int step)
+	{
+	}
+}
