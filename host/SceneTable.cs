@@ -102,7 +102,7 @@ namespace FenvoRa.Host
                 var ad = Object.FindObjectOfType<StageSelectAdButton>();
                 SetField(ad, "_button", ad.gameObject.AddComponent<Button>());
             });
-            Engine.RegisterScene("Ingame", new Type[] { typeof(GameManager), typeof(StageManager), typeof(UIManager), typeof(UIManager_Ingame), typeof(PlayerCharacter), typeof(CatchableObjectManager), typeof(FishFactory), typeof(HarpoonGunPrefabContainer), typeof(DefaultHarpoonGun), typeof(GatlingHarpoonGun), typeof(Camera), typeof(MissionManager), typeof(UIButton_Item) }, () =>
+            Engine.RegisterScene("Ingame", new Type[] { typeof(GameManager), typeof(StageManager), typeof(UIManager), typeof(UIManager_Ingame), typeof(PlayerCharacter), typeof(CatchableObjectManager), typeof(FishFactory), typeof(HarpoonGunPrefabContainer), typeof(DefaultHarpoonGun), typeof(GatlingHarpoonGun), typeof(Camera), typeof(MissionManager), typeof(UIButton_Item), typeof(DreamStageBubbleFactory), typeof(DreamStageAirBubble) }, () =>
             {
                 // The gun prefabs (one rope pivot each, three on the gatling), the orthographic camera at the
                 // surface, and the full-screen fire button over the middle of the view.
@@ -127,6 +127,22 @@ namespace FenvoRa.Host
                 Object.FindObjectOfType<NetObject>().gameObject.SetActive(false);
                 SetField(Object.FindObjectOfType<SpriteContainer>(), "_sprites", new System.Collections.Generic.List<Sprite>());
                 Object.FindObjectOfType<UIAirTank>().color = new Gradient();
+                // The dream stage's background (#12): its bound, the bubble factory and an inactive bubble template; only on the dream island.
+                var dream = new GameObject("DreamStage");
+                var bound = dream.AddComponent<Bound>();
+                var leftTop = new GameObject("LeftTop").transform;
+                var rightBottom = new GameObject("RightBottom").transform;
+                leftTop.position = new Vector3(-7f, 2f);
+                rightBottom.position = new Vector3(7f, -9f);
+                SetField(bound, "_leftTop", leftTop);
+                SetField(bound, "_rightBottom", rightBottom);
+                var bubble = Object.FindObjectOfType<DreamStageAirBubble>();
+                SetField(bubble, "_collider", bubble.gameObject.AddComponent<CircleCollider2D>());
+                bubble.gameObject.SetActive(false);
+                var factory = Object.FindObjectOfType<DreamStageBubbleFactory>();
+                SetField(factory, "_bubblePrefab", bubble.gameObject);
+                factory.SetGenerateBound(bound);
+                factory.gameObject.SetActive(Object.FindObjectOfType<StageManager>().StageId == StageManager.DREAM_ID);
                 // The item buttons (#12): bait, net, battery, each a copy of the wired one.
                 var ingame = Object.FindObjectOfType<UIManager_Ingame>();
                 var item = Object.FindObjectOfType<UIButton_Item>();

@@ -2,8 +2,9 @@ using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
+using UnityEngine.EventSystems;
 
-public class DreamStageAirBubble : MonoBehaviour
+public class DreamStageAirBubble : MonoBehaviour, IPointerDownHandler
 {
     #region Define
     public const string TAG = "DreamStageBubble";
@@ -144,6 +145,9 @@ public class DreamStageAirBubble : MonoBehaviour
     public void Pop()
     {
         _animator.SetTrigger(POP_TRIGGER);
+        _collider.enabled = false;
+        PlayerCharacter.instance.AddOxygen(_airRecoverAmount);
+        Debug.Log("[dream] bubble popped: air +" + _airRecoverAmount.ToString("0.0") + "%");
 
         StartCoroutine(WaitAndDeactivate());
     }
@@ -161,6 +165,18 @@ public class DreamStageAirBubble : MonoBehaviour
         _popSpriteRenderer.DOFade(1.0f, 0.0f);
         _spriteRenderer.DOFade(1.0f, 0.0f);
         _collider.enabled = true;
+    }
+
+    // A touch on the bubble, or a harpoon through it, pops it.
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        Pop();
+    }
+
+    private void OnCollisionEnter2D(Collision2D other)
+    {
+        if (other.collider.GetComponent<Harpoon>() != null)
+            Pop();
     }
     #endregion
 }

@@ -51,6 +51,7 @@ public class DreamStageBubbleFactory : MonoBehaviour
         airBubble.SetSize(size);
 
         airBubble.SetBound(_backgroundBound);
+        bubble.SetActive(true);
 
         return airBubble;
     }

@@ -57,5 +57,35 @@ namespace FenvoRa.Tests
             Assert.Equal(fishes[1].transform.position.x + 2f, ((Vector2)typeof(Fish).GetField("targetPos", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(fishes[1])).x, 2);
             Assert.Equal("0", Object.FindObjectsOfType<UIButton_Item>().First(b => b.type == E.ConsumableItem.Bait).countText.text);
         }
+
+        [Fact]
+        public void J56_DreamStageBubblesComeAndAPopAddsAir()
+        {
+            Game.Run("frames:100");
+            DataManager.instance.userData.stage = StageManager.DREAM_ID;
+            Game.Run("scene:Ingame");
+            DreamStageAirBubble bubble = null;
+            for (int i = 0; i < 60 && bubble == null; i++)
+            {
+                Game.Run("frames:30");
+                bubble = Object.FindObjectOfType<DreamStageAirBubble>();
+            }
+            Assert.NotNull(bubble);
+            Oxygen oxygen = Object.FindObjectOfType<Oxygen>();
+            float air = oxygen.GetRemainingOxygen();
+            Game.Run("tap:DreamStageAirBubble");
+            Assert.InRange(oxygen.GetRemainingOxygen(), air + oxygen.GetMaxOxygen() * bubble.RecoverAmount / 100f - 0.5f, air + oxygen.GetMaxOxygen() * bubble.RecoverAmount / 100f);
+            Game.Run("frames:40");
+            Assert.False(bubble.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void NoBubblesOutsideTheDreamStage()
+        {
+            Game.Run("frames:100");
+            Game.Run("scene:Ingame");
+            Game.Run("frames:450");
+            Assert.Null(Object.FindObjectOfType<DreamStageAirBubble>());
+        }
     }
 }
