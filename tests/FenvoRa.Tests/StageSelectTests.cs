@@ -6,9 +6,17 @@ using Xunit;
 
 namespace FenvoRa.Tests
 {
-    public class StageSelectTests : GameFixture
+    public class StageSelectTests : GameFixture, System.IDisposable
     {
         public StageSelectTests() { Game.Run("frames:150"); }
+
+        // The progress these tests set lives in statics; the next test's run starts without it.
+        void System.IDisposable.Dispose()
+        {
+            Global.currentShipId = Global.currentStageId = Global.nyantopiaPlayCount = 0;
+            Global.isOpenShipPanel = WaveManager.DeepSea = false;
+            Dispose();
+        }
 
         UIManager_StageSelect Ui { get { return Object.FindObjectOfType<UIManager_StageSelect>(); } }
 
