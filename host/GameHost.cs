@@ -71,7 +71,7 @@ namespace FenvoRa.Host
             }
             if (method == null)
                 throw new ArgumentException("no method " + spec);
-            object target = method.IsStatic ? null : typeof(Component).IsAssignableFrom(type) ? Find(type.Name)
+            object target = method.IsStatic ? null : typeof(Component).IsAssignableFrom(type) ? Find(type.Name, true)
                 : type.GetProperty("Current", BindingFlags.Public | BindingFlags.Static).GetValue(null);
             object[] values = method.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
             return Invoke(() => method.Invoke(target, values));
@@ -83,9 +83,12 @@ namespace FenvoRa.Host
                 ?? throw new ArgumentException("no type " + name);
         }
 
-        public static Component Find(string typeName)
+        // The scene's active object of that type; for a call, a hidden one when none is active (as code holding it would call it).
+        public static Component Find(string typeName, bool orHidden = false)
         {
             var found = UnityEngine.Object.FindObjectOfType(TypeOf(typeName)) as Component;
+            if (found == null && orHidden)
+                found = UnityEngine.Object.FindObjectOfType(TypeOf(typeName), true) as Component;
             if (found == null)
                 throw new InvalidOperationException("no " + typeName + " in the scene");
             return found;

@@ -1,4 +1,5 @@
 using System;
+using DG.Tweening;
 using I2.Loc;
 using UnityEngine;
 
@@ -6,10 +7,21 @@ public class Popup_FacebookToGameCenter : MonoBehaviour
 {
 	public void Show()
 	{
+		gameObject.SetActive(true);
+		canvasGroup.alpha = 0f;
+		canvasGroup.DOFade(1f, 0.25f);
+		rtBody.localScale = Vector3.zero;
+		rtBody.DOScale(1f, 0.25f).SetEase(Ease.OutCubic);
 	}
 
+	// Fades out, then closes and lets the holder know.
 	public void Hide()
 	{
+		canvasGroup.DOFade(0f, 0.25f).OnComplete(() =>
+		{
+			gameObject.SetActive(false);
+			HideAction?.Invoke();
+		});
 	}
 
 	// Game Center is on iOS only: the move is offered to an iOS player whose account uses Facebook.
@@ -19,12 +31,20 @@ public class Popup_FacebookToGameCenter : MonoBehaviour
 			&& APIConnecter.Instance.LoginPlatformState(LoginPlatform.Facebook) != LoginPlatformState.NoLogin;
 	}
 
+	// Links the account with Game Center; the popup closes once the link is made.
 	public void OnClick_AccountLink()
 	{
+		onClickAccountLink?.Invoke();
+		APIConnecter.Instance.LinkAccount(LoginPlatform.GameCenter, (result, data) =>
+		{
+			if (result == ServerState.Success)
+				Hide();
+		});
 	}
 
 	public void OnClick_Later()
 	{
+		Hide();
 	}
 
 	/// <summary>

@@ -301,6 +301,29 @@ namespace FenvoRa.Tests
             Assert.StartsWith("local-ad-", AdTracking.Instance.GetAdvertisingId());
         }
 
+        [Fact]
+        public void J06_FacebookAccountMovesToGameCenterOnlyWhenAsked()
+        {
+            Game.Run("frames:150");
+            var popup = Object.FindObjectOfType<Popup_FacebookToGameCenter>(true);
+            Assert.False(popup.gameObject.activeSelf);
+
+            Game.Run("call:Popup_FacebookToGameCenter.Show");
+            Game.Run("frames:10");
+            Assert.True(popup.gameObject.activeSelf);
+            Game.Run("call:Popup_FacebookToGameCenter.OnClick_Later");
+            Game.Run("frames:15");
+            Assert.False(popup.gameObject.activeSelf);
+            Assert.Equal(LoginPlatformState.NoLogin, APIConnecter.Instance.LoginPlatformState(LoginPlatform.GameCenter));
+
+            Game.Run("call:Popup_FacebookToGameCenter.Show");
+            Game.Run("frames:10");
+            Game.Run("call:Popup_FacebookToGameCenter.OnClick_AccountLink");
+            Game.Run("frames:15");
+            Assert.False(popup.gameObject.activeSelf);
+            Assert.Equal(LoginPlatformState.Connect, APIConnecter.Instance.LoginPlatformState(LoginPlatform.GameCenter));
+        }
+
         static string Text(string key) { return DataManager.Instance.GameLocalization.FindText(key); }
     }
 }

@@ -94,6 +94,12 @@ namespace UnityEngine
             return null;
         }
 
+        public static Object FindObjectOfType(Type type, bool includeInactive)
+        {
+            foreach (Object o in Engine.FindAll(type, true, includeInactive)) return o;
+            return null;
+        }
+
         public static Object[] FindObjectsOfType(Type type) { return Engine.FindAll(type, false).ToArray(); }
     }
 }
