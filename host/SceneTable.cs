@@ -102,7 +102,9 @@ namespace FenvoRa.Host
                 var ad = Object.FindObjectOfType<StageSelectAdButton>();
                 SetField(ad, "_button", ad.gameObject.AddComponent<Button>());
             });
-            Engine.RegisterScene("Ingame", new Type[] { typeof(GameManager), typeof(StageManager), typeof(UIManager), typeof(UIManager_Ingame), typeof(PlayerCharacter), typeof(CatchableObjectManager), typeof(FishFactory), typeof(HarpoonGunPrefabContainer), typeof(DefaultHarpoonGun), typeof(GatlingHarpoonGun), typeof(Camera), typeof(MissionManager), typeof(UIButton_Item), typeof(DreamStageBubbleFactory), typeof(DreamStageAirBubble) }, () =>
+            // The dive; the tutorial dives (#12) are the same scene with its TutorialManager.
+            foreach (string dive in new[] { "Ingame", "Tutorial", "Guide" })
+            Engine.RegisterScene(dive, new Type[] { typeof(GameManager), typeof(StageManager), typeof(UIManager), typeof(UIManager_Ingame), typeof(PlayerCharacter), typeof(CatchableObjectManager), typeof(FishFactory), typeof(HarpoonGunPrefabContainer), typeof(DefaultHarpoonGun), typeof(GatlingHarpoonGun), typeof(Camera), typeof(MissionManager), typeof(UIButton_Item), typeof(DreamStageBubbleFactory), typeof(DreamStageAirBubble) }.Concat(dive == "Ingame" ? new Type[0] : new[] { typeof(TutorialManager) }).ToArray(), () =>
             {
                 // The gun prefabs (one rope pivot each, three on the gatling), the orthographic camera at the
                 // surface, and the full-screen fire button over the middle of the view.
@@ -145,6 +147,10 @@ namespace FenvoRa.Host
                 factory.gameObject.SetActive(Object.FindObjectOfType<StageManager>().StageId == StageManager.DREAM_ID);
                 // The item buttons (#12): bait, net, battery, each a copy of the wired one.
                 var ingame = Object.FindObjectOfType<UIManager_Ingame>();
+                // The tutorial panel's three pages with their index marks, closed until the tutorial opens it (#12).
+                ingame.tutorialPanel.tutorialContents = Parts<RectTransform>(ingame.tutorialPanel, 3).Select(page => page.gameObject).ToArray();
+                ingame.tutorialPanel.indexList = Parts<Image>(ingame.tutorialPanel, 3);
+                ingame.tutorialPanel.gameObject.SetActive(false);
                 var item = Object.FindObjectOfType<UIButton_Item>();
                 ingame.itemButtons = new[] { item, Object.Instantiate(item), Object.Instantiate(item) };
                 for (int i = 0; i < 3; i++)
@@ -154,8 +160,6 @@ namespace FenvoRa.Host
                 }
                 SoundManager.instance.bgm = new[] { Resources.Load<AudioClip>("Sound/BGM_Normal"), Resources.Load<AudioClip>("Sound/BGM_Start"), Resources.Load<AudioClip>("Sound/BGM_Tutorial") };
             });
-            Engine.RegisterScene("Tutorial", new Type[0]);
-            Engine.RegisterScene("Guide", new Type[0]);
             Engine.RegisterScene("Result", new Type[] { typeof(ResultManager), typeof(UIManager_Result), typeof(UI_Money), typeof(EndingResultManager), typeof(ResourceGain), typeof(UIItem_CatchFish) }, () =>
             {
                 // The result's list of caught fish (six rows, three NEW marks) and its gain effect (#13).

@@ -178,6 +178,9 @@ public class GameManager : MonoBehaviour
             // The tutorial run starts with zero gold whatever the saved value is.
             character.statHandler.Gold = 0;
             SoundManager.instance.PlayOneShot(SoundManager.instance.bgm[LayerManager.Tutorial], 1);
+            // A tutorial not yet finished steps through its panel.
+            if (TutorialManager.isActive)
+                UIManager_Ingame.instance.ShowTutorialPanel();
         }
         else
         {

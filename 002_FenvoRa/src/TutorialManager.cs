@@ -61,6 +61,7 @@ public class TutorialManager : MonoBehaviour
     void Awake()
     {
         _instance = this;
+        DBManager.GetTutorialState(out tutorialStateDic);
     }
 
     public ETutorialType tutorialType;

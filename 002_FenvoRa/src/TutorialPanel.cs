@@ -42,18 +42,44 @@ public class TutorialPanel : MonoBehaviour {
 	Coroutine tutorialPlay;
 
 	void Awake() {
+		tutoIdList = new List<int>();
 	}
 
 	public void StartTutorial(E.TutorialState tutoType) {
+		gameObject.SetActive(true);
+		tutoState = tutoType;
+		AddTutoList(tutoType);
+		FadeIn();
 	}
 
+	// The tutorial's pages, in order.
 	void AddTutoList(E.TutorialState tutoType) {
+		tutoIdList.Clear();
+		for (int i = 0; i < tutorialContents.Length; i++)
+			tutoIdList.Add(i);
 	}
 
+	/// <summary>
+	/// The next page; past the last one the tutorial is finished, kept in TutorialTable, and the panel closes.
+	/// </summary>
 	public void OnClick_NextButton() {
+		if (currentIdx + 1 < tutoIdList.Count) {
+			ShowTutorial(currentIdx + 1);
+			return;
+		}
+		TutorialManager.instance.SetTutotialClear(tutoState);
+		DBManager.SetTutorialState(TutorialManager.instance.tutorialStateDic);
+		Debug.Log("[tutorial] " + tutoState + " finished");
+		gameObject.SetActive(false);
 	}
 
 	public void ShowTutorial(int idx) {
+		currentIdx = idx;
+		for (int i = 0; i < tutorialContents.Length; i++)
+			tutorialContents[i].SetActive(i == tutoIdList[idx]);
+		for (int i = 0; i < indexList.Length; i++)
+			indexList[i].color = i == idx ? Color.white : defaultColor;
+		titleText.text = (idx + 1) + "/" + tutoIdList.Count;
 	}
 
 	IEnumerator CoDefaultTutorial() {

@@ -328,10 +328,12 @@ public class UIManager_Ingame : MonoBehaviour
 
 	public void ShowTutorialPanel()
 	{
+		tutorialPanel.StartTutorial(E.TutorialState.Tuto_Fish);
 	}
 
 	public void HideTutorialPanel()
 	{
+		tutorialPanel.gameObject.SetActive(false);
 	}
 
 	private IEnumerator CoShowTutorialPanel()

@@ -87,5 +87,32 @@ namespace FenvoRa.Tests
             Game.Run("frames:450");
             Assert.Null(Object.FindObjectOfType<DreamStageAirBubble>());
         }
+
+        [Fact]
+        public void J57_TutorialDiveStepsThroughItsPagesOnceAndKeepsItFinished()
+        {
+            Game.Run("frames:100");
+            Game.Run("scene:Tutorial");
+            Game.Run("frames:30");
+            TutorialPanel panel = UIManager_Ingame.instance.tutorialPanel;
+            Assert.True(panel.gameObject.activeSelf);
+            Assert.Equal(0, PlayerCharacter.instance.statHandler.Gold);
+            Game.Run("call:TutorialPanel.OnClick_NextButton");
+            Assert.Equal("2/3", panel.titleText.text);
+            Assert.True(panel.tutorialContents[1].activeSelf && !panel.tutorialContents[0].activeSelf);
+            Game.Run("call:TutorialPanel.OnClick_NextButton");
+            Game.Run("call:TutorialPanel.OnClick_NextButton");
+            Assert.False(panel.gameObject.activeSelf);
+            DBManager.GetTutorialState(out var saved);
+            Assert.True(saved[E.TutorialState.Tuto_Fish]);
+
+            // Finished: the next start's tutorial dive shows no panel.
+            Restart();
+            Game.Run("frames:100");
+            Game.Run("scene:Guide");
+            Game.Run("frames:30");
+            Assert.False(TutorialManager.isActive);
+            Assert.False(UIManager_Ingame.instance.tutorialPanel.gameObject.activeSelf);
+        }
     }
 }
