@@ -12,6 +12,7 @@ public class StateMachine<T>
         if (_currState != null)
             _currState.Exit();
         _currState = nextState;
+        _currState.target = _target;
         _currState.Enter();
     }
     public void Update()
@@ -23,5 +24,9 @@ public class StateMachine<T>
     {
         // Throws if SetState has never been called.
         return _currState.GetType().Name;
+    }
+    public static StateMachine<T> Create(T target)
+    {
+        return new StateMachine<T> { _target = target };
     }
 }
