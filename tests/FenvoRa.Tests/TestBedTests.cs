@@ -68,8 +68,12 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J75_AdTestBedAnswersAvailabilityPerPlace()
+        public void J75_AdTestBedAnswersAvailabilityPerPlaceAndShowsTheAd()
         {
+            // The title sets the ads up only while no user id is known, as in a new run of the program.
+            APIConnecter.uid = string.Empty;
+            Restart();
+            Game.Run("frames:150");
             Game.Run("scene:AdTestBed");
             Text status = GameObject.Find("statusText").GetComponent<Text>();
             Text place = GameObject.Find("placeText").GetComponent<Text>();
@@ -84,6 +88,11 @@ namespace FenvoRa.Tests
             Assert.Equal("False", status.text);
             Game.Run("call:AdTestBed.ShowTestSuite");
             Assert.True(MaxSdk.IsMediationDebuggerShown);
+
+            Game.Run("call:AdTestBed.ShowAd");
+            Game.Run("frames:2");
+            Assert.Equal("True", status.text);
+            Assert.Contains(Log, l => l.StartsWith("[max] rewarded ad") && l.EndsWith("IngameReward"));
         }
 
         [Fact]
