@@ -90,19 +90,10 @@ public class MaxSdk : MaxSdkBase
         Debug.Log("[max] mediation debugger shown");
     }
 
-    // A new run of the program starts with no ads loaded and no listeners.
     static void Reset()
     {
         ready.Clear();
         IsMediationDebuggerShown = false;
-        MaxSdkCallbacks.OnSdkInitializedEvent = null;
-        MaxSdkCallbacks.Rewarded.OnAdLoadedEvent = null;
-        MaxSdkCallbacks.Rewarded.OnAdLoadFailedEvent = null;
-        MaxSdkCallbacks.Rewarded.OnAdDisplayedEvent = null;
-        MaxSdkCallbacks.Rewarded.OnAdDisplayFailedEvent = null;
-        MaxSdkCallbacks.Rewarded.OnAdHiddenEvent = null;
-        MaxSdkCallbacks.Rewarded.OnAdReceivedRewardEvent = null;
-        MaxSdkCallbacks.Rewarded.OnAdRevenuePaidEvent = null;
     }
 }
 

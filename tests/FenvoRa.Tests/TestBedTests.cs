@@ -70,10 +70,10 @@ namespace FenvoRa.Tests
         [Fact]
         public void J75_AdTestBedAnswersAvailabilityPerPlaceAndShowsTheAd()
         {
-            // The title sets the ads up only while no user id is known, as in a new run of the program.
-            APIConnecter.uid = string.Empty;
-            Restart();
             Game.Run("frames:150");
+            // The title's start settings (ads included) run only while no user id is known, as in a
+            // program's first run; an earlier test in this process already knew one.
+            AdWrapper.InitOnRuntimeInitialize();
             Game.Run("scene:AdTestBed");
             Text status = GameObject.Find("statusText").GetComponent<Text>();
             Text place = GameObject.Find("placeText").GetComponent<Text>();
