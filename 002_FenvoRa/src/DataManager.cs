@@ -171,14 +171,16 @@ public class DataManager : MonoBehaviour
         public int nyantopia_bg_class = -1;
         public int nyantopia_bg_index;
         public bool nyantopia_b_bg_unlock;
-        // Timer end times (E.E_Format.DateTime) read by TimeManager.
-        public string adven_reset_time;
-        public string honorReset;
-        public string startTimeShield;
-        public string endTimeShield;
-        public string time_expedition;
-        public string latestTimeSeedGrow;
-        public string shipsownerReset;
+        // Timer end times (E.E_Format.DateTime) read by TimeManager; until the server sets one it
+        // has long run out.
+        public string adven_reset_time = NO_TIME;
+        public string honorReset = NO_TIME;
+        public string startTimeShield = NO_TIME;
+        public string endTimeShield = NO_TIME;
+        public string time_expedition = NO_TIME;
+        public string latestTimeSeedGrow = NO_TIME;
+        public string shipsownerReset = NO_TIME;
+        public const string NO_TIME = "2000-01-01 00:00:00";
     }
 
     public class BgCompletion
@@ -188,8 +190,8 @@ public class DataManager : MonoBehaviour
 
     public class UserExtraData
     {
-        public string eventAppleRestTime;
-        public string lootbox_time;
+        public string eventAppleRestTime = UserData.NO_TIME;
+        public string lootbox_time = UserData.NO_TIME;
         // Best collection completion reached on the ship's sea, in whole percent.
         public int bg_shipsow_clear;
         public Dictionary<string, BgCompletion> bg_events = new Dictionary<string, BgCompletion>
@@ -431,7 +433,7 @@ public class DataManager : MonoBehaviour
     // The fishing-ticket buff; its end time (E.E_Format.DateTime) is read by TimeManager.
     public class BuffFishingTicket
     {
-        public string health_consumption_time;
+        public string health_consumption_time = UserData.NO_TIME;
     }
 
     public BuffFishingTicket buffFishingTicket = new BuffFishingTicket();
