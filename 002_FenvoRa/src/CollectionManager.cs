@@ -47,7 +47,7 @@ public class CollectionManager : UnityEngine.MonoBehaviour
 
         public UnityEngine.Sprite icon => UnityEngine.Resources.Load<UnityEngine.Sprite>("Fish/" + filename);
 
-        public bool bReward => UnityEngine.PlayerPrefs.GetInt("KingSizeReward_" + id, 0) == 1;
+        public bool bReward => StageData.List.Any(x => x.wavesFishId.Any(w => w.Contains(id)) && UnityEngine.PlayerPrefs.GetInt("KingSizeReward_" + x.id, 0) == 1);
         public StageLevel level => isOwned ? StageLevel.S1 : StageLevel.NONE;
         public Fish.Info fishData;
         public Fish.Info cullectionData => fishData;
