@@ -14,7 +14,7 @@ namespace FenvoRa.Host
     {
         public static void Register()
         {
-            Engine.RegisterScene("Title", new Type[] { typeof(UIManager_Title), typeof(TitleScrollCloud) }, () =>
+            Engine.RegisterScene("Title", new Type[] { typeof(UIManager_Title), typeof(TitleScrollCloud), typeof(UidText) }, () =>
             {
                 var title = Object.FindObjectOfType<UIManager_Title>();
                 title.continueButtonObject.AddComponent<Button>();

@@ -510,4 +510,18 @@ public class DataManager : MonoBehaviour
     {
         get { return SettingManager.Instance; }
     }
+
+    // The signed-in user and the player's rank from the last rank answer (0 before one came).
+    public class UserInfo
+    {
+        public string username { get { return LoginManager.Instance.GetCachedUid(); } }
+    }
+
+    public UserInfo usrInfo = new UserInfo();
+    public RankData myRank;
+
+    public int GetRank()
+    {
+        return myRank != null ? myRank.rank : 0;
+    }
 }

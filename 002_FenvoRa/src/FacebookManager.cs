@@ -9,7 +9,7 @@ public class FacebookManager
 	public static void CompleteTutorial()
 	{
 		Debug.Log("FacebookManager:Tuto Complete");
-		AppEventSender.Send("TutoComplete");
+		FirebaseManager.Send("TutoComplete");
 		AppsFlyer.sendEvent(AppEventCodes.TutoComplete, (Dictionary<string, string>)null);
 		// The remark events are sent at most once per install. They are skipped when TutoAfStart
 		// is present.
@@ -26,8 +26,8 @@ public class FacebookManager
 		PlayerPrefs.SetInt("FBSDK_remark", 1);
 		PlayerPrefs.Save();
 		string platform = RuntimePlatformUtil.GetPlatform().ToString();
-		logger.AppEvent(platform, "Opt_Remark_UID", DataMaster.Instance.usrInfo.username);
-		logger.AppEvent(platform, "Opt_Remark_Rank", DataMaster.Instance.GetRank().ToString());
+		logger.AppEvent(platform, "Opt_Remark_UID", DataManager.Instance.usrInfo.username);
+		logger.AppEvent(platform, "Opt_Remark_Rank", DataManager.Instance.GetRank().ToString());
 		AppsFlyer.sendEvent("Opt_Remark_UID", (Dictionary<string, string>)null);
 		AppsFlyer.sendEvent("Opt_Remark_Rank", (Dictionary<string, string>)null);
 	}
@@ -100,7 +100,7 @@ public class FacebookManager
 		string signedData = apps.SignedData(productID, price);
 		if (RuntimePlatformUtil.GetPlatform() == PlatformType.Android)
 		{
-			Debug.Log("AF AOS ECID:" + Singleton<UserDataManager>.Instance.Uid);
+			Debug.Log("AF AOS ECID:" + LoginManager.Instance.GetCachedUid());
 			if (signedData != null && signedData.Length > 10 && androidBase64PublicKey != null)
 			{
 				Debug.Log(signedData ?? "");
@@ -136,7 +136,7 @@ public class FacebookManager
 		{
 			// Non-Android platforms send a plain purchase event. No receipt validation or listener
 			// is involved.
-			Debug.Log("AF IOS ECID:" + Singleton<UserDataManager>.Instance.Uid);
+			Debug.Log("AF IOS ECID:" + LoginManager.Instance.GetCachedUid());
 			AppsFlyer.sendEvent("af_purchase", new Dictionary<string, string>
 			{
 				{

@@ -374,4 +374,9 @@ public static class FirebaseManager
         }
         TrackEvent(eventName, values);
     }
+
+    public static void Send(string eventName)
+    {
+        TrackEvent(eventName, new Dictionary<string, object>());
+    }
 }

@@ -63,6 +63,7 @@ public class RankPanel : MonoBehaviour
 			if (shown)
 				rankList[i].SetInfo(data.topRank[i], this, data.myRank != null && data.topRank[i].rank == data.myRank.rank);
 		}
+		DataManager.Instance.myRank = data.myRank;
 		SetMyInfo(data.myRank);
 	}
 
