@@ -98,7 +98,7 @@ public class AquariumShopPanel : MonoBehaviour
 
 	private int _currentTankId;
 
-	private AquariumShopFilter _currFilter;
+	private AquariumShopFilter _currFilter = AquariumShopFilter.NONE;
 
 	/// <summary>
 	/// Static, so every panel instance shares this one list.
