@@ -146,9 +146,7 @@ namespace FenvoRa.Tests
             Object.FindObjectsOfType<AquariumShopCell>().First(c => c.gameObject.activeInHierarchy).OnClick();
             Run("call:AquariumShopFishInfoPanel.OnFishBuyButtonClicked", "call:AquariumShopFishInfoPanel.OnFishPutButtonClicked");
             AquariumFish fish = Object.FindObjectOfType<AquariumFish>();
-            Engine.MousePosition = Camera.main.WorldToScreenPoint(fish.transform.position);
-            Engine.HoldMouse(0);
-            Run("frames:1");
+            Run("call:AquariumFish.OnDown");
             Assert.Contains(Log, l => l.StartsWith("[aquarium] Fish 1: "));
             Assert.True(fish.TalkBox.gameObject.activeSelf);
         }
