@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -136,7 +135,7 @@ namespace FenvoRa.Tests
             Assert.Contains("[aquarium] Tutorial finished", Log);
             Assert.True(User.FinishedTutorial());
 
-            // A fish in the tank answers a touch through the touch checker.
+            // A fish in the tank answers a touch.
             using (var db = new JalvoNor.SQLite.Client()) db.Insert(new UserCatchFishList { fishId = 1 });
             Restart();
             Run("frames:60");
