@@ -6,8 +6,17 @@ using Object = UnityEngine.Object;
 
 namespace FenvoRa.Tests
 {
-    public class AquariumDecoTests : GameFixture
+    public class AquariumDecoTests : GameFixture, System.IDisposable
     {
+        // A new process starts without this test's coins, gear and aquarium.
+        void System.IDisposable.Dispose()
+        {
+            Global.money = 0;
+            Global.gear = 0;
+            UserAquariumData.Instance = null;
+            Dispose();
+        }
+
         void Run(params string[] steps) => System.Array.ForEach(steps, Game.Run);
 
         void OpenAquarium(int money, int gear)
