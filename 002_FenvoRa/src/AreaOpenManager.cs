@@ -89,11 +89,12 @@ public static class AreaOpenManager
     }
     
     /// <summary>
-    /// Each ship reaches one island further: ship n opens the normal stages 0 to n.
+    /// Each ship reaches one island further: ship n opens the normal stages 0 to n; the first island
+    /// is open before any ship is bought (the store keeps no ship as -1).
     /// </summary>
     public static int GetLastOpenAreaWithShipId()
     {
-        return Mathf.Min(Global.currentShipId, StageManager.DREAM_ID - 1);
+        return Mathf.Clamp(Global.currentShipId, 0, StageManager.DREAM_ID - 1);
     }
 
     public static int GetLastOpenAnimationViewedAreaId()

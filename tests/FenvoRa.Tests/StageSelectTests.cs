@@ -36,6 +36,18 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
+        public void FirstIslandStillDivesAfterAStoreVisitWithoutAShip()
+        {
+            Game.Run("scene:Store");
+            Game.Run("frames:10");
+            Open(Global.currentShipId);
+            Game.Run("call:UIManager_StageSelect.OnClick_Stage:0");
+            Game.Run("call:UIManager_StageSelect.OnClick_Start");
+            Game.Run("frames:30");
+            Assert.Contains("[scene] Ingame", Log);
+        }
+
+        [Fact]
         public void J45_PickAnOpenIslandAndDive()
         {
             Open(ships: 1);
