@@ -685,7 +685,8 @@ public class UIManager_StageSelect : MonoBehaviour
 
 	/// <summary>
 	/// Sends the player to the dive at the selected island: the stage (and sea) are set and kept
-	/// before the Ingame scene loads. A locked island is refused.
+	/// before the Ingame scene loads; a first dive, before the fish tutorial is finished, is the
+	/// Tutorial scene's. A locked island is refused.
 	/// </summary>
 	private void StartDive(bool deepSea)
 	{
@@ -701,7 +702,7 @@ public class UIManager_StageSelect : MonoBehaviour
 		}
 		Global.SaveServerData();
 		Debug.Log("dive: stage " + selectIdx + (deepSea ? " deep sea" : ""));
-		SceneChanger.instance.SceneChange("Ingame");
+		SceneChanger.instance.SceneChange(TutorialManager.isActive ? "Tutorial" : "Ingame");
 	}
 
 	private static int GetItemPrice(E.ConsumableItem type)

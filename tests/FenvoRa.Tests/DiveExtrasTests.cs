@@ -89,11 +89,15 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J57_TutorialDiveStepsThroughItsPagesOnceAndKeepsItFinished()
+        public void J57_AFirstDiveIsTheTutorialWhichStepsThroughItsPagesOnce()
         {
-            Game.Run("frames:100");
-            Game.Run("scene:Tutorial");
-            Game.Run("frames:30");
+            Game.Run("frames:150");
+            Game.Run("scene:StageSelect");
+            Game.Run("frames:60");
+            Game.Run("call:UIManager_StageSelect.OnClick_Stage:0");
+            Game.Run("call:UIManager_StageSelect.OnClick_Start");
+            Game.Run("frames:60");
+            Assert.Contains("[scene] Tutorial", Log);
             TutorialPanel panel = UIManager_Ingame.instance.tutorialPanel;
             Assert.True(panel.gameObject.activeSelf);
             Assert.Equal(0, PlayerCharacter.instance.statHandler.Gold);
@@ -103,15 +107,18 @@ namespace FenvoRa.Tests
             Game.Run("call:TutorialPanel.OnClick_NextButton");
             Game.Run("call:TutorialPanel.OnClick_NextButton");
             Assert.False(panel.gameObject.activeSelf);
-            DBManager.GetTutorialState(out var saved);
-            Assert.True(saved[E.TutorialState.Tuto_Fish]);
 
-            // Finished: the next start's tutorial dive shows no panel.
+            // Finished: after a restart the stage select dives into Ingame, and a tutorial dive shows no panel.
             Restart();
             Game.Run("frames:100");
+            Game.Run("scene:StageSelect");
+            Game.Run("frames:60");
+            Game.Run("call:UIManager_StageSelect.OnClick_Stage:0");
+            Game.Run("call:UIManager_StageSelect.OnClick_Start");
+            Game.Run("frames:60");
+            Assert.Contains("[scene] Ingame", Log);
             Game.Run("scene:Guide");
             Game.Run("frames:30");
-            Assert.False(TutorialManager.isActive);
             Assert.False(UIManager_Ingame.instance.tutorialPanel.gameObject.activeSelf);
         }
     }

@@ -32,6 +32,12 @@ namespace FenvoRa.Tests
             Game.Start(data);
         }
 
+        // A player who has dived before: the fish tutorial is finished, so the stage select dives into Ingame.
+        protected static void FinishTutorial()
+        {
+            DBManager.SetTutorialState(new Dictionary<E.TutorialState, bool> { { E.TutorialState.Tuto_Fish, true } });
+        }
+
         void OnLog(string condition, string stackTrace, LogType type) { Log.Add(condition); }
 
         public void Dispose()

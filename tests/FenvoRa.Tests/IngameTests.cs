@@ -50,6 +50,7 @@ namespace FenvoRa.Tests
             Global.currentHarpoonId = 0;
             ContinueCount.count = 0;
             Game.Run("frames:150");
+            FinishTutorial();
             Game.Run("scene:StageSelect");
             Game.Run("frames:60");
             Game.Run("call:UIManager_StageSelect.OnClick_Stage:0");

@@ -23,6 +23,7 @@ namespace FenvoRa.Tests
         void Open(int ships = 0)
         {
             Global.currentShipId = ships;
+            FinishTutorial();
             Game.Run("scene:StageSelect");
             Game.Run("frames:60");
             // The map takes input once its openings (and a ship prompt) have been shown.
