@@ -104,13 +104,19 @@ namespace FenvoRa.Host
             });
             // The dive; the tutorial dives (#12) are the same scene with its TutorialManager.
             foreach (string dive in new[] { "Ingame", "Tutorial", "Guide" })
-            Engine.RegisterScene(dive, new Type[] { typeof(GameManager), typeof(StageManager), typeof(UIManager), typeof(UIManager_Ingame), typeof(PlayerCharacter), typeof(CatchableObjectManager), typeof(FishFactory), typeof(HarpoonGunPrefabContainer), typeof(DefaultHarpoonGun), typeof(GatlingHarpoonGun), typeof(Camera), typeof(MissionManager), typeof(UIButton_Item), typeof(DreamStageBubbleFactory), typeof(DreamStageAirBubble) }.Concat(dive == "Ingame" ? new Type[0] : new[] { typeof(TutorialManager) }).ToArray(), () =>
+            Engine.RegisterScene(dive, new Type[] { typeof(GameManager), typeof(StageManager), typeof(UIManager), typeof(UIManager_Ingame), typeof(PlayerCharacter), typeof(CatchableObjectManager), typeof(FishFactory), typeof(HarpoonGunPrefabContainer), typeof(DefaultHarpoonGun), typeof(GatlingHarpoonGun), typeof(RocketHarpoonGun), typeof(GameScene), typeof(Camera), typeof(MissionManager), typeof(UIButton_Item), typeof(DreamStageBubbleFactory), typeof(DreamStageAirBubble) }.Concat(dive == "Ingame" ? new Type[0] : new[] { typeof(TutorialManager) }).ToArray(), () =>
             {
                 // The gun prefabs (one rope pivot each, three on the gatling), the orthographic camera at the
                 // surface, and the full-screen fire button over the middle of the view.
                 var container = Object.FindObjectOfType<HarpoonGunPrefabContainer>();
                 SetField(container, "_defaultHarpoonGun", Prefab(Object.FindObjectOfType<DefaultHarpoonGun>(), 1));
                 SetField(container, "_gatlingHarpoonGun", Prefab(Object.FindObjectOfType<GatlingHarpoonGun>(), 3));
+                // The rocket gun (one pivot) and the rocket it fires: its rope made as the other harpoons' (Init), a sprite on its cat.
+                SetField(container, "_rocketHarpoonGun", Prefab(Object.FindObjectOfType<RocketHarpoonGun>(), 1));
+                RocketHarpoon rocket = Object.FindObjectOfType<GameScene>()._prfRocketHarpoon;
+                rocket.rope = null;
+                ((Transform)typeof(RocketHarpoon).GetField("_catSprite", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(rocket)).gameObject.AddComponent<SpriteRenderer>();
+                rocket.gameObject.SetActive(false);
                 Object.FindObjectOfType<Camera>().orthographic = true;
                 Object.FindObjectOfType<UIButton_HarpoonFire>().transform.position = Vector3.zero;
                 var background = Object.FindObjectOfType<StageBackgroundSetter>();

@@ -168,7 +168,7 @@ public class PlayerCharacter : MonoBehaviour
             return;
         bool loaded = false;
         foreach (Harpoon harpoon in harpoonGun.cachedHarpoon.Values)
-            loaded |= !harpoon.gameObject.activeSelf;
+            loaded |= harpoon != null && !harpoon.gameObject.activeSelf;
         if (!loaded)
             return;
         _lastFireTime = Time.time;
@@ -176,6 +176,8 @@ public class PlayerCharacter : MonoBehaviour
         float angle = Mathf.Clamp(Vector2.SignedAngle(Vector2.down, dir), -60f, 75f);
         armTransform.rotation = Quaternion.Euler(0f, 0f, angle - 90f);
         harpoonGun.Fire(myTransform.position + (Vector3)dir);
+        // A rocket flies to the touched point (and bursts there).
+        (harpoonGun.currentHarpoons[0] as RocketHarpoon)?.SetAimedPoint(armTransform.position + (Vector3)dir);
         harpoonGun.OnFire();
         harpoonGun.OnFireAction?.Invoke();
         OnFireHarpoon?.Invoke(dir);

@@ -56,6 +56,11 @@ public class RocketHarpoonGun : HarpoonGun
 		// shares that local space before the scale is applied.
 		Harpoon component = Object.Instantiate(((!this.IsMk2) ? Shared.GameScene._prfRocketHarpoon : Shared.GameScene._prfRocketHarpoonMk2).gameObject, this.HarpoonTrans.parent).GetComponent<Harpoon>();
 		component.transform.localScale = scale;
+		// The new rocket is readied as Init readies the gun's harpoons: the gun's info, the catch's
+		// earnings, and a place in the harpoon cache.
+		component.Init(this.info, ResourceManager.GetSprite(this.info.arrow_filename), null, null);
+		component.OnContactFish = System.Linq.Enumerable.First(this.cachedHarpoon.Values).OnContactFish;
+		this.cachedHarpoon[component.gameObject.GetInstanceID()] = component;
 		return component;
 	}
 	public bool IsMk2 => this.isMk2;
@@ -255,6 +260,8 @@ public class RocketHarpoon : Harpoon
 	[SerializeField]
 	private Transform _catSprite;
 
+	// Serialized so that a clone (the burst) holds its own copy of the cat.
+	[SerializeField]
 	private Transform _collecting;
 
 	public SpriteRenderer CatSpriteRenderer => this._collecting.GetComponentInChildren<SpriteRenderer>(true);

@@ -1,0 +1,62 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace FenvoRa.Tests
+{
+    // The rocket harpoon gun in the dive (#11): row 11 of HarpoonInfoTable, fired through the dive's fire button.
+    public class RocketHarpoonTests : GameFixture
+    {
+        void StartDive()
+        {
+            Global.currentHarpoonId = RocketHarpoonGun.ID;
+            ContinueCount.count = 0;
+            Game.Run("frames:100");
+            Game.Run("scene:Ingame");
+            Game.Run("frames:30");
+        }
+
+        // Taps the fire button over the point; the rocket it fires.
+        RocketHarpoon FireAt(Vector3 point)
+        {
+            Object.FindObjectOfType<UIButton_HarpoonFire>().transform.position = point;
+            Game.Run("tap:UIButton_HarpoonFire");
+            Game.Run("frames:2");
+            return Object.FindObjectOfType<RocketHarpoon>();
+        }
+
+        [Fact]
+        public void J51_RocketCatchesTheFishItIsFiredAt()
+        {
+            StartDive();
+            Fish fish = Object.FindObjectsOfType<Fish>().First();
+            fish.Stun(5f);
+            Assert.NotNull(FireAt(fish.transform.position));
+            Game.Run("frames:90");
+
+            Assert.Equal(new[] { fish.info.id }, GameManager.catchFishList.Select(x => x.id));
+            Assert.Equal(Mathf.RoundToInt(fish.info.price), PlayerCharacter.instance.statHandler.Gold);
+            Game.Run("call:UIManager_Ingame.OnClick_Pause");
+            Game.Run("call:UIManager_Ingame.OnClick_Result");
+            Game.Run("frames:150");
+            Assert.Contains("[scene] Result", Log);
+        }
+
+        [Fact]
+        public void RocketBurstsAtTheTouchedPointOfEmptyWaterAndTheGunFiresAgain()
+        {
+            StartDive();
+            foreach (Fish fish in Object.FindObjectsOfType<Fish>())
+                fish.gameObject.SetActive(false);
+            RocketHarpoon rocket = FireAt(new Vector3(2f, -2f));
+            Assert.NotNull(rocket);
+            Game.Run("frames:30");
+
+            Assert.True(rocket == null);
+            Assert.Empty(GameManager.catchFishList);
+            int shots = GameLoader.CurrentSeason.shootingCount;
+            Assert.NotNull(FireAt(new Vector3(-2f, -2f)));
+            Assert.Equal(shots + 1, GameLoader.CurrentSeason.shootingCount);
+        }
+    }
+}
