@@ -104,7 +104,7 @@ namespace FenvoRa.Host
             });
             // The dive; the tutorial dives (#12) are the same scene with its TutorialManager.
             foreach (string dive in new[] { "Ingame", "Tutorial", "Guide" })
-            Engine.RegisterScene(dive, new Type[] { typeof(GameManager), typeof(StageManager), typeof(UIManager), typeof(UIManager_Ingame), typeof(PlayerCharacter), typeof(CatchableObjectManager), typeof(FishFactory), typeof(HarpoonGunPrefabContainer), typeof(DefaultHarpoonGun), typeof(GatlingHarpoonGun), typeof(RocketHarpoonGun), typeof(GameScene), typeof(Camera), typeof(MissionManager), typeof(UIButton_Item), typeof(DreamStageBubbleFactory), typeof(DreamStageAirBubble) }.Concat(dive == "Ingame" ? new Type[0] : new[] { typeof(TutorialManager) }).ToArray(), () =>
+            Engine.RegisterScene(dive, new Type[] { typeof(GameManager), typeof(StageManager), typeof(UIManager), typeof(UIManager_Ingame), typeof(PlayerCharacter), typeof(CatchableObjectManager), typeof(FishFactory), typeof(HarpoonGunPrefabContainer), typeof(DefaultHarpoonGun), typeof(GatlingHarpoonGun), typeof(RocketHarpoonGun), typeof(GameScene), typeof(Camera), typeof(MissionManager), typeof(UIButton_Item), typeof(DreamStageBubbleFactory), typeof(DreamStageAirBubble), typeof(ConstantContainerInitializer) }.Concat(dive == "Ingame" ? new Type[0] : new[] { typeof(TutorialManager) }).ToArray(), () =>
             {
                 // The gun prefabs (one rope pivot each, three on the gatling), the orthographic camera at the
                 // surface, and the full-screen fire button over the middle of the view.
@@ -164,6 +164,11 @@ namespace FenvoRa.Host
                     ingame.itemButtons[i].name = ((E.ConsumableItem)i).ToString();
                     ingame.itemButtons[i].transform.SetParent(ingame.itemContainer, false);
                 }
+                // The dive's "game_flow" constants (#12): a jellyfish's life stages two and three (its life x 2 / k_2, / k_3).
+                var flow = ScriptableObject.CreateInstance<ConstantContainer>();
+                SetField(flow, "_setName", "game_flow");
+                SetField(flow, "_list", new List<ConstantKeyValue> { new ConstantKeyValue { key = "k_2", value = 300f }, new ConstantKeyValue { key = "k_3", value = 150f } });
+                SetField(Object.FindObjectOfType<ConstantContainerInitializer>(), "_container", flow);
                 SoundManager.instance.bgm = new[] { Resources.Load<AudioClip>("Sound/BGM_Normal"), Resources.Load<AudioClip>("Sound/BGM_Start"), Resources.Load<AudioClip>("Sound/BGM_Tutorial") };
             });
             Engine.RegisterScene("Result", new Type[] { typeof(ResultManager), typeof(UIManager_Result), typeof(UI_Money), typeof(EndingResultManager), typeof(ResourceGain), typeof(UIItem_CatchFish) }, () =>

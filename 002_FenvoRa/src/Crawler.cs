@@ -435,4 +435,11 @@ public class Crawler : CatchableObject
         myRigidbody = GetComponent<Rigidbody2D>();
         spriteRenderer = GetComponent<SpriteRenderer>();
     }
+
+    private void FixedUpdate()
+    {
+        Move();
+    }
+
+    public override float price => info.price;
 }

@@ -47,7 +47,10 @@ public static class E
 		JellyFish,
 		[Token(Token = "0x4000C81")]
 		Crawler,
-		Normal
+		Normal,
+		Octopus,
+		ElectricEel,
+		EulSquid
 	}
 
 	[Token(Token = "0x2000285")]
@@ -82,7 +85,13 @@ public static class E
 		Stunned,
 		Catched,
 		Returning,
-		Targeting
+		Targeting,
+		Swim,
+		one,
+		two,
+		three,
+		four,
+		caught
 	}
 
 	[Token(Token = "0x2000287")]
@@ -429,7 +438,9 @@ public static class E
 		Attack,
 		Catched,
 		Notice,
-		Stunned
+		Stunned,
+		Jeogi,
+		Jeolbbeol
 	}
 
 	[Token(Token = "0x2000298")]
@@ -989,5 +1000,12 @@ public static class E
 	{
 		PREMIUM_SIZE,
 		COLLECTION,
+	}
+
+	public enum FishID
+	{
+		Fish45_Octopus_Normal = 45,
+		Fish46_Octopus_Angry = 46,
+		Fish47_Octopus_Sad = 47
 	}
 }

@@ -126,7 +126,7 @@ public class ElectircEel : CatchableObject
     public void SetTargetPos(Vector3 position)
     {
         // A zero position clears the watch target, otherwise the eel watches characterA.
-        _watchTarget = position != Vector3.zero ? InGameManager.Instance.characterA.transform : null;
+        _watchTarget = position != Vector3.zero ? GameManager.instance.character.transform : null;
         _targetPos = position;
     }
 
@@ -208,4 +208,25 @@ public class ElectircEel : CatchableObject
         if (_watchTarget != null)
             _targetPos = _watchTarget.position;
     }
+
+    /// <summary>
+    /// The pool key (prefab) eels are spawned under.
+    /// </summary>
+    public static readonly string SpawnKey = "ElectricEel";
+
+    /// <summary>
+    /// How long its electric rope flies to the diver.
+    /// </summary>
+    private const float ROPE_FLY_TIME = 0.5f;
+
+    /// <summary>
+    /// Glides to pos, and there throws its electric rope at the diver.
+    /// </summary>
+    public void AttackWithRope(Vector3 pos, PlayerCharacter targetCharacter)
+    {
+        SetOnArriveTarget(() => _rope.Throw(targetCharacter.transform, ROPE_FLY_TIME));
+        SetTargetPos(pos);
+    }
+
+    public override float price => _info.price;
 }

@@ -11,6 +11,8 @@ public class ElectricEelTrigger : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D other)
     {
+        if (other.GetComponentInParent<Bait>() != null)
+            OnEnterBait?.Invoke(other.transform);
     }
 
 }

@@ -102,7 +102,7 @@ public class Fish : CatchableObject
 		public int exp;
 		public int fishId => id;
 		public float rotateSpeed => speed_rotate;
-		public E.FishSize size => fish_size;
+		public E.FishSize size { get { return fish_size; } set { fish_size = value; } }
 		public UnityEngine.UI.Graphic collider => null;
 
 		/// <summary>
@@ -110,11 +110,24 @@ public class Fish : CatchableObject
 		/// the animated root some fish move with.
 		/// </summary>
 		public float speedMax { get { return speed_max; } set { speed_max = value; } }
-		public float actionDelay => action_delay;
+		public float actionDelay { get { return action_delay; } set { action_delay = value; } }
 		public int grade => (int)fish_size;
 		public State state;
 		public Transform animRoot;
 		public Vector3 animRootPos;
+
+		/// <summary>
+		/// Creature values (jellyfish, octopus) under the names their classes use; lifeSpan is a
+		/// jellyfish's frenzy length, fishExpression an octopus's face.
+		/// </summary>
+		public string fileName { get { return filename; } set { filename = value; } }
+		public float speedMin { get { return speed_min; } set { speed_min = value; } }
+		public float speedRotate { get { return speed_rotate; } set { speed_rotate = value; } }
+		public float sizeWeight { get { return weight; } set { weight = value; } }
+		public float lifeTime { get { return life_time; } set { life_time = value; } }
+		public float fishHardness { get { return hardnees; } set { hardnees = value; } }
+		public float lifeSpan;
+		public int fishExpression;
 	}
 
 	public Info info;

@@ -38,6 +38,11 @@ public class FishFactory : MonoBehaviour
     public Fish MakeFish(int id, Vector2 pos)
     {
         Fish.Info info = DataManager.instance.allFishDatas[0][id];
+        if (info.type > E.FishType.Fish_Special && info.type != E.FishType.Normal)
+        {
+            MakeCreature(info, pos);
+            return null;
+        }
         GameObject obj = ResourceManager.CreatePoolObject(info.filename);
         obj.name = info.filename;
         obj.transform.position = pos;
@@ -72,6 +77,86 @@ public class FishFactory : MonoBehaviour
                 MakeFish((int)fishId, new Vector2(side * Random.Range(6f, 8f), Random.Range(-4f, 1.5f)));
             }
             yield return new WaitUntil(() => _skipWave || CatchableObjectManager.instance.ActiveCount == 0);
+        }
+    }
+
+    /// <summary>
+    /// Makes a creature of its own kind (the row's type: jellyfish, crawler, octopus, electric eel,
+    /// eul squid egg) from its prefab (the row's file, holding that class), registered like a fish;
+    /// one taken by the harpoon goes into the dive's catch when it is handed in.
+    /// </summary>
+    public CatchableObject MakeCreature(Fish.Info info, Vector2 pos)
+    {
+        CatchableObject creature = Instantiate(LoadCreature(info));
+        creature.name = info.filename;
+        creature.transform.position = pos;
+        creature.myTransform = creature.transform;
+        creature.myRigidbody = creature.gameObject.AddComponentIfMiss<Rigidbody2D>();
+        creature.myRigidbody.gravityScale = 0f;
+        creature.myRigidbody.isKinematic = true;
+        BoxCollider2D box = creature.gameObject.AddComponentIfMiss<BoxCollider2D>();
+        box.size = new Vector2(info.size_width, info.size_height);
+        creature.myCollider = box;
+        creature.spriteRenderer = creature.gameObject.AddComponentIfMiss<SpriteRenderer>();
+        creature.spriteRenderer.sprite = ResourceManager.GetSprite(info.filename);
+        creature.objSize = info.fish_size;
+        int index = CatchableObjectManager.instance.GetActiveIndex();
+        creature.objectNumber = index;
+        CatchableObjectManager.instance.cachedObject[index] = creature;
+        creature.SetOnDead(dead =>
+        {
+            CatchableObjectManager.instance.DisableObject(dead.objectNumber);
+            // Handed in by the harpoon (put away before its release): a catch.
+            if (dead.isLive == false && dead.transform.parent != null)
+                GameManager.instance.CatchFish(info, dead.price);
+        });
+        float hardness = info.hardnees * StageManager.instance.HardnessWeight;
+        switch (creature)
+        {
+            case Jellyfish jellyfish:
+                jellyfish.info = info;
+                jellyfish.Init(info.id, info.name, info.filename, info.fish_size, info.length, info.speed_max, info.speed_min, info.speed_rotate, info.size_width, info.size_height, info.life_time, info.weight, info.action_delay, info.price, hardness);
+                jellyfish.LifeFlow();
+                jellyfish.FishAction();
+                break;
+            case Crawler crawler:
+                crawler.Init(info.id, info.name, info.filename, info.length, info.speed_max, info.speed_min, info.speed_rotate, info.size_width, info.size_height, info.life_time, info.weight, info.action_delay, info.price, hardness);
+                crawler.info.speed = info.speed;
+                crawler.MakeTargetPos();
+                crawler.LifeFlow();
+                crawler.FishAction();
+                break;
+            case Octopus octopus:
+                // Its swim pattern (1-4; 3 the glowing one), then its face, which sets its row.
+                octopus.myAnimator.gameObject.AddComponentIfMiss<SpriteRenderer>().sprite = creature.spriteRenderer.sprite;
+                octopus.Init(Random.Range(1, 5), info.name, info.filename, info.length, info.speed_max, info.speed_min, info.speed_rotate, info.size_width, info.size_height, info.life_time, info.weight, info.action_delay, info.price, hardness);
+                octopus.SetExpression(info.id == (int)E.FishID.Fish46_Octopus_Angry ? E.FishExpression.Jeogi : info.id == (int)E.FishID.Fish47_Octopus_Sad ? E.FishExpression.Jeolbbeol : E.FishExpression.Normal);
+                octopus.MakeTargetPos();
+                octopus.LifeFlow();
+                octopus.Swim();
+                break;
+            case ElectircEel eel:
+                eel.Init(info);
+                eel.AttackWithRope(MapManager.Instance.RandomPosOnMap(new Vector2(pos.x * 0.5f, pos.y)), GameManager.instance.character);
+                break;
+            case EulSquid squid:
+                squid.Init();
+                squid.StartHatchTimer();
+                break;
+        }
+        MyUtill.Log("creature: " + creature.GetType().Name + " " + info.filename);
+        return creature;
+    }
+
+    private static CatchableObject LoadCreature(Fish.Info info)
+    {
+        switch (info.type)
+        {
+            case E.FishType.JellyFish: return Resources.Load<Jellyfish>(info.filename);
+            case E.FishType.Crawler: return Resources.Load<Crawler>(info.filename);
+            case E.FishType.Octopus: return Resources.Load<Octopus>(info.filename);
+            case E.FishType.ElectricEel: return Resources.Load<ElectircEel>(info.filename);
+            default: return Resources.Load<EulSquid>(info.filename);
         }
     }
 

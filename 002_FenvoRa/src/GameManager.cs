@@ -805,13 +805,20 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void CatchFish(Fish fish)
     {
-        Fish.Info caught = fish.info;
+        CatchFish(fish.info, fish.price);
+    }
+
+    /// <summary>
+    /// A catch by its fish row and price (a fish, or a creature of its own kind).
+    /// </summary>
+    public void CatchFish(Fish.Info caught, float price)
+    {
         caught.isNew = CollectionManager.instance.GetCollectionData(caught.id) == null;
         catchFishList.Add(caught);
-        totalPrice += Mathf.RoundToInt(fish.price);
-        DBManager.SaveCatchFish(fish.info.id);
+        totalPrice += Mathf.RoundToInt(price);
+        DBManager.SaveCatchFish(caught.id);
         UIManager_Ingame.instance.fishCountText.text = catchFishList.Count.ToString();
-        MyUtill.Log("catch: " + fish.info.filename + " (" + fish.price + ")");
+        MyUtill.Log("catch: " + caught.filename + " (" + price + ")");
     }
 
     /// <summary>
@@ -833,4 +840,9 @@ public class GameManager : MonoBehaviour
 
     public static GameManager getInstance => instance;
     public PlayerController playerControl => PlayerController.instance;
+
+    /// <summary>
+    /// The creature pool (octopus pieces) of the dive.
+    /// </summary>
+    public FishManager fish => FishManager.Instance;
 }

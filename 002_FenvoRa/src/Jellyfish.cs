@@ -96,7 +96,7 @@ public class Jellyfish : CatchableObject
 
     void SetSprite()
     {
-        members[0].sprite = fishingGame.gameData.stock.fishSprite.GetSprite(filename);
+        members[0].sprite = ResourceManager.GetSprite(filename);
 
         Vector2 pivot = new Vector2(0.5f, 0.5f);
         sprRenderer.sprite = Sprite.Create(members[0].sprite.texture, members[0].sprite.rect, pivot);
@@ -105,10 +105,10 @@ public class Jellyfish : CatchableObject
 
         outline.sprite = members[0].sprite;//OutLine
 
-        var otherSprite = fishingGame.gameData.stock.fishSprite.GetSprite(filename + "_shadow");
+        var otherSprite = ResourceManager.GetSprite(filename + "_shadow");
         this.matchingShadow.sprite = otherSprite;
-        rope._upEyeSprite = fishingGame.gameData.stock.fishSprite.GetSprite(filename + "_fish_eye_up");
-        rope._downEyeSprite = fishingGame.gameData.stock.fishSprite.GetSprite(filename + "_fish_eye_down");
+        rope._upEyeSprite = ResourceManager.GetSprite(filename + "_fish_eye_up");
+        rope._downEyeSprite = ResourceManager.GetSprite(filename + "_fish_eye_down");
         _box.size = new Vector2(sprRenderer.sprite.rect.width, sprRenderer.sprite.rect.height) * 0.01f;
     }
 
@@ -161,7 +161,7 @@ public class Jellyfish : CatchableObject
     /// </summary>
     public override void Release()
     {
-        fishingGame.fishMgr.ReleaseFish(this);
+        base.Release();
 
         if (lifeflow != null)
         {
@@ -192,11 +192,11 @@ public class Jellyfish : CatchableObject
         {
             if (this.transform.position.x >= 0)
             {
-                vec = new Vector2(Utils.Utils.Rand(1f, 3f), Utils.Utils.Rand(-3f, 3f));
+                vec = new Vector2(MyUtill.Rand(1f, 3f), MyUtill.Rand(-3f, 3f));
             }
             else
             {
-                vec = new Vector2(Utils.Utils.Rand(-1f, -3f), Utils.Utils.Rand(-3f, 3f));
+                vec = new Vector2(MyUtill.Rand(-1f, -3f), MyUtill.Rand(-3f, 3f));
             }
         } while ((vec.x < AreaConst.MAX_X_ANI_GAME + 0.1f &&
             vec.x > AreaConst.MIN_X_ANI_GAME - 0.1f &&
@@ -266,9 +266,9 @@ public class Jellyfish : CatchableObject
     /// </summary>
     IEnumerator CoFishAction()
     {
-        yield return new WaitUntil(() => fishingGame.gameState == (int)E.GameState.gamePlay);
+        yield return new WaitUntil(() => GameManager.instance.state == E.IngameState.Playing);
 
-        while (fishingGame.gameState == (int)E.GameState.gamePlay)
+        while (GameManager.instance.state == E.IngameState.Playing)
         {
             yield return new WaitForSeconds(0.1f);
 
@@ -311,9 +311,9 @@ public class Jellyfish : CatchableObject
                 // During frenzy the next delay is drawn from 2 to lifeSpan − 2. Otherwise it is
                 // drawn from 2 to actionDelay.
                 if (frenzyCount > 0)
-                    curActionDelay = Utils.Utils.Rand(2, info.lifeSpan - 2f);
+                    curActionDelay = MyUtill.Rand(2, info.lifeSpan - 2f);
                 else
-                    curActionDelay = Utils.Utils.Rand(2, info.actionDelay);
+                    curActionDelay = MyUtill.Rand(2, info.actionDelay);
             }
             else
                 curActionDelay -= 0.1f;
@@ -327,7 +327,7 @@ public class Jellyfish : CatchableObject
         {
             // Speed is re-rolled every tick with a fixed +4 added. Example: a range of 1 to 3
             // gives a speed between 5 and 7.
-            _speed = Utils.Utils.Rand(info.speedMin, info.speedMax) + 4;
+            _speed = MyUtill.Rand(info.speedMin, info.speedMax) + 4;
 
             // Arrival is counted once the remaining distance is within one 0.02-second step at the
             // current speed. Example: speed 5 gives a threshold of 0.1 units.
@@ -484,4 +484,98 @@ public class Jellyfish : CatchableObject
     {
 
     }
+
+    /// <summary>
+    /// The prefab's parts under the names this class uses: the body (members[0]) with its outline,
+    /// shadow and collider, and the rope whose eyes show the jellyfish's.
+    /// </summary>
+    public SpriteRenderer outline;
+    public SpriteRenderer matchingShadow;
+    public Rope rope;
+    private SpriteRenderer sprRenderer => spriteRenderer;
+    private SpriteRenderer[] members => new[] { spriteRenderer };
+    private BoxCollider2D _box => myCollider as BoxCollider2D;
+    private string filename => info.filename;
+    private string loadedFilename;
+
+    /// <summary>
+    /// moving: on its way to targetPos; frenzyCount: frenzies left; the shock, ice and stun marks.
+    /// </summary>
+    private bool moving;
+    private int frenzyCount;
+    private bool bStunned;
+    private bool bShocked;
+    private bool bIced;
+    private bool bFreeze;
+
+    /// <summary>
+    /// The animation speed, eased toward the game's time scale as the jellyfish swims.
+    /// </summary>
+    private class SpeedManager
+    {
+        public float time_speed = 1f;
+    }
+    private SpeedManager speedManager = new SpeedManager();
+
+    private void AnimationControl_Play(string stateName)
+    {
+        myAnimator.speed = 1f;
+        myAnimator.Play(stateName);
+    }
+
+    private void AnimationControl_PlayConsiderSpeed(string stateName)
+    {
+        myAnimator.speed = speedManager.time_speed;
+        myAnimator.Play(stateName);
+    }
+
+    private void AnimationControl_Stop(string stateName)
+    {
+        if (myAnimator.GetCurrentAnimatorStateInfo(0).IsName(stateName))
+            myAnimator.speed = 0f;
+    }
+
+    /// <summary>
+    /// The look of its life stage ("TwoTimes", "ThreeTimes"), loaded onto the body as the sprite
+    /// "<file>_<look>".
+    /// </summary>
+    private class StageLook
+    {
+        public string str;
+    }
+    private StageLook e_state = new StageLook();
+    private Jellyfish sr => this;
+
+    private void Load(StageLook look)
+    {
+        string lookName = filename + "_" + look.str;
+        if (sprRenderer.sprite != null && sprRenderer.sprite.name == lookName)
+            return;
+        sprRenderer.sprite = ResourceManager.GetSprite(lookName);
+        MyUtill.Log("jellyfish " + info.id + ": " + look.str);
+    }
+
+    /// <summary>
+    /// On its way it moves one fixed step at its speed (Swim counts it there within a step).
+    /// </summary>
+    private void FixedUpdate()
+    {
+        if (moving && !bStunned && !bShocked && !bFreeze)
+            transform.localPosition = Vector2.MoveTowards(transform.localPosition, targetPos, speed * Time.fixedDeltaTime);
+    }
+
+    private enum e_Stage
+    {
+        one,
+        two,
+        three,
+        four
+    }
+
+    private enum Layers
+    {
+        Body
+    }
+
+    public override float price => info.price;
 }

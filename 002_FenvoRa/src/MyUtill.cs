@@ -474,4 +474,12 @@ public static class MyUtill
     {
         return (isShort ? ConvertBigNum(value) : ((long)value).ToString()) + unit;
     }
+
+    /// <summary>
+    /// A random float from a to b.
+    /// </summary>
+    public static float Rand(float a, float b)
+    {
+        return UnityEngine.Random.Range(a, b);
+    }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 using static E;
+using SoundSystem = SoundManager;
 
 public class Octopus : CatchableObject
 {
@@ -152,7 +153,10 @@ public class Octopus : CatchableObject
         SoundSystem.AddEffectSource(SoundSystem.Effect.Catch);
 
         if (groupComponent == null)
+        {
+            base.Release();
             return;
+        }
 
         List<int> listExcludeIdex = new List<int>();
         listExcludeIdex.Add(PoolingID);
@@ -185,7 +189,7 @@ public class Octopus : CatchableObject
                                             Quaternion.Euler(0, 0, moveAngle + (angleSeparate * 3)), 0.125f).OnComplete(() => fish2.GetComponentInChildren<SpriteRenderer>().transform.DOKill()));
 
         FishManager.Instance.PoolingPush(fish2);
-        FishManager.Instance.PoolingPush((Fish)this);
+        FishManager.Instance.PoolingPush(gameObject);
     }
 
     /// <summary>
@@ -527,4 +531,36 @@ public class Octopus : CatchableObject
     {
         speed = info.speedMax;
     }
+
+    /// <summary>
+    /// An octopus that has once held on to a harpoon too weak for it is tangled: slower, and taken
+    /// with half the power after that.
+    /// </summary>
+    private float isEntangleMultiplier => isEntangle ? 0.5f : 1f;
+
+    private void Entangle()
+    {
+        if (isEntangle)
+            return;
+        isEntangle = true;
+        speed = 0.35f * info.speedMax;
+        myAnimator.speed = 1.45f;
+        MyUtill.Log("octopus entangled: " + info.id);
+    }
+
+    private GameObject go => gameObject;
+
+    /// <summary>
+    /// The pieces a big octopus is pooled as (none for a single one), its pool index and its weight.
+    /// </summary>
+    public class Group
+    {
+        public List<int> groupIds = new List<int>();
+    }
+
+    public Group groupComponent;
+    private int PoolingID => objectNumber;
+    public float weight;
+
+    public override float price => info.price;
 }

@@ -521,4 +521,19 @@ public class Rope : MonoBehaviour
 		DistanceJoint2D joint = base.gameObject.AddComponentIfMiss<DistanceJoint2D>();
 		return joint;
 	}
+
+	/// <summary>
+	/// The eyes a caught creature shows on the rope, and whether the rope holds one until its catch
+	/// is complete.
+	/// </summary>
+	public Sprite _upEyeSprite;
+
+	public Sprite _downEyeSprite;
+
+	public bool catched;
+
+	public void CatchedComplete()
+	{
+		catched = false;
+	}
 }

@@ -222,4 +222,52 @@ public class SoundManager : MonoBehaviour
     {
         Play(effectName);
     }
+
+    /// <summary>
+    /// An in-dive effect sound: its clips ("Sound/se/<name>") and the volume it plays at unless told.
+    /// </summary>
+    public class Effect
+    {
+        public static readonly Effect Catch = new Effect("Catch", 1f);
+        public static readonly Effect FishSwim = new Effect("FishSwim", 0.7f);
+        public static readonly Effect Swim2 = new Effect("Swim2", 0.7f);
+        public static readonly Effect Swim3 = new Effect("Swim3", 0.7f);
+        public static readonly Effect Swim4 = new Effect("Swim4", 0.7f);
+
+        public readonly string name;
+        private readonly float _defaultVolume;
+        public AudioClip[] AudioClips => new[] { Resources.Load<AudioClip>("Sound/se/" + name) };
+
+        Effect(string name, float defaultVolume)
+        {
+            this.name = name;
+            _defaultVolume = defaultVolume;
+        }
+
+        public float DefaultVolume() => _defaultVolume;
+    }
+
+    /// <summary>
+    /// The source an effect plays on, kept so the caller can loop or change it.
+    /// </summary>
+    public class EffectNode
+    {
+        public AudioSource src;
+    }
+
+    /// <summary>
+    /// Plays the effect once on a new source under the manager, at the given volume (its default
+    /// when negative) and pitch.
+    /// </summary>
+    public static EffectNode AddEffectSource(Effect effect, float volume = -1f, float pitch = 1f)
+    {
+        AudioSource source = new GameObject(effect.name).AddComponent<AudioSource>();
+        source.transform.SetParent(instance.transform);
+        source.clip = effect.AudioClips[0];
+        source.volume = volume < 0f ? effect.DefaultVolume() : volume;
+        source.pitch = pitch;
+        source.Play();
+        Debug.Log("[sound] " + effect.name);
+        return new EffectNode { src = source };
+    }
 }

@@ -33,6 +33,9 @@ namespace FenvoRa.Tests
             UserConsumableItem.SetItemCount(E.ConsumableItem.Bait, 1);
             StartDive();
             Fish[] fishes = Object.FindObjectsOfType<Fish>();
+            // The wave's jellyfish are creatures of their own (#12): the three plain fish are kept apart so the net takes one.
+            for (int i = 1; i < fishes.Length; i++)
+                fishes[i].transform.position = fishes[0].transform.position + Vector3.right * (4f * i);
 
             UseItemOn(E.ConsumableItem.Net, fishes[0]);
             Assert.Contains(fishes[0].info.id, GameManager.catchFishList.Select(x => x.id));

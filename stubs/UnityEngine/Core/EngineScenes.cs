@@ -102,7 +102,7 @@ namespace UnityEngine.StandIn
                     if (ft.IsAbstract || ft == typeof(Component) || ft == typeof(Behaviour) || ft == typeof(MonoBehaviour)) continue;
                     if (IsEngine(ft))
                     {
-                        if (depth >= 2) continue;
+                        if (depth >= (makingPrefab ? 3 : 2)) continue; // a prefab's parts' parts hold their engine parts too
                         Component c = Add(Child(comp, f.Name), ft, true);
                         if (c != null) queue.Enqueue(new KeyValuePair<Component, int>(c, depth + 1));
                         v = c;
