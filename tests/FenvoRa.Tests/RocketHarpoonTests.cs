@@ -46,7 +46,7 @@ namespace FenvoRa.Tests
         public void RocketBurstsAtTheTouchedPointOfEmptyWaterAndTheGunFiresAgain()
         {
             StartDive();
-            foreach (Fish fish in Object.FindObjectsOfType<Fish>())
+            foreach (CatchableObject fish in Object.FindObjectsOfType<CatchableObject>())
                 fish.gameObject.SetActive(false);
             RocketHarpoon rocket = FireAt(new Vector3(2f, -2f));
             Assert.NotNull(rocket);
