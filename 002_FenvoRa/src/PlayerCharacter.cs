@@ -221,6 +221,11 @@ public class PlayerCharacter : MonoBehaviour
             else if (type == E.ConsumableItem.Net)
                 fish.Catch();
         }
+        // The creatures of their own kind (#12) take the battery as they take a stun.
+        if (type == E.ConsumableItem.Battery)
+            foreach (CatchableObject creature in FindObjectsOfType<CatchableObject>())
+                if (!(creature is Fish) && Vector2.Distance(creature.transform.position, pos) <= ITEM_RANGE)
+                    creature.SendMessage("Stun", 3f, SendMessageOptions.DontRequireReceiver);
         if (type == E.ConsumableItem.Bait)
             bait.transform.position = pos;
         else if (type == E.ConsumableItem.Battery)

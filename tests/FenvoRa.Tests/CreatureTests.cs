@@ -1,0 +1,124 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace FenvoRa.Tests
+{
+    // Creatures of their own kind in the waves (#12). The saved stage (1): wave 1 holds two jellyfish,
+    // wave 2 two crawlers, wave 3 an electric eel and an eul squid egg.
+    public class CreatureTests : GameFixture
+    {
+        void StartDive(int wave, E.ConsumableItem? item = null)
+        {
+            ContinueCount.count = 0;
+            Game.Run("frames:1");
+            if (item != null)
+                UserConsumableItem.SetItemCount(item.Value, 1);
+            Game.Run("frames:99");
+            Game.Run("scene:Ingame");
+            Game.Run("frames:30");
+            for (int i = 1; i < wave; i++)
+            {
+                Game.Run("call:UIManager_Ingame.OnClick_WaveSkip");
+                Game.Run("frames:2");
+            }
+        }
+
+        // Drags the item's button onto the creature and lets go there.
+        void UseItemOn(E.ConsumableItem type, Component target)
+        {
+            Object.FindObjectsOfType<UIButton_Item>().First(b => b.type == type).transform.position = target.transform.position;
+            Game.Run("tap:UIManager_Ingame/itemContainer/" + type);
+            Game.Run("frames:3");
+        }
+
+        void FireAt(Component target)
+        {
+            Object.FindObjectOfType<UIButton_HarpoonFire>().transform.position = target.transform.position;
+            Game.Run("tap:UIButton_HarpoonFire");
+            Game.Run("frames:90");
+        }
+
+        [Fact]
+        public void JellyfishOfTheWaveIsTakenByTheHarpoonIntoTheCatch()
+        {
+            StartDive(1);
+            Game.Run("frames:60");
+            Jellyfish jellyfish = Object.FindObjectsOfType<Jellyfish>().First();
+            Assert.InRange(Mathf.Abs(jellyfish.transform.position.x), 0.9f, 3.1f);
+
+            jellyfish.Stun(5f);
+            FireAt(jellyfish);
+
+            Assert.False(jellyfish.gameObject.activeSelf);
+            Assert.Equal(new[] { 8 }, GameManager.catchFishList.Select(x => x.id));
+            Assert.Equal("1", UIManager_Ingame.instance.fishCountText.text);
+        }
+
+        // Its stun also hands it to its dead callback (and back to moving), so the battery takes it out of
+        // the wave's count; the harpoon never takes it.
+        [Fact]
+        public void CrawlerIsNotTakenByTheHarpoonAndTheBatteryTakesItOutOfTheWave()
+        {
+            StartDive(2, E.ConsumableItem.Battery);
+            Crawler crawler = Object.FindObjectsOfType<Crawler>().First();
+            crawler.myRigidbody.position = crawler.transform.position = new Vector3(2f, -2f);
+            crawler.MakeTargetPos();
+            FireAt(crawler);
+            Assert.DoesNotContain(11, GameManager.catchFishList.Select(x => x.id));
+            Assert.True(CatchableObjectManager.instance.activeIdList[crawler.objectNumber]);
+
+            UseItemOn(E.ConsumableItem.Battery, crawler);
+            Assert.False(CatchableObjectManager.instance.activeIdList[crawler.objectNumber]);
+            Assert.False(crawler.TryCatchWithPower(1000f));
+        }
+
+        [Fact]
+        public void ElectricEelShocksTheDiverUntilStunnedAndTakenAndTheEggHatchesAnOctopus()
+        {
+            StartDive(3, E.ConsumableItem.Battery);
+            Game.Run("frames:270");
+            Assert.Contains(Log, x => x == "electric eel shock: air -2%");
+            Assert.Contains(Log, x => x == "eul squid egg hatched: octopus 45");
+            Assert.NotNull(Object.FindObjectOfType<Octopus>());
+            Assert.Null(Object.FindObjectOfType<EulSquid>());
+
+            ElectircEel eel = Object.FindObjectOfType<ElectircEel>();
+            UseItemOn(E.ConsumableItem.Battery, eel);
+            FireAt(eel);
+            Assert.Equal(new[] { 223 }, GameManager.catchFishList.Select(x => x.id));
+            int shocks = Log.Count(x => x == "electric eel shock: air -2%");
+            Game.Run("frames:60");
+            Assert.Equal(shocks, Log.Count(x => x == "electric eel shock: air -2%"));
+        }
+
+        // What each creature's TryCatchWithPower takes (hardness from its row, on stage 1's weight 1).
+        [Fact]
+        public void CreaturesAreTakenAsTheirClassesSay()
+        {
+            StartDive(1);
+            CatchableObject Make(int id) => FishFactory.Instance.MakeCreature(DataManager.instance.allFishDatas[0][id], Vector2.zero);
+
+            // The octopus (70 when normal) holds on to a weaker harpoon; tangled, it is taken with half.
+            var octopus = (Octopus)Make(45);
+            Assert.False(octopus.TryCatchWithPower(69f));
+            Assert.Contains(Log, x => x == "octopus entangled: 45");
+            Assert.False(octopus.TryCatchWithPower(34f));
+            Assert.True(octopus.TryCatchWithPower(35f));
+
+            // A jellyfish at exactly its hardness is taken, below it not.
+            Jellyfish jellyfish = Object.FindObjectsOfType<Jellyfish>().First();
+            Assert.False(jellyfish.TryCatchWithPower(jellyfish.info.fishHardness - 1f));
+            Assert.True(jellyfish.TryCatchWithPower(jellyfish.info.fishHardness));
+
+            // The eel is taken by any power only while stunned.
+            var eel = (ElectircEel)Make(223);
+            Assert.False(eel.TryCatchWithPower(1000f));
+            eel.Stun(1f);
+            Assert.True(eel.TryCatchWithPower(1f));
+
+            // An egg goes with any harpoon.
+            Assert.True(Make(221).TryCatchWithPower(1f));
+        }
+    }
+}
