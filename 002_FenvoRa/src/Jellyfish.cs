@@ -476,8 +476,14 @@ public class Jellyfish : CatchableObject
         bFreeze = false;
     }
 
+    /// <summary>
+    /// Goes for what draws it (the bait) at pos.
+    /// </summary>
     public void Targeting(Vector3 pos)
     {
+        bTargeting = true;
+        targetPos = pos;
+        moving = true;
     }
 
     private void OnValidate()

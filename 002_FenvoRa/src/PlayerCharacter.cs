@@ -221,11 +221,20 @@ public class PlayerCharacter : MonoBehaviour
             else if (type == E.ConsumableItem.Net)
                 fish.Catch();
         }
-        // The creatures of their own kind (#12) take the battery as they take a stun.
-        if (type == E.ConsumableItem.Battery)
-            foreach (CatchableObject creature in FindObjectsOfType<CatchableObject>())
-                if (!(creature is Fish) && Vector2.Distance(creature.transform.position, pos) <= ITEM_RANGE)
-                    creature.SendMessage("Stun", 3f, SendMessageOptions.DontRequireReceiver);
+        // The creatures of their own kind (#12) take the battery as a stun and go for the bait.
+        foreach (CatchableObject creature in FindObjectsOfType<CatchableObject>())
+        {
+            if (creature is Fish || Vector2.Distance(creature.transform.position, pos) > ITEM_RANGE)
+                continue;
+            if (type == E.ConsumableItem.Battery)
+                creature.SendMessage("Stun", 3f, SendMessageOptions.DontRequireReceiver);
+            else if (type == E.ConsumableItem.Bait && creature is Crawler crawler)
+                crawler.Targeting(pos);
+            else if (type == E.ConsumableItem.Bait && creature is Octopus octopus)
+                octopus.Targeting(pos);
+            else if (type == E.ConsumableItem.Bait && creature is Jellyfish jellyfish)
+                jellyfish.Targeting(pos);
+        }
         if (type == E.ConsumableItem.Bait)
             bait.transform.position = pos;
         else if (type == E.ConsumableItem.Battery)

@@ -25,9 +25,9 @@ namespace FenvoRa.Tests
         }
 
         // Drags the item's button onto the creature and lets go there.
-        void UseItemOn(E.ConsumableItem type, Component target)
+        void UseItemOn(E.ConsumableItem type, Component target, float dx = 0f)
         {
-            Object.FindObjectsOfType<UIButton_Item>().First(b => b.type == type).transform.position = target.transform.position;
+            Object.FindObjectsOfType<UIButton_Item>().First(b => b.type == type).transform.position = target.transform.position + Vector3.right * dx;
             Game.Run("tap:UIManager_Ingame/itemContainer/" + type);
             Game.Run("frames:3");
         }
@@ -40,13 +40,20 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void JellyfishOfTheWaveIsTakenByTheHarpoonIntoTheCatch()
+        public void JellyfishOfTheWaveGoesForTheBaitAndIsTakenByTheHarpoonIntoTheCatch()
         {
-            StartDive(1);
+            StartDive(1, E.ConsumableItem.Bait);
             Game.Run("frames:60");
             Jellyfish jellyfish = Object.FindObjectsOfType<Jellyfish>().First();
             Assert.InRange(Mathf.Abs(jellyfish.transform.position.x), 0.9f, 3.1f);
+            Vector3 bait = jellyfish.transform.position + Vector3.right * 2f;
+            UseItemOn(E.ConsumableItem.Bait, jellyfish, 2f);
+            Game.Run("frames:10");
+            Assert.True(Vector2.Distance(jellyfish.transform.position, bait) < 0.2f);
 
+            // The wave's plain fish leave the harpoon's way.
+            foreach (Fish fish in Object.FindObjectsOfType<Fish>())
+                fish.gameObject.SetActive(false);
             jellyfish.Stun(5f);
             FireAt(jellyfish);
 
