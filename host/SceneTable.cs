@@ -151,6 +151,9 @@ namespace FenvoRa.Host
                 SetField(factory, "_bubblePrefab", bubble.gameObject);
                 factory.SetGenerateBound(bound);
                 factory.gameObject.SetActive(Object.FindObjectOfType<StageManager>().StageId == StageManager.DREAM_ID);
+                // The special stage's boss fight (#12): only on Nyantlantis.
+                if (Object.FindObjectOfType<StageManager>().StageId == StageManager.NYANTLANTIS_ID)
+                    Nyantlantis();
                 // The item buttons (#12): bait, net, battery, each a copy of the wired one.
                 var ingame = Object.FindObjectOfType<UIManager_Ingame>();
                 // The tutorial panel's three pages with their index marks, closed until the tutorial opens it (#12).
@@ -264,6 +267,69 @@ namespace FenvoRa.Host
             }
             gun.gameObject.SetActive(false);
             return gun.gameObject;
+        }
+
+        // The special stage's parts (#12): its controller, the background with the boss's anchors and paths (it wakes up
+        // at the bottom left and leaves to the left), the spotlight on the camera, the distortion panel the boss finds by
+        // name, the eel factory, and the boss prefab (kept under an inactive holder, pooled under its fish file name): a
+        // head and five body parts (Node_0 to Node_5, 1.5 apart, each a snake segment with a box collider), its faces.
+        static void Nyantlantis()
+        {
+            new GameObject("NyantlantisController").AddComponent<NyantlantisController>().SetFishFactory(FishFactory.Instance);
+            new GameObject("LeviathanFishFactory").AddComponent<LeviathanFishFactory>();
+            var background = Object.Instantiate(Resources.Load<NyantlantisBackground>("NyantlantisBackground"));
+            Func<string, object> field = name => typeof(NyantlantisBackground).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(background);
+            var wakeup = (DG.Tweening.DOTweenPath)field("_leviathanWakeupPath");
+            wakeup.id = "pos";
+            wakeup.transform.position = new Vector3(-4f, -6f);
+            wakeup.wps = new List<Vector3> { new Vector3(-3f, -6f) };
+            ((Transform)field("_leviathanStartTransform")).position = new Vector3(-6f, -6f);
+            background.LeviathnOutPath.transform.position = new Vector3(0f, -6f);
+            background.LeviathnOutPath.wps = new List<Vector3> { new Vector3(-12f, -6f) };
+            background.LeviathnOutPath.duration = 6f;
+            Camera.main.gameObject.AddComponent<ProbabilitySpotLight>();
+            Object.FindObjectOfType<ClickDistortPanel>().name = "UI_Back_test";
+
+            var holder = new GameObject("Prefabs");
+            holder.SetActive(false);
+            var boss = Object.Instantiate(Resources.Load<Leviathan>("Leviathan"), holder.transform);
+            var parts = new List<LeviathanPart>();
+            var bodies = new List<SnakeBody>();
+            for (int i = 0; i < 6; i++)
+            {
+                var part = i == 0 ? (LeviathanPart)Object.Instantiate(Resources.Load<LeviathanHead>("LeviathanHead"), boss.transform) : Object.Instantiate(Resources.Load<LeviathanBody>("LeviathanBody"), boss.transform);
+                part.name = "Node_" + i;
+                part.transform.localPosition = new Vector3(1.5f * i, 0f);
+                Action<string, object> partField = (name, value) => typeof(LeviathanPart).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(part, value);
+                partField("_hitRenderers", new[] { part.gameObject.AddComponent<SpriteRenderer>() });
+                var collider = part.gameObject.AddComponent<BoxCollider2D>();
+                collider.size = new Vector2(1.5f, 1f);
+                partField("_collider", collider);
+                if (part is LeviathanBody) SetField(part, "_finTransforms", new[] { new GameObject("Fin").transform });
+                var segment = part.gameObject.AddComponent<SnakeBody>();
+                var tail = new GameObject("Tail").transform;
+                tail.SetParent(part.transform, false);
+                tail.localPosition = new Vector3(0.75f, 0f);
+                SetField(segment, "_tailTrasnform", tail);
+                parts.Add(part);
+                bodies.Add(segment);
+            }
+            SetField(parts[0], "_others", parts.Skip(1).ToList());
+            SetField(boss, "_parts", parts);
+            SetField(typeof(Leviathan).GetField("_snakeConnecter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(boss), "_bodies", bodies);
+            var faceType = typeof(Leviathan).GetNestedType("LeviathanFaceSpriteSet", BindingFlags.NonPublic);
+            var faces = (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(faceType));
+            foreach (Leviathan.Emotion emotion in Enum.GetValues(typeof(Leviathan.Emotion)))
+            {
+                object face = Activator.CreateInstance(faceType);
+                faceType.GetField("emotion").SetValue(face, emotion);
+                faceType.GetField("normalSprite").SetValue(face, Resources.Load<Sprite>("Leviathan/face_" + emotion));
+                faces.Add(face);
+            }
+            SetField(boss, "_spriteSets", faces);
+            // The pool's copies made from the placeholder at the start give way to this prefab.
+            (ResourceManager.instance.m_originalResources ??= new Dictionary<string, Object>())["Leviathan"] = boss.gameObject;
+            ResourceManager.instance.m_resourcePool?.Remove("Leviathan");
         }
 
         // n children of the owner, each holding a T (the parts a scene file would list in an array).

@@ -194,4 +194,16 @@ public class Bound : MonoBehaviour
     {
         return new Vector3(Random.Range(Left, Right), Random.Range(Bottom, Top), 0f);
     }
+
+    public Bound() { }
+
+    /// <summary>
+    /// A bound made in code: the line at height y across the x range.
+    /// </summary>
+    public Bound(float y, FloatRange x)
+    {
+        bounds = new Bounds(new Vector3(x.GetPercentage(0.5f), y), new Vector3(x.Max - x.Min, 0f));
+    }
+
+    public Bounds bounds { get; private set; }
 }

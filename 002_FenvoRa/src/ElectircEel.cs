@@ -229,4 +229,15 @@ public class ElectircEel : CatchableObject
     }
 
     public override float price => _info.price;
+
+    /// <summary>
+    /// An eel the boss summons from one of its parts: it glides out to the target and throws its
+    /// electric rope at the diver.
+    /// </summary>
+    public void InitializeProjectile(Vector3 target, LeviathanPart from)
+    {
+        Init(DataManager.instance.allFishDatas[0][NyantlantisController.EEL_ID]);
+        transform.position = new Vector3(from.transform.position.x, from.transform.position.y, transform.position.z);
+        AttackWithRope(new Vector3(target.x, target.y, transform.position.z), GameManager.instance.character);
+    }
 }

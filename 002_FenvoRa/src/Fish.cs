@@ -342,4 +342,6 @@ public class Fish : CatchableObject
 		stopMove = null;
 		stun = null;
 	}
+
+	public int Id => info.id;
 }

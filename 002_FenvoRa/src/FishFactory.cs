@@ -1,4 +1,6 @@
+using System;
 using System.Collections;
+using Random = UnityEngine.Random;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -66,17 +68,18 @@ public class FishFactory : MonoBehaviour
     {
         List<int> waveNumbers = new List<int>(waves.Keys);
         waveNumbers.Sort();
+        WaveList.Clear();
         foreach (int wave in waveNumbers)
+            WaveList.Add(new Wave { fishIds = waves[wave] });
+        for (int i = 0; i < waveNumbers.Count; i++)
         {
+            int wave = waveNumbers[i];
             currentWave = wave;
             _skipWave = false;
             UIManager_Ingame.instance.SetNextWave(wave);
-            foreach (float fishId in waves[wave])
-            {
-                float side = Random.value < 0.5f ? -1f : 1f;
-                MakeFish((int)fishId, new Vector2(side * Random.Range(6f, 8f), Random.Range(-4f, 1.5f)));
-            }
-            yield return new WaitUntil(() => _skipWave || CatchableObjectManager.instance.ActiveCount == 0);
+            WaveList[i].MakeWave(this, true);
+            OnCycleAction?.Invoke();
+            yield return new WaitUntil(() => _skipWave || CatchableObjectManager.instance.ActiveCount == 0 || WaveList[i].Timer >= WaveList[i].MaxTime);
         }
     }
 
@@ -163,5 +166,84 @@ public class FishFactory : MonoBehaviour
     public void SkipWave()
     {
         _skipWave = true;
+    }
+
+    /// <summary>
+    /// The stage's waves in order; called at the start of each wave.
+    /// </summary>
+    public List<Wave> WaveList = new List<Wave>();
+    public Action OnCycleAction;
+
+    private Bound _bossBound;
+
+    public bool HaveBossBound => _bossBound != null;
+
+    private void Update()
+    {
+        foreach (Wave wave in WaveList)
+            wave.Timer += Time.deltaTime;
+    }
+
+    /// <summary>
+    /// The boss stage's bound (its background's) is where the boss fight's fish swim.
+    /// </summary>
+    public void OnCatchBossBound()
+    {
+        _bossBound = FindObjectOfType<NyantlantisBackground>().Bound;
+    }
+
+    /// <summary>
+    /// Makes the stage's boss from its fish row's prefab.
+    /// </summary>
+    public GameObject MakeBossFish()
+    {
+        Fish.Info info = DataManager.instance.allFishDatas[0][NyantlantisController.LEVIATHAN_ID];
+        GameObject boss = ResourceManager.CreatePoolObject(info.filename);
+        boss.name = info.filename;
+        return boss;
+    }
+
+    /// <summary>
+    /// The boss's electric eels come with it.
+    /// </summary>
+    public void OnSpawnMakeSnake()
+    {
+        LeviathanFishFactory leviathanFishFactory = FindObjectOfType<LeviathanFishFactory>();
+        if (leviathanFishFactory != null)
+            leviathanFishFactory.MakeElectricEel(2);
+    }
+
+    /// <summary>
+    /// The cycle's year is over: the wave being played ends and the next one starts.
+    /// </summary>
+    public void EndOfYear()
+    {
+        SkipWave();
+    }
+
+    /// <summary>
+    /// One wave of fish; it is over when its timer reaches MaxTime.
+    /// </summary>
+    public class Wave
+    {
+        public List<float> fishIds;
+        public float Timer;
+        public float MaxTime = 60f;
+
+        public void MakeWave(FishFactory factory, bool resetTimer)
+        {
+            if (resetTimer)
+                Timer = 0f;
+            foreach (float fishId in fishIds)
+            {
+                float side = UnityEngine.Random.value < 0.5f ? -1f : 1f;
+                factory.MakeFish((int)fishId, new Vector2(side * UnityEngine.Random.Range(6f, 8f), UnityEngine.Random.Range(-4f, 1.5f)));
+            }
+        }
+
+        public void Invoke(Action action, float delay)
+        {
+            HandyRoutine.SetTimeout(delay, action);
+        }
     }
 }

@@ -208,6 +208,10 @@ public class GameManager : MonoBehaviour
         totalPrice = 0;
         character.Init();
         state = E.IngameState.Playing;
+        // The special stage's controller (only in its scene) watches the waves for its boss.
+        NyantlantisController nyantlantis = FindObjectOfType<NyantlantisController>();
+        if (nyantlantis != null)
+            nyantlantis.InitNyantlantis();
         StartCoroutine(FishFactory.Instance.CoPlayWaves(DataManager.instance.GetStageData(stageId).waves));
     }
 
@@ -805,6 +809,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void CatchFish(Fish fish)
     {
+        CatchFishManager.Instance.OnAnyFishCatchBefore(fish);
         CatchFish(fish.info, fish.price);
     }
 

@@ -45,4 +45,11 @@ public class HandyRoutine : MonoBehaviour
     {
         return SetTimeout(seconds, callback);
     }
+
+    public static HandyRoutine S => Instance;
+
+    public Coroutine Wait(float seconds, Action callback)
+    {
+        return SetTimeout(seconds, callback);
+    }
 }

@@ -67,10 +67,11 @@ public class Leviathan : MonoBehaviour
         _distortPanel = GameObject.Find("UI_Back_test").GetComponent<ClickDistortPanel>();
         _distortPanel.target.intensity = 2.5f;
 
-        var leviathanInfo = Data.S.FishDataTable.leviathanInfo;
+        var leviathanInfo = DataManager.instance.allFishDatas[0][NyantlantisController.LEVIATHAN_ID];
 
         foreach( var part in _parts )
         {
+            ( part as LeviathanBody )?.Init( leviathanInfo.hp );
             part.SetOwner( this );
             part.dead += () => OnPartDead( part );
         }
@@ -98,7 +99,7 @@ public class Leviathan : MonoBehaviour
 
         _prevPos = Head.transform.position;
 
-        _defaultSpeed = Data.S.FishDataTable.leviathanInfo.widthSpeed;
+        _defaultSpeed = DataManager.instance.allFishDatas[0][NyantlantisController.LEVIATHAN_ID].speed;
     }
 
     private void Update()
@@ -423,6 +424,7 @@ public class Leviathan : MonoBehaviour
             HandyRoutine.S.Wait( 3.0f, () =>
             {
                 _onDead();
+                OnDead?.Invoke();
             } );
 
             HandyRoutine.S.Wait( 3.0f, () => {
@@ -744,4 +746,55 @@ public class Leviathan : MonoBehaviour
         
         LCSDKMgr.Instance.eventPost("Event_EscapeBoss", LCSDKMgr.Instance.getUserID());
     }
+
+    public LeviathanSkillAi SkillAi => _ai;
+
+    /// <summary>
+    /// Called after the death action, once the beaten boss is gone.
+    /// </summary>
+    public event Action OnDead;
+
+    public SnakeBody GetHeadBone() => Head.GetComponent<SnakeBody>();
+
+    /// <summary>
+    /// The body is laid out by the snake chain alone: no look, no movement of its own.
+    /// </summary>
+    public void SetSnakeWhitOutMove()
+    {
+        StopMove();
+        SetLookModeToPassive();
+    }
+
+    public void SetSnakeWithOutForceAlign()
+        => SetLookModeToPassive();
+
+    public void ForceAlign( float ratio = 1f )
+        => _snakeConnecter.ForceAlign();
+
+    /// <summary>
+    /// The woken boss opens its eyes (idle face); closed, it sleeps.
+    /// </summary>
+    public void SetDeadSight( bool value )
+        => SetEmotion( value ? Emotion.idle : Emotion.sleep );
+
+    /// <summary>
+    /// Set to true the boss battle starts; set to false it stops moving.
+    /// </summary>
+    public bool IsMoving
+    {
+        get => _moving;
+        set
+        {
+            _moving = value;
+            if( value )
+                StartBossBattle();
+            else
+                StopMove();
+        }
+    }
+
+    private bool _moving;
+
+    internal void KillPath()
+        => _pathTween?.Kill();
 }

@@ -25,6 +25,8 @@ public class LeviathanBody : LeviathanPart
 
     public void Init(float hp)
     {
+        _hp = hp;
+        StartBounceIdle();
     }
     
     /// <summary>
@@ -37,5 +39,16 @@ public class LeviathanBody : LeviathanPart
 
     protected override void Dead()
     {
+        SetToDead();
+        // The fins drop off.
+        foreach (var fin in _finTransforms)
+            fin.DOLocalMoveY(fin.localPosition.y - 2f, 1f);
+    }
+
+    protected override void Damage(float power)
+    {
+        _hp -= power;
+        if (_hp <= 0f)
+            Dead();
     }
 }

@@ -28,7 +28,7 @@ public class LeviathanBubbleEffect : MonoBehaviour
         // ratio from the centre of the player range.
         void OnClear()
         {
-            if(Vector2.Distance(R.S.Camera.PlayerRange().Center, Head.Instance.transform.position) > R.S.Camera.aspectRatio)
+            if(Vector2.Distance(R.S.Camera.PlayerRange().Center, PlayerCharacter.instance.transform.position) > R.S.Camera.aspectRatio)
                 R.S.Pool.Despawn(pooledObj);
         }
 

@@ -11,16 +11,30 @@ public class LeviathanHead : LeviathanPart
     [SerializeField]
     private List<LeviathanPart> _others;
     
+    /// <summary>
+    /// The head takes no damage of its own: the blow runs down the body to the other parts.
+    /// </summary>
     public override void Hit(float power, Vector3 hitPosition, bool fromHead = false)
     {
+        if (IsDead())
+            return;
+        base.Hit(power, hitPosition, fromHead);
+        StartCoroutine(OtherHitRoutine(power));
     }
 
     private IEnumerator OtherHitRoutine(float hitPower)
     {
-        return default;
+        foreach (var other in _others)
+        {
+            if (other.IsDead())
+                continue;
+            other.Hit(hitPower, other.transform.position, true);
+            yield return new WaitForSeconds(0.1f);
+        }
     }
 
     protected override void Dead()
     {
+        SetToDead(false);
     }
 }

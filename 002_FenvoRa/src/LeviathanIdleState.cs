@@ -12,13 +12,21 @@ public class LeviathanIdleState : FsmState<Leviathan>
     {
         // Entering idle switches the skill AI to non-stop mode.
         target.SkillAi.SetToNonStopMode();
+        target.StartSkillAi();
+        target.SetMoveState(new LeviathanMoveStateIdle());
     }
 
     public override void OnEnd(Leviathan target)
     {
+        target.StopSkillAi();
     }
 
+    /// <summary>
+    /// The boss keeps its eyes on the diver.
+    /// </summary>
     public override void OnUpdate(Leviathan target)
     {
+        _targetPos = PlayerCharacter.instance.transform.position;
+        target.SetLookPosition(_targetPos);
     }
 }

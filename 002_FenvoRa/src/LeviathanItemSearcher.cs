@@ -6,12 +6,26 @@ using UnityEngine;
 /// </summary>
 public class LeviathanItemSearcher : MonoBehaviour
 {
+    /// <summary>
+    /// Half the cone in front of the boss it searches, in degrees.
+    /// </summary>
+    private const float SEARCH_HALF_ANGLE = 60f;
+
+    /// <summary>
+    /// An item the boss sees draws its look.
+    /// </summary>
     private void OnTriggerEnter2D(Collider2D other)
     {
+        if (!InSearchAngle(other.transform))
+            return;
+        var leviathan = GetComponentInParent<Leviathan>();
+        if (leviathan != null)
+            leviathan.SetLookPosition(other.transform.position);
     }
     
     private bool InSearchAngle(Transform itemTransform)
     {
-        return default;
+        Vector2 toItem = itemTransform.position - transform.position;
+        return Vector2.Angle(transform.right, toItem) <= SEARCH_HALF_ANGLE;
     }
 }

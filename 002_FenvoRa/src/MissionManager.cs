@@ -192,4 +192,20 @@ public class MissionManager : MonoBehaviour
     {
         DBManager.SaveMission();
     }
+
+    /// <summary>
+    /// The diver's deaths in this dive (the continues taken).
+    /// </summary>
+    public int DeathCount => ContinueCount.count;
+
+    public BattleMissionInfo BattleMission = new BattleMissionInfo();
+
+    /// <summary>
+    /// The boss fight's mission: the reward fish spawned when the boss is beaten and the rewards of the win.
+    /// </summary>
+    public class BattleMissionInfo
+    {
+        public int rewardFish;
+        public System.Collections.Generic.List<Stage_Reward> winRewards = new System.Collections.Generic.List<Stage_Reward> { new Stage_Reward { reward_id = 1 } };
+    }
 }

@@ -482,4 +482,11 @@ public static class MyUtill
     {
         return UnityEngine.Random.Range(a, b);
     }
+
+    public static void SetPosition(this Transform t, Axis axis, float value)
+    {
+        Vector3 position = t.position;
+        position[(int)axis] = value;
+        t.position = position;
+    }
 }

@@ -129,6 +129,7 @@ public class NyantlantisController : MonoBehaviour
                 _leviathan.SetSnakeWhitOutMove();
 
                 _background = FindObjectOfType<NyantlantisBackground>();
+                _leviathan.SetBackground(_background);
 
                 var position = _background.GetLeviathanStartPosition();
                 // The head starts at the scene anchor and the body is straightened behind it
@@ -196,7 +197,7 @@ public class NyantlantisController : MonoBehaviour
 
     void SetCharacterToShiver()
     {
-
+        GameManager.instance.character.transform.DOShakePosition(1f, 0.1f);
     }
 
     IEnumerator BossDeadRoutine()

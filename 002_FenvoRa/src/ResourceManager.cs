@@ -310,4 +310,40 @@ public class ResourceManager : Singleton<ResourceManager>
     {
         return GetSprite(atlas + "/" + name);
     }
+
+    public GameObject Spawn(string name)
+    {
+        return CreatePoolObject(name);
+    }
+
+    /// <summary>
+    /// A pooled object of this name at pos with its T; null when the pool has no such prefab.
+    /// </summary>
+    public T Spawn<T>(string name, Vector3 pos) where T : Component
+    {
+        GameObject obj = CreatePoolObject(name);
+        if (obj == null)
+            return null;
+        obj.transform.position = pos;
+        return obj.GetComponent<T>();
+    }
+
+    public GameObject SpawnVfx(string name, Vector3 pos)
+    {
+        GameObject obj = CreatePoolObject(name);
+        obj.transform.position = pos;
+        return obj;
+    }
+
+    public GameObject SpawnVfx(string name, Transform parent, Vector3 localPos)
+    {
+        GameObject obj = GetObject(name, parent);
+        obj.transform.localPosition = localPos;
+        return obj;
+    }
+
+    public void Despawn(GameObject obj)
+    {
+        Restore(obj);
+    }
 }

@@ -44,4 +44,34 @@ public class SnakeConnecter : MonoBehaviour
             direction = _bodies[i].transform.right;
         }
     }
+
+    Leviathan _owner;
+
+    public void SetOwner(Leviathan owner)
+    {
+        _owner = owner;
+    }
+
+    /// <summary>
+    /// Every segment behind the head is a dead part.
+    /// </summary>
+    public bool AllBodyPartsDead()
+    {
+        for (var i = 1; i < _bodies.Count; i++)
+        {
+            var part = _bodies[i].GetComponent<LeviathanPart>();
+            if (part != null && !part.IsDead())
+                return false;
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// The dead snake stops following its head.
+    /// </summary>
+    public void Dead()
+    {
+        foreach (var body in _bodies)
+            body.enabled = false;
+    }
 }

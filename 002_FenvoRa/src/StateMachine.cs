@@ -29,4 +29,12 @@ public class StateMachine<T>
     {
         return new StateMachine<T> { _target = target };
     }
+    public void ChangeState(FsmState<T> nextState)
+    {
+        SetState(nextState);
+    }
+    public void UpdateState()
+    {
+        Update();
+    }
 }

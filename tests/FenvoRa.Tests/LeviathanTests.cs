@@ -1,0 +1,101 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace FenvoRa.Tests
+{
+    // The Leviathan boss (#12): the special stage's dive; the boss comes at wave 9 once two ancient fish are caught.
+    public class LeviathanTests : GameFixture
+    {
+        Leviathan BossDive()
+        {
+            Game.Run("frames:100");
+            DataManager.instance.userData.stage = StageManager.NYANTLANTIS_ID;
+            Game.Run("scene:Ingame");
+            Game.Run("frames:30");
+            for (int wave = 1; wave < 9; wave++)
+            {
+                foreach (Fish fish in Object.FindObjectsOfType<Fish>().Where(f => f.Id == 213).Take(2 - NyantlantisController.BigFishMake9WaveCount))
+                    GameManager.instance.CatchFish(fish);
+                Game.Run("call:UIManager_Ingame.OnClick_WaveSkip");
+                Game.Run("frames:5");
+            }
+            Game.Run("frames:120"); // it wakes up and the fight starts
+            return Object.FindObjectOfType<Leviathan>();
+        }
+
+        static LeviathanPart Part(Leviathan boss, int node) => boss.GetComponentsInChildren<LeviathanPart>().First(p => p.name == "Node_" + node);
+
+        [Fact]
+        public void J55_TheBossComesMovesAndHarpoonedToDeathItsWinIsSaved()
+        {
+            Leviathan boss = BossDive();
+            Assert.NotNull(boss);
+            Vector3 head = boss.GetHeadPosition();
+            Game.Run("frames:100");
+            Assert.NotEqual(head, boss.GetHeadPosition());
+            Assert.Contains(Log, l => l.StartsWith("leviathan skill: "));
+
+            // Held still with a clear shot, its head is harpooned (its skills still sway it, so a shot may miss): each
+            // blow runs down the body, three kill every part, the tail last.
+            boss.StopMove();
+            boss.StopSkillAi();
+            foreach (Fish fish in Object.FindObjectsOfType<Fish>()) fish.gameObject.SetActive(false);
+            var parts = boss.GetComponentsInChildren<LeviathanPart>().ToList();
+            for (int shot = 0; shot < 12 && !parts.Last().IsDead(); shot++)
+            {
+                PlayerCharacter.instance.AddOxygen(100f);
+                Object.FindObjectOfType<UIButton_HarpoonFire>().transform.position = boss.GetHeadPosition();
+                Game.Run("tap:UIButton_HarpoonFire");
+                Game.Run("frames:60");
+            }
+            Assert.All(parts.Skip(1), p => Assert.True(p.IsDead()));
+            Game.Run("frames:120");
+            Assert.True(LCUser.GetBool(PrefKey.AFTER_KILL_BOSS_MONSTER_SUCCEED_TO_ENTER));
+            Assert.Equal(300, PlayerPrefs.GetInt(PrefKey.AFTER_KILL_BOSS_MONSTER_KILL_CHARACTER_EXPERIENCE));
+            Assert.Equal(5000, PlayerPrefs.GetInt(PrefKey.AFTER_KILL_BOSS_MONSTER_KILL_CHARACTER_GOLD));
+            Assert.Equal(new[] { 1 }, LCUser.GetJsonClass<List<Stage_Reward>>(PrefKey.AFTER_KILL_BOSS_MONSTER_WIN_REWARD).Select(r => r.reward_id));
+            Assert.Null(Object.FindObjectOfType<Leviathan>());
+        }
+    
+        // Eating the middle of the body (Node_3) makes it escape: it stops, its skills stop, and no win is kept; the
+        // tail dying before the rest of the body ends nothing either.
+        [Fact]
+        public void AnEatenMiddleMakesTheBossEscapeAndOnlyTheTailLastWins()
+        {
+            Leviathan boss = BossDive();
+            LeviathanPart middle = Part(boss, 3);
+            middle.Hit(300f, middle.transform.position);
+            Game.Run("frames:5");
+            Assert.Contains(Log, l => l.StartsWith("LCSDK event: Event_EscapeBoss"));
+            Vector3 head = boss.GetHeadPosition();
+            Game.Run("frames:30");
+            Assert.Equal(head, boss.GetHeadPosition());
+
+            LeviathanPart tail = Part(boss, 5);
+            tail.Hit(300f, tail.transform.position);
+            Game.Run("frames:120");
+            Assert.True(tail.IsDead());
+            Assert.NotNull(Object.FindObjectOfType<Leviathan>());
+            Assert.False(LCUser.GetBool(PrefKey.AFTER_KILL_BOSS_MONSTER_SUCCEED_TO_ENTER));
+            Assert.DoesNotContain(Log, l => l.StartsWith("boss beaten"));
+        }
+
+        [Fact]
+        public void NoBossBeforeWaveNineOrWithoutTwoAncientFish()
+        {
+            Game.Run("frames:100");
+            DataManager.instance.userData.stage = StageManager.NYANTLANTIS_ID;
+            Game.Run("scene:Ingame");
+            for (int wave = 1; wave < 9; wave++)
+            {
+                Game.Run("call:UIManager_Ingame.OnClick_WaveSkip");
+                Game.Run("frames:5");
+            }
+            Game.Run("frames:60");
+            Assert.Equal(9, FishFactory.Instance.currentWave);
+            Assert.Null(Object.FindObjectOfType<Leviathan>());
+        }
+    }
+}
