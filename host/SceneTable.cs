@@ -174,7 +174,7 @@ namespace FenvoRa.Host
                 SetField(Object.FindObjectOfType<ConstantContainerInitializer>(), "_container", flow);
                 SoundManager.instance.bgm = new[] { Resources.Load<AudioClip>("Sound/BGM_Normal"), Resources.Load<AudioClip>("Sound/BGM_Start"), Resources.Load<AudioClip>("Sound/BGM_Tutorial") };
             });
-            Engine.RegisterScene("Result", new Type[] { typeof(ResultManager), typeof(UIManager_Result), typeof(UI_Money), typeof(EndingResultManager), typeof(ResourceGain), typeof(UIItem_CatchFish) }, () =>
+            Engine.RegisterScene("Result", new Type[] { typeof(ResultManager), typeof(UIManager_Result), typeof(UI_Money), typeof(EndingResultManager), typeof(ResourceGain), typeof(UIItem_CatchFish), typeof(DeadFishManager), typeof(FishManager) }, () =>
             {
                 // The result's list of caught fish (six rows, three NEW marks) and its gain effect (#13).
                 var result = Object.FindObjectOfType<UIManager_Result>();
@@ -184,6 +184,21 @@ namespace FenvoRa.Host
                 result.newIconRTs = Parts<RectTransform>(result, 3);
                 result.newIconTexts = result.newIconRTs.Select(rt => rt.gameObject.AddComponent<Text>()).ToArray();
                 result.resourceGains = new[] { Object.FindObjectOfType<ResourceGain>() };
+                // The dead fish's prefab (a body under 2D physics facing the fish's gathering point) and the walls it falls between (#12).
+                var deadFish = Resources.Load<GameObject>("DeadFish").AddComponentIfMiss<DeadFish>();
+                deadFish.myCollider = deadFish.gameObject.AddComponentIfMiss<CapsuleCollider2D>();
+                deadFish.myRigidbody = deadFish.gameObject.AddComponentIfMiss<Rigidbody2D>();
+                deadFish.spriteRenderer = deadFish.gameObject.AddComponentIfMiss<SpriteRenderer>();
+                deadFish.wayPointTr = Object.FindObjectOfType<FishManager>().transform;
+                Object.FindObjectOfType<DeadFishManager>().srcDeadFishObject = deadFish.gameObject;
+                var walls = Object.FindObjectOfType<ResultManager>();
+                foreach (var (wall, x, y, size) in new[] { (walls.colliderTF_Left, -10f, 5f, new Vector2(1f, 12f)), (walls.colliderTF_Right, 10f, 5f, new Vector2(1f, 12f)), (walls.colliderTF_Bottom, 0f, -0.5f, new Vector2(21f, 1f)) })
+                {
+                    wall.SetParent(walls.colliderContainer.transform);
+                    wall.position = new Vector3(x, y);
+                    wall.gameObject.AddComponent<BoxCollider2D>().size = size;
+                }
+                walls.colliderContainer.SetActive(false);
             });
             Engine.RegisterScene("Collection", new Type[] { typeof(UIManager_Collection), typeof(UIManager), typeof(UICollectionPopup), typeof(SystemMessage), typeof(UIItem_Collection) }, () =>
             {

@@ -142,12 +142,23 @@ public class ResultManager : MonoBehaviour
 
             catchInfoDic[fish.id] = info;
 
+            // Each caught fish also falls as a dead fish between the walls, one above the other.
+            DeadFish deadFish = Instantiate(deadFishManager.srcDeadFishObject, deadFishManager.makeTransform).GetComponent<DeadFish>();
+
+            deadFish.transform.localPosition = new Vector3(Random.Range(-8.0f, 8.0f), 4.0f + deadFishManager.deadFishList.Count * 2.0f);
+
+            deadFish.SetFish(fish);
+
+            deadFishManager.deadFishList.Add(deadFish);
+
         }
 
         // The dive's earnings are kept in the saved money.
         DBManager.SetMoney(Global.money);
 
         SetCollider();
+
+        deadFishManager.SetDeadFishs();
 
         StartUnderGrounBgColorAnimation(1f);
 

@@ -5,16 +5,35 @@ using UnityEngine;
 /// </summary>
 public class DeadFish : MonoBehaviour
 {
+	/// <summary>
+	/// The caught fish's look, size and level; it falls from where it is made.
+	/// </summary>
 	public void SetFish(Fish.Info info)
 	{
+		level = info.level;
+		spriteRenderer.sprite = ResourceManager.GetSprite(info.filename);
+		myCollider.size = new Vector2(info.size_width, info.size_height);
+		srcFishObject = Resources.Load<GameObject>(info.filename);
+		isDrop = true;
 	}
 
 	public void SetToNoGravity()
 	{
+		myRigidbody.gravityScale = 0f;
+		myRigidbody.velocity = Vector2.zero;
 	}
 
+	/// <summary>
+	/// Landing on a wall, the bottom or another dead fish stops the fall there.
+	/// </summary>
 	private void OnCollisionEnter2D(Collision2D other)
 	{
+		if (isDrop == false)
+			return;
+		isDrop = false;
+		SetToNoGravity();
+		finDeadFish = true;
+		MyUtill.Log("dead fish landed: " + srcFishObject.name + " on " + other.gameObject.name);
 	}
 
 	private void OnValidate()

@@ -104,6 +104,17 @@ namespace FenvoRa.Tests
             Assert.Equal(100 + 17, DBManager.GetMoney());
         }
 
+        // #12: each caught fish falls as a dead fish between the walls and stops where it lands.
+        [Fact]
+        public void J55_TheCaughtFishFallAsDeadFishAndLand()
+        {
+            DiveAndCatchTwo();
+            var dead = Object.FindObjectOfType<DeadFishManager>().deadFishList;
+            Assert.Equal(GameManager.catchFishList.Select(x => x.level), dead.Select(x => x.level));
+            Assert.All(dead, d => Assert.True(d.finDeadFish && d.myRigidbody.gravityScale == 0f && d.transform.position.y < 4f));
+            Assert.Equal(2, Log.Count(x => x.StartsWith("dead fish landed: ")));
+        }
+
         [Fact]
         public void NothingCaughtOffersNoBonusAndClosesAtOnce()
         {
