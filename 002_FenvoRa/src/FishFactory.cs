@@ -62,7 +62,7 @@ public class FishFactory : MonoBehaviour
 
     /// <summary>
     /// Plays the stage's waves in order: each spawns its fish from the sides and lasts until none
-    /// of them is left in the water or the wave is skipped.
+    /// of them is left in the water, the wave is skipped or its time (MaxTime) is up.
     /// </summary>
     public IEnumerator CoPlayWaves(Dictionary<int, List<float>> waves)
     {

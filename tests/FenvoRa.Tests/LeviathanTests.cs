@@ -57,6 +57,11 @@ namespace FenvoRa.Tests
             Assert.Equal(5000, PlayerPrefs.GetInt(PrefKey.AFTER_KILL_BOSS_MONSTER_KILL_CHARACTER_GOLD));
             Assert.Equal(new[] { 1 }, LCUser.GetJsonClass<List<Stage_Reward>>(PrefKey.AFTER_KILL_BOSS_MONSTER_WIN_REWARD).Select(r => r.reward_id));
             Assert.Null(Object.FindObjectOfType<Leviathan>());
+
+            // The next title shows the win's rewards (J08).
+            Restart();
+            Game.Run("frames:150");
+            Assert.Contains("[popup] After_Kill_Boss_Title_Obtain_Rewards", Log);
         }
     
         // Eating the middle of the body (Node_3) makes it escape: it stops, its skills stop, and no win is kept; the
