@@ -88,7 +88,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void NoBossBeforeWaveNineOrWithoutTwoAncientFish()
+        public void NoBossAtWaveNineWithoutTwoAncientFish()
         {
             Game.Run("frames:100");
             DataManager.instance.userData.stage = StageManager.NYANTLANTIS_ID;
