@@ -117,6 +117,17 @@ namespace FenvoRa.Host
                 rocket.rope = null;
                 ((Transform)typeof(RocketHarpoon).GetField("_catSprite", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(rocket)).gameObject.AddComponent<SpriteRenderer>();
                 rocket.gameObject.SetActive(false);
+                // The rocket's burst throws out four harpoons, kept beside the diver (their rope's end), facing the corners of a rect.
+                var burst = (List<Harpoon>)typeof(RocketHarpoon).GetField("_childHarpoons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(rocket);
+                for (int i = 0; i < 4; i++)
+                {
+                    Harpoon child = new GameObject("ChildHarpoon").AddComponent<Harpoon>();
+                    child.gameObject.AddComponent<Animator>();
+                    child.transform.SetParent(Object.FindObjectOfType<PlayerCharacter>().transform, false);
+                    child.transform.rotation = Quaternion.Euler(0f, 0f, 45f + 90f * i);
+                    child.gameObject.SetActive(false);
+                    burst.Add(child);
+                }
                 Object.FindObjectOfType<Camera>().orthographic = true;
                 Object.FindObjectOfType<UIButton_HarpoonFire>().transform.position = Vector3.zero;
                 var background = Object.FindObjectOfType<StageBackgroundSetter>();

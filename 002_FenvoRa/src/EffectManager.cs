@@ -137,7 +137,7 @@ public class EffectManager
     }
 
     /// <summary>
-    /// The rocket's burst at pos, with the harpoons it throws out.
+    /// The rocket's burst at pos, with the harpoons it throws out, each flying on along its own facing.
     /// </summary>
     public void SpawnRectExplosionParticle(Vector3 pos, List<Harpoon> harpoons)
     {
@@ -146,6 +146,7 @@ public class EffectManager
         {
             harpoon.transform.position = pos;
             harpoon.gameObject.SetActive(true);
+            harpoon.SetVelocity(harpoon.GetRopeVelocity());
         }
     }
 }

@@ -186,6 +186,9 @@ public class RocketHarpoon : Harpoon
 		foreach (Harpoon item in this._childHarpoons)
 		{
 			explosion._childHarpoons.Add(item);
+			// Each child is readied as the rocket was: its info and the catch's earnings.
+			item.Init(this.info, this._childHarpoonSprite, this._childHarpoonMaterial, this._childRopeMaterial);
+			item.OnContactFish = this.OnContactFish;
 			item.gameObject.SetActive(false);
 			// Rebind and Update(0) reset the animation pose only on animators that are already
 			// initialized.

@@ -43,17 +43,25 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void RocketBurstsAtTheTouchedPointOfEmptyWaterAndTheGunFiresAgain()
+        public void RocketBurstsAtTheTouchedPointAndItsHarpoonsCatchTheFishAroundThenTheGunFiresAgain()
         {
             StartDive();
-            foreach (CatchableObject fish in Object.FindObjectsOfType<CatchableObject>())
-                fish.gameObject.SetActive(false);
+            Fish[] fishes = Object.FindObjectsOfType<Fish>().Take(2).ToArray();
+            foreach (CatchableObject other in Object.FindObjectsOfType<CatchableObject>().Except(fishes))
+                other.gameObject.SetActive(false);
+            // One fish to each side of the point, off the rocket's way there.
+            for (int i = 0; i < 2; i++)
+            {
+                fishes[i].transform.position = new Vector3(2f + (i * 2 - 1) * 1.5f, -3.5f);
+                fishes[i].Stun(5f);
+            }
             RocketHarpoon rocket = FireAt(new Vector3(2f, -2f));
             Assert.NotNull(rocket);
-            Game.Run("frames:30");
+            Game.Run("frames:150");
 
             Assert.True(rocket == null);
-            Assert.Empty(GameManager.catchFishList);
+            Assert.Equal(fishes.Select(x => x.info.id).OrderBy(x => x), GameManager.catchFishList.Select(x => x.id).OrderBy(x => x));
+            Assert.Equal(fishes.Sum(x => Mathf.RoundToInt(x.info.price)), PlayerCharacter.instance.statHandler.Gold);
             int shots = GameLoader.CurrentSeason.shootingCount;
             Assert.NotNull(FireAt(new Vector3(-2f, -2f)));
             Assert.Equal(shots + 1, GameLoader.CurrentSeason.shootingCount);
