@@ -144,6 +144,8 @@ namespace FenvoRa.Host
                 lifeRope._setting = new Rope.Setting();
                 lifeRope._ropeData = new Rope.RopeData { nodes = new System.Collections.Generic.List<Rope.Node>() };
                 Object.FindObjectOfType<NetObject>().gameObject.SetActive(false);
+                var bait = Object.FindObjectOfType<Bait>(true);
+                SetField(bait, "_collider", bait.gameObject.AddComponent<CircleCollider2D>());
                 SetField(Object.FindObjectOfType<SpriteContainer>(), "_sprites", new System.Collections.Generic.List<Sprite>());
                 Object.FindObjectOfType<UIAirTank>().color = new Gradient();
                 // The dream stage's background (#12): its bound, the bubble factory and an inactive bubble template; only on the dream island.

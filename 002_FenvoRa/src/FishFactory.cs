@@ -139,6 +139,8 @@ public class FishFactory : MonoBehaviour
                 octopus.Swim();
                 break;
             case ElectircEel eel:
+                // Its bait trigger's area, as its prefab holds it.
+                eel.GetComponentInChildren<ElectricEelTrigger>(true).gameObject.AddComponentIfMiss<CircleCollider2D>().isTrigger = true;
                 eel.Init(info);
                 eel.AttackWithRope(MapManager.Instance.RandomPosOnMap(new Vector2(pos.x * 0.5f, pos.y)), GameManager.instance.character);
                 break;

@@ -83,14 +83,22 @@ namespace FenvoRa.Tests
         [Fact]
         public void ElectricEelShocksTheDiverUntilStunnedAndTakenAndTheEggHatchesAnOctopus()
         {
-            StartDive(3, E.ConsumableItem.Battery);
+            StartDive(3);
+            Game.Run("call:UIManager_Ingame.OnClick_AddItem");
             Game.Run("frames:270");
             Assert.Contains(Log, x => x == "electric eel shock: air -2%");
             Assert.Contains(Log, x => x == "eul squid egg hatched: octopus 45");
             Assert.NotNull(Object.FindObjectOfType<Octopus>());
             Assert.Null(Object.FindObjectOfType<EulSquid>());
 
+            // Bait in its trigger's area holds it where the bait is.
             ElectircEel eel = Object.FindObjectOfType<ElectircEel>();
+            UseItemOn(E.ConsumableItem.Bait, eel, 0.3f);
+            Vector3 bait = eel.transform.position + Vector3.right * 0.3f;
+            Game.Run("frames:30");
+            Assert.True(Vector2.Distance(eel.transform.position, bait) < 0.2f);
+            foreach (Fish fish in Object.FindObjectsOfType<Fish>())
+                fish.gameObject.SetActive(false);
             UseItemOn(E.ConsumableItem.Battery, eel);
             FireAt(eel);
             Assert.Equal(new[] { 223 }, GameManager.catchFishList.Select(x => x.id));
