@@ -16,9 +16,14 @@ public static class AquariumBooster
 		CachedPrice = price;
 	}
 
+	/// <summary>
+	/// A tank gathers in rounds of DEFAULT_BOOST_TIME_HOUR from its last collect; this is the end
+	/// of the round running now, so it stays ahead of now however long the wait.
+	/// </summary>
 	public static DateTime GetTargetTime(UserTankExpData userBoostData)
 	{
-		return userBoostData.lastGetExpTime.AddHours(DEFAULT_BOOST_TIME_HOUR);
+		int rounds = (int)((TimeManager.Now - userBoostData.lastGetExpTime).TotalHours / DEFAULT_BOOST_TIME_HOUR) + 1;
+		return userBoostData.lastGetExpTime.AddHours(rounds * DEFAULT_BOOST_TIME_HOUR);
 	}
 
 	/// <summary>

@@ -275,7 +275,7 @@ public partial class AquariumManagePopup : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Level 4 is treated as the top level throughout these files.
+	/// At the level table's top level: reward cells dimmed, the gauge full.
 	/// </summary>
 	public void SetToMaxLevel()
 	{

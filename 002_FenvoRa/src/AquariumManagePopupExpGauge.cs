@@ -1,3 +1,4 @@
+using System.Linq;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
@@ -47,14 +48,14 @@ public class AquariumManagePopupExpGauge : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Fixed display for the top level: 800/800 at level 4.
+	/// Fixed display for the top level of the level table, its last level's EXP full.
 	/// </summary>
 	internal void SetToMax()
 	{
-		_currLevel = 4;
-		_currExp = 800;
-		_currMaxExp = 800;
-		_levelText.text = 4.ToString();
+		_currLevel = AquariumRawData.LevelRawDatas.Last().level;
+		_currExp = AquariumRawData.LevelRawDatas.Last().require_exp;
+		_currMaxExp = _currExp;
+		_levelText.text = _currLevel.ToString();
 		_expText.text = string.Format("{0}/{1}", _currExp, _currMaxExp);
 		SetFill(1f);
 	}

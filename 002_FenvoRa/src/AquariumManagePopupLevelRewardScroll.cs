@@ -31,7 +31,8 @@ public class AquariumManagePopupLevelRewardScroll : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Builds the cells once. SetRewardedLevel depends on this having run, or _cells is null.
+	/// Builds the cells once and dims them for the aquarium's level; SetRewardedLevel before this
+	/// has no cells to dim.
 	/// </summary>
 	private void Start()
 	{
@@ -49,7 +50,7 @@ public class AquariumManagePopupLevelRewardScroll : MonoBehaviour
 	/// </summary>
 	public void SetRewardedLevel(int rewardedLevel)
 	{
-		_cells.ForEach(delegate(AquariumLevelRewardCell x)
+		_cells?.ForEach(delegate(AquariumLevelRewardCell x)
 		{
 			if (rewardedLevel <= 4)
 			{

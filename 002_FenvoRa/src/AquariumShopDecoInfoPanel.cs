@@ -19,8 +19,12 @@ public class AquariumShopDecoInfoPanel : AquariumShopInfoPanel
 
 	public void OnDecoBuyButtonClicked()
 	{
+		int boughtCount = UserAquariumData.Instance.GetTotalBoughtDecoCount();
 		if (onDecoBuyButtonClicked != null)
 			onDecoBuyButtonClicked(_data.id);
+		// Only a bought decoration adds capacity.
+		if (UserAquariumData.Instance.GetTotalBoughtDecoCount() == boughtCount)
+			return;
 	    AquariumManager.FishMax += AquariumShopManager.BUY_FISH_CAPACITY;
 	    
 	    AquariumManager.UpdateFishCount();

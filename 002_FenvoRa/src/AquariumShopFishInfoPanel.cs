@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
@@ -84,7 +85,7 @@ public class AquariumShopFishInfoPanel : AquariumShopInfoPanel
 	{
 		_data = data;
 		UserAquariumData user = UserAquariumData.Instance;
-		_fishNameText.text = Global.GetText(data.fishNameKey);
+		_fishNameText.text = DataManager.instance.fishTextData.FirstOrDefault(x => x.id == data.fishNameKey)?.text;
 		_fishImage.sprite = data.fishSprite;
 		_fishCapacityText.text = data.fishCapacity.ToString();
 		_fishExpText.text = data.exp + "/h";

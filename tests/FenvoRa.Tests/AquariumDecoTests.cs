@@ -60,6 +60,8 @@ namespace FenvoRa.Tests
             BuyDeco(3, false);
             Assert.Equal(50, Global.money);
             Assert.Contains("[aquarium] Can't buy deco 3: not enough gear", Log);
+            // The refused buy leaves the room: the background's 5 and the placed decorations' 1 + 2 + 2.
+            Assert.Equal(10, AquariumManager.FishMax);
             Assert.Equal(3, Object.FindObjectsOfType<AquariumDeco>().Length);
 
             // Dragged far away, the deco stays inside the tank; then brought to the front.

@@ -55,6 +55,7 @@ namespace FenvoRa.Tests
             Assert.Equal(95, Global.money);
             Assert.Single(Object.FindObjectsOfType<AquariumFish>());
             Assert.Equal("1/5", Text("AquariumManager/_managePopup/_fishCapacityText"));
+            Assert.Equal("Blue Minnow", Text("AquariumManager/_shopPanel/_fishInfoPanel/_fishNameText"));
 
             Restart();
             Run("frames:60", "scene:Aquarium", "frames:3");
@@ -102,6 +103,14 @@ namespace FenvoRa.Tests
             Run("call:AquariumManagePopup.OnGetExpClicked");
             Assert.Equal(2, Log.Count(l => l.StartsWith("[aquarium] Nothing to collect")));
 
+            // 20 hours pass after the tutorial: the wait is over, the gathered EXP is collected, then nothing.
+            UserAquariumData.Instance.SetToFinishedTutorial();
+            AgeFishInTank(20);
+            UserAquariumData.Instance.GetExpData(0).lastGetExpTime = UserAquariumData.Instance.GetExpData(0).lastGetExpTime.AddHours(-20);
+            Run("scene:Aquarium", "frames:3", "call:AquariumManagePopup.OnGetExpClicked", "call:AquariumManagePopup.OnGetExpClicked");
+            Assert.Contains("[aquarium] Collected 40 EXP, level 1", Log);
+            Assert.Equal(3, Log.Count(l => l.StartsWith("[aquarium] Nothing to collect")));
+
             UserAquariumData.Instance.tankIndexes.Add(1);
             UserAquariumData.Instance.boostDataDict[1] = new UserTankExpData { tankID = 1, lastGetExpTime = DateTime.UtcNow };
             Run("scene:Aquarium", "frames:3", "call:AquariumManagePopup.OnRightButtonClicked");
@@ -112,7 +121,7 @@ namespace FenvoRa.Tests
 
             Restart();
             Run("frames:60", "scene:Aquarium", "frames:3");
-            Assert.Equal(20, UserAquariumData.Instance.Exp);
+            Assert.Equal(60, UserAquariumData.Instance.Exp);
         }
 
         [Fact]
@@ -161,6 +170,15 @@ namespace FenvoRa.Tests
             Run("frames:60", "scene:Aquarium", "frames:5");
             Assert.Null(Object.FindObjectOfType<AquariumLevelupPopup>());
             Assert.Equal(2, UserAquariumData.Instance.rewardedLevel);
+
+            // At the table's top level the aquarium opens whole: the deco list, the fish, the next reward, the full gauge.
+            UserAquariumData.Instance.Exp = 2000;
+            Run("scene:Aquarium", "frames:3", "call:AquariumManager.OnShopTabClicked:1");
+            Assert.DoesNotContain(Log, l => l.Contains("Exception"));
+            Assert.Equal(3, Object.FindObjectsOfType<AquariumShopCell>().Count(c => c.gameObject.activeInHierarchy));
+            Assert.Single(Object.FindObjectsOfType<AquariumFish>());
+            Assert.NotNull(Object.FindObjectOfType<AquariumLevelupPopup>());
+            Assert.Equal("5", Text("AquariumManager/_managePopup/_expGauge/_levelText"));
         }
     }
 }
