@@ -44,6 +44,20 @@ namespace FenvoRa.Host
                 case "scene": SceneManager.LoadScene(arg); Engine.Frame(); break;
                 case "call": Call(arg); Engine.Frame(); break;
                 case "tap": UnityEngine.StandIn.Pointer.Tap(arg.Contains('/') ? GameObject.Find(arg) ?? throw new InvalidOperationException("no " + arg + " in the scene") : Find(arg).gameObject); Engine.Frame(); break;
+                case "drag":
+                    {
+                        // Pointer down on the object, a drag by dx,dy screen units from its screen position, then up.
+                        int at = arg.LastIndexOf(':');
+                        string path = arg.Substring(0, at);
+                        GameObject go = path.Contains('/') ? GameObject.Find(path) ?? throw new InvalidOperationException("no " + path + " in the scene") : Find(path).gameObject;
+                        float[] d = arg.Substring(at + 1).Split(',').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+                        UnityEngine.StandIn.Pointer.Down(go);
+                        Vector2 from = Input.mousePosition;
+                        UnityEngine.StandIn.Pointer.Drag(go, from, from + new Vector2(d[0], d[1]), 5);
+                        UnityEngine.StandIn.Pointer.Up(go);
+                        Engine.Frame();
+                        break;
+                    }
                 case "pause": Engine.Pause(bool.Parse(arg)); Engine.Frame(); break;
                 case "key":
                     foreach (string key in arg.Split('+'))

@@ -74,8 +74,9 @@ namespace FenvoRa.Host
                 store.scrollSnap.itemList = new List<UIItem_Harpoon>();
                 store.scrollSnap.scrollRect.content = new GameObject("Content").AddComponent<HorizontalLayoutGroup>().GetComponent<RectTransform>();
             });
-            Engine.RegisterScene("StageSelect", new Type[] { typeof(UIManager_StageSelect), typeof(StageSelectAdButton), typeof(StageSelectNyantlantisButton), typeof(UIButton_Stage), typeof(CellWaveInfo), typeof(WaveInfoFish) }, () =>
+            Engine.RegisterScene("StageSelect", new Type[] { typeof(UIManager_StageSelect), typeof(StageSelectAdButton), typeof(StageSelectNyantlantisButton), typeof(UIButton_Stage), typeof(CellWaveInfo), typeof(WaveInfoFish), typeof(UIItem_Rank) }, () =>
             {
+                RankRows();
                 // The map's islands 0-10 (9 dream, 10 Nyantlantis), its clouds, the three item buttons, three wave rows and seven bridges.
                 var ui = Object.FindObjectOfType<UIManager_StageSelect>();
                 new GameObject("GameManager").AddComponent<GameManager>().enabled = false; // holds the StoreManager whose prices the item buttons show
@@ -442,11 +443,8 @@ namespace FenvoRa.Host
             typeof(OptionPanel).GetField("languageFlagRects", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(option, Children<RectTransform>(option, 10));
             option.audioProgressBar_BGM = Object.Instantiate(option.audioProgressBar_SFX, option.transform);
             option.audioProgressBar_BGM.type = E.AudioType.BGM;
-            var rank = Object.FindObjectOfType<RankPanel>();
-            var row = Object.FindObjectOfType<UIItem_Rank>();
-            row.transform.SetParent(rank.transform, false);
-            rank.rankList = new System.Collections.Generic.List<UIItem_Rank> { row, Object.Instantiate(row, rank.transform), Object.Instantiate(row, rank.transform) };
-            rank.gameObject.SetActive(false);
+            option.audioProgressBar_BGM.name = "audioProgressBar_BGM";
+            RankRows();
             var iap = Object.FindObjectOfType<IAPPanel>(true);
             iap.restoreBtnImage.gameObject.AddComponent<Button>();
             iap.iapItems_removeAd.item = E.IAPItem.RemoveAD;
@@ -456,12 +454,29 @@ namespace FenvoRa.Host
             var costume = Object.FindObjectOfType<UICostumePopup>();
             costume.currencyImages = Children<Image>(costume, 3);
             var look = Object.FindObjectOfType<UIItem_Costume>();
+            look.transform.SetParent(costume.scrollSnap.transform, false);
             costume.scrollSnap.itemList = new System.Collections.Generic.List<UIItem_Costume> { look, Object.Instantiate(look, look.transform.parent) };
+            for (int i = 0; i < costume.scrollSnap.itemList.Count; i++)
+            {
+                costume.scrollSnap.itemList[i].name = "UIItem_Costume" + i;
+                costume.scrollSnap.itemList[i].gameObject.AddComponent<Button>().onClick.AddListener(costume.scrollSnap.itemList[i].OnClick_Character);
+            }
             costume.scrollSnap.sizeCurve = AnimationCurve.Linear(0f, 1f, 1f, 0.8f);
             Object.FindObjectOfType<UIManager_Sub>().calcuvatorRoot = costume.gameObject;
             costume.gameObject.SetActive(false);
             Object.FindObjectOfType<PopupStore>().content = iap.gameObject;
+            Object.FindObjectOfType<UIManager_Home>().promotionPopup.gameObject.SetActive(false);
             iap.gameObject.SetActive(false);
+        }
+
+        // The rank panel's three rows.
+        static void RankRows()
+        {
+            var rank = Object.FindObjectOfType<RankPanel>();
+            var row = Object.FindObjectOfType<UIItem_Rank>();
+            row.transform.SetParent(rank.transform, false);
+            rank.rankList = new System.Collections.Generic.List<UIItem_Rank> { row, Object.Instantiate(row, rank.transform), Object.Instantiate(row, rank.transform) };
+            rank.gameObject.SetActive(false);
         }
 
         // The title's consent popups (#6): the privacy row and the two confirm buttons stand on their own, and the

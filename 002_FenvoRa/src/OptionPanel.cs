@@ -578,6 +578,7 @@ public class OptionPanel : MonoBehaviour
     {
         float currentTime = 0.0f;
         float limitTime = 3.0f;
+        GameManager.delayCheck = true;
 
         // Waits about three seconds counted in fixed steps, then clears the shared delay flag.
         while (currentTime <= limitTime)

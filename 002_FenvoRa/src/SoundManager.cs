@@ -50,6 +50,9 @@ public class SoundManager : MonoBehaviour
         _effectSource.playOnAwake = false;
         _outGameSource = gameObject.AddComponent<AudioSource>();
         _outGameSource.playOnAwake = false;
+        // The kept volumes hold from the start on.
+        SetVolume(SettingManager.Instance.MusicVolume, SettingManager.Instance.SoundsVolume);
+        AudioListener.volume = SettingManager.Instance.MasterVolume;
     }
 
     /// <summary>
@@ -104,9 +107,10 @@ public class SoundManager : MonoBehaviour
         bgmObject.name = bgmPrefab.name;
         AudioSource source = bgmObject.AddComponentIfMiss<AudioSource>();
         source.loop = true;
+        source.volume = SettingManager.Instance.MusicVolume;
         source.Play();
         instance._currentBGM = bgmObject;
-        Debug.Log("[sound] BGM " + bgmPrefab.name);
+        Debug.Log("[sound] BGM " + bgmPrefab.name + " at " + source.volume);
     }
 
     /// <summary>
@@ -121,7 +125,9 @@ public class SoundManager : MonoBehaviour
         effectObject.name = effectPrefab.name;
         AudioSource source = effectObject.AddComponentIfMiss<AudioSource>();
         source.loop = false;
+        source.volume = SettingManager.Instance.SoundsVolume;
         source.Play();
+        Debug.Log("[sound] " + effectPrefab.name + " at " + source.volume);
         Destroy(effectObject, source.clip != null ? source.clip.length : 0f);
     }
 
@@ -257,14 +263,14 @@ public class SoundManager : MonoBehaviour
 
     /// <summary>
     /// Plays the effect once on a new source under the manager, at the given volume (its default
-    /// when negative) and pitch.
+    /// when negative, scaled by the kept effects volume) and pitch.
     /// </summary>
     public static EffectNode AddEffectSource(Effect effect, float volume = -1f, float pitch = 1f)
     {
         AudioSource source = new GameObject(effect.name).AddComponent<AudioSource>();
         source.transform.SetParent(instance.transform);
         source.clip = effect.AudioClips[0];
-        source.volume = volume < 0f ? effect.DefaultVolume() : volume;
+        source.volume = (volume < 0f ? effect.DefaultVolume() : volume) * SettingManager.Instance.SoundsVolume;
         source.pitch = pitch;
         source.Play();
         Debug.Log("[sound] " + effect.name);

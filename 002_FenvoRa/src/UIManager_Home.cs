@@ -1041,7 +1041,7 @@ public partial class UIManager_Home : MonoBehaviour
     /// <summary>
     /// The home screen as it opens: the day on the calendar, the mail count, the panels closed,
     /// the idle-fishing popup and the collection backlight as their state says, and the attendance
-    /// popup while a reward is waiting.
+    /// popup while a reward is waiting, and the promotion of the notices fetched.
     /// </summary>
     void SetHomeScreen()
     {
@@ -1070,6 +1070,8 @@ public partial class UIManager_Home : MonoBehaviour
         attendancePopup.gameObject.SetActive(false);
         if (ShouldShowAttendancePopup())
             attendancePopup.Show();
+        NoticeUtil.GetNoticeList();
+        promotionPopup.Show();
     }
 
     int UnreadMailCount()

@@ -29,6 +29,7 @@ namespace FenvoRa.Tests
         void Start()
         {
             typeof(Global).GetField("_language", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, default(E.Language));
+            GameManager.delayCheck = false;
             Game.Start(data);
         }
 

@@ -16,7 +16,7 @@ namespace FenvoRa.Tests
             Assert.True(DataManager.Instance.TsvLoaded);
             Assert.NotEmpty(DataManager.instance.allFishDatas);
             Assert.False(string.IsNullOrEmpty(APIConnecter.uid));
-            Assert.Contains("[sound] BGM Title_BGM", Log);
+            Assert.Contains("[sound] BGM Title_BGM at 1", Log);
             Assert.Contains(Log, l => l.StartsWith("[ui] UIManager_Title/versionText: Version: "));
             Assert.True(title.continueButtonObject.activeSelf);
             Assert.True(title.continueButtonObject.GetComponent<Button>().interactable);
