@@ -54,13 +54,20 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J24_LanguageChangesTheTextsAndIsKeptForTheNextStart()
+        public void J24_LanguageChangesWaitThreeSecondsAndTheTakenOneIsKept()
         {
             Home();
             Game.Run("call:UIManager_Home.OnClick_ShowOption");
-            Assert.Equal("설정", UnityEngine.Object.FindObjectOfType<OptionPanel>().titleText.text);
+            var option = UnityEngine.Object.FindObjectOfType<OptionPanel>();
+            Game.Run("call:OptionPanel.OnClick_SetLanguage:0"); Ok();
+            Game.Run("frames:20");
+            Game.Run("call:OptionPanel.OnClick_SetLanguage:1");
+            Assert.Contains("[ui] Popup(Clone)/titleText: 잠시 후 다시 시도해 주세요", Log);
+            Ok();
+            Assert.Equal("설정", option.titleText.text);
+            Game.Run("frames:60");
             Game.Run("call:OptionPanel.OnClick_SetLanguage:1"); Ok();
-            Assert.Equal("Options", UnityEngine.Object.FindObjectOfType<OptionPanel>().titleText.text);
+            Assert.Equal("Options", option.titleText.text);
 
             Restart();
             Home();
@@ -70,37 +77,33 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J25_DraggingAndTappingTheBarSetTheKeptVolume()
+        public void J25_TheBarsSetTheVolumesThatTheNextStartPlaysAt()
         {
             Home();
             Game.Run("call:UIManager_Home.OnClick_ShowOption");
-            var bar = UnityEngine.Object.FindObjectOfType<OptionPanel>().audioProgressBar_BGM;
-            var drag = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
-            Engine.MousePosition = bar.rectTransform.TransformPoint(new Vector3(25f, 0f, 0f));
-            bar.OnBeginDrag(drag); bar.OnDrag(drag); bar.OnEndDrag(drag);
-            Assert.Equal(0.75f, SettingManager.Instance.MusicVolume, 3);
-            Assert.Equal("배경음 75%", bar.titleText.text);
+            Game.Run("tap:UIManager_Home/optionPanel/audioProgressBar_BGM");
+            Game.Run("drag:UIManager_Home/optionPanel/audioProgressBar_SFX:25,0");
+            Assert.Equal(0.75f, SettingManager.Instance.SoundsVolume, 3);
+            Assert.Equal("효과음 75%", UnityEngine.Object.FindObjectOfType<OptionPanel>().audioProgressBar_SFX.titleText.text);
 
-            bar.OnPointerClick(drag);
-            Assert.Equal(0f, SettingManager.Instance.MusicVolume);
             Restart();
-            Assert.Equal(0f, SettingManager.Instance.MusicVolume);
-            Assert.Equal(E.SoundState.Off, SettingManager.Instance.MusicVolumeState);
+            Game.Run("frames:150");
+            Game.Run("call:UIManager_Title.OnClick_Start");
+            Assert.Contains("[sound] BGM Title_BGM at 0", Log);
+            Assert.Contains("[sound] Button_002_Acceptance at 0.75", Log);
         }
 
         [Fact]
-        public void J26_RanksListTheScoresTheServerWasSent()
+        public void J26_TheStageSelectsRankPanelListsTheRankedPlayersBestFirst()
         {
-            Home();
-            ServerFile("server-save.json", "{\"ranks\":{\"other\":{\"name\":\"Bo\",\"score\":900},\"third\":{\"name\":\"Cy\",\"score\":100}}}");
-            APIConnecter.Instance.SetRank("Me", 500, null);
-            var rank = UnityEngine.Object.FindObjectOfType<RankPanel>(true);
-            rank.gameObject.SetActive(true);
-            Assert.Equal("Bo", rank.rankList[0].nameText.text);
-            Assert.Equal("Me", rank.rankList[1].nameText.text);
-            Assert.Equal("2", rank.rankText_my.text);
-            Assert.Equal("500", rank.scoreText_my.text);
+            ServerFile("server-save.json", "{\"ranks\":{\"a\":{\"name\":\"Ann\",\"score\":300},\"b\":{\"name\":\"Bo\",\"score\":900},\"c\":{\"name\":\"Cy\",\"score\":100}}}");
+            Game.Run("frames:60"); Game.Run("scene:StageSelect"); Game.Run("frames:60");
+            Game.Run("call:UIManager_StageSelect.OnClick_Rank"); Game.Run("frames:15");
+            var rank = UnityEngine.Object.FindObjectOfType<RankPanel>();
+            Assert.Equal(new[] { "Bo", "Ann", "Cy" }, rank.rankList.ConvertAll(r => r.nameText.text));
+            Assert.Equal("900", rank.rankList[0].scoreText.text);
 
+            Home();
             Game.Run("call:UIManager_Home.OnClick_ShowOption");
             Game.Run("call:OptionPanel.OnClick_Leaderboard");
             Assert.Contains("[gpgs] leaderboards shown", Log);
@@ -153,40 +156,42 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J32_CostumeIsBoughtWithSavedCoinsWornAndKept()
+        public void J32_TheArtCostumeIsRefusedWithTooFewCoinsAndBoughtWornAndKeptWithEnough()
         {
             Home();
             Game.Run("call:UIManager_Home.OnClick_Costume"); Game.Run("frames:2");
-            var art = UnityEngine.Object.FindObjectOfType<UICostumePopup>().scrollSnap.itemList[1];
-            Global.money = 300;
-            art.OnClick_Character();
-            Assert.Equal(300, Global.money);
-            Assert.False(MoneyManager.getInstance.HasCostume(E.CostumeType.Art, art.index));
+            Global.money = 400;
+            Game.Run("tap:UICostumePopup/scrollSnap/UIItem_Costume1");
+            Assert.Contains("costume Art: not enough coins", Log);
+            Assert.False(MoneyManager.getInstance.HasCostume(E.CostumeType.Art, (int)E.CostumeType.Art));
+            Ok();
 
-            Global.money = 800;
-            art.OnClick_Character();
-            Assert.Equal(300, DBManager.GetMoney());
-            Assert.True(MoneyManager.getInstance.HasCostume(E.CostumeType.Art, art.index));
-            Assert.Equal(art.index, MoneyManager.getInstance.saveData.customData.costume);
+            Global.money = 600;
+            Game.Run("tap:UICostumePopup/scrollSnap/UIItem_Costume1");
+            Assert.Equal(100, DBManager.GetMoney());
             Game.Run("scene:Home"); Game.Run("frames:1");
             Assert.Equal(E.CostumeType.Art, UnityEngine.Object.FindObjectOfType<CharacterMoveManager>().skin);
+
+            Restart();
+            Home();
+            Assert.True(MoneyManager.getInstance.HasCostume(E.CostumeType.Art, (int)E.CostumeType.Art));
+            Assert.Equal((int)E.CostumeType.Art, MoneyManager.getInstance.saveData.customData.costume);
         }
 
         [Fact]
-        public void J33_NoticesAndCouponsComeFromTheServerFile()
+        public void J33_HomeShowsThePromotionOfARunningNoticeForItsBuildAndCouponsPayOnce()
         {
             Home();
-            NoticeUtil.GetNoticeList();
-            Assert.Empty(NoticeUtil.noticeDataList);
+            Assert.False(UnityEngine.Object.FindObjectOfType<UIManager_Home>().promotionPopup.gameObject.activeSelf);
 
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-            ServerFile("notices.json", "{\"notices\":[{\"type\":1,\"link\":\"https://studio.example/memes\",\"serverName\":\"memes\",\"startTime\":" + (now - 60) + ",\"endTime\":" + (now + 600)
-                + ",\"noticeImage\":{\"global\":\"g.png\"}}],\"coupons\":{\"GIFT\":{\"type\":\"Gold\",\"amount\":250}}}");
-            NoticeUtil.GetNoticeList();
+            ServerFile("notices.json", "{\"notices\":[{\"type\":1,\"link\":\"/\",\"serverName\":\"memes\",\"startTime\":" + (now - 60) + ",\"endTime\":" + (now + 600)
+                + ",\"noticeImage\":{\"global\":\"g.png\"},\"promReward\":{\"type\":\"Gold\",\"amount\":100}}],\"coupons\":{\"GIFT\":{\"type\":\"Gold\",\"amount\":250}}}");
             Environment.SetEnvironmentVariable("FENVORA_BUNDLE_ID", "io.ralvitec.springtment.android.memes");
-            try { Game.Run("call:PromotionPopup.Show"); Game.Run("call:PromotionPopup.OnClick_Promotion"); }
+            try { Game.Run("scene:Home"); }
             finally { Environment.SetEnvironmentVariable("FENVORA_BUNDLE_ID", null); }
-            Assert.Contains("OpenURL: https://studio.example/memes", Log);
+            Assert.True(UnityEngine.Object.FindObjectOfType<UIManager_Home>().promotionPopup.gameObject.activeSelf);
+            Assert.Contains("[ui] UIManager_Home/promotionPopup/txtRewardAmount: 100", Log);
 
             int money = Global.money;
             foreach (string code in new[] { "GIFT", "GIFT", "NOPE", " " })
