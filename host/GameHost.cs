@@ -44,6 +44,7 @@ namespace FenvoRa.Host
                 case "scene": SceneManager.LoadScene(arg); Engine.Frame(); break;
                 case "call": Call(arg); Engine.Frame(); break;
                 case "tap": UnityEngine.StandIn.Pointer.Tap(arg.Contains('/') ? GameObject.Find(arg) ?? throw new InvalidOperationException("no " + arg + " in the scene") : Find(arg).gameObject); Engine.Frame(); break;
+                case "drag": Drag(arg); Engine.Frame(); break;
                 case "pause": Engine.Pause(bool.Parse(arg)); Engine.Frame(); break;
                 case "key":
                     foreach (string key in arg.Split('+'))
@@ -52,6 +53,15 @@ namespace FenvoRa.Host
                     break;
                 default: throw new ArgumentException("unknown step: " + step);
             }
+        }
+
+        // drag:Path:dx,dy: a drag on the GameObject at that path, from its position by (dx, dy) in ten moves.
+        static void Drag(string spec)
+        {
+            string[] parts = spec.Split(':');
+            GameObject go = GameObject.Find(parts[0]) ?? throw new InvalidOperationException("no " + parts[0] + " in the scene");
+            Vector2 from = go.transform.position;
+            UnityEngine.StandIn.Pointer.Drag(go, from, from + (Vector2)Convert(parts[1].Replace(',', '/'), typeof(Vector2)), 10);
         }
 
         public object Call(string spec)

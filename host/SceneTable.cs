@@ -475,6 +475,8 @@ namespace FenvoRa.Host
             SetField(agreement, "_confirmButton", Own<DimmableButton>(agreement, "_confirmButton"));
             var birthYear = Object.FindObjectOfType<BirthYearCheckPopup>(true);
             SetField(birthYear, "_confirmButton", Own<DimmableButton>(birthYear, "_confirmButton"));
+            var years = Object.FindObjectOfType<BirthYearScroll>(true).transform;
+            years.Find("_scrollRect").GetComponent<ScrollRect>().content = (RectTransform)years.Find("_scroll/_content");
             agreement.transform.SetParent(title.transform, false);
             agreement.gameObject.SetActive(false);
             var dormant = Object.FindObjectOfType<DormantPopup>(true);

@@ -306,10 +306,25 @@ public partial class APIConnecter : Singleton<APIConnecter>
     }
 
     /// <summary>
-    /// Signs in the platform chosen at start; a guest is signed in with the device's account.
+    /// Signs in the chosen platform (through its own sign-in when it is not the one signed in), then
+    /// the game server; a guest is signed in with the device's account.
     /// </summary>
     public void LoginAccountPlatform(Action<ServerState> callback)
     {
+        if (Global.loginPlatform != LoginPlatform.None && Global.loginPlatform != LoginPlatform.Guest && !LoginManager.Instance.IsLogin(Global.loginPlatform))
+        {
+            LoginManager.Instance.Login(Global.loginPlatform, delegate (bool isLogin, string authData)
+            {
+                if (isLogin)
+                    LoginAccountPlatform(callback);
+                else
+                {
+                    callback?.Invoke(ServerState.ServerFail);
+                    onLoginCompleted?.Invoke(ServerState.ServerFail);
+                }
+            });
+            return;
+        }
         Login(Global.loginPlatform, guest_id, delegate (ServerState result)
         {
             isConnect = result == ServerState.Success;
@@ -343,7 +358,21 @@ public partial class APIConnecter : Singleton<APIConnecter>
         callback?.Invoke(ServerState.Success, list);
     }
 
+    /// <summary>
+    /// Signs in to the platform (beside the account signed in) and links it to this account.
+    /// </summary>
     public void LinkAccount(LoginPlatform platform, Action<ServerState, ConnectData> callback)
+    {
+        LoginManager.Instance.Connect(platform, delegate (LcpResult signIn, string authData)
+        {
+            if (signIn == LcpResult.Success)
+                LinkSignedIn(platform, callback);
+            else
+                callback?.Invoke(ServerState.ServerFail, MakeConnectData(platform));
+        });
+    }
+
+    void LinkSignedIn(LoginPlatform platform, Action<ServerState, ConnectData> callback)
     {
         PlayerPrefs.SetInt(GetConnectPrefs(platform), (int)global::LoginPlatformState.Connect);
         ConnectData data = MakeConnectData(platform);

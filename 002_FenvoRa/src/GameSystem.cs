@@ -41,7 +41,8 @@ public class GameSystem : MonoBehaviour
         get
         {
             OfflineProfitTable table = new OfflineProfitTable();
-            table.Day = Math.Max(0, (int)(DateTime.Now - Global.LoadFishingTime()).TotalDays);
+            DateTime lastFishing = Global.LoadFishingTime();
+            table.Day = lastFishing == default(DateTime) ? 0 : Math.Max(0, (int)(DateTime.Now - lastFishing).TotalDays);
             return table;
         }
     }

@@ -260,6 +260,8 @@ public class LoginManager : Singleton<LoginManager> {
 		};
 
 		FirebaseManager.LogEvent("Login_Success", dict_patternB);
+
+		PlatformManager.SetPolicyUpdate(JObject.Parse(authData));
 	   
 		// Cached before the case call because uid, pid and sid below read from cachedPlayerData.
 		cachedPlayerData = LC.GetData();

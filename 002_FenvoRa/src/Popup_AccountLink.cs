@@ -419,6 +419,7 @@ public class Popup_AccountLink : HomePopup
 
 			SceneChanger.ShowLoading(false);
 
+			Global.loginPlatform = LoginPlatform.GooglePlay;
 			APIConnecter.Instance.LoginAccountPlatform((cb_result)=>
 			{
 				Debug.Log("========================== LoginAccountPlatform callback " + cb_result);
@@ -514,6 +515,7 @@ public class Popup_AccountLink : HomePopup
 
 			SceneChanger.ShowLoading(false);
 
+			Global.loginPlatform = LoginPlatform.GameCenter;
 			APIConnecter.Instance.LoginAccountPlatform((cb_result)=>
 			{
 				Debug.Log("========================== LoginAccountPlatform callback " + cb_result);
@@ -608,6 +610,7 @@ public class Popup_AccountLink : HomePopup
 
 			SceneChanger.ShowLoading(false);
 
+			Global.loginPlatform = LoginPlatform.Facebook;
 			APIConnecter.Instance.LoginAccountPlatform((cb_result)=>
 			{
 				Debug.Log("========================== LoginAccountPlatform callback " + cb_result);

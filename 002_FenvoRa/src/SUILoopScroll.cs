@@ -18,7 +18,8 @@ public class SUILoopScroll : MonoBehaviour
     private readonly List<Transform> _cells = new List<Transform>();
 
     /// <summary>
-    /// The shown cell nearest to the scroll's own position, or null while there are no cells.
+    /// The shown cell nearest to the line a snap moves cells to (below the scroll's own position by
+    /// Screen.height / 3.14 * 0.75), or null while there are no cells.
     /// </summary>
     public Transform BestMatchedCell
     {
@@ -26,11 +27,12 @@ public class SUILoopScroll : MonoBehaviour
         {
             Transform best = null;
             float bestGap = float.MaxValue;
+            float line = transform.position.y - (float)Screen.height / 3.14f * 0.75f;
             foreach (Transform cell in _cells)
             {
                 if (!cell.gameObject.activeInHierarchy)
                     continue;
-                float gap = Mathf.Abs(cell.position.y - transform.position.y);
+                float gap = Mathf.Abs(cell.position.y - line);
                 if (gap < bestGap)
                 {
                     bestGap = gap;
@@ -44,6 +46,7 @@ public class SUILoopScroll : MonoBehaviour
     public void SetData(IEnumerable<ISUIScrollData> datas)
     {
         _datas = new List<ISUIScrollData>(datas);
+        _content.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, _datas.Count * _cellHeight);
 
         while (_cells.Count < _datas.Count)
         {

@@ -11,6 +11,8 @@ public static class LC
     private const string PLATFORM_KEY = "LC_LoginPlatform";
     // The platform's mark on an account left idle too long (set in PlayerPrefs, e.g. by `call:LCUser.SetBool:LC_Dormant,true`).
     private const string DORMANT_KEY = "LC_Dormant";
+    // The time of the platform's current policy, given with each sign-in (e.g. `call:LCUser.SetInt:LC_PolicyTime,20260601`).
+    private const string POLICY_TIME_KEY = "LC_PolicyTime";
 
     private static string AccountId
     {
@@ -105,6 +107,7 @@ public static class LC
         data["uid"] = AccountId;
         data["platform"] = type.ToString();
         data["token"] = GetPlatformToken(type);
+        data["policy_time"] = PlayerPrefs.GetInt(POLICY_TIME_KEY, 0).ToString();
         return data.ToString();
     }
 }

@@ -53,6 +53,8 @@ namespace FenvoRa.Tests
             Game.Run("frames:100");
             Game.Run("call:Popup.ShowPopupTerms");
             Game.Run("frames:10");
+            Assert.Contains(Log, l => l.StartsWith("[ui] PopupManager/popup_attendance_opt/descText: "));
+            Assert.DoesNotContain(Log, l => l.StartsWith("[ui] PopupManager/popup_attendance_opt/") && l.EndsWith(": NULL"));
             Game.Run("call:Popup.OnClick_NO");
             Game.Run("frames:20");
             Assert.Contains("OpenURL: https://studio.example/privacy_policy.html", Log);
@@ -60,27 +62,30 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J04_SignInThroughEachPlatformsPlugin()
+        public void J04_TheAccountLinkSignsInThePressedPlatformAndLinksIt()
         {
-            Game.Run("frames:100");
-            Assert.Contains(Log, l => l.StartsWith("[login] Guest signed in "));
-            var answers = new List<string>();
-            foreach (var platform in new[] { LoginPlatform.Facebook, LoginPlatform.Google, LoginPlatform.GameCenter })
+            try
             {
-                LoginManager.Instance.Login(platform, (ok, data) => answers.Add(platform + " " + ok));
-                Game.Run("frames:1");
-                Assert.True(LoginManager.Instance.IsLogin(platform));
+                Game.Run("frames:60");
+                Game.Run("scene:Home");
+                foreach (string step in new[] { "LoginGoogle", "LoginFacebook", "ConnectGoogle", "ConnectFacebook" })
+                {
+                    Game.Run("call:OptionPanel.OnClick_AccountLink");
+                    Game.Run("call:Popup_AccountLink.OnClick_" + step);
+                    Game.Run("frames:2");
+                    if (step == "LoginFacebook")
+                    {
+                        Assert.Equal(LoginPlatformState.Login, APIConnecter.Instance.LoginPlatformState(LoginPlatform.GooglePlay));
+                        Assert.Equal(LoginPlatformState.Login, APIConnecter.Instance.LoginPlatformState(LoginPlatform.Facebook));
+                    }
+                }
+                Assert.Contains(Log, l => l.StartsWith("[gpgs] signed in local-"));
+                Assert.Equal(2, Log.FindAll(l => l.StartsWith("[facebook] signed in local-")).Count);
+                Assert.Equal(LoginPlatformState.Connect, APIConnecter.Instance.LoginPlatformState(LoginPlatform.GooglePlay));
+                Assert.Equal(LoginPlatformState.Connect, APIConnecter.Instance.LoginPlatformState(LoginPlatform.Facebook));
+                Assert.Equal(LoginPlatformState.NoLogin, APIConnecter.Instance.LoginPlatformState(LoginPlatform.GameCenter));
             }
-            Assert.Equal(new[] { "Facebook True", "Google True", "GameCenter True" }, answers);
-            Assert.Contains(Log, l => l.StartsWith("[facebook] signed in local-"));
-            Assert.Contains(Log, l => l.StartsWith("[gpgs] signed in local-"));
-            Assert.Contains(Log, l => l.StartsWith("[auth] signed in local-") && l.EndsWith("with apple"));
-            Assert.Equal(SystemInfo.deviceUniqueIdentifier, LoginManager.Instance.GetCachedUid());
-
-            LoginManager.Instance.Connect(LoginPlatform.Facebook, (result, data) => answers.Add("connect " + result));
-            Game.Run("frames:1");
-            Assert.Equal("connect Success", answers[3]);
-            Assert.Equal((int)AuthType.LC_IL_APPLE_ID, PlayerPrefs.GetInt("lastLoginPlatform"));
+            finally { Global.loginPlatform = LoginPlatform.None; }
         }
 
         [Fact]
@@ -102,13 +107,22 @@ namespace FenvoRa.Tests
         }
 
         const string BirthYearConfirm = "tap:UIManager_Title/_gdprPopup/_birthYearCheckPopup/_confirmButton/_button";
+        const string BirthYearDrag = "drag:UIManager_Title/_gdprPopup/_birthYearCheckPopup/_yearScroll/_scrollRect:0,";
 
         [Fact]
-        public void J02_AnAdultsBirthYearIsConsentEnough()
+        public void J02_AnUntouchedYearStays_AnAdultsYearIsConsentEnough()
         {
+            Game.Run("frames:60");
+            var years = Object.FindObjectOfType<BirthYearScroll>();
+            int untouched = years.CurrSelectedYear;
+            Game.Run("frames:240");
+            Assert.Equal(untouched, years.CurrSelectedYear);
+            Game.Run(BirthYearDrag + "600");
             Game.Run("frames:150");
+            Assert.NotEqual(untouched, years.CurrSelectedYear);
             Game.Run(BirthYearConfirm);
             Game.Run("frames:20");
+            Assert.Contains("OnConfirm set year : " + years.CurrSelectedYear, Log);
             Assert.Equal(1, PlayerPrefs.GetInt("gdpr2", -1));
             Assert.True(GdprChecker.AgreedGdpr());
             Assert.False(Object.FindObjectOfType<UIManager_Title>().GetComponentInChildren<GdprCheckPopup>(true).gameObject.activeSelf);
@@ -118,9 +132,8 @@ namespace FenvoRa.Tests
         public void J02_AnUnderAgeYearNeedsBothAgreementRowsTicked()
         {
             Game.Run("frames:150");
-            var content = GameObject.Find("UIManager_Title/_gdprPopup/_birthYearCheckPopup/_yearScroll/_scroll/_content");
-            content.transform.localPosition = new Vector3(0, 100 * (System.DateTime.Now.Year - 10 - 1904), 0);
-            Game.Run("frames:30");
+            Game.Run(BirthYearDrag + "4500");
+            Game.Run("frames:150");
             Game.Run(BirthYearConfirm);
             Game.Run("frames:20");
             Assert.Equal(-1, PlayerPrefs.GetInt("gdpr2", -1));
@@ -146,7 +159,7 @@ namespace FenvoRa.Tests
             Game.Run("frames:150");
             var title = Object.FindObjectOfType<UIManager_Title>();
             var continueButton = title.continueButtonObject.GetComponent<UnityEngine.UI.Button>();
-            Assert.Contains(Log, l => l.StartsWith("[ui] UIManager_Title/_dormantPopup/rtBody/message: Your ") && l.EndsWith("accumulated</color> balance has been cleared"));
+            Assert.Contains("[ui] UIManager_Title/_dormantPopup/rtBody/message: Your <color=#FF5FE4>0d accumulated</color> balance has been cleared", Log);
 
             const string confirm = "tap:UIManager_Title/_dormantPopup/confirmButton/_button";
             Game.Run(confirm);
@@ -196,16 +209,19 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J09_AnUpdatedPolicyIsAgreedFirstAndTheBossRewardWaits()
+        public void J09_AChangedPolicyTimeIsAgreedFirstAndTheBossRewardWaits()
         {
-            Game.Run("frames:1");
-            PlatformManager.SetPolicyUpdate(Newtonsoft.Json.Linq.JObject.Parse("{\"policy_time\":\"2026-01-01\",\"privacy\":1}"));
-            Assert.False(PlatformManager.PolicyUpdateCheck());
-            PlatformManager.SetPolicyUpdate(Newtonsoft.Json.Linq.JObject.Parse("{\"policy_time\":\"2026-06-01\",\"privacy\":1}"));
-            Assert.True(PlatformManager.PolicyUpdateCheck());
-            LCUser.SetBool(PrefKey.AFTER_KILL_BOSS_MONSTER_SUCCEED_TO_ENTER, true);
+            const string policy = "[ui] PopupManager/popup_attendance_opt/descText: ";
             Game.Run("frames:150");
-            Assert.Contains("[ui] PopupManager/popup_attendance_opt/descText: " + Text("data/Policy_Update_Message"), Log);
+            Restart();
+            Game.Run("frames:150");
+            Assert.DoesNotContain(policy + Text("data/Policy_Update_Message"), Log);
+
+            LCUser.SetInt("LC_PolicyTime", 20260601);
+            LCUser.SetBool(PrefKey.AFTER_KILL_BOSS_MONSTER_SUCCEED_TO_ENTER, true);
+            Restart();
+            Game.Run("frames:150");
+            Assert.Contains(policy + Text("data/Policy_Update_Message"), Log);
             Assert.False(GdprChecker.AgreedGdpr());
 
             Game.Run("call:Popup.OnClick_OK");
