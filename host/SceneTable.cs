@@ -27,6 +27,13 @@ namespace FenvoRa.Host
                 var home = Object.FindObjectOfType<UIManager_Home>();
                 home.IDFAPopup.gameObject.SetActive(false);
                 home.resourceGains = new[] { home.character.resourceGain };
+                // The cat's line holds the hooked fish at the splash.
+                home.character.fishLineJoint = home.character.fishRigidbody.gameObject.AddComponent<DistanceJoint2D>();
+                home.character.fishLineJoint.connectedAnchor = home.character.waterSplash.position;
+                home.character.fishLineJoint.distance = 0.005f;
+                home.character.linePivots = new Transform[16];
+                for (int i = 0; i < home.character.linePivots.Length; i++)
+                    home.character.linePivots[i] = new GameObject("linePivot" + i).transform;
                 new GameObject("paper").AddComponent<CanvasGroup>().transform.SetParent(home.mailPanel.mailPrefab.transform, false);
                 home.mailPanel.mailPrefab.transform.GetChild(home.mailPanel.mailPrefab.transform.childCount - 1).SetAsFirstSibling();
                 home.mailPanel.mailPrefab.gameObject.SetActive(false);

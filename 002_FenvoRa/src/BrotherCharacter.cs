@@ -182,7 +182,7 @@ public class BrotherCharacter : MonoBehaviour
 	public void Press()
 	{
 		Touch();
-		ShowTalkbox();
+		ShowTalkbox(-1f, MissionManager.instance.GetMissionState());
 	}
 
 	/// <summary>

@@ -822,6 +822,7 @@ public class GameManager : MonoBehaviour
         catchFishList.Add(caught);
         totalPrice += Mathf.RoundToInt(price);
         DBManager.SaveCatchFish(caught.id);
+        MissionManager.instance.CollectData(caught.id);
         UIManager_Ingame.instance.fishCountText.text = catchFishList.Count.ToString();
         MyUtill.Log("catch: " + caught.filename + " (" + price + ")");
     }

@@ -333,6 +333,8 @@ public static partial class Global
     public static void GameStartSetting()
     {
         GPGS.Instance.Init();
+        Firebase.Instance.Init();
+        Firebase.Instance.MessagingServiceActivate();
         FirebaseManager.Init();
         ResourceManager.Instance.CacheShader();
         InitIapInfo();

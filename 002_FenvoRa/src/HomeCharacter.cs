@@ -572,6 +572,8 @@ public class HomeCharacter : MonoBehaviour
 
             yield return null;
         }
+
+        Catch();
     }
 
     private void RopeBounce()
@@ -598,6 +600,7 @@ public class HomeCharacter : MonoBehaviour
         talkBox._talk(E.TalkType.BigFish, FishStatus.Default);
 
         yield return new WaitForSeconds(1.5f);
+        ropeBounce = null;
     }
 
     private int SelectFishIndex()
@@ -708,5 +711,13 @@ public class HomeCharacter : MonoBehaviour
         talkBox._talk(E.TalkType.Default, FishStatus.Default);
         if (fishFight == null)
             HuntStart();
+    }
+
+    /// <summary>
+    /// A paid idle catch: the count starts again from now.
+    /// </summary>
+    public void RestartIdleFishing()
+    {
+        idleFishingtime = startFishingTime = DateTime.Now;
     }
 }

@@ -87,6 +87,7 @@ public class IdleFishingPopup : HomePopup
 		UIManager_Home.instance.SetResourceGain(reward, idleFishingRewardText.transform.position, E.ResourceType.Coin);
 		MyUtill.SaveObject.user.LastFishingTime = System.DateTime.Now.ToString("o");
 		MyUtill.SaveObject.UserSave();
+		UIManager_Home.instance.character.RestartIdleFishing();
 		idleFishingPanel.SetActive(false);
 		gameObject.SetActive(false);
 	}

@@ -91,6 +91,7 @@ public class ResourceGain : MonoBehaviour
 		++catchCount;
 		int reward = CATCH_REWARD * ((int)rank + 1);
 		Global.money += reward;
+		DBManager.SetMoney(Global.money);
 		Set(reward, transform.position, E.ResourceType.Coin);
 	}
 

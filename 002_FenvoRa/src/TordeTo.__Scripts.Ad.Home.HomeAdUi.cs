@@ -55,11 +55,12 @@ public class HomeAdUi : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The bird's ad: refused once the day's ads are used up; a watched ad pays the gear.
+	/// The bird's ad: refused once the day's ads are used up or while the wait after the last one
+	/// runs; a watched ad pays the gear.
 	/// </summary>
 	public void OnButtonClick()
 	{
-		if (!AdWatchTimeContainer.CanWatchAd(E.AdPlace.Home))
+		if (!AdWatchTimeContainer.CanWatchAd(E.AdPlace.Home) || AdWatchTimeContainer.GetLeftTime(E.AdPlace.Home) > System.TimeSpan.Zero)
 		{
 			OnFailToGetReward();
 			return;

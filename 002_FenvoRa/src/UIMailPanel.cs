@@ -96,6 +96,9 @@ public class UIMailPanel : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 			mail.SetMail(this, info);
 			mailList.Add(mail);
 		}
+		// Three blank papers lie under the letters: the stack always shows three cards.
+		for (int i = 0; i < 3; i++)
+			mailList.Add(Instantiate(mailPrefab, myRectTransform));
 
 		currentShowMailIndex = 0;
 		activeMailCount = 3;

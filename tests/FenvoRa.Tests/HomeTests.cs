@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -37,7 +39,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J14_IdleFishingShowsTheTimeLeftAndPaysTheCatchIntoTheSavedMoney()
+        public void J14_IdleFishingShowsTheTimeLeftAndPaysTheCatchIntoTheSavedMoneyOnce()
         {
             MyUtill.SaveObject.user.LastFishingTime = DateTime.Now.AddHours(-1).ToString("o");
             var home = ToHome();
@@ -50,6 +52,12 @@ namespace FenvoRa.Tests
             Game.Run("call:IdleFishingPopup.OnClick_IdleFishingAccept");
             Assert.Equal(reward, Global.money);
             Assert.Equal(reward, DataManager.instance.saveData.money);
+
+            Game.Run("pause:true");
+            Game.Run("pause:false");
+            Game.Run("frames:2");
+            Game.Run("call:IdleFishingPopup.OnClick_IdleFishingAccept");
+            Assert.Equal(reward, Global.money);
         }
 
         [Fact]
@@ -59,11 +67,34 @@ namespace FenvoRa.Tests
             Game.Run("call:UIManager_Home.OnClick_HomeCharacter");
             Assert.True(home.character.talkBox.myAnimator.GetBool("show"));
             Assert.Equal(Global.GetText(1120), home.character.talkBox.text.text);
-            Game.Run("frames:400");
+            Game.Run("frames:2000");
+            Assert.True(home.character.resourceGain.catchCount > 1);
+            Assert.Equal(Global.GetText(1130), home.character.talkBox.text.text);
             Assert.True(Global.money > 0);
+            Assert.Equal(Global.money, DBManager.GetMoney());
 
             Game.Run("call:UIManager_Home.OnClick_BroCharacter");
             Assert.True(home.bro.heartParticle.activeSelf);
+            Assert.Equal(Global.GetText(1101), home.bro.talkBox.text.text);
+        }
+
+        [Fact]
+        public void J17_TheMailboxOpensWithNoLetterAndWithOne()
+        {
+            var home = ToHome();
+            // No letter yet (the list outlives a test in this process).
+            Global.mailIndexList.Clear();
+            Game.Run("call:UIManager_Home.OnClick_ShowMailBox");
+            Game.Run("frames:5");
+            Assert.True(home.mailPanel.emptyText.gameObject.activeSelf);
+            Assert.NotEqual("Mail.NomoreMail", home.mailPanel.emptyText.text);
+
+            Game.Run("call:UIManager_Home.OnClick_HideMailBox");
+            Game.Run("call:Global.NextDay");
+            Game.Run("call:UIManager_Home.OnClick_ShowMailBox");
+            Game.Run("frames:5");
+            Assert.False(home.mailPanel.emptyText.gameObject.activeSelf);
+            Assert.DoesNotContain(Log, l => l.StartsWith("ArgumentOutOfRangeException"));
         }
 
         [Fact]
@@ -88,7 +119,7 @@ namespace FenvoRa.Tests
             Assert.NotEmpty(Global.mailIndexList);
             Assert.Equal(Global.mailIndexList.Count.ToString(), home.mailNewText.text);
             Game.Run("call:UIManager_Home.OnClick_ShowMailBox");
-            Assert.Equal(DataManager.GetMailList().Count, home.mailPanel.mailList.Count);
+            Assert.Equal(DataManager.GetMailList().Count + 3, home.mailPanel.mailList.Count);
             Assert.True(UIMailPanel.IsRead(DataManager.GetMailList()[0].dataKey));
             Assert.Equal((Global.mailIndexList.Count - 1).ToString(), home.mailNewText.text);
         }
@@ -110,19 +141,33 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J19_TheMissionCountsFromTheSavedTableAndItsAdPaysTheBonus()
+        public void J19_TheMissionCountsTheDivesCatchAndPaysItsRewardAndItsAdTheBonus()
         {
-            var home = ToHome();
+            ToHome();
             Game.Run("call:UIManager_Home.OnClick_ShowMissionPanel");
-            var mission = MissionManager.instance;
-            Assert.Equal(E.MissionState.Accept, mission.GetMissionState());
-            Assert.True(mission.CollectData(mission.targetFish, 2));
-            Assert.False(mission.CollectData(mission.targetFish + 1000));
+            Assert.Equal(E.MissionState.Accept, MissionManager.instance.GetMissionState());
 
-            Restart();
-            home = ToHome();
+            Game.Run("scene:Ingame");
+            Game.Run("frames:30");
+            Fish fish = Object.FindObjectsOfType<Fish>().First(f => f.gameObject.activeSelf);
+            // The day's mission asks for one of this fish.
+            var mission = MissionManager.instance;
+            mission.targetFish = fish.info.id;
+            mission.targetCount = 1;
+            fish.Stun(5f);
+            Object.FindObjectOfType<UIButton_HarpoonFire>().transform.position = fish.transform.position;
+            Game.Run("tap:UIButton_HarpoonFire");
+            Game.Run("frames:90");
+            Assert.Equal(1, mission.currentCount);
+
+            Game.Run("scene:Home");
+            Game.Run("frames:10");
+            var home = UIManager_Home.instance;
+            int gear = Global.gear;
             Game.Run("call:UIManager_Home.OnClick_ShowMissionPanel");
-            Assert.Equal("2/" + MissionManager.instance.targetCount, home.missionText.text);
+            Assert.Equal("1/1", home.missionText.text);
+            Assert.Equal(gear + MissionManager.instance.rewardAmount, Global.gear);
+            Assert.Equal(E.MissionState.Rest, MissionManager.instance.GetMissionState());
 
             Game.Run("call:UIManager_Home.OnClick_MissionAd");
             Game.Run("frames:30");
@@ -130,9 +175,10 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J20_TheAdBirdPaysGearPerWatchedAdUntilTheDailyLimit()
+        public void J20_TheAdBirdPaysGearPerWatchedAdAfterItsWaitUntilTheDailyLimit()
         {
             ToHome();
+            var watched = (Dictionary<E.AdPlace, DateTime>)typeof(AdWatchTimeContainer).GetField("_timeDictionary", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             int gear = Global.gear;
             for (int i = 0; i < AdConstants.GetMaxWatchCount(E.AdPlace.Home); i++)
             {
@@ -140,6 +186,11 @@ namespace FenvoRa.Tests
                 Game.Run("call:HomeAdUi.OnButtonClick");
                 Game.Run("frames:3");
                 Assert.Equal(gear += reward, Global.gear);
+                Game.Run("call:HomeAdUi.OnButtonClick");
+                Game.Run("frames:3");
+                Assert.Equal(gear, Global.gear);
+                // The wait after an ad passes.
+                watched[E.AdPlace.Home] -= AdConstants.GetMinTimeSpan(E.AdPlace.Home);
             }
             Assert.False(AdWatchTimeContainer.CanWatchAd(E.AdPlace.Home));
             Game.Run("call:HomeAdUi.OnButtonClick");
@@ -200,9 +251,12 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J37_PauseSchedulesTheRemindersAndResumeRemovesThem()
+        public void J37_TheStartSetsUpPushMessagingAndPauseSchedulesTheRemindersAndResumeRemovesThem()
         {
+            // As in a new process, no user id is known yet: the title runs the game's start settings.
+            APIConnecter.uid = string.Empty;
             ToHome();
+            Assert.NotEmpty(FenvoRa.SDK.Firebase.Instance.GetMessagingServiceToken());
             Game.Run("pause:true");
             Assert.Contains(Log, l => l.StartsWith("[notification] scheduled 300"));
             Assert.Contains(Log, l => l.StartsWith("[notification] scheduled 100"));

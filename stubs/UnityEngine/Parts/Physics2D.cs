@@ -393,6 +393,8 @@ namespace UnityEngine
         {
             foreach (Rigidbody2D rb in Object.FindObjectsOfType<Rigidbody2D>())
                 if (rb != null && rb.simulated && rb.gameObject.activeInHierarchy) rb.Step(step);
+            foreach (DistanceJoint2D joint in Object.FindObjectsOfType<DistanceJoint2D>())
+                if (joint.isActiveAndEnabled) joint.Hold();
 
             var cols = new List<Collider2D>();
             var bodies = new List<Rigidbody2D>();
@@ -538,7 +540,7 @@ namespace UnityEngine
         public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle, int layerMask) => Overlapping(Box(point, size), layerMask);
     }
 
-    // Joints keep their settings only; they do not constrain motion here.
+    // Joints keep their settings; a distance joint holds its body at its distance from the connected anchor (world point without a connected body).
     public class Joint2D : Behaviour
     {
         public Rigidbody2D connectedBody { get; set; }
@@ -554,6 +556,19 @@ namespace UnityEngine
     public class DistanceJoint2D : AnchoredJoint2D
     {
         public float distance { get; set; } = 1f;
+
+        // After the bodies move: the dynamic body is put back at the distance and loses its speed along the joint.
+        internal void Hold()
+        {
+            Rigidbody2D body = attachedRigidbody;
+            if (body == null || body.bodyType != RigidbodyType2D.Dynamic || !body.simulated) return;
+            Vector2 to = connectedBody != null ? (Vector2)connectedBody.transform.TransformPoint(connectedAnchor) : connectedAnchor;
+            Vector2 d = (Vector2)transform.TransformPoint(anchor) - to;
+            float len = d.magnitude;
+            Vector2 n = len > 1e-6f ? d / len : Vector2.up;
+            body.position += n * (distance - len);
+            body.velocity -= n * Vector2.Dot(body.velocity, n);
+        }
     }
 
     public class HingeJoint2D : AnchoredJoint2D { }
