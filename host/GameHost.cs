@@ -50,6 +50,17 @@ namespace FenvoRa.Host
                         Engine.HoldKey((KeyCode)Enum.Parse(typeof(KeyCode), key));
                     Engine.Frame();
                     break;
+                case "swipe":
+                    // The mouse pressed at x,y, moved by dx,dy while held, then let go: a frame each.
+                    float[] v = arg.Split(',').Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray();
+                    Engine.MousePosition = new Vector3(v[0], v[1]);
+                    Engine.HoldMouse(0);
+                    Engine.Frame();
+                    Engine.MousePosition = new Vector3(v[0] + v[2], v[1] + v[3]);
+                    Engine.HoldMouse(0);
+                    Engine.Frame();
+                    Engine.Frame();
+                    break;
                 default: throw new ArgumentException("unknown step: " + step);
             }
         }

@@ -215,11 +215,11 @@ namespace FenvoRa.Host
             });
             Engine.RegisterScene("Collection", new Type[] { typeof(UIManager_Collection), typeof(UIManager), typeof(UICollectionPopup), typeof(SystemMessage), typeof(UIItem_Collection) }, () =>
             {
-                // The collection's stage page (a cell with six fish lines), its tabs and the way back home (#13).
+                // The collection's stage page (a cell with six fish lines) and the cells its five tabs index (three a tab), its tabs and the way back home (#13).
                 var collection = Object.FindObjectOfType<UIManager_Collection>();
                 var cell = collection.scrollSnap.spotCell;
                 cell.fishTexts = Parts<Text>(cell, 6);
-                collection.fishes = new[] { cell };
+                collection.fishes = new[] { cell }.Concat(Enumerable.Range(1, 14).Select(i => Object.Instantiate(cell, cell.transform.parent))).ToArray();
                 collection.tabIconImages = Parts<Image>(collection, 5);
                 collection.rewardTabObj = collection.tabIconImages.Select(x => x.gameObject).ToArray();
                 collection.redDotTabObj = Parts<Transform>(collection, 5).Select(x => x.gameObject).ToArray();

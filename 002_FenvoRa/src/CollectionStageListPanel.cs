@@ -11,9 +11,11 @@ public class CollectionStageListPanel : MonoBehaviour
 
 	public void SetStampData(List<CollectionStageSelectCellData> list)
 	{
-		for (int i = 0; i < list.Count && i < stampTexts.Length; i++)
+		for (int i = 0; i < stampTexts.Length; i++)
 		{
-			stampTexts[i].text = $"{list[i].Data.stageName} {ChapterDataManager.GetCollectionRate(list[i].Data.id) * 100f:0}%";
+			stampTexts[i].gameObject.SetActive(i < list.Count);
+			if (i < list.Count)
+				stampTexts[i].text = $"{list[i].Data.stageName} {ChapterDataManager.GetCollectionRate(list[i].Data.id) * 100f:0}%";
 		}
 	}
 

@@ -1706,6 +1706,7 @@ public static class DBManager
             {
                 data.consumeAir = float.Parse(row["consumeAir"].ToString());
                 data.hardnessWeight = float.Parse(row["hardnessWeight"].ToString());
+                data.diving_depth = int.Parse(row["divingDepth"].ToString());
                 data.bgInfos.Add(new StageData.BgInfo() { backgroundObject = row["backgroundObject"].ToString() });
             }
             data.waves = new Dictionary<int, List<float>>();

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 public class ScreenshotManager : MonoBehaviour
@@ -9,6 +10,6 @@ public class ScreenshotManager : MonoBehaviour
 	public IEnumerator CaptureForCollection(Fish.Info fish, StageLevel level, bool kingSize)
 	{
 		yield return new WaitForEndOfFrame();
-		ShareManager.Share(Global.GetText(fish.name));
+		ShareManager.Share(DataManager.instance.fishTextData.FirstOrDefault(x => x.id == fish.name)?.text);
 	}
 }

@@ -155,7 +155,8 @@ public class StageData
 
 	public string island_atlas_icon => islandSprite;
 	public bool isClear => ChapterDataManager.IsCompletedStage(id);
-	public int diving_depth => deepSea ? 1500 + land * 100 : (land - 1) * 4000;
+	// From 1500 the collection lists the stage in its deep sea.
+	public int diving_depth;
 	public int group_id => land;
 	public bool is_exploration = true;
 

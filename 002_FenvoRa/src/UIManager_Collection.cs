@@ -133,6 +133,8 @@ public partial class UIManager_Collection : MonoBehaviour
 		SetScrollToGroupIdAndDeepsea(5, true);
 		cscs.SetStampData(deepSeaList);
 		scrollSnap.SetList(deepSeaList);
+		_normalSeaList = normalSeaList;
+		_deepSeaList = deepSeaList;
 	}
 
 	private void SetScrollToGroupIdAndDeepsea(int groupId, bool deepSea)
@@ -427,10 +429,21 @@ public partial class UIManager_Collection : MonoBehaviour
 				return;
 			}
 		}
+
+		// The shown stage's other sea, when it has one.
+		var seaStages = deepSea ? StageData.NormalSeaToDeepSeaDictionary : StageData.DeepSeaToNormalSeaDictionary;
+		if (seaStages.TryGetValue(scrollSnap.spotCell.stageId, out int stageId) && _stageList.ContainsKey(stageId))
+			Change_Sea(deepSea, stageId);
 	}
 	
 	private void Change_Sea(bool deepSea, int stageId)
 	{
+		_inDeepSea = deepSea;
+		var list = deepSea ? _deepSeaList : _normalSeaList;
+		scrollSnap.SetList(list);
+		cscs.SetStampData(list);
+		_radarIslandImage.sprite = GetIslandSprite(_stageList[stageId]);
+		SetScrollAndRadarToStage(stageId);
 	}
 	
 	public void OnClick_Back()
@@ -459,7 +472,7 @@ public partial class UIManager_Collection : MonoBehaviour
 
 		if (stageData.is_exploration)
 		{
-			SetScrollAndRadarToStage(stageID);
+			Change_Sea(stageData.diving_depth >= 1500, stageID);
 		}
 		else
 		{
@@ -477,6 +490,7 @@ public partial class UIManager_Collection : MonoBehaviour
 
 	public void OnClickRadar()
 	{
+		SetNormalDeepSea(!_stageList[scrollSnap.spotCell.stageId].deepSea);
 		if (_inDeepSea)
 			scrollSnap.spotCell.Open();
 	}
@@ -500,6 +514,7 @@ public partial class UIManager_Collection : MonoBehaviour
 	public CollectionCell[] fishes;
 	public GameObject[] redDotTabObj;
 	private Dictionary<int, StageData> _stageList => StageData.Dictionary;
+	private List<CollectionStageSelectCellData> _normalSeaList, _deepSeaList;
 
 	private void Awake()
 	{
@@ -509,6 +524,8 @@ public partial class UIManager_Collection : MonoBehaviour
 	private void Start()
 	{
 		SetStageListPanel();
+		// A page turned shows its stage.
+		scrollSnap.refreshAction = idx => scrollSnap.spotCell.Init(((CollectionStageSelectCellData)scrollSnap.items[idx]).Data.id);
 	}
 
 	private void SetCheckAnimation(StageLevel level)

@@ -229,6 +229,8 @@ public class UIManager_Result : MonoBehaviour
         if (!bClose)
             return;
         bClose = false;
+        // The catch is shown once: a later result (the ending's) starts from none.
+        GameManager.catchFishList.Clear();
         if (ResultEndingAreaDatabase.Instance.GetEndingArea() == ResultEndingAreaDatabase.EndingArea.Ending)
         {
             ResultEndingAreaDatabase.Instance.endingArea = ResultEndingAreaDatabase.EndingArea.Normal;

@@ -153,17 +153,24 @@ public class UIScrollSnap_Collection : MonoBehaviour
     public void MoveToCellIdx(int idx)
     {
         currentItemIndex = Mathf.Clamp(idx, 0, Mathf.Max(itemCount - 1, 0));
-        refreshAction?.Invoke(currentItemIndex);
     }
 
     public void NextPage()
     {
-        MoveToCellIdx(currentItemIndex + 1);
+        MoveToCellIdx(SpotPage() + 1);
+        refreshAction?.Invoke(currentItemIndex);
     }
 
     public void PrevPage()
     {
-        MoveToCellIdx(currentItemIndex - 1);
+        MoveToCellIdx(SpotPage() - 1);
+        refreshAction?.Invoke(currentItemIndex);
+    }
+
+    // The page of the stage the spot cell shows (-1 when it is not in the list).
+    private int SpotPage()
+    {
+        return items.FindIndex(x => ((CollectionStageSelectCellData)x).Data.id == spotCell.stageId);
     }
 
     public void MoveByOffset(float offset, Action onComplete)
