@@ -23,10 +23,13 @@ namespace FenvoRa.Tests
 
         static string[] Lines(CollectionCell cell) => cell.fishTexts.Where(x => x.gameObject.activeSelf).Select(x => x.text).ToArray();
 
+        // The stage list's shown lines, without their rates.
+        static string[] StageList() => UIManager_Collection.instance.cscs.stampTexts.Where(x => x.gameObject.activeSelf).Select(x => x.text.Substring(0, x.text.LastIndexOf(' '))).ToArray();
+
         [Fact]
         public void J61_AStagesFishShowCaughtWithSizeOrUnknownAndBackGoesHome()
         {
-            OpenCollection(FishOf(1)[0]);
+            OpenCollection(FishOf(1)[0], 45);
             Game.Run("call:UIManager_Collection.OnClick_StageButton:1");
             Game.Run("call:UIManager_Collection.OnClickRadar");
             var cell = UIManager_Collection.instance.scrollSnap.spotCell;
@@ -38,6 +41,26 @@ namespace FenvoRa.Tests
             Assert.EndsWith($"_percentageText: {100f / lines.Length:0}%", Log.Last(x => x.Contains("_percentageText")));
             Assert.Contains(Log, x => x.EndsWith($"_stageListPanel/Text1: {cell.titleText.text} {100f / lines.Length:0}%"));
 
+            // A caught creature has its name.
+            Game.Run("call:UIManager_Collection.OnClick_StageButton:3");
+            Assert.DoesNotMatch("^ ", Lines(cell).Single(x => x != "?"));
+
+            // Island 0's radar turns to its deep sea and back; each sea lists its stages, every stage once in one of them.
+            Game.Run("call:UIManager_Collection.OnClick_StageButton:0");
+            var normalSea = StageList();
+            Game.Run("call:UIManager_Collection.OnClickRadar");
+            Assert.Equal(100, cell.stageId);
+            var deepSea = StageList();
+            Assert.Equal(StageData.List.Select(x => x.stageName).OrderBy(x => x), normalSea.Concat(deepSea).OrderBy(x => x));
+            Game.Run("call:UIManager_Collection.OnClickRadar");
+            Assert.Equal(0, cell.stageId);
+
+            // A swipe up shows the next stage, one down the one before.
+            Game.Run("swipe:500,800,0,-300");
+            Assert.Equal("Kelp Forest", cell.titleText.text);
+            Game.Run("swipe:500,800,0,300");
+            Assert.Equal(0, cell.stageId);
+
             Game.Run("call:UIManager_Collection.OnClick_Back");
             Game.Run("frames:30");
             Assert.Equal("[scene] Home", Log.Last(x => x.StartsWith("[scene]")));
@@ -46,7 +69,7 @@ namespace FenvoRa.Tests
         [Fact]
         public void J62_ACompleteStagesRewardIsPaidOnceAndSaved()
         {
-            OpenCollection(FishOf(1));
+            OpenCollection(FishOf(1).Concat(FishOf(0)).ToArray());
             Game.Run("call:UIManager_Collection.OnClick_StageButton:1");
             int money = Global.money;
             int reward = (int)FishOf(1).Sum(x => DataManager.instance.allFishDatas[0][x].price);
@@ -57,11 +80,29 @@ namespace FenvoRa.Tests
             Game.Run("call:UIManager_Collection.GetReward_KingSize:0");
             Assert.Equal(money + reward, Global.money);
 
+            // The first tab's fish (island 0's, all caught): the first asked pays their stage's reward, the others are refused.
+            reward += (int)FishOf(0).Sum(x => DataManager.instance.allFishDatas[0][x].price);
+            Game.Run("call:UIManager_Collection.GetReward_KingSize:1");
+            Game.Run("call:UIManager_Collection.GetReward_KingSize:2");
+            Game.Run("call:UIManager_Collection.GetReward_KingSize:0");
+            Assert.Equal(money + reward, Global.money);
+
             Restart();
             OpenCollection();
             Game.Run("call:UIManager_Collection.OnClick_StageButton:1");
             Game.Run("call:UIItem_Collection.OnClick_KingsizeReward");
             Assert.Equal(money + reward, Global.money);
+        }
+
+        [Fact]
+        public void J60_TheCollectionsShareNamesTheCaughtFish()
+        {
+            OpenCollection(1);
+            Game.Run("call:UIManager_Collection.OnClick_Share");
+            Game.Run("frames:70");
+
+            string name = DataManager.instance.fishTextData.First(x => x.id == DataManager.instance.allFishDatas[0][1].name).text;
+            Assert.Contains(Log, x => x.StartsWith($"[share] title={name} subject={name} text={name} "));
         }
 
         [Fact]

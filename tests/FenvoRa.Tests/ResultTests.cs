@@ -138,12 +138,20 @@ namespace FenvoRa.Tests
         [Fact]
         public void J71_EndingSkipsToItsResultWhichLeadsToTheAfterEndingTitle()
         {
-            Game.Run("frames:100");
+            // A dive's result closed before: the ending's result shows none of its catch.
+            ResultOf(5);
+            Game.Run("call:UIManager_Result.OnClick_Accept");
+            Game.Run("frames:30");
+            Game.Run("call:UIManager_Result.OnClick_Close");
+            Game.Run("frames:30");
+            int money = Global.money;
+            Log.Clear();
             Game.Run("scene:Ending");
             Game.Run("frames:30");
             Game.Run("call:EndingCreditSceneSkipper.OnSkipButtonClicked");
             Game.Run("frames:60");
             Assert.Contains("[scene] Result", Log);
+            Assert.Equal("0", UIManager_Result.instance.fishCountText.text);
             Assert.Equal(ResultEndingAreaDatabase.EndingArea.Ending, ResultEndingAreaDatabase.Instance.GetEndingArea());
 
             Game.Run("frames:60");
@@ -153,6 +161,7 @@ namespace FenvoRa.Tests
             Assert.True(Global.sawEnding);
             Assert.True(Object.FindObjectOfType<AfterEndingTitle>(true).gameObject.activeSelf);
             Assert.Equal(ResultEndingAreaDatabase.EndingArea.Normal, ResultEndingAreaDatabase.Instance.GetEndingArea());
+            Assert.Equal(money, Global.money);
         }
 
         [Fact]
