@@ -61,6 +61,11 @@ namespace FenvoRa.Host
             Type type = TypeOf(parts[0].Substring(0, dot));
             string name = parts[0].Substring(dot + 1);
             string[] args = parts.Length > 1 && parts[1].Length > 0 ? parts[1].Split(',') : new string[0];
+            if (Refused.Any(r => (type.Name + "." + name + ":" + (parts.Length > 1 ? parts[1] : "")).StartsWith(r)))
+            {
+                Debug.Log("[host] refused: " + spec + " (only the billing plugin's answer gives a purchase)");
+                return null;
+            }
             MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance)
                 .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length);
             if (method == null && type.GetField(name, BindingFlags.Public | BindingFlags.Static)?.GetValue(null) is Delegate hook)
@@ -76,6 +81,9 @@ namespace FenvoRa.Host
             object[] values = method.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
             return Invoke(() => method.Invoke(target, values));
         }
+
+        // What answers a purchase or gives what it gives: the billing callbacks, a paid product's reward, the paid flags.
+        static readonly string[] Refused = { "IapCallbacks.OnBuySuccess:", "IapCallbacks.OnRestore:", "IAP.OnBuyProductSuccess:", "LCUser.SetInt:PlayerFlag_", "LCUser.SetBool:PlayerFlag_" };
 
         public static Type TypeOf(string name)
         {
