@@ -1,4 +1,5 @@
-// Stand-in for the cloud-save backup service (no cloud here): a backup is a copy of PlayerPrefs' file under persistentDataPath.
+// Stand-in for the cloud-save backup service (no cloud here): a backup is a file per language under persistentDataPath
+// holding the time it was made (PlayerPrefs are saved first); a download reports whether that file exists.
 using System;
 using System.Collections;
 using System.IO;

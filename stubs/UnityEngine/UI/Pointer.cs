@@ -1,4 +1,5 @@
-// Stand-in-only helper (no Unity here): sends pointer events to an object's IPointer*/drag handlers, as the event system would for a touch on it.
+// Stand-in for the engine's touch input through the EventSystem's input module (no screen here): a touch on an object
+// sends its IPointer*/drag handlers the events the input module would.
 using System;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
