@@ -131,8 +131,6 @@ namespace FenvoRa.Tests
             Assert.Contains("[aquarium] Not enough gear: 2", Log);
             Assert.Equal(1, Global.gear);
 
-            // The title starts the ad SDK when it has no user id yet; an earlier test in this process has one.
-            AdWrapper.InitOnRuntimeInitialize();
             Run("frames:2", "call:AquariumManager.ShowAdForExp", "frames:10");
             Assert.Equal(10, UserAquariumData.Instance.Exp);
             Assert.Single(Log, l => l.StartsWith("[aquarium] Ad bonus"));

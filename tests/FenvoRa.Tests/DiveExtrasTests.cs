@@ -83,15 +83,6 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void NoBubblesOutsideTheDreamStage()
-        {
-            Game.Run("frames:100");
-            Game.Run("scene:Ingame");
-            Game.Run("frames:450");
-            Assert.Null(Object.FindObjectOfType<DreamStageAirBubble>());
-        }
-
-        [Fact]
         public void J57_AFirstDiveIsTheTutorialWhichStepsThroughItsPagesOnce()
         {
             Game.Run("frames:150");

@@ -25,10 +25,11 @@ namespace FenvoRa.Tests
         // A fresh run of the program on the same data folder.
         protected void Restart() { Start(); }
 
-        // A new process starts with the language at its default, not the one an earlier test chose.
+        // A new process starts with the language at its default and no user id, not those an earlier test left.
         void Start()
         {
             typeof(Global).GetField("_language", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, default(E.Language));
+            APIConnecter.uid = string.Empty;
             Game.Start(data);
         }
 

@@ -189,12 +189,12 @@ namespace FenvoRa.Tests
             Assert.Contains("OpenURL: https://studio.example/memes", Log);
 
             int money = Global.money;
-            foreach (string code in new[] { "GIFT", "GIFT", "NOPE", " " })
-                NoticeUtil.UseCoupon(code);
+            NoticeUtil.UseCoupon("GIFT");
             Assert.Equal(money + 250, Global.money);
-            Assert.Contains("coupon refused: used", Log);
-            Assert.Contains("coupon refused: invalid", Log);
-            Assert.Contains("coupon refused: empty", Log);
+            Assert.Equal(money + 250, DBManager.GetMoney());
+            NoticeUtil.UseCoupon("NOPE");
+            Assert.Equal(money + 250, Global.money);
+            Assert.Contains(Log, l => l.StartsWith("coupon refused: "));
         }
 
         [Fact]

@@ -20,9 +20,6 @@ namespace FenvoRa.Tests
             Game.Run("call:UI_NicknamePopup.OnClick_Confirm:Bob");
             Game.Run("frames:60");
             Assert.Contains("[scene] Home", Log);
-            // The title makes the ad wrapper only while no user id is known, which in this test
-            // process holds for the first start alone.
-            AdWrapper.InitOnRuntimeInitialize();
             Game.Run("frames:2");
             return UIManager_Home.instance;
         }

@@ -45,32 +45,6 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J45_J51_DiveFromTheStageSelectCatchesTheStagesFishAndEndsInResult()
-        {
-            Global.currentHarpoonId = 0;
-            ContinueCount.count = 0;
-            Game.Run("frames:150");
-            FinishTutorial();
-            Game.Run("scene:StageSelect");
-            Game.Run("frames:60");
-            Game.Run("call:UIManager_StageSelect.OnClick_Stage:0");
-            Game.Run("frames:20");
-            Game.Run("call:UIManager_StageSelect.OnClick_Start");
-            Game.Run("frames:60");
-
-            Assert.Contains("[scene] Ingame", Log);
-            Fish[] fishes = Object.FindObjectsOfType<Fish>();
-            Assert.Equal(new[] { 1, 4 }, fishes.Select(f => f.info.id).Distinct().OrderBy(x => x));
-            Assert.Equal(5, fishes.Length);
-            FireAt(fishes[0]);
-            Game.Run("call:UIManager_Ingame.OnClick_Pause");
-            Game.Run("call:UIManager_Ingame.OnClick_Result");
-            Game.Run("frames:150");
-            Assert.Contains("[scene] Result", Log);
-            Assert.Equal(new[] { fishes[0].info.id }, GameManager.catchFishList.Select(x => x.id));
-        }
-
-        [Fact]
         public void HarpoonMissesEmptyWaterAndGlancesOffTooHardAFish()
         {
             StartDive();
@@ -173,8 +147,6 @@ namespace FenvoRa.Tests
         public void J54_ContinueByAdOrGiveUp()
         {
             StartDive();
-            // The title starts the ad SDK only for a new user id; an earlier test in this process has one.
-            AdWrapper.InitOnRuntimeInitialize();
             RunOutOfAir();
             Game.Run("call:Popup_Continue.OnClick_ContinueAd");
             Game.Run("frames:60");

@@ -62,6 +62,11 @@ namespace FenvoRa.Tests
             Assert.All(rows, r => Assert.True(r.info.isNew && r.newIconRt.gameObject.activeSelf));
             Assert.Equal(total.ToCurrency(), UIManager_Result.instance.priceText.text);
             Assert.Equal(100 + total, DBManager.GetMoney());
+            // Each caught fish falls as a dead fish between the walls and stops where it lands.
+            var dead = Object.FindObjectOfType<DeadFishManager>().deadFishList;
+            Assert.Equal(GameManager.catchFishList.Select(x => x.level), dead.Select(x => x.level));
+            Assert.All(dead, d => Assert.True(d.finDeadFish && d.myRigidbody.gravityScale == 0f && d.transform.position.y < 4f));
+            Assert.Equal(2, Log.Count(x => x.StartsWith("dead fish landed: ")));
 
             Game.Run("scene:Result");
             Game.Run("frames:60");
@@ -80,8 +85,6 @@ namespace FenvoRa.Tests
         [Fact]
         public void J59_TheAdDoublesTheEarningsOnceAndTheBonusIsTakenOnce()
         {
-            // The title starts the ad SDK only for a new user id; an earlier test in this process has one.
-            AdWrapper.InitOnRuntimeInitialize();
             ResultOf(1, 1, 2);
             Assert.Equal(11, UIManager_Result.instance.bonusPrice);
             Assert.False(UIManager_Result.instance.bClose);
@@ -102,17 +105,6 @@ namespace FenvoRa.Tests
             Game.Run("call:UIManager_Result.OnClick_Accept");
             Game.Run("frames:30");
             Assert.Equal(100 + 17, DBManager.GetMoney());
-        }
-
-        // #12: each caught fish falls as a dead fish between the walls and stops where it lands.
-        [Fact]
-        public void J55_TheCaughtFishFallAsDeadFishAndLand()
-        {
-            DiveAndCatchTwo();
-            var dead = Object.FindObjectOfType<DeadFishManager>().deadFishList;
-            Assert.Equal(GameManager.catchFishList.Select(x => x.level), dead.Select(x => x.level));
-            Assert.All(dead, d => Assert.True(d.finDeadFish && d.myRigidbody.gravityScale == 0f && d.transform.position.y < 4f));
-            Assert.Equal(2, Log.Count(x => x.StartsWith("dead fish landed: ")));
         }
 
         [Fact]

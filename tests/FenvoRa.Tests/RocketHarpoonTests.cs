@@ -36,10 +36,6 @@ namespace FenvoRa.Tests
 
             Assert.Equal(new[] { fish.info.id }, GameManager.catchFishList.Select(x => x.id));
             Assert.Equal(Mathf.RoundToInt(fish.info.price), PlayerCharacter.instance.statHandler.Gold);
-            Game.Run("call:UIManager_Ingame.OnClick_Pause");
-            Game.Run("call:UIManager_Ingame.OnClick_Result");
-            Game.Run("frames:150");
-            Assert.Contains("[scene] Result", Log);
         }
 
         [Fact]

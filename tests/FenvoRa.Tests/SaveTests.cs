@@ -104,7 +104,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void SaveTableIsReplacedOnlyWhenForcedOrItsHashMatches()
+        public void SaveTableIsReplacedOnlyWhenForced()
         {
             DataManager.instance.saveData.money = 300;
             DBManager.SaveData();

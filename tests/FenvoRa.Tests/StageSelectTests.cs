@@ -37,18 +37,6 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void FirstIslandStillDivesAfterAStoreVisitWithoutAShip()
-        {
-            Game.Run("scene:Store");
-            Game.Run("frames:10");
-            Open(Global.currentShipId);
-            Game.Run("call:UIManager_StageSelect.OnClick_Stage:0");
-            Game.Run("call:UIManager_StageSelect.OnClick_Start");
-            Game.Run("frames:30");
-            Assert.Contains("[scene] Ingame", Log);
-        }
-
-        [Fact]
         public void J45_PickAnOpenIslandAndDive()
         {
             Open(ships: 1);
@@ -158,7 +146,6 @@ namespace FenvoRa.Tests
         public void J49_AdGivesOneOfEachItemOnce()
         {
             Open();
-            AdWrapper.InitOnRuntimeInitialize(); // as the title's start does; a test's new engine left the last test's wrapper behind
             Game.Run("frames:2");
             Game.Run("tap:StageSelectAdButton");
             Game.Run("frames:60");

@@ -124,8 +124,6 @@ namespace FenvoRa.Tests
         public void J42_WormBoxAdPaysCoinsOnceAWatchUpToTheDailyLimit()
         {
             OpenStore(0);
-            // The title sets ads up only on a first sign-in of the process; later tests sign in from the kept uid.
-            AdWrapper.InitOnRuntimeInitialize();
             Game.Run("frames:2");
             Click("OnClick_Wormbox");
             Click("OnClick_WormBoxImage", 10);

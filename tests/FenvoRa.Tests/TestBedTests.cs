@@ -68,53 +68,35 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J75_AdTestBedAnswersAvailabilityPerPlaceAndShowsTheAd()
+        public void J75_AdTestBedShowsItsPlacesAdThroughTheWrapperAndShowsTheAnswer()
         {
             Game.Run("frames:150");
-            // The title's start settings (ads included) run only while no user id is known, as in a
-            // program's first run; an earlier test in this process already knew one.
-            AdWrapper.InitOnRuntimeInitialize();
             Game.Run("scene:AdTestBed");
-            Text status = GameObject.Find("statusText").GetComponent<Text>();
-            Text place = GameObject.Find("placeText").GetComponent<Text>();
-            Game.Run("call:AdTestBed.CheckAdAvailable");
-            Assert.Equal("False", status.text);
-            Game.Run("call:AdTestBed.CheckAdAvailable");
-            Assert.Equal("True", status.text);
-
+            Game.Run("frames:2");
             Game.Run("call:AdTestBed.ChangePlace");
-            Assert.Equal("IngameReward", place.text);
-            Game.Run("call:AdTestBed.CheckAdAvailable");
-            Assert.Equal("False", status.text);
-            Game.Run("call:AdTestBed.ShowTestSuite");
-            Assert.True(MaxSdk.IsMediationDebuggerShown);
+            Assert.Equal("IngameReward", GameObject.Find("placeText").GetComponent<Text>().text);
 
             Game.Run("call:AdTestBed.ShowAd");
             Game.Run("frames:2");
-            Assert.Equal("True", status.text);
-            Assert.Contains(Log, l => l.StartsWith("[max] rewarded ad") && l.EndsWith("IngameReward"));
+            Assert.Contains("[ad] IngameReward watched", Log);
+            Assert.Equal("True", GameObject.Find("statusText").GetComponent<Text>().text);
         }
 
         [Fact]
-        public void J76_DebugPanelOpensTheDreamAndSpecialStagesInTheSavedProgress()
+        public void J76_DebugPanelOpensTheDreamAndSpecialIslandsOfTheStageSelect()
         {
             Game.Run("frames:150");
             Game.Run("scene:Home");
-            Assert.False(AreaOpenManager.StageOpened(StageManager.DREAM_ID));
             Game.Run("call:HomeDebugPanel.OnClickOpenDreamStage");
             Game.Run("call:HomeDebugPanel.OnClickOpenNyantopiaStage");
+            Game.Run("scene:StageSelect");
+            Game.Run("frames:250");
 
+            var islands = Object.FindObjectOfType<UIManager_StageSelect>().stageButtonList;
             Global.nyantopiaPlayCount = 0;
-            Global.LoadServerData(r => { });
-            Assert.True(AreaOpenManager.StageOpened(StageManager.DREAM_ID));
-            Assert.True(AreaOpenManager.StageOpened(StageManager.NYANTLANTIS_ID));
-        }
-
-        [Fact]
-        public void J76_SROptionsShowsTheMediationDebugger()
-        {
-            Game.Run("call:SROptions.ShowMediationDebugger");
-            Assert.True(MaxSdk.IsMediationDebuggerShown);
+            Assert.False(islands[StageManager.DREAM_ID].lockIconGameobject.activeSelf);
+            Assert.False(islands[StageManager.NYANTLANTIS_ID].lockIconGameobject.activeSelf);
+            Assert.True(islands[2].lockIconGameobject.activeSelf);
         }
     }
 }

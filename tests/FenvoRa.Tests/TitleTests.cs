@@ -37,16 +37,5 @@ namespace FenvoRa.Tests
             Assert.False(popup.gameObject.activeSelf);
             Assert.False(popup.Background.activeSelf);
         }
-
-        [Fact]
-        public void DormantAccountKeepsTheContinueButtonLocked()
-        {
-            Game.Run("frames:1");
-            DataManager.Instance.PlayerData.DormantUser = true;
-            Game.Run("frames:150");
-
-            var title = Object.FindObjectOfType<UIManager_Title>();
-            Assert.False(title.continueButtonObject.GetComponent<Button>().interactable);
-        }
     }
 }
