@@ -235,11 +235,6 @@ public class AquariumManager : MonoBehaviour
         ShowShopList((AquariumShopPanel.Tab)index, true);
     }
 
-    public void ShowManagePopup()
-    {
-        _managePopup.Show(CurrentWatertankIndex);
-    }
-
     /// <summary>
     /// Watches an ad; watched to the end, it gives the level's ad bonus EXP.
     /// </summary>

@@ -37,9 +37,4 @@ public class AquariumShopBgInfoPanel : MonoBehaviour
 	{
 		onBgSetButtonClicked?.Invoke(_data.bgId);
 	}
-
-	public void OnBgOutButtonClicked()
-	{
-		onBgOutButtonClicked?.Invoke(_data.bgId);
-	}
 }

@@ -586,11 +586,6 @@ public class GameManager : MonoBehaviour
         }
     }
 
-    public string GetLanguageText(GameData_TextRow textRow)
-    {
-        return textRow.GetText((E.Language)languageId);
-    }
-
     // Affection of the characters, read when a round starts.
     public int likability;
 
@@ -618,11 +613,6 @@ public class GameManager : MonoBehaviour
     public void ActionBrickSpawnEnable()
     {
         brickSpawnEnabled = true;
-    }
-
-    public void ActionQuit()
-    {
-        Global.QuitApplication();
     }
 
     /// <summary>

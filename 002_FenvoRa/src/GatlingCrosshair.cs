@@ -6,9 +6,4 @@ using UnityEngine;
 public class GatlingCrosshair : MonoBehaviour
 {
     public RectTransform myRectTransform;
-
-    public void SetRange(float range)
-    {
-        transform.localScale = Vector3.one * range;
-    }
 }

@@ -437,8 +437,6 @@ public class Rope : MonoBehaviour
 
 	private float _ropeVelocity;
 
-	public float RopeVelocity => _ropeVelocity;
-
 	public Transform Start
 	{
 		get

@@ -66,8 +66,6 @@ public class WaterTank : MonoBehaviour
         _fishes = _fishFactory.MakeFishes(data.containedFishDatas, fish => onTouchFish?.Invoke(fish));
     }
 
-    public List<AquariumDeco> Decos => _decos;
-
     /// <summary>
     /// The held point is where the deco's middle goes, measured on the deco's collider (0 to 1 across
     /// it); the spot is held inside the tank's bounds.

@@ -19,9 +19,6 @@ namespace DG.Tweening
 
         public static void Init() { Runner(); }
 
-        // No pools here, so there is nothing to size.
-        public static void SetTweensCapacity(int tweenersCapacity, int sequencesCapacity) { }
-
         public static TweenerCore<float> To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
         {
             return Register(new TweenerCore<float>(getter, setter, endValue, duration, Ops.Float), null);
@@ -54,11 +51,7 @@ namespace DG.Tweening
 
         public static int Kill(object targetOrId, bool complete = false) { return Each(targetOrId, true, true, t => t.KillFromOutside(complete)); }
 
-        public static int KillAll(bool complete = false) { return Each(null, false, false, t => t.KillFromOutside(complete)); }
-
         public static int Complete(object targetOrId, bool withCallbacks = false) { return Each(targetOrId, true, true, t => t.Complete(withCallbacks)); }
-
-        public static int CompleteAll(bool withCallbacks = false) { return Each(null, false, false, t => t.Complete(withCallbacks)); }
 
         internal static T Register<T>(T t, object target) where T : Tween
         {

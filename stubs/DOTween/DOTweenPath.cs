@@ -56,8 +56,6 @@ namespace DG.Tweening
 
         public void DOPlay() { GetTween().Play(); }
 
-        public void DOPause() { if (tween != null) tween.Pause(); }
-
         public void DORestart() { GetTween().Restart(); }
 
         public void DORestartById(string id) { if (this.id == id) DORestart(); }

@@ -38,24 +38,6 @@ namespace DG.Tweening
         CatmullRom
     }
 
-    public enum PathMode
-    {
-        Ignore,
-        Full3D,
-        TopDown2D,
-        Sidescroller2D
-    }
-
-    public enum ScrambleMode
-    {
-        None,
-        All,
-        Uppercase,
-        Lowercase,
-        Numerals,
-        Custom
-    }
-
     // Which axes of a vector tween move; None means all of them.
     [System.Flags]
     public enum AxisConstraint

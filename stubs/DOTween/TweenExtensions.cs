@@ -37,14 +37,6 @@ namespace DG.Tweening
             t.Play();
         }
 
-        public static void PlayBackwards(this Tween t)
-        {
-            if (t == null || !t.active || t.sequenceParent != null || t.FullPosition <= 0f) return;
-            t.isBackwards = true;
-            t.isComplete = false;
-            t.Play();
-        }
-
         // Back to the start values and paused.
         public static void Rewind(this Tween t, bool includeDelay = true)
         {
@@ -71,18 +63,10 @@ namespace DG.Tweening
 
         public static bool IsPlaying(this Tween t) { return t != null && t.active && t.playing; }
 
-        public static bool IsComplete(this Tween t) { return t != null && t.active && t.isComplete; }
-
         public static float Elapsed(this Tween t, bool includeLoops = true)
         {
             if (t == null) return 0f;
             return includeLoops ? t.FullPosition : t.position;
-        }
-
-        public static float Duration(this Tween t, bool includeLoops = true)
-        {
-            if (t == null) return 0f;
-            return includeLoops ? t.FullDuration : t.duration;
         }
 
         // Yield instructions: a coroutine on the updater object that ends when the tween completes, is killed or starts.
@@ -96,12 +80,6 @@ namespace DG.Tweening
         {
             if (t == null || !t.active) return null;
             return DOTween.Runner().StartCoroutine(DOTween.WaitWhile(() => t.active));
-        }
-
-        public static YieldInstruction WaitForStart(this Tween t)
-        {
-            if (t == null || !t.active) return null;
-            return DOTween.Runner().StartCoroutine(DOTween.WaitWhile(() => t.active && !t.started));
         }
     }
 }

@@ -169,12 +169,6 @@ namespace DG.Tweening
             return s;
         }
 
-        public static Sequence PrependInterval(this Sequence s, float interval)
-        {
-            if (s != null) s.Prepend(interval, null);
-            return s;
-        }
-
         public static Sequence AppendCallback(this Sequence s, TweenCallback callback)
         {
             if (s != null) s.InsertCallback(s.duration, callback, true);

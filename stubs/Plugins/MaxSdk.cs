@@ -13,7 +13,6 @@ public class MaxSdkBase
         public string AdUnitIdentifier { get; set; }
         public string NetworkName { get; set; }
         public string Placement { get; set; }
-        public double Revenue { get; set; }
     }
 
     public class ErrorInfo

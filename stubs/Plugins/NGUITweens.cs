@@ -16,11 +16,6 @@ public abstract class UITweener : MonoBehaviour
         Play(true);
     }
 
-    public void PlayReverse()
-    {
-        Play(false);
-    }
-
     private void Play(bool forward)
     {
         this.forward = forward;

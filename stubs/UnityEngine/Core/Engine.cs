@@ -110,9 +110,6 @@ namespace UnityEngine.StandIn
         // Input.GetKey/GetKeyDown report the key during the next frame.
         public static void HoldKey(KeyCode k) { Input.next.Add((int)k); }
 
-        // Input.GetMouseButton/Down report the button during the next frame.
-        public static void HoldMouse(int button) { Input.next.Add(Input.MouseBase + button); }
-
         // Sends OnApplicationPause(paused) to every active behaviour, as the phone going to the background would.
         public static void Pause(bool paused) { Broadcast("OnApplicationPause", paused); }
 

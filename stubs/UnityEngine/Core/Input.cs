@@ -23,13 +23,10 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) { return now.Contains((int)key); }
         public static bool GetKeyDown(KeyCode key) { return now.Contains((int)key) && !before.Contains((int)key); }
-        public static bool GetKeyUp(KeyCode key) { return !now.Contains((int)key) && before.Contains((int)key); }
 
         public static bool GetMouseButton(int button) { return now.Contains(MouseBase + button); }
         public static bool GetMouseButtonDown(int button) { return now.Contains(MouseBase + button) && !before.Contains(MouseBase + button); }
         public static bool GetMouseButtonUp(int button) { return !now.Contains(MouseBase + button) && before.Contains(MouseBase + button); }
-
-        public static bool anyKey { get { return now.Count > 0; } }
 
         public static bool anyKeyDown
         {
@@ -45,15 +42,6 @@ namespace UnityEngine
         public static int touchCount { get { return 0; } }
 
         public static Touch GetTouch(int index) { throw new System.ArgumentException("Index out of bounds."); }
-
-        public static float GetAxis(string axisName)
-        {
-            if (axisName == "Horizontal") return (GetKey(KeyCode.RightArrow) || GetKey(KeyCode.D) ? 1f : 0f) - (GetKey(KeyCode.LeftArrow) || GetKey(KeyCode.A) ? 1f : 0f);
-            if (axisName == "Vertical") return (GetKey(KeyCode.UpArrow) || GetKey(KeyCode.W) ? 1f : 0f) - (GetKey(KeyCode.DownArrow) || GetKey(KeyCode.S) ? 1f : 0f);
-            return 0f;
-        }
-
-        public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
     }
 
     public enum KeyCode

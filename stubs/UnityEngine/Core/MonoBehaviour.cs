@@ -37,8 +37,6 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
 
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-
         public void CancelInvoke() { Engine.CancelInvokes(this, null); }
 
         public void CancelInvoke(string methodName) { Engine.CancelInvokes(this, methodName); }
@@ -46,7 +44,5 @@ namespace UnityEngine
         public bool IsInvoking() { return Engine.HasInvoke(this, null); }
 
         public bool IsInvoking(string methodName) { return Engine.HasInvoke(this, methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

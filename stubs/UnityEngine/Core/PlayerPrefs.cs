@@ -112,10 +112,5 @@ namespace UnityEngine
         {
             lock (gate) { Ensure(); if (values.Remove(key)) Save(); }
         }
-
-        public static void DeleteAll()
-        {
-            lock (gate) { Ensure(); values.Clear(); Save(); }
-        }
     }
 }

@@ -22,8 +22,6 @@ namespace UnityEngine
             set { localPos = new Vector3(value.x, value.y, localPos.z); }
         }
 
-        public Vector3 anchoredPosition3D { get { return localPos; } set { localPos = value; } }
-
         public Vector2 offsetMin
         {
             get { return new Vector2(localPos.x - sizeDelta.x * pivot.x, localPos.y - sizeDelta.y * pivot.y); }
@@ -51,21 +49,6 @@ namespace UnityEngine
         public Rect rect
         {
             get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); }
-        }
-
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            sizeDelta = axis == Axis.Horizontal ? new Vector2(size, sizeDelta.y) : new Vector2(sizeDelta.x, size);
-        }
-
-        public void GetWorldCorners(Vector3[] fourCornersArray)
-        {
-            float x0 = -pivot.x * sizeDelta.x, y0 = -pivot.y * sizeDelta.y;
-            float x1 = x0 + sizeDelta.x, y1 = y0 + sizeDelta.y;
-            fourCornersArray[0] = TransformPoint(new Vector3(x0, y0, 0f));
-            fourCornersArray[1] = TransformPoint(new Vector3(x0, y1, 0f));
-            fourCornersArray[2] = TransformPoint(new Vector3(x1, y1, 0f));
-            fourCornersArray[3] = TransformPoint(new Vector3(x1, y0, 0f));
         }
     }
 }

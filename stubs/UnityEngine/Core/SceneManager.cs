@@ -11,7 +11,6 @@ namespace UnityEngine.SceneManagement
 
         public string name { get { return m_name ?? ""; } }
         public int buildIndex { get { return m_name == null ? -1 : m_index; } }
-        public bool isLoaded { get { return m_name != null; } }
         public bool IsValid() { return m_name != null; }
     }
 

@@ -8,9 +8,7 @@ namespace UnityEngine
     {
         public static int width { get { return 1080; } }
         public static int height { get { return 1920; } }
-        public static float dpi { get { return 420f; } }
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
-        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
     }
 
     public enum ScreenOrientation
@@ -22,12 +20,6 @@ namespace UnityEngine
         Landscape = 3,
         LandscapeRight = 4,
         AutoRotation = 5
-    }
-
-    public sealed class SleepTimeout
-    {
-        public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class SystemInfo

@@ -10,12 +10,9 @@ namespace UnityEngine
 
         public static float deltaTime { get { return Step * scale; } }
         public static float unscaledDeltaTime { get { return Step; } }
-        public static float smoothDeltaTime { get { return deltaTime; } }
         public static float fixedDeltaTime { get; set; } = Step;
         public static float time { get { return (float)scaledTime; } }
-        public static float unscaledTime { get { return (float)unscaled; } }
         public static float realtimeSinceStartup { get { return (float)unscaled; } }
-        public static float timeSinceLevelLoad { get { return (float)(scaledTime - levelLoad); } }
         public static int frameCount { get { return frames; } }
         public static float timeScale { get { return scale; } set { scale = value < 0f ? 0f : value; } }
 

@@ -58,18 +58,6 @@ namespace UnityEngine
             }
         }
 
-        public void DetachChildren()
-        {
-            foreach (Transform c in children.ToArray()) c.SetParent(null, true);
-        }
-
-        public bool IsChildOf(Transform parent)
-        {
-            for (Transform t = this; t != null; t = t.parentT)
-                if (t == parent) return true;
-            return false;
-        }
-
         public Transform Find(string n)
         {
             Transform cur = this;
@@ -168,8 +156,6 @@ namespace UnityEngine
         }
 
         public Vector3 TransformDirection(Vector3 d) { return Engine.Rotate(rotation, d); }
-
-        public Vector3 InverseTransformDirection(Vector3 d) { return Engine.Rotate(Engine.Inverse(rotation), d); }
 
         public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 

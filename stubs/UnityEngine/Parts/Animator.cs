@@ -16,7 +16,6 @@ namespace UnityEngine
     public class AnimatorControllerParameter
     {
         public string name { get; set; }
-        public int nameHash => Animator.StringToHash(name);
         public AnimatorControllerParameterType type { get; set; }
         public float defaultFloat { get; set; }
         public int defaultInt { get; set; }
@@ -32,12 +31,9 @@ namespace UnityEngine
         internal float m_Normalized;
         internal float m_Speed;
 
-        public int shortNameHash => m_Short;
-        public int fullPathHash => m_Full;
         public float normalizedTime => m_Normalized;
         public float length => 1f;
         public float speed => m_Speed;
-        public float speedMultiplier => 1f;
         public bool loop => true;
 
         public bool IsName(string name)
@@ -61,8 +57,6 @@ namespace UnityEngine
     public abstract class StateMachineBehaviour : ScriptableObject
     {
         public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-        public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-        public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
     }
 
     public class Animator : Behaviour
@@ -79,8 +73,6 @@ namespace UnityEngine
         float m_Speed = 1f;
         bool m_Initialized;
 
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-        public bool keepAnimatorControllerStateOnDisable { get; set; }
         public bool isInitialized { get { Sync(); return m_Initialized; } }
 
         public float speed
@@ -90,7 +82,6 @@ namespace UnityEngine
         }
 
         public AnimatorControllerParameter[] parameters => m_Params.ToArray();
-        public int parameterCount => m_Params.Count;
 
         // Unity's name hash is the CRC-32 of the name.
         public static int StringToHash(string name)

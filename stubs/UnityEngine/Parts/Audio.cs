@@ -20,7 +20,6 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
 
         // Playback time follows unscaled game time; a clip without loop ends after its length.
@@ -51,7 +50,6 @@ namespace UnityEngine
         public void Play() { Sync(); m_Playing = clip != null; m_Paused = false; m_Time = 0f; }
         public void Stop() { Sync(); m_Playing = false; m_Paused = false; m_Time = 0f; }
         public void Pause() { Sync(); m_Paused = true; }
-        public void UnPause() { Sync(); m_Paused = false; }
         public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
         public void PlayOneShot(AudioClip clip, float volumeScale) { }
 

@@ -11,7 +11,6 @@ namespace UnityEngine
         public float orthographicSize { get; set; } = 5f;
         public float fieldOfView { get; set; } = 60f;
         public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
-        public int cullingMask { get; set; } = -1;
         public RenderTexture targetTexture { get; set; }
 
         public int pixelWidth => targetTexture != null ? targetTexture.width : Screen.width;
@@ -23,8 +22,6 @@ namespace UnityEngine
             get { return m_Aspect > 0f ? m_Aspect : pixelHeight > 0 ? (float)pixelWidth / pixelHeight : 1f; }
             set { m_Aspect = value; }
         }
-
-        public void ResetAspect() { m_Aspect = -1f; }
 
         // The enabled camera tagged MainCamera, else the first enabled camera; null when there is none.
         public static Camera main
@@ -41,8 +38,6 @@ namespace UnityEngine
                 return first;
             }
         }
-
-        public void Render() { }
 
         // half extents of the view at a given distance in front of the camera
         Vector2 HalfView(float distance)

@@ -13,7 +13,6 @@ namespace UnityEngine
 
         // settings written through the module structs
         internal MinMaxGradient m_StartColor = new MinMaxGradient(Color.white);
-        internal MinMaxCurve m_StartSize = new MinMaxCurve(1f);
         internal MinMaxCurve m_StartSpeed = new MinMaxCurve(5f);
         internal MinMaxCurve m_StartLifetime = new MinMaxCurve(5f);
         internal int m_MaxParticles = 1000;
@@ -56,9 +55,6 @@ namespace UnityEngine
 
         public bool isPlaying { get { Sync(); return m_Playing && !m_Paused; } }
         public bool isPaused { get { Sync(); return m_Playing && m_Paused; } }
-        public bool isStopped { get { Sync(); return !m_Playing; } }
-        public bool isEmitting => isPlaying && m_EmissionEnabled && m_Time < m_Duration;
-        public int particleCount { get { Sync(); return m_Count; } }
 
         public float time
         {
@@ -126,7 +122,6 @@ namespace UnityEngine
             internal MainModule(ParticleSystem ps) { this.ps = ps; }
 
             public MinMaxGradient startColor { get { return ps.m_StartColor; } set { ps.m_StartColor = value; } }
-            public MinMaxCurve startSize { get { return ps.m_StartSize; } set { ps.m_StartSize = value; } }
             public MinMaxCurve startSpeed { get { return ps.m_StartSpeed; } set { ps.m_StartSpeed = value; } }
             public MinMaxCurve startLifetime { get { return ps.m_StartLifetime; } set { ps.m_StartLifetime = value; } }
             public int maxParticles { get { return ps.m_MaxParticles; } set { ps.m_MaxParticles = Math.Max(0, value); } }

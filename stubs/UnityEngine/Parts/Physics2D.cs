@@ -84,8 +84,6 @@ namespace UnityEngine
             angularVelocity += torque / mass * Mathf.Rad2Deg * (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1f);
         }
 
-        public void MovePosition(Vector2 position) { m_HasMove = true; m_MovePosition = position; m_Sleeping = false; }
-        public void MoveRotation(float angle) { m_HasTurn = true; m_MoveRotation = angle; m_Sleeping = false; }
         public void Sleep() { m_Sleeping = true; }
         public void WakeUp() { m_Sleeping = false; }
         public bool IsSleeping() => m_Sleeping;
@@ -218,7 +216,6 @@ namespace UnityEngine
         }
 
         public bool OverlapPoint(Vector2 point) => Shape().Contains(point);
-        public bool IsTouching(Collider2D collider) => collider != null && Live && collider.Live && Shape2D.Overlap(Shape(), collider.Shape());
     }
 
     public class CircleCollider2D : Collider2D
@@ -268,7 +265,6 @@ namespace UnityEngine
     public class EdgeCollider2D : Collider2D
     {
         public Vector2[] points { get; set; } = { new Vector2(-0.5f, 0f), new Vector2(0.5f, 0f) };
-        public int pointCount => points.Length;
         internal override Shape2D Shape() => PolygonCollider2D.PointsBox(this, points);
     }
 
@@ -285,13 +281,10 @@ namespace UnityEngine
         public Collider2D collider { get; internal set; }
         public Collider2D otherCollider { get; internal set; }
         public Rigidbody2D rigidbody => collider != null ? collider.attachedRigidbody : null;
-        public Rigidbody2D otherRigidbody => otherCollider != null ? otherCollider.attachedRigidbody : null;
         public GameObject gameObject => collider != null ? collider.gameObject : null;
         public Transform transform => collider != null ? collider.transform : null;
         public Vector2 relativeVelocity { get; internal set; }
         public ContactPoint2D[] contacts { get; internal set; } = new ContactPoint2D[0];
-        public int contactCount => contacts.Length;
-        public ContactPoint2D GetContact(int index) => contacts[index];
     }
 
     public struct RaycastHit2D
@@ -311,7 +304,6 @@ namespace UnityEngine
     {
         public const int IgnoreRaycastLayer = 4;
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-        public const int AllLayers = -1;
 
         public static Vector2 gravity { get; set; }
         public static bool autoSimulation { get; set; }
@@ -361,8 +353,6 @@ namespace UnityEngine
         {
             if (ignore) ignoredPairs.Add(Key(a, b)); else ignoredPairs.Remove(Key(a, b));
         }
-
-        public static bool GetIgnoreCollision(Collider2D a, Collider2D b) => ignoredPairs.Contains(Key(a, b));
 
         public static void IgnoreLayerCollision(int layer1, int layer2) { IgnoreLayerCollision(layer1, layer2, true); }
 
@@ -547,7 +537,6 @@ namespace UnityEngine
 
     public class AnchoredJoint2D : Joint2D
     {
-        public Vector2 anchor { get; set; }
         public Vector2 connectedAnchor { get; set; }
     }
 
@@ -560,7 +549,5 @@ namespace UnityEngine
 
     public class RelativeJoint2D : Joint2D
     {
-        public Vector2 linearOffset { get; set; }
-        public float angularOffset { get; set; }
     }
 }

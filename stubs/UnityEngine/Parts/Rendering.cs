@@ -13,7 +13,6 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public int sortingOrder { get; set; }
         public string sortingLayerName { get; set; } = "Default";
-        public int sortingLayerID { get; set; }
         public bool isVisible => enabled && gameObject.activeInHierarchy;
 
         public Material sharedMaterial
@@ -50,12 +49,6 @@ namespace UnityEngine
             m_Block = new MaterialPropertyBlock();
             m_Block.CopyFrom(properties);
         }
-
-        public void GetPropertyBlock(MaterialPropertyBlock dest)
-        {
-            dest.Clear();
-            if (m_Block != null) dest.CopyFrom(m_Block);
-        }
     }
 
     public class SpriteRenderer : Renderer
@@ -85,11 +78,7 @@ namespace UnityEngine
     {
         Vector3[] m_Positions = new Vector3[2];
 
-        public bool useWorldSpace { get; set; } = true;
-        public float startWidth { get; set; } = 1f;
-        public float endWidth { get; set; } = 1f;
         public Color startColor { get; set; } = Color.white;
-        public Color endColor { get; set; } = Color.white;
 
         public int positionCount
         {
@@ -99,12 +88,6 @@ namespace UnityEngine
 
         public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
         public Vector3 GetPosition(int index) => m_Positions[index];
-
-        public void SetPositions(Vector3[] positions)
-        {
-            int n = Math.Min(positions.Length, m_Positions.Length);
-            Array.Copy(positions, m_Positions, n);
-        }
     }
 
     public class Sprite : Object
@@ -161,13 +144,7 @@ namespace UnityEngine
             m_Pixels = new Color[width * height];
         }
 
-        public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < width && y < height) m_Pixels[y * width + x] = color; }
-        public Color GetPixel(int x, int y) => m_Pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
-        public void SetPixels(Color[] colors) { Array.Copy(colors, m_Pixels, Math.Min(colors.Length, m_Pixels.Length)); }
-        public Color[] GetPixels() => (Color[])m_Pixels.Clone();
         public void Apply() { }
-
-        public byte[] EncodeToPNG() => Png.Encode(width, height, (x, y) => m_Pixels[y * width + x]);
     }
 
     public class RenderTexture : Texture
@@ -175,7 +152,6 @@ namespace UnityEngine
         public RenderTexture() : this(256, 256, 0) { }
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
         public int depth { get; set; }
-        public bool IsCreated() => created;
         public bool Create() { created = true; return true; }
         public void Release() { created = false; }
         bool created;
@@ -194,12 +170,6 @@ namespace UnityEngine
             if (string.IsNullOrEmpty(name)) return null;
             if (!found.TryGetValue(name, out Shader s) || s == null) found[name] = s = new Shader { name = name };
             return s;
-        }
-
-        public static int PropertyToID(string name)
-        {
-            if (!ids.TryGetValue(name, out int id)) ids[name] = id = ids.Count + 1;
-            return id;
         }
     }
 
@@ -221,7 +191,6 @@ namespace UnityEngine
 
         public Shader shader { get; set; }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
         T Get<T>(string name) => values.TryGetValue(name, out object v) && v is T t ? t : default(T);
 
@@ -235,8 +204,6 @@ namespace UnityEngine
         public Vector4 GetVector(string name) => Get<Vector4>(name);
         public void SetTexture(string name, Texture value) { values[name] = value; }
         public Texture GetTexture(string name) => Get<Texture>(name);
-        public void EnableKeyword(string keyword) { keywords.Add(keyword); }
-        public void DisableKeyword(string keyword) { keywords.Remove(keyword); }
     }
 
     public sealed class MaterialPropertyBlock

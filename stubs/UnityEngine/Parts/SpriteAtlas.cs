@@ -7,8 +7,6 @@ namespace UnityEngine.U2D
     {
         public List<Sprite> sprites = new List<Sprite>();
 
-        public int spriteCount => sprites.Count;
-
         // As Unity, a sprite of the atlas is looked up by its name; null when the atlas lacks it.
         public Sprite GetSprite(string name)
         {

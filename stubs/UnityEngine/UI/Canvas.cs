@@ -3,19 +3,9 @@ using UnityEngine.UI;
 
 namespace UnityEngine
 {
-    public enum RenderMode
-    {
-        ScreenSpaceOverlay = 0,
-        ScreenSpaceCamera = 1,
-        WorldSpace = 2
-    }
-
     public class Canvas : Behaviour
     {
         public int sortingOrder { get; set; }
-        public bool overrideSorting { get; set; }
-        public RenderMode renderMode { get; set; } = RenderMode.ScreenSpaceOverlay;
-        public Camera worldCamera { get; set; }
 
         // Runs the pending graphic rebuilds (UpdateGeometry/UpdateMaterial of dirty graphics).
         public static void ForceUpdateCanvases()

@@ -47,8 +47,6 @@ namespace UnityEngine.EventSystems
             }
         }
 
-        public GameObject currentSelectedGameObject => m_Selected;
-
         // The object the last pointer event went to while the pointer is held or hovering (set by Pointer).
         internal GameObject pointerOver;
 
@@ -93,7 +91,6 @@ namespace UnityEngine.EventSystems
         public GameObject gameObject;
         public float distance;
         public Vector2 screenPosition;
-        public bool isValid => gameObject != null;
     }
 
     public class PointerEventData : BaseEventData

@@ -81,13 +81,11 @@ namespace UnityEngine.UI
 
     public abstract class MaskableGraphic : Graphic
     {
-        public bool maskable { get; set; } = true;
     }
 
     public class Image : MaskableGraphic
     {
         public enum Type { Simple, Sliced, Tiled, Filled }
-        public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
 
         private Sprite m_Sprite;
         private Sprite m_OverrideSprite;
@@ -112,10 +110,6 @@ namespace UnityEngine.UI
         }
 
         public Type type { get; set; } = Type.Simple;
-        public FillMethod fillMethod { get; set; } = FillMethod.Radial360;
-        public int fillOrigin { get; set; }
-        public bool fillClockwise { get; set; } = true;
-        public bool preserveAspect { get; set; }
 
         // Read-only (-1) in Unity's layout interface; the game assigns it, so here it is plain state.
         public float flexibleWidth { get; set; } = -1f;
@@ -140,7 +134,5 @@ namespace UnityEngine.UI
             get { return m_Texture; }
             set { if (m_Texture != value) { m_Texture = value; SetAllDirty(); } }
         }
-
-        public Rect uvRect { get; set; } = new Rect(0f, 0f, 1f, 1f);
     }
 }

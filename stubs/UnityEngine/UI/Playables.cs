@@ -47,8 +47,6 @@ namespace UnityEngine.Playables
         }
 
         public bool IsValid() { return node != null; }
-        public int GetInputCount() { return node != null ? node.inputCount : 0; }
-        public PlayableGraph GetGraph() { return node != null ? node.graph : default(PlayableGraph); }
     }
 
     public struct ScriptPlayable<T> where T : class, IPlayableBehaviour, new()
@@ -66,8 +64,6 @@ namespace UnityEngine.Playables
             T behaviour = template is ICloneable c ? (T)c.Clone() : (template ?? new T());
             return new ScriptPlayable<T> { node = new PlayableNode { graph = graph, behaviour = behaviour, inputCount = inputCount } };
         }
-
-        public T GetBehaviour() { return node != null ? (T)node.behaviour : null; }
 
         public static implicit operator Playable(ScriptPlayable<T> p) { return new Playable { node = p.node }; }
     }
@@ -95,26 +91,9 @@ namespace UnityEngine.Playables
         public virtual double duration => double.PositiveInfinity;
     }
 
-    // Looks up scene objects by the name an asset stores for them.
-    public interface IExposedPropertyTable
-    {
-        Object GetReferenceValue(string id, out bool idValid);
-    }
-
     [Serializable]
     public struct ExposedReference<T> where T : Object
     {
-        public string exposedName;
         public Object defaultValue;
-
-        public T Resolve(IExposedPropertyTable resolver)
-        {
-            if (resolver != null)
-            {
-                Object found = resolver.GetReferenceValue(exposedName, out bool valid);
-                if (valid) return found as T;
-            }
-            return defaultValue as T;
-        }
     }
 }

@@ -30,26 +30,6 @@ namespace UnityEngine.StandIn
             EventSystem.current.pointerOver = null;
         }
 
-        // Begin drag at from, `steps` drag events along the line to `to`, then end drag.
-        public static void Drag(GameObject go, Vector2 from, Vector2 to, int steps)
-        {
-            PointerEventData e = NewEvent(go, from);
-            e.pointerDrag = go;
-            Send<IBeginDragHandler>(go, h => h.OnBeginDrag(e));
-            e.dragging = true;
-            int n = Math.Max(1, steps);
-            for (int i = 1; i <= n; i++)
-            {
-                Vector2 p = Vector2.Lerp(from, to, (float)i / n);
-                e.delta = p - e.position;
-                Move(e, p);
-                Send<IDragHandler>(go, h => h.OnDrag(e));
-            }
-            e.dragging = false;
-            Send<IEndDragHandler>(go, h => h.OnEndDrag(e));
-            EventSystem.current.pointerOver = null;
-        }
-
         private static void SendDown(GameObject go, PointerEventData e)
         {
             e.pressPosition = e.position;

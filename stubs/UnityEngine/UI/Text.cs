@@ -27,7 +27,6 @@ namespace UnityEngine.UI
         public TextAnchor alignment { get; set; } = TextAnchor.UpperLeft;
         public float lineSpacing { get; set; } = 1f;
         public bool supportRichText { get; set; } = true;
-        public bool resizeTextForBestFit { get; set; }
 
         // Plain estimate: half an em per character of the longest line.
         public virtual float preferredWidth
@@ -39,9 +38,6 @@ namespace UnityEngine.UI
                 return longest * fontSize * 0.5f;
             }
         }
-
-        // Plain estimate: one line height (fontSize x lineSpacing) per line.
-        public virtual float preferredHeight => Lines().Length * fontSize * lineSpacing;
 
         private string[] Lines()
         {

@@ -27,14 +27,11 @@ namespace UnityEngine.Timeline
         public double start { get; set; }
         public double duration { get; set; }
         public double end => start + duration;
-        public string displayName { get; set; }
     }
 
     public abstract class TrackAsset : PlayableAsset
     {
         private readonly List<TimelineClip> m_Clips = new List<TimelineClip>();
-
-        public IEnumerable<TimelineClip> GetClips() { return m_Clips; }
 
         public virtual Playable CreateTrackMixer(PlayableGraph graph, GameObject go, int inputCount)
         {

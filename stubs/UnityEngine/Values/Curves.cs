@@ -39,13 +39,6 @@ namespace UnityEngine
         public int length => m_Keys.Length;
         public Keyframe this[int index] => m_Keys[index];
 
-        public int AddKey(float time, float value)
-        {
-            var list = new List<Keyframe>(m_Keys) { new Keyframe(time, value) };
-            keys = list.ToArray();
-            return Array.FindIndex(m_Keys, k => k.time == time);
-        }
-
         // clamps outside the key range; between keys a cubic Hermite using the keys' tangents
         public float Evaluate(float time)
         {
@@ -108,12 +101,6 @@ namespace UnityEngine
         {
             get { return (GradientAlphaKey[])m_Alpha.Clone(); }
             set { m_Alpha = (GradientAlphaKey[])value.Clone(); Array.Sort(m_Alpha, (p, q) => p.time.CompareTo(q.time)); }
-        }
-
-        public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys)
-        {
-            this.colorKeys = colorKeys;
-            this.alphaKeys = alphaKeys;
         }
 
         public Color Evaluate(float time)

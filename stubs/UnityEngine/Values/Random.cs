@@ -65,8 +65,6 @@ namespace UnityEngine
             }
         }
 
-        public static Vector3 insideUnitSphere => onUnitSphere * Mathf.Pow(value, 1f / 3f);
-
         public static Quaternion rotation => Quaternion.Euler(value * 360f, value * 360f, value * 360f);
     }
 }
