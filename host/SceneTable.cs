@@ -32,7 +32,7 @@ namespace FenvoRa.Host
                 home.mailPanel.mailPrefab.gameObject.SetActive(false);
                 HomeMenus();
                 var attendance = Object.FindObjectOfType<HomeAttendanceButton>();
-                var stamps = (System.Collections.Generic.List<GameObject>)typeof(HomeAttendanceButton).GetField("_stampObjects", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(attendance);
+                var stamps = (List<GameObject>)typeof(HomeAttendanceButton).GetField("_stampObjects", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(attendance);
                 for (int i = 0; i < AttendanceChecker.MAX_ATTENDANCE_DAY; i++)
                     stamps.Add(new GameObject("stamp" + i));
                 HomeCreatures();
@@ -82,7 +82,7 @@ namespace FenvoRa.Host
                 var stage = Object.FindObjectOfType<UIButton_Stage>();
                 stage.lineObjects = new[] { (RectTransform)new GameObject("line").transform };
                 stage.lineObjects[0].SetParent(stage.transform, false);
-                ui.stageButtonList = new System.Collections.Generic.List<UIButton_Stage> { stage };
+                ui.stageButtonList = new List<UIButton_Stage> { stage };
                 for (int i = 1; i < 11; i++) ui.stageButtonList.Add(Object.Instantiate(stage));
                 ui.clouds = new[] { (RectTransform)new GameObject("cloud").transform };
                 ui.itemBgImages = new[] { new GameObject("bait").AddComponent<Image>(), new GameObject("net").AddComponent<Image>(), new GameObject("battery").AddComponent<Image>() };
@@ -93,10 +93,10 @@ namespace FenvoRa.Host
                 var cell = Object.FindObjectOfType<CellWaveInfo>();
                 var fish = Object.FindObjectOfType<WaveInfoFish>();
                 fish.transform.SetParent(cell.transform, false);
-                SetField(cell, "_fishes", new System.Collections.Generic.List<WaveInfoFish> { fish });
-                SetField(ui._waveInfoPanel, "_cells", new System.Collections.Generic.List<CellWaveInfo> { cell, Object.Instantiate(cell), Object.Instantiate(cell) });
-                SetField(ui._waveInfoPanel, "_sideBarImages", new System.Collections.Generic.List<Image>());
-                var bridges = new System.Collections.Generic.List<Image>();
+                SetField(cell, "_fishes", new List<WaveInfoFish> { fish });
+                SetField(ui._waveInfoPanel, "_cells", new List<CellWaveInfo> { cell, Object.Instantiate(cell), Object.Instantiate(cell) });
+                SetField(ui._waveInfoPanel, "_sideBarImages", new List<Image>());
+                var bridges = new List<Image>();
                 for (int i = 0; i < 7; i++) bridges.Add(new GameObject("bridge" + i).AddComponent<Image>());
                 SetField(Object.FindObjectOfType<StageSelectNyantlantisButton>(), "_bridgeImages", bridges);
                 var ad = Object.FindObjectOfType<StageSelectAdButton>();
@@ -142,11 +142,11 @@ namespace FenvoRa.Host
                 background.fishs = Parts<SpriteRenderer>(background, 3);
                 var lifeRope = Object.FindObjectOfType<Rope>();
                 lifeRope._setting = new Rope.Setting();
-                lifeRope._ropeData = new Rope.RopeData { nodes = new System.Collections.Generic.List<Rope.Node>() };
+                lifeRope._ropeData = new Rope.RopeData { nodes = new List<Rope.Node>() };
                 Object.FindObjectOfType<NetObject>().gameObject.SetActive(false);
                 var bait = Object.FindObjectOfType<Bait>(true);
                 SetField(bait, "_collider", bait.gameObject.AddComponent<CircleCollider2D>());
-                SetField(Object.FindObjectOfType<SpriteContainer>(), "_sprites", new System.Collections.Generic.List<Sprite>());
+                SetField(Object.FindObjectOfType<SpriteContainer>(), "_sprites", new List<Sprite>());
                 Object.FindObjectOfType<UIAirTank>().color = new Gradient();
                 // The dream stage's background (#12): its bound, the bubble factory and an inactive bubble template; only on the dream island.
                 var dream = new GameObject("DreamStage");
@@ -445,7 +445,7 @@ namespace FenvoRa.Host
             var rank = Object.FindObjectOfType<RankPanel>();
             var row = Object.FindObjectOfType<UIItem_Rank>();
             row.transform.SetParent(rank.transform, false);
-            rank.rankList = new System.Collections.Generic.List<UIItem_Rank> { row, Object.Instantiate(row, rank.transform), Object.Instantiate(row, rank.transform) };
+            rank.rankList = new List<UIItem_Rank> { row, Object.Instantiate(row, rank.transform), Object.Instantiate(row, rank.transform) };
             rank.gameObject.SetActive(false);
             var iap = Object.FindObjectOfType<IAPPanel>(true);
             iap.restoreBtnImage.gameObject.AddComponent<Button>();
@@ -456,7 +456,7 @@ namespace FenvoRa.Host
             var costume = Object.FindObjectOfType<UICostumePopup>();
             costume.currencyImages = Children<Image>(costume, 3);
             var look = Object.FindObjectOfType<UIItem_Costume>();
-            costume.scrollSnap.itemList = new System.Collections.Generic.List<UIItem_Costume> { look, Object.Instantiate(look, look.transform.parent) };
+            costume.scrollSnap.itemList = new List<UIItem_Costume> { look, Object.Instantiate(look, look.transform.parent) };
             costume.scrollSnap.sizeCurve = AnimationCurve.Linear(0f, 1f, 1f, 0.8f);
             Object.FindObjectOfType<UIManager_Sub>().calcuvatorRoot = costume.gameObject;
             costume.gameObject.SetActive(false);
@@ -512,7 +512,7 @@ namespace FenvoRa.Host
         {
             var costumes = new (E.CostumeType id, Type animator)[] { (E.CostumeType.Default, typeof(HomeCostumeDefaultAnimator)), (E.CostumeType.Art, typeof(HomeArtAnimator)), (E.CostumeType.Alien, typeof(HomeAlienAnimator)), (E.CostumeType.Chashire, typeof(HomeCheshireAnimator)), (E.CostumeType.Tiger, typeof(HomeCostumeTigerAnimator)), (E.CostumeType.Pirate, typeof(HomePirateAnimator)), (E.CostumeType.Mermaid, typeof(HomeMermaidAnimator)) };
             var initializer = Object.FindObjectOfType<HomeCostumeCharacterInitializer>();
-            var infos = (System.Collections.Generic.List<HomeCostumeInfo>)typeof(HomeCostumeCharacterInitializer).GetField("_infos", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(initializer);
+            var infos = (List<HomeCostumeInfo>)typeof(HomeCostumeCharacterInitializer).GetField("_infos", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(initializer);
             HomeCostumeButton first = Object.FindObjectOfType<HomeCostumeButton>();
             foreach (var costume in costumes)
             {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using DG.Tweening;
 using UnityEngine;
 
@@ -75,7 +76,7 @@ public abstract class HarpoonGun : MonoBehaviour
         // Harpoon texts (the name at name_id, the description 100 after it).
         static string TextOf(int textId)
         {
-            DataManager.Text.Info text = System.Linq.Enumerable.FirstOrDefault(DataManager.instance.harpoonTextData ?? new DataManager.Text.Info[0], x => x.id == textId);
+            DataManager.Text.Info text = (DataManager.instance.harpoonTextData ?? new DataManager.Text.Info[0]).FirstOrDefault(x => x.id == textId);
             return text != null ? text.text : string.Empty;
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using System.Collections.Generic;
 using Random = UnityEngine.Random;
 
 /// <summary>
@@ -18,7 +19,7 @@ public class LeviathanMoveStateFollowPath : FsmState<Leviathan>
     public override void OnStart(Leviathan target)
     {
         var path = target.Background.LeviathnOutPath;
-        var points = new System.Collections.Generic.List<Vector3> { path.transform.position };
+        var points = new List<Vector3> { path.transform.position };
         points.AddRange(path.wps);
         target.MovePath(points, path.duration);
     }

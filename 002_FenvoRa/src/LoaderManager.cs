@@ -1,5 +1,6 @@
 /// <summary>
 /// What the loader brought for the home screen: the server's fish list (from the fish table) and
+using System.Collections.Generic;
 /// whether the player is still in the tutorial.
 /// </summary>
 public class LoaderManager
@@ -16,7 +17,7 @@ public class LoaderManager
 
     LoaderManager()
     {
-        var ids = new System.Collections.Generic.List<FishServerData>();
+        var ids = new List<FishServerData>();
         foreach (var stageFishes in DataManager.instance.allFishDatas)
             foreach (int id in stageFishes.Keys)
                 ids.Add(new FishServerData { ID = id });

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Collections.Generic;
 
 public class MissionManager : MonoBehaviour
 {
@@ -78,7 +79,7 @@ public class MissionManager : MonoBehaviour
     /// The day's offer: a fish of the game, 3 to 10 of them, for gear.
     /// </summary>
     public void SetMissionInfo(){
-        var ids = new System.Collections.Generic.List<int>();
+        var ids = new List<int>();
         foreach (var stageFishes in DataManager.instance.allFishDatas)
             ids.AddRange(stageFishes.Keys);
 
@@ -155,7 +156,7 @@ public class MissionManager : MonoBehaviour
     /// <summary>
     /// Counts of the daily conditions for the day in termCountDay.
     /// </summary>
-    public System.Collections.Generic.Dictionary<TERM_VALUE, int> dayTermCount = new System.Collections.Generic.Dictionary<TERM_VALUE, int>();
+    public Dictionary<TERM_VALUE, int> dayTermCount = new Dictionary<TERM_VALUE, int>();
     public int termCountDay = -1;
 
     /// <summary>
@@ -206,6 +207,6 @@ public class MissionManager : MonoBehaviour
     public class BattleMissionInfo
     {
         public int rewardFish;
-        public System.Collections.Generic.List<Stage_Reward> winRewards = new System.Collections.Generic.List<Stage_Reward> { new Stage_Reward { reward_id = 1 } };
+        public List<Stage_Reward> winRewards = new List<Stage_Reward> { new Stage_Reward { reward_id = 1 } };
     }
 }

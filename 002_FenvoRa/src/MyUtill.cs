@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -127,7 +128,7 @@ public static class MyUtill
     /// </summary>
     public static byte[] ToByteArray(this System.Data.DataTable dataTable)
     {
-        using (System.IO.MemoryStream stream = new System.IO.MemoryStream())
+        using (MemoryStream stream = new MemoryStream())
         {
             if (string.IsNullOrEmpty(dataTable.TableName))
             {
@@ -140,7 +141,7 @@ public static class MyUtill
 
     public static System.Data.DataTable ToDataTable(this byte[] bytes)
     {
-        using (System.IO.MemoryStream stream = new System.IO.MemoryStream(bytes))
+        using (MemoryStream stream = new MemoryStream(bytes))
         {
             System.Data.DataTable dataTable = new System.Data.DataTable();
             dataTable.ReadXml(stream);
@@ -417,7 +418,7 @@ public static class MyUtill
     }
 
     // Every transform below this one, depth first.
-    public static System.Collections.Generic.IEnumerable<Transform> GetchildrenRecursive(this Transform transform)
+    public static IEnumerable<Transform> GetchildrenRecursive(this Transform transform)
     {
         foreach (Transform child in transform)
         {

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Text;
+using System.IO;
 
 public class ResourceManager : Singleton<ResourceManager>
 {
@@ -265,7 +266,7 @@ public class ResourceManager : Singleton<ResourceManager>
     /// </summary>
     public static Sprite GetCostumeLarge(string bundle, string fileName)
     {
-        return Resources.Load<Sprite>(bundle + "/" + System.IO.Path.GetFileNameWithoutExtension(fileName));
+        return Resources.Load<Sprite>(bundle + "/" + Path.GetFileNameWithoutExtension(fileName));
     }
 
     public static Sprite LoadSprite(string name)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using DG.Tweening;
 using static E;
 using UnityEngine;
@@ -59,7 +60,7 @@ public class RocketHarpoonGun : HarpoonGun
 		// The new rocket is readied as Init readies the gun's harpoons: the gun's info, the catch's
 		// earnings, and a place in the harpoon cache.
 		component.Init(this.info, ResourceManager.GetSprite(this.info.arrow_filename), null, null);
-		component.OnContactFish = System.Linq.Enumerable.First(this.cachedHarpoon.Values).OnContactFish;
+		component.OnContactFish = this.cachedHarpoon.Values.First().OnContactFish;
 		this.cachedHarpoon[component.gameObject.GetInstanceID()] = component;
 		return component;
 	}

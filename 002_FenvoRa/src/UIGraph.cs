@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Collections.Generic;
 
 public class UIGraph : MonoBehaviour
 {
@@ -223,7 +224,7 @@ public class UIGraph : MonoBehaviour
 
 	private const float MIN_YPOS = -955.9f;
 
-	public System.Collections.Generic.List<FlatButton> buttons = new System.Collections.Generic.List<FlatButton>();
+	public List<FlatButton> buttons = new List<FlatButton>();
 
 	public FlatButton current;
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Collections.Generic;
 
 public class UIItem_Collection : MonoBehaviour
 {
@@ -48,7 +49,7 @@ public class UIItem_Collection : MonoBehaviour
 
 	public void OnClick_KingsizeReward()
 	{
-		FirebaseManager.LogEvent("txt_event_zzuni2", new System.Collections.Generic.Dictionary<string, string>());
+		FirebaseManager.LogEvent("txt_event_zzuni2", new Dictionary<string, string>());
 		// The premium size goal counts only while less than PREMIUM_DURATION days have passed
 		// since the last premium.
 		if (TimeManager.Now.Subtract(MoneyManager.getInstance.saveData.lastPremium).TotalDays < (double)E.ConstInfo.PREMIUM_DURATION)

@@ -1,6 +1,7 @@
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
+using System.Collections.Generic;
 
 /// <summary>
 /// In-game HUD: the day and money texts, the black cover used between rounds, and the item
@@ -71,7 +72,7 @@ public class UIManager : MonoBehaviour
     /// </summary>
     public class ColorKey
     {
-        public System.Collections.Generic.Dictionary<string, Color> colors = new System.Collections.Generic.Dictionary<string, Color>();
+        public Dictionary<string, Color> colors = new Dictionary<string, Color>();
 
         public Color GetColor(string name)
         {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Purchasing;
+using System.Collections.Generic;
 
 namespace FenvoRa.SDK
 {
@@ -330,7 +331,7 @@ public class IAP : MonoBehaviour
         public string price;
     }
 
-    public System.Collections.Generic.List<ProductItem> products = new System.Collections.Generic.List<ProductItem>();
+    public List<ProductItem> products = new List<ProductItem>();
 
     public bool isInited;
 
@@ -339,7 +340,7 @@ public class IAP : MonoBehaviour
     /// </summary>
     public ProductItem pending_Product;
 
-    public System.Collections.Generic.List<IapCallbacks.IAPItem> freeProdtuctIdList = new System.Collections.Generic.List<IapCallbacks.IAPItem>();
+    public List<IapCallbacks.IAPItem> freeProdtuctIdList = new List<IapCallbacks.IAPItem>();
 
     /// <summary>
     /// Sets the billing up for this player: the products of the store, then the purchase results to

@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 
 using Newtonsoft.Json.Linq;
 using UnityEngine.Networking;
+using System.Collections.Generic;
 
 namespace FenvoRa.SDK {
     public class SNS : MonoBehaviour {
@@ -94,7 +95,7 @@ namespace FenvoRa.SDK {
         // Posts a JSON body to the endpoint's path; the answer (or the error as a status JSON) goes to success, then complete runs.
         private void Request(string path, JObject body, System.Action<JObject> success, System.Action complete) {
             web.Post(GetUrl(path))
-                .SetHeaders(new System.Collections.Generic.Dictionary<string, string> { { "Content-Type", "application/json" } })
+                .SetHeaders(new Dictionary<string, string> { { "Content-Type", "application/json" } })
                 .SetBody(body.ToString(Newtonsoft.Json.Formatting.None))
                 .SetOnSuccess(result => { success?.Invoke(StatusErrorJsonWrap(result)); complete?.Invoke(); })
                 .SetOnError(error => { success?.Invoke(StatusErrorJson(StatusResult.ERR_DUMY, error, null)); complete?.Invoke(); });
