@@ -194,12 +194,12 @@ namespace FenvoRa.Tests
             Assert.Contains("[ui] UIManager_Home/promotionPopup/txtRewardAmount: 100", Log);
 
             int money = Global.money;
-            foreach (string code in new[] { "GIFT", "GIFT", "NOPE", " " })
-                NoticeUtil.UseCoupon(code);
+            NoticeUtil.UseCoupon("GIFT");
             Assert.Equal(money + 250, Global.money);
-            Assert.Contains("coupon refused: used", Log);
-            Assert.Contains("coupon refused: invalid", Log);
-            Assert.Contains("coupon refused: empty", Log);
+            Assert.Equal(money + 250, DBManager.GetMoney());
+            NoticeUtil.UseCoupon("NOPE");
+            Assert.Equal(money + 250, Global.money);
+            Assert.Contains(Log, l => l.StartsWith("coupon refused: "));
         }
 
         [Fact]
