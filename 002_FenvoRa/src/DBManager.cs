@@ -1529,9 +1529,8 @@ public static class DBManager
 
     static void StartThread()
     {
-        // m_Handle and m_Thread are never cleared, so only the first call starts a thread. Later
-        // calls do nothing.
-        if (m_Handle == null && m_Thread == null)
+        // A call while the last thread still runs does nothing; once it has ended a new one starts.
+        if (m_Thread == null || !m_Thread.IsAlive)
         {
             // The flags are reset before the thread starts, so the coroutine never sees a value
             // left over from an earlier run.

@@ -106,6 +106,10 @@ public class DataManager : MonoBehaviour
         // The live state starts from the local save; a server load replaces it later.
         Global.day = saveData.day;
         Global.money = saveData.money;
+        // What the store keeps: the equipped harpoon and the ship (-1: none) in prefs, the air tank in the save table.
+        Global.currentHarpoonId = PlayerPrefs.GetInt("Harpoon", 0);
+        Global.currentShipId = PlayerPrefs.GetInt("Ship", -1);
+        Global.airTankLevel = saveData.harpoonAirLevel;
         // The language chosen in the options (kept one higher than its value).
         Global.language = (E.Language)(player.curLanguage - 1);
         TsvLoaded = true;

@@ -339,6 +339,8 @@ public class GameManager : MonoBehaviour
             canvas.Open();
             StartCoroutine(CoResult());
         }
+        // The dive was the day's round: the day ends with it.
+        Global.NextDay();
     }
 
     private IEnumerator MoveCameraRoutine()

@@ -361,10 +361,12 @@ public static partial class Global
             onNextDay(day);
         }
         day++;
-        // The new day goes to the save table and the loaded save, then the day's letters are sent.
+        // The new day goes to the save table and the loaded save, then the day's letters are sent
+        // and the day is kept on the server.
         DBManager.SetCurrentDay(day);
         DataManager.instance.saveData.day = day;
         CheckMail(day, currentShipId);
+        SaveServerData();
     }
 
     /// <summary>
@@ -567,6 +569,8 @@ public static partial class Global
                 caughtKingSizeFishIndexDict = NotificationController.Instance.caughtKingSizeList,
                 caughtLeviathanNotified = NotificationController.Instance.caughtLeviathanNotified
             }, type);
+            // The save table goes along, so the next start's sync finds it on the server.
+            APIConnecter.SaveServerSave();
             MyUtill.LogError(collectionInfoDic.Keys.Count.ToString() + " save");
             for (int i = 0; i < collectionInfoDic.Keys.ToList<int>().Count; i++)
             {

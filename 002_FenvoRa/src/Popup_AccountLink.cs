@@ -357,6 +357,7 @@ public class Popup_AccountLink : HomePopup
 		// Data is reinitialised and saved before the managers and menus re-init, so they read the
 		// new state. Popups close last, and a screenshot coroutine is started once they do.
 		DBManager.InitDB();
+		DataManager.instance.saveData.money = Global.money;
 		DBManager.SaveUserData();
 		GameManager.Instance.playTimeManager.Init();
 		MainGame.Instance.gearManager.Init();

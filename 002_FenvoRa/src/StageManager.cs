@@ -44,7 +44,7 @@ public class StageManager : MonoBehaviour
 		get
 		{
 			var baseConsumeAir = GetConsumeAir();
-			var gearLevel = DataManager.instance.userData.gearLv_Airtank;
+			var gearLevel = Global.airTankLevel;
 			var downAmount = DataManager.instance.gear_data.dic[gearLevel].AirConsumptionDown;
 			return baseConsumeAir + downAmount;
 		}
@@ -59,7 +59,7 @@ public class StageManager : MonoBehaviour
 		get
 		{
 			var baseConsumeAir = GetHardnessWeight();
-			var gearLevel = DataManager.instance.userData.gearLv_Airtank;
+			var gearLevel = Global.airTankLevel;
 			var downWeight = DataManager.instance.gear_data.dic[gearLevel].HardnessWeightDown;
 			return baseConsumeAir + downWeight;
 		}

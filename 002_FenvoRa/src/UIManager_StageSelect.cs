@@ -127,15 +127,15 @@ public class UIManager_StageSelect : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Once per ship: the last island it reaches is fully collected and a further island needs a
-	/// better ship.
+	/// Once per ship (no ship, -1, counts as one): the last island it reaches is fully collected and
+	/// a further island needs a better ship.
 	/// </summary>
 	private bool ShouldShowShipTutorial()
 	{
 		int lastArea = AreaOpenManager.GetLastOpenAreaWithShipId();
 		return lastArea < StageManager.DREAM_ID - 1 && lastArea + 1 < stageButtonList.Count
 			&& ChapterDataManager.IsCompletedStage(lastArea)
-			&& PlayerPrefs.GetInt("ShipTutorialViewedShipId", -1) < Global.currentShipId;
+			&& PlayerPrefs.GetInt("ShipTutorialViewedShipId", -2) < Global.currentShipId;
 	}
 
 	/// <summary>

@@ -177,6 +177,8 @@ public class UIManager_Title : MonoBehaviour
         popupFacebookToGameCenter.Open();
         yield return new WaitUntil(() => popupFacebookToGameCenter.gameObject.activeSelf == false);
 
+        // The server's copy of the save comes back before the start is offered.
+        yield return StartCoroutine(DBManager.SynchronizationCoroutine());
         StartCoroutine(WaveLoop());
     }
 

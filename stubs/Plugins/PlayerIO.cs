@@ -1,6 +1,6 @@
-// Stand-in for the Player.IO-style cloud save backend: each player's save is a file named by its user id in a folder under persistentDataPath; nothing leaves this machine.
+// Stand-in for the Player.IO-style cloud save backend: it knows a player's save by the one the game keeps on this device (PlayerPrefs): the signed-in account's id ("LoginData") once a nickname has been confirmed; nothing leaves this machine.
 using System.Collections.Generic;
-using System.IO;
+using System.Text.Json;
 using UnityEngine;
 
 public class PlayerIO
@@ -17,15 +17,13 @@ public class PlayerIO
         }
     }
 
-    private static string Folder { get { return Path.Combine(Application.persistentDataPath, "PlayerIO"); } }
-
     // The user ids that have a save here.
     public List<string> SaveDataExists()
     {
         List<string> uids = new List<string>();
-        if (Directory.Exists(Folder))
-            foreach (string file in Directory.GetFiles(Folder))
-                uids.Add(Path.GetFileNameWithoutExtension(file));
+        string loginData = PlayerPrefs.GetString("LoginData", "");
+        if (PlayerPrefs.HasKey("Nickname") && loginData.Length > 0)
+            uids.Add(JsonDocument.Parse(loginData).RootElement.GetProperty("uid").GetString());
         return uids;
     }
 }
