@@ -25,10 +25,12 @@ namespace FenvoRa.Tests
         // A fresh run of the program on the same data folder.
         protected void Restart() { Start(); }
 
-        // A new process starts with the language at its default, not the one an earlier test chose.
+        // A new process starts with the language at its default, not the one an earlier test chose,
+        // and reads its login data from its own data folder.
         void Start()
         {
             typeof(Global).GetField("_language", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, default(E.Language));
+            typeof(LocalDataManager).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             Game.Start(data);
         }
 
@@ -38,11 +40,14 @@ namespace FenvoRa.Tests
             DBManager.SetTutorialState(new Dictionary<E.TutorialState, bool> { { E.TutorialState.Tuto_Fish, true } });
         }
 
-        void OnLog(string condition, string stackTrace, LogType type) { Log.Add(condition); }
+        // The game's save sync logs from its own thread too.
+        void OnLog(string condition, string stackTrace, LogType type) { lock (Log) Log.Add(condition); }
 
         public void Dispose()
         {
             Application.logMessageReceived -= OnLog;
+            // The sync thread ends before its data folder goes.
+            (typeof(DBManager).GetField("m_Thread", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null) as System.Threading.Thread)?.Join();
             try { Directory.Delete(data, true); } catch (IOException) { }
         }
     }

@@ -11,9 +11,9 @@ namespace FenvoRa.Tests
     {
         void StartDive(int harpoonId = 0)
         {
-            Global.currentHarpoonId = harpoonId;
             ContinueCount.count = 0;
             Game.Run("frames:100");
+            Global.currentHarpoonId = harpoonId;
             Game.Run("scene:Ingame");
             Game.Run("frames:30");
         }

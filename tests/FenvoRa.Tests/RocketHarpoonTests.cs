@@ -9,9 +9,9 @@ namespace FenvoRa.Tests
     {
         void StartDive()
         {
-            Global.currentHarpoonId = RocketHarpoonGun.ID;
             ContinueCount.count = 0;
             Game.Run("frames:100");
+            Global.currentHarpoonId = RocketHarpoonGun.ID;
             Game.Run("scene:Ingame");
             Game.Run("frames:30");
         }

@@ -8,39 +8,73 @@ namespace FenvoRa.Tests
     {
         public SaveTests() { Game.Run("frames:150"); }
 
-        [Fact]
-        public void J73_NextDayAdvancesTheSavedDayAndSendsItsMail()
+        // A new run of the program starts with the game's state as a new process has it.
+        void RestartFresh()
         {
-            int day = Global.day;
-
-            Game.Run("call:Global.NextDay");
-
-            Assert.Equal(day + 1, Global.day);
-            Assert.NotEmpty(Global.mailIndexList);
             Restart();
-            Game.Run("frames:5");
-            Assert.Equal(day + 1, DataManager.instance.saveData.day);
-            Assert.Equal(day + 1, Global.day);
+            Global.day = 0;
+            Global.money = 0;
+            Global.gear = 0;
+            Global.mailIndexList = new System.Collections.Generic.List<int>();
+            Global.currentWeekCoinToGearChangeCount = 0;
+            Global.nyantopiaPlayCount = 0;
+            Global.currentShipId = 0;
+            Global.currentHarpoonId = 0;
+            Global.airTankLevel = 0;
+            Game.Run("frames:150");
         }
 
         [Fact]
-        public void J72_ServerSaveComesBackOnTheNextRun()
+        public void J73_ADiveEndsTheDay_TheNextStartShowsItWithItsLetter()
         {
-            Global.day = 9;
-            Global.money = 1234;
-            Game.Run("call:Global.SaveServerData:All,true");
+            int day = Global.day;
+            Game.Run("scene:Ingame");
+            Game.Run("frames:30");
+            Game.Run("call:UIManager_Ingame.OnClick_Pause");
+            Game.Run("call:UIManager_Ingame.OnClick_Result");
 
-            Restart();
-            Game.Run("frames:5");
-            Global.day = 0;
-            Global.money = 0;
-            ServerState answer = null;
-            Global.LoadServerData(result => answer = result);
-            Game.Run("frames:2");
+            Assert.Equal(day + 1, Global.day);
+            Assert.Contains(Mailbox.letterDay2_ship0_1, Global.mailIndexList);
+            RestartFresh();
+            Assert.Equal(day + 1, Global.day);
+            Assert.Equal(day + 1, DataManager.instance.saveData.day);
+            Assert.Contains(Mailbox.letterDay2_ship0_1, Global.mailIndexList);
+            Game.Run("scene:Home");
+            Assert.Contains("[ui] UIManager_Home/calendarText: DAY " + (day + 1), Log);
+        }
 
-            Assert.NotNull(answer);
-            Assert.Equal(9, Global.day);
-            Assert.Equal(1234, Global.money);
+        [Fact]
+        public void J72_AStartBringsBackTheServerSaveAndWhatTheStoreKeeps()
+        {
+            DBManager.SetMoney(20000);
+            Global.money = 20000;
+            Game.Run("scene:Store");
+            foreach (string click in new[] { "OnClick_Ship", "OnClick_ShipImage", "OnClick_ShipImage", "OnClick_Airtank", "OnClick_UpgradeAirtank", "OnClick_UpgradeAirtank", "SetHarpoonUpgradeButton:1", "Refresh_HarpoonPanel:1", "OnClick_EquipHarpoon" })
+                Game.Run("call:UIManager_Store." + click);
+            Game.Run("scene:Home");
+            Game.Run("call:UIManager_Home.OnClick_ShowTraderPanel");
+            Game.Run("call:TraderPanel.OnClick_TradeCTG");
+            Game.Run("call:HomeDebugPanel.OnClickOpenNyantopiaStage");
+            Game.Run("call:Global.NextDay");
+            int money = Global.money;
+            DBManager.SetMoney(1);
+
+            for (int start = 0; start < 2; start++)
+            {
+                // The second start comes after the first one's own save.
+                RestartFresh();
+                Assert.Equal(1, Global.currentShipId);
+                Assert.True(AreaOpenManager.StageOpened(1));
+                Assert.True(AreaOpenManager.StageOpened(StageManager.NYANTLANTIS_ID));
+                Assert.Equal(1, Global.currentHarpoonId);
+                Assert.Equal(2, Global.airTankLevel);
+                Assert.Equal(100, Global.gear);
+                Assert.Equal(1, Global.currentWeekCoinToGearChangeCount);
+                Assert.NotEmpty(Global.mailIndexList);
+                Assert.Equal(money, Global.money);
+                Assert.Equal(money, DBManager.GetMoney());
+                Game.Run("call:Global.SaveServerData:All,true");
+            }
         }
 
         [Fact]
@@ -55,23 +89,6 @@ namespace FenvoRa.Tests
 
             Assert.Equal(500, DataManager.instance.saveData.money);
             Assert.Equal(4, DataManager.instance.saveData.day);
-        }
-
-        [Fact]
-        public void J72_SyncReplacesTheLocalSaveWithTheServerCopy()
-        {
-            DataManager.instance.saveData.money = 300;
-            DBManager.SaveData();
-            APIConnecter.SaveServerSave();
-            DataManager.instance.saveData.money = 7;
-            DBManager.SaveData();
-
-            var host = new GameObject("sync").AddComponent<HostBehaviour>();
-            host.StartCoroutine(DBManager.SynchronizationCoroutine());
-            for (int i = 0; i < 100 && DataManager.instance.saveData.money != 300; i++)
-                Game.Run("frames:1");
-
-            Assert.Equal(300, DataManager.instance.saveData.money);
         }
 
         [Fact]
@@ -116,7 +133,5 @@ namespace FenvoRa.Tests
             DBManager.SetSaveTableWithJson(copy, true);
             Assert.Equal(300, DBManager.GetMoney());
         }
-
-        class HostBehaviour : MonoBehaviour { }
     }
 }

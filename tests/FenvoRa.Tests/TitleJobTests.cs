@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using FenvoRa.SDK;
 using UnityEngine;
 using Xunit;
@@ -28,23 +27,30 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J05_APlayerWithASaveGoesStraightHome_AnotherAccountsSaveStopsTheStart()
+        public void J05_AReturningPlayerGoesStraightHome_AnotherAccountsSaveStopsTheStart()
         {
             Game.Run("frames:150");
-            string folder = Path.Combine(Application.persistentDataPath, "PlayerIO");
-            Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "someone-else.json"), "{}");
             Game.Run("call:UIManager_Title.OnClick_Start");
+            Game.Run("call:UI_NicknamePopup.OnClick_Confirm:Bob");
             Game.Run("frames:60");
-            Assert.Contains(Log, l => l.Contains("Detected Save Data"));
-            Assert.DoesNotContain("[scene] Home", Log);
 
-            File.Delete(Path.Combine(folder, "someone-else.json"));
-            File.WriteAllText(Path.Combine(folder, APIConnecter.uid + ".json"), "{}");
+            Restart();
+            Log.Clear();
+            Game.Run("frames:150");
             Game.Run("call:UIManager_Title.OnClick_Start");
             Game.Run("frames:60");
             Assert.Null(Object.FindObjectOfType<UI_NicknamePopup>());
             Assert.Contains("[scene] Home", Log);
+            Assert.Equal("Bob", PlayerPrefs.GetString("Nickname"));
+
+            Restart();
+            Log.Clear();
+            Game.Run("frames:150");
+            APIConnecter.uid = "someone-else";
+            Game.Run("call:UIManager_Title.OnClick_Start");
+            Game.Run("frames:60");
+            Assert.Contains(Log, l => l.Contains("Detected Save Data"));
+            Assert.DoesNotContain("[scene] Home", Log);
         }
 
         [Fact]
