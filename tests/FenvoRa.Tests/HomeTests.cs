@@ -17,7 +17,9 @@ namespace FenvoRa.Tests
                 Game.Run(step);
             Game.Run("call:UIManager_Title.OnClick_Start");
             Game.Run("frames:5");
-            Game.Run("call:UI_NicknamePopup.OnClick_Confirm:Bob");
+            // A returning player is not asked again.
+            if (Object.FindObjectOfType<UI_NicknamePopup>() != null)
+                Game.Run("call:UI_NicknamePopup.OnClick_Confirm:Bob");
             Game.Run("frames:60");
             Assert.Contains("[scene] Home", Log);
             // The title makes the ad wrapper only while no user id is known, which in this test
