@@ -222,7 +222,7 @@ public class UIManager_Result : MonoBehaviour
     }
 
     /// <summary>
-    /// Back home with the new money; after the ending's result, to the title that follows the ending.
+    /// Back home with the new money, saved to the server as the next start reads it; after the ending's result, to the title that follows the ending.
     /// </summary>
     public void OnClick_Close()
     {
@@ -239,6 +239,7 @@ public class UIManager_Result : MonoBehaviour
             SceneChanger.instance.SceneChange("Title");
             return;
         }
+        Global.SaveServerData();
         SceneChanger.instance.SceneChange("Home");
     }
 
