@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
 using Xunit;
@@ -15,7 +16,7 @@ namespace FenvoRa.Tests
             Global.day = 0;
             Global.money = 0;
             Global.gear = 0;
-            Global.mailIndexList = new System.Collections.Generic.List<int>();
+            Global.mailIndexList = new List<int>();
             Global.currentWeekCoinToGearChangeCount = 0;
             Global.nyantopiaPlayCount = 0;
             Global.currentShipId = 0;
@@ -46,6 +47,7 @@ namespace FenvoRa.Tests
         [Fact]
         public void J72_AStartBringsBackTheServerSaveAndWhatTheStoreKeeps()
         {
+            RestartFresh(); // not the statics an earlier test left
             DBManager.SetMoney(20000);
             Global.money = 20000;
             Game.Run("scene:Store");
