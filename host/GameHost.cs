@@ -43,7 +43,12 @@ namespace FenvoRa.Host
                 case "frames": Engine.Frames(int.Parse(arg)); break;
                 case "scene": SceneManager.LoadScene(arg); Engine.Frame(); break;
                 case "call": Call(arg); Engine.Frame(); break;
-                case "tap": UnityEngine.StandIn.Pointer.Tap(arg.Contains('/') ? GameObject.Find(arg) ?? throw new InvalidOperationException("no " + arg + " in the scene") : Find(arg).gameObject); Engine.Frame(); break;
+                case "tap":
+                    // tap:Target@x/y touches the screen point x/y instead of the target's own position.
+                    string[] at = arg.Split('@');
+                    UnityEngine.StandIn.Pointer.Tap(at[0].Contains('/') ? GameObject.Find(at[0]) ?? throw new InvalidOperationException("no " + at[0] + " in the scene") : Find(at[0]).gameObject, at.Length > 1 ? (Vector2)Convert(at[1], typeof(Vector2)) : null);
+                    Engine.Frame();
+                    break;
                 case "pause": Engine.Pause(bool.Parse(arg)); Engine.Frame(); break;
                 case "key":
                     foreach (string key in arg.Split('+'))

@@ -218,8 +218,8 @@ public class PlayerCharacter : MonoBehaviour
                 fish.SetTargetPos(pos);
             else if (type == E.ConsumableItem.Battery)
                 fish.Stun(3f);
-            else if (type == E.ConsumableItem.Net)
-                fish.Catch();
+            else if (type == E.ConsumableItem.Net && fish.Catch())
+                Currency.Gold.Earn(Mathf.RoundToInt(fish.price));
         }
         // The creatures of their own kind (#12) take the battery as a stun and go for the bait.
         foreach (CatchableObject creature in FindObjectsOfType<CatchableObject>())

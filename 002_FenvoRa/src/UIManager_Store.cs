@@ -1622,6 +1622,11 @@ public partial class UIManager_Store : MonoBehaviour
 		this.SetShipInfo();
 		this.Refresh_UpgradableAll();
 		this.Refresh_SubItem();
+		if (Global.isOpenShipPanel)
+		{
+			Global.isOpenShipPanel = false;
+			this.OnClick_Ship();
+		}
 	}
 
 	// Too little money: the player is pointed at the in-app store.

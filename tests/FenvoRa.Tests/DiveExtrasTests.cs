@@ -40,6 +40,7 @@ namespace FenvoRa.Tests
             UseItemOn(E.ConsumableItem.Net, fishes[0]);
             Assert.Contains(fishes[0].info.id, GameManager.catchFishList.Select(x => x.id));
             Assert.Equal(0, PlayerPrefs.GetInt("ConsumableItem_Net"));
+            int price = Mathf.RoundToInt(fishes[0].price);
 
             // None left: the press is refused, nothing else is caught.
             fishes = fishes.Where(f => f.state != E.FishState.Dead).ToArray();
@@ -59,6 +60,11 @@ namespace FenvoRa.Tests
             UseItemOn(E.ConsumableItem.Bait, fishes[1], 2f);
             Assert.Equal(fishes[1].transform.position.x + 2f, ((Vector2)typeof(Fish).GetField("targetPos", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(fishes[1])).x, 2);
             Assert.Equal("0", Object.FindObjectsOfType<UIButton_Item>().First(b => b.type == E.ConsumableItem.Bait).countText.text);
+
+            // The netted fish is paid as a harpooned one: the dive's result adds its price to the saved money.
+            Game.Run("call:UIManager_Ingame.OnClick_Result");
+            Game.Run("frames:200");
+            Assert.Equal(price, DBManager.GetMoney());
         }
 
         [Fact]

@@ -150,8 +150,9 @@ namespace FenvoRa.Tests
             Open();
             Game.Run("call:UIManager_StageSelect.OnClick_ShipTutorialBuy");
             Game.Run("frames:30");
-            Assert.True(Global.isOpenShipPanel);
             Assert.Contains("[scene] Store", Log);
+            Assert.True(UIManager_Store.instance.shipPanel.activeSelf);
+            Assert.False(Global.isOpenShipPanel);
         }
 
         [Fact]

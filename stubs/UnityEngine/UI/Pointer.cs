@@ -7,10 +7,10 @@ namespace UnityEngine.StandIn
 {
     public static class Pointer
     {
-        // Pointer down, up and click with one event at the object's screen position.
-        public static void Tap(GameObject go)
+        // Pointer down, up and click with one event at the object's screen position, or at the given screen point.
+        public static void Tap(GameObject go, Vector2? at = null)
         {
-            PointerEventData e = NewEvent(go, ScreenPosition(go));
+            PointerEventData e = NewEvent(go, at ?? ScreenPosition(go));
             SendDown(go, e);
             SendUp(go, e);
             e.clickCount = 1;
