@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -22,9 +23,21 @@ namespace FenvoRa.Tests
             Game.Run("frames:" + frames);
         }
 
+        // 10 s of dive on the saved stage: the air left, and the hardness of each of its fish kinds.
+        float Dive(Dictionary<int, float> hardness)
+        {
+            Game.Run("scene:Ingame");
+            Game.Run("frames:300");
+            foreach (Fish fish in Object.FindObjectsOfType<Fish>()) hardness[fish.info.id] = fish.info.hardnees;
+            return Object.FindObjectOfType<Oxygen>().GetRemainingOxygen();
+        }
+
         [Fact]
         public void J38_AirtankUpgradePaysItsPriceAndSavesTheLevel()
         {
+            var before = new Dictionary<int, float>();
+            Game.Run("frames:100");
+            float air = Dive(before);
             OpenStore(20000);
             Click("OnClick_Airtank");
             Click("OnClick_UpgradeAirtank");
@@ -33,6 +46,12 @@ namespace FenvoRa.Tests
             Assert.Equal(1, DBManager.GetAirtankLevel());
             Assert.Equal("19.500", UIManager_Store.instance.money.text.text);
             Assert.Equal("1,500", UIManager_Store.instance.airtankUpgradeBtn.priceText.text);
+
+            // The bigger tank lowers what its gear row names: the dive's air use and its fish's hardness.
+            var after = new Dictionary<int, float>();
+            Assert.True(Dive(after) > air);
+            Assert.NotEmpty(after);
+            Assert.All(after, h => Assert.True(h.Value < before[h.Key]));
         }
 
         [Fact]
@@ -93,6 +112,13 @@ namespace FenvoRa.Tests
             Click("OnClick_EquipHarpoon");
             Assert.Equal(1, Global.currentHarpoonId);
             Assert.Equal(18000, DBManager.GetMoney());
+
+            // Every harpoon of the graph shows its name.
+            foreach (UIButton_ScrollViewItem button in UIManager_Store.instance.harpoonGraph.buttons)
+            {
+                Click("Refresh_HarpoonPanel:" + button._id, 1);
+                Assert.False(string.IsNullOrEmpty(UIManager_Store.instance.harpoonNameText.text), "harpoon " + button._id);
+            }
         }
 
         [Fact]
