@@ -37,7 +37,7 @@ namespace FenvoRa.Tests
             Assert.NotEqual(head, boss.GetHeadPosition());
             Assert.Contains(Log, l => l.StartsWith("leviathan skill: "));
 
-            // Held still with a clear shot, its head is harpooned (its skills still sway it, so a shot may miss): each
+            // Held still with a clear shot, a tap on its head harpoons it (its skills still sway it, so a shot may miss): each
             // blow runs down the body, three kill every part, the tail last.
             boss.StopMove();
             boss.StopSkillAi();
@@ -46,8 +46,8 @@ namespace FenvoRa.Tests
             for (int shot = 0; shot < 12 && !parts.Last().IsDead(); shot++)
             {
                 PlayerCharacter.instance.AddOxygen(100f);
-                Object.FindObjectOfType<UIButton_HarpoonFire>().transform.position = boss.GetHeadPosition();
-                Game.Run("tap:UIButton_HarpoonFire");
+                Vector3 aim = Camera.main.WorldToScreenPoint(boss.GetHeadPosition());
+                Game.Run("tap:UIButton_HarpoonFire@" + Mathf.RoundToInt(aim.x) + "/" + Mathf.RoundToInt(aim.y));
                 Game.Run("frames:60");
             }
             Assert.All(parts.Skip(1), p => Assert.True(p.IsDead()));
