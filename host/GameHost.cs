@@ -43,7 +43,12 @@ namespace FenvoRa.Host
                 case "frames": Engine.Frames(int.Parse(arg)); break;
                 case "scene": SceneManager.LoadScene(arg); Engine.Frame(); break;
                 case "call": Call(arg); Engine.Frame(); break;
-                case "tap": UnityEngine.StandIn.Pointer.Tap(arg.Contains('/') ? GameObject.Find(arg) ?? throw new InvalidOperationException("no " + arg + " in the scene") : Find(arg).gameObject); Engine.Frame(); break;
+                case "tap":
+                    // tap:Target@x/y touches the screen point x/y instead of the target's own position.
+                    string[] at = arg.Split('@');
+                    UnityEngine.StandIn.Pointer.Tap(Target(at[0]), at.Length > 1 ? (Vector2)Convert(at[1], typeof(Vector2)) : null);
+                    Engine.Frame();
+                    break;
                 case "drag": Drag(arg); Engine.Frame(); break;
                 case "pause": Engine.Pause(bool.Parse(arg)); Engine.Frame(); break;
                 case "key":
@@ -67,12 +72,17 @@ namespace FenvoRa.Host
         }
 
         // drag:Path:dx,dy: a drag on the GameObject at that path, from its position by (dx, dy) in ten moves.
+        // The GameObject at a path like Parent/Child, or the scene's object of a type.
+        GameObject Target(string path)
+        {
+            return path.Contains('/') ? GameObject.Find(path) ?? throw new InvalidOperationException("no " + path + " in the scene") : Find(path).gameObject;
+        }
+
         // Pointer down on the object (a type or a path, as for tap:), a drag by dx,dy screen units from its screen position in ten moves within one frame, then up.
         void Drag(string spec)
         {
             int at = spec.LastIndexOf(':');
-            string path = spec.Substring(0, at);
-            GameObject go = path.Contains('/') ? GameObject.Find(path) ?? throw new InvalidOperationException("no " + path + " in the scene") : Find(path).gameObject;
+            GameObject go = Target(spec.Substring(0, at));
             UnityEngine.StandIn.Pointer.Down(go);
             Vector2 from = Input.mousePosition;
             UnityEngine.StandIn.Pointer.Drag(go, from, from + (Vector2)Convert(spec.Substring(at + 1).Replace(',', '/'), typeof(Vector2)), 10);
