@@ -110,7 +110,7 @@ namespace FenvoRa.Host
                 var ad = Object.FindObjectOfType<StageSelectAdButton>();
                 SetField(ad, "_button", ad.gameObject.AddComponent<Button>());
             });
-            // The dive; the tutorial dives (#12) are the same scene with its TutorialManager.
+            // The dive; the tutorial dives are the same scene with its TutorialManager.
             foreach (string dive in new[] { "Ingame", "Tutorial", "Guide" })
             Engine.RegisterScene(dive, new Type[] { typeof(GameManager), typeof(StageManager), typeof(UIManager), typeof(UIManager_Ingame), typeof(PlayerCharacter), typeof(CatchableObjectManager), typeof(FishFactory), typeof(HarpoonGunPrefabContainer), typeof(DefaultHarpoonGun), typeof(GatlingHarpoonGun), typeof(RocketHarpoonGun), typeof(GameScene), typeof(Camera), typeof(MissionManager), typeof(UIButton_Item), typeof(DreamStageBubbleFactory), typeof(DreamStageAirBubble), typeof(ConstantContainerInitializer) }.Concat(dive == "Ingame" ? new Type[0] : new[] { typeof(TutorialManager) }).ToArray(), () =>
             {
@@ -156,7 +156,7 @@ namespace FenvoRa.Host
                 SetField(bait, "_collider", bait.gameObject.AddComponent<CircleCollider2D>());
                 SetField(Object.FindObjectOfType<SpriteContainer>(), "_sprites", new List<Sprite>());
                 Object.FindObjectOfType<UIAirTank>().color = new Gradient();
-                // The dream stage's background (#12): its bound, the bubble factory and an inactive bubble template; only on the dream island.
+                // The dream stage's background: its bound, the bubble factory and an inactive bubble template; only on the dream island.
                 var dream = new GameObject("DreamStage");
                 var bound = dream.AddComponent<Bound>();
                 var leftTop = new GameObject("LeftTop").transform;
@@ -172,12 +172,12 @@ namespace FenvoRa.Host
                 SetField(factory, "_bubblePrefab", bubble.gameObject);
                 factory.SetGenerateBound(bound);
                 factory.gameObject.SetActive(Object.FindObjectOfType<StageManager>().StageId == StageManager.DREAM_ID);
-                // The special stage's boss fight (#12): only on Nyantlantis.
+                // The special stage's boss fight: only on Nyantlantis.
                 if (Object.FindObjectOfType<StageManager>().StageId == StageManager.NYANTLANTIS_ID)
                     Nyantlantis();
-                // The item buttons (#12): bait, net, battery, each a copy of the wired one.
+                // The item buttons: bait, net, battery, each a copy of the wired one.
                 var ingame = Object.FindObjectOfType<UIManager_Ingame>();
-                // The tutorial panel's three pages with their index marks, closed until the tutorial opens it (#12).
+                // The tutorial panel's three pages with their index marks, closed until the tutorial opens it.
                 ingame.tutorialPanel.tutorialContents = Parts<RectTransform>(ingame.tutorialPanel, 3).Select(page => page.gameObject).ToArray();
                 ingame.tutorialPanel.indexList = Parts<Image>(ingame.tutorialPanel, 3);
                 ingame.tutorialPanel.gameObject.SetActive(false);
@@ -188,7 +188,7 @@ namespace FenvoRa.Host
                     ingame.itemButtons[i].name = ((E.ConsumableItem)i).ToString();
                     ingame.itemButtons[i].transform.SetParent(ingame.itemContainer, false);
                 }
-                // The dive's "game_flow" constants (#12): a jellyfish's life stages two and three (its life x 2 / k_2, / k_3).
+                // The dive's "game_flow" constants: a jellyfish's life stages two and three (its life x 2 / k_2, / k_3).
                 var flow = ScriptableObject.CreateInstance<ConstantContainer>();
                 SetField(flow, "_setName", "game_flow");
                 SetField(flow, "_list", new List<ConstantKeyValue> { new ConstantKeyValue { key = "k_2", value = 300f }, new ConstantKeyValue { key = "k_3", value = 150f } });
@@ -197,7 +197,7 @@ namespace FenvoRa.Host
             });
             Engine.RegisterScene("Result", new Type[] { typeof(ResultManager), typeof(UIManager_Result), typeof(UI_Money), typeof(EndingResultManager), typeof(ResourceGain), typeof(UIItem_CatchFish), typeof(DeadFishManager), typeof(FishManager) }, () =>
             {
-                // The result's list of caught fish (six rows, three NEW marks) and its gain effect (#13).
+                // The result's list of caught fish (six rows, three NEW marks) and its gain effect.
                 var result = Object.FindObjectOfType<UIManager_Result>();
                 var row = Object.FindObjectOfType<UIItem_CatchFish>();
                 row.transform.SetParent(result.scrollRect.content, false);
@@ -205,7 +205,7 @@ namespace FenvoRa.Host
                 result.newIconRTs = Parts<RectTransform>(result, 3);
                 result.newIconTexts = result.newIconRTs.Select(rt => rt.gameObject.AddComponent<Text>()).ToArray();
                 result.resourceGains = new[] { Object.FindObjectOfType<ResourceGain>() };
-                // The dead fish's prefab (a body under 2D physics facing the fish's gathering point) and the walls it falls between (#12).
+                // The dead fish's prefab (a body under 2D physics facing the fish's gathering point) and the walls it falls between.
                 var deadFish = Resources.Load<GameObject>("DeadFish").AddComponentIfMiss<DeadFish>();
                 deadFish.myCollider = deadFish.gameObject.AddComponentIfMiss<CapsuleCollider2D>();
                 deadFish.myRigidbody = deadFish.gameObject.AddComponentIfMiss<Rigidbody2D>();
@@ -223,7 +223,7 @@ namespace FenvoRa.Host
             });
             Engine.RegisterScene("Collection", new Type[] { typeof(UIManager_Collection), typeof(UIManager), typeof(UICollectionPopup), typeof(SystemMessage), typeof(UIItem_Collection) }, () =>
             {
-                // The collection's stage page (a cell with six fish lines) and the cells its five tabs index (three a tab), its tabs and the way back home (#13).
+                // The collection's stage page (a cell with six fish lines) and the cells its five tabs index (three a tab), its tabs and the way back home.
                 var collection = Object.FindObjectOfType<UIManager_Collection>();
                 var cell = collection.scrollSnap.spotCell;
                 cell.fishTexts = Parts<Text>(cell, 6);
@@ -256,7 +256,7 @@ namespace FenvoRa.Host
             });
             Engine.RegisterScene("Ending", new Type[] { typeof(EndingCreditScene), typeof(EndingCreditSceneSkipper), typeof(Camera) }, () =>
             {
-                // Three backgrounds (each with its wave) and two of the jumping fish (#13).
+                // Three backgrounds (each with its wave) and two of the jumping fish.
                 var ending = Object.FindObjectOfType<EndingCreditScene>();
                 foreach (string name in new[] { "_sunsetBackground", "_nightBackground", "_dayBackground" })
                 {
@@ -305,7 +305,7 @@ namespace FenvoRa.Host
             return gun.gameObject;
         }
 
-        // The special stage's parts (#12): its controller, the background with the boss's anchors and paths (it wakes up
+        // The special stage's parts: its controller, the background with the boss's anchors and paths (it wakes up
         // at the bottom left and leaves to the left), the spotlight on the camera, the distortion panel the boss finds by
         // name, the eel factory, and the boss prefab (kept under an inactive holder, pooled under its fish file name): a
         // head and five body parts (Node_0 to Node_5, 1.5 apart, each a snake segment with a box collider), its faces.
@@ -382,7 +382,7 @@ namespace FenvoRa.Host
         }
 
         // Sets a serialized field no code sets, as the scene file would.
-        // The aquarium's decorations, backgrounds, tabs and tutorial (#15): the deco, filter cell and fish talk box
+        // The aquarium's decorations, backgrounds, tabs and tutorial: the deco, filter cell and fish talk box
         // templates (prefabs, kept under an inactive holder), one deco/background prefab per table row, three shop
         // tabs, the shop's deco previews and the tutorial's steps.
         static void AquariumDecoTemplates()
@@ -435,7 +435,7 @@ namespace FenvoRa.Host
             target.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(target, value);
         }
 
-        // The home menus (#8): ten language buttons, a music bar besides the effects bar, the store's gear
+        // The home menus: ten language buttons, a music bar besides the effects bar, the store's gear
         // and remove-ad items (the store popup's content), three rank rows, three currency marks, and two costumes
         // on the costume carousel (the costume root the home screen opens).
         static void HomeMenus()
@@ -486,7 +486,7 @@ namespace FenvoRa.Host
             rank.gameObject.SetActive(false);
         }
 
-        // The title's consent popups (#6): the privacy row and the two confirm buttons stand on their own, and the
+        // The title's consent popups: the privacy row and the two confirm buttons stand on their own, and the
         // agreement popup waits hidden beside the consent popup until an under-age year opens it; the dormant notice
         // waits hidden with its message text, its confirm button wired to OnClick_Confirm; the title's character is
         // what the after-ending title replaces.

@@ -221,7 +221,7 @@ public class PlayerCharacter : MonoBehaviour
             else if (type == E.ConsumableItem.Net && fish.Catch())
                 Currency.Gold.Earn(Mathf.RoundToInt(fish.price));
         }
-        // The creatures of their own kind (#12) take the battery as a stun and go for the bait.
+        // The creatures of their own kind take the battery as a stun and go for the bait.
         foreach (CatchableObject creature in FindObjectsOfType<CatchableObject>())
         {
             if (creature is Fish || Vector2.Distance(creature.transform.position, pos) > ITEM_RANGE)

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace FenvoRa.Tests
 {
-    // The fish collection (#13): each stage's fish caught or not with sizes, its rate, and the stage group's reward.
+    // The fish collection: each stage's fish caught or not with sizes, its rate, and the stage group's reward.
     public class CollectionTests : GameFixture
     {
         // Home's collection button, with the given fish saved as caught.

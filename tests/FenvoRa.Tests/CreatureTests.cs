@@ -4,7 +4,7 @@ using Xunit;
 
 namespace FenvoRa.Tests
 {
-    // Creatures of their own kind in the waves (#12). The saved stage (1): wave 1 holds two jellyfish,
+    // Creatures of their own kind in the waves. The saved stage (1): wave 1 holds two jellyfish,
     // wave 2 two crawlers, wave 3 an electric eel and an eul squid egg.
     public class CreatureTests : GameFixture
     {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace FenvoRa.Tests
 {
-    // In the dive (#12): items, the dream stage's bubbles, the tutorial dive, the boss.
+    // In the dive: items, the dream stage's bubbles, the tutorial dive, the boss.
     public class DiveExtrasTests : GameFixture
     {
         void StartDive()
@@ -33,7 +33,7 @@ namespace FenvoRa.Tests
             UserConsumableItem.SetItemCount(E.ConsumableItem.Bait, 1);
             StartDive();
             Fish[] fishes = Object.FindObjectsOfType<Fish>();
-            // The wave's jellyfish are creatures of their own (#12): the three plain fish are kept apart so the net takes one.
+            // The wave's jellyfish are creatures of their own: the three plain fish are kept apart so the net takes one.
             for (int i = 1; i < fishes.Length; i++)
                 fishes[i].transform.position = fishes[0].transform.position + Vector3.right * (4f * i);
 

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace FenvoRa.Tests
 {
-    // The home menus (#8): store, options, ranks, account link, costumes, notices and coupons, review.
+    // The home menus: store, options, ranks, account link, costumes, notices and coupons, review.
     public class HomeMenuTests : GameFixture
     {
         void Home() { Game.Run("frames:60"); Game.Run("scene:Home"); Game.Run("frames:2"); }

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace FenvoRa.Tests
 {
-    // The dive (#11): the Ingame scene as the host builds it, started on the saved stage.
+    // The dive: the Ingame scene as the host builds it, started on the saved stage.
     public class IngameTests : GameFixture
     {
         void StartDive(int harpoonId = 0)

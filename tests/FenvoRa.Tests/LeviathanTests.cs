@@ -5,7 +5,7 @@ using Xunit;
 
 namespace FenvoRa.Tests
 {
-    // The Leviathan boss (#12): the special stage's dive; the boss comes at wave 9 once two ancient fish are caught.
+    // The Leviathan boss: the special stage's dive; the boss comes at wave 9 once two ancient fish are caught.
     public class LeviathanTests : GameFixture
     {
         Leviathan BossDive()

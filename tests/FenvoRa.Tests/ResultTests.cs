@@ -4,7 +4,7 @@ using Xunit;
 
 namespace FenvoRa.Tests
 {
-    // After the dive (#13): the result screen with its catch, the bonus fish and its ad, the share, the ending.
+    // After the dive: the result screen with its catch, the bonus fish and its ad, the share, the ending.
     public class ResultTests : GameFixture, System.IDisposable
     {
         // The ending seen and its result's area last as long as the process: the next test starts anew.

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace FenvoRa.Tests
 {
-    // The rocket harpoon gun in the dive (#11): row 11 of HarpoonInfoTable, fired through the dive's fire button.
+    // The rocket harpoon gun in the dive: row 11 of HarpoonInfoTable, fired through the dive's fire button.
     public class RocketHarpoonTests : GameFixture
     {
         void StartDive()

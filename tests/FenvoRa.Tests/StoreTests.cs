@@ -5,7 +5,7 @@ using Xunit;
 
 namespace FenvoRa.Tests
 {
-    // The Store scene (#9): each job from its store button, through the saved money and gear.
+    // The Store scene: each job from its store button, through the saved money and gear.
     public class StoreTests : GameFixture
     {
         void OpenStore(int money)
