@@ -214,6 +214,7 @@ public class CollectionManager : UnityEngine.MonoBehaviour
         UnityEngine.PlayerPrefs.Save();
         Global.money += reward;
         DBManager.SetMoney(Global.money);
+        Global.SaveServerData();
         UnityEngine.Debug.Log($"collection reward: stage {stageId} +{reward}, money {Global.money}");
         return true;
     }

@@ -84,6 +84,7 @@ public class IdleFishingPopup : HomePopup
 		isAccept = true;
 		Global.money += reward;
 		DBManager.SetMoney(Global.money);
+		Global.SaveServerData();
 		UIManager_Home.instance.SetResourceGain(reward, idleFishingRewardText.transform.position, E.ResourceType.Coin);
 		MyUtill.SaveObject.user.LastFishingTime = System.DateTime.Now.ToString("o");
 		MyUtill.SaveObject.UserSave();

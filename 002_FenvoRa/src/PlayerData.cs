@@ -141,7 +141,7 @@ public class PlayerData
     {
         Global.gear += count;
         Global.gearChange?.Invoke();
-        Global.SaveServerData(E.SaveType.User, false);
+        Global.SaveServerData(E.SaveType.User);
     }
 
     /// <summary>

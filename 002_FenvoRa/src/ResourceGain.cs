@@ -92,6 +92,7 @@ public class ResourceGain : MonoBehaviour
 		int reward = CATCH_REWARD * ((int)rank + 1);
 		Global.money += reward;
 		DBManager.SetMoney(Global.money);
+		Global.SaveServerData();
 		Set(reward, transform.position, E.ResourceType.Coin);
 	}
 

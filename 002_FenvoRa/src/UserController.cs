@@ -56,12 +56,14 @@ namespace I.Restart
         {
             Global.money -= price;
             DBManager.SetMoney(Global.money);
+            Global.SaveServerData();
         }
 
         public void C_GetRewardInstantly(int amount)
         {
             Global.money += amount;
             DBManager.SetMoney(Global.money);
+            Global.SaveServerData();
         }
 
         private static string Text(int id)
