@@ -17,8 +17,6 @@ namespace FenvoRa.Tests
             Dispose();
         }
 
-        void Run(params string[] steps) => System.Array.ForEach(steps, Game.Run);
-
         void OpenAquarium(int money, int gear)
         {
             Run("frames:60");

@@ -9,11 +9,6 @@ namespace FenvoRa.Tests
 {
     public class AquariumTests : GameFixture
     {
-        void Run(params string[] steps)
-        {
-            foreach (string step in steps) Game.Run(step);
-        }
-
         // The title starts the game; the caught fish get their catch rows (as a dive writes), then the aquarium opens.
         void OpenAquarium(int money, int gear, params int[] caught)
         {

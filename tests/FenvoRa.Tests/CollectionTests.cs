@@ -10,13 +10,10 @@ namespace FenvoRa.Tests
         // Home's collection button, with the given fish saved as caught.
         void OpenCollection(params int[] caughtFishIds)
         {
-            Game.Run("frames:100");
+            Run("frames:100");
             foreach (int id in caughtFishIds)
                 DBManager.SaveCatchFish(id);
-            Game.Run("scene:Home");
-            Game.Run("frames:10");
-            Game.Run("call:UIManager_Home.OnClick_Collection");
-            Game.Run("frames:30");
+            Run("scene:Home", "frames:10", "call:UIManager_Home.OnClick_Collection", "frames:30");
         }
 
         static int[] FishOf(int stageId) => StageManager.GetStageData(stageId).wavesFishId.SelectMany(x => x).Distinct().ToArray();
@@ -30,8 +27,7 @@ namespace FenvoRa.Tests
         public void J61_AStagesFishShowCaughtWithSizeOrUnknownAndBackGoesHome()
         {
             OpenCollection(FishOf(1)[0], 45);
-            Game.Run("call:UIManager_Collection.OnClick_StageButton:1");
-            Game.Run("call:UIManager_Collection.OnClickRadar");
+            Run("call:UIManager_Collection.OnClick_StageButton:1", "call:UIManager_Collection.OnClickRadar");
             var cell = UIManager_Collection.instance.scrollSnap.spotCell;
 
             var lines = Lines(cell);
@@ -42,27 +38,26 @@ namespace FenvoRa.Tests
             Assert.Contains(Log, x => x.EndsWith($"_stageListPanel/Text1: {cell.titleText.text} {100f / lines.Length:0}%"));
 
             // A caught creature has its name.
-            Game.Run("call:UIManager_Collection.OnClick_StageButton:3");
+            Run("call:UIManager_Collection.OnClick_StageButton:3");
             Assert.DoesNotMatch("^ ", Lines(cell).Single(x => x != "?"));
 
             // Island 0's radar turns to its deep sea and back; each sea lists its stages, every stage once in one of them.
-            Game.Run("call:UIManager_Collection.OnClick_StageButton:0");
+            Run("call:UIManager_Collection.OnClick_StageButton:0");
             var normalSea = StageList();
-            Game.Run("call:UIManager_Collection.OnClickRadar");
+            Run("call:UIManager_Collection.OnClickRadar");
             Assert.Equal(100, cell.stageId);
             var deepSea = StageList();
             Assert.Equal(StageData.List.Select(x => x.stageName).OrderBy(x => x), normalSea.Concat(deepSea).OrderBy(x => x));
-            Game.Run("call:UIManager_Collection.OnClickRadar");
+            Run("call:UIManager_Collection.OnClickRadar");
             Assert.Equal(0, cell.stageId);
 
             // A swipe up shows the next stage, one down the one before.
-            Game.Run("swipe:500,800,0,-300");
+            Run("swipe:500,800,0,-300");
             Assert.Equal("Kelp Forest", cell.titleText.text);
-            Game.Run("swipe:500,800,0,300");
+            Run("swipe:500,800,0,300");
             Assert.Equal(0, cell.stageId);
 
-            Game.Run("call:UIManager_Collection.OnClick_Back");
-            Game.Run("frames:30");
+            Run("call:UIManager_Collection.OnClick_Back", "frames:30");
             Assert.Equal("[scene] Home", Log.Last(x => x.StartsWith("[scene]")));
         }
 
@@ -70,27 +65,24 @@ namespace FenvoRa.Tests
         public void J62_ACompleteStagesRewardIsPaidOnceAndSaved()
         {
             OpenCollection(FishOf(1).Concat(FishOf(0)).ToArray());
-            Game.Run("call:UIManager_Collection.OnClick_StageButton:1");
+            Run("call:UIManager_Collection.OnClick_StageButton:1");
             int money = Global.money;
             int reward = (int)FishOf(1).Sum(x => DataManager.instance.allFishDatas[0][x].price);
 
-            Game.Run("call:UIItem_Collection.OnClick_KingsizeReward");
+            Run("call:UIItem_Collection.OnClick_KingsizeReward");
             Assert.Equal(money + reward, Global.money);
-            Game.Run("call:UIItem_Collection.OnClick_KingsizeReward");
-            Game.Run("call:UIManager_Collection.GetReward_KingSize:0");
+            Run("call:UIItem_Collection.OnClick_KingsizeReward", "call:UIManager_Collection.GetReward_KingSize:0");
             Assert.Equal(money + reward, Global.money);
 
             // The first tab's fish (island 0's, all caught): the first asked pays their stage's reward, the others are refused.
             reward += (int)FishOf(0).Sum(x => DataManager.instance.allFishDatas[0][x].price);
-            Game.Run("call:UIManager_Collection.GetReward_KingSize:1");
-            Game.Run("call:UIManager_Collection.GetReward_KingSize:2");
-            Game.Run("call:UIManager_Collection.GetReward_KingSize:0");
+            Run("call:UIManager_Collection.GetReward_KingSize:1", "call:UIManager_Collection.GetReward_KingSize:2");
+            Run("call:UIManager_Collection.GetReward_KingSize:0");
             Assert.Equal(money + reward, Global.money);
 
             Restart();
             OpenCollection();
-            Game.Run("call:UIManager_Collection.OnClick_StageButton:1");
-            Game.Run("call:UIItem_Collection.OnClick_KingsizeReward");
+            Run("call:UIManager_Collection.OnClick_StageButton:1", "call:UIItem_Collection.OnClick_KingsizeReward");
             Assert.Equal(money + reward, Global.money);
         }
 
@@ -98,8 +90,7 @@ namespace FenvoRa.Tests
         public void J60_TheCollectionsShareNamesTheCaughtFish()
         {
             OpenCollection(1);
-            Game.Run("call:UIManager_Collection.OnClick_Share");
-            Game.Run("frames:70");
+            Run("call:UIManager_Collection.OnClick_Share", "frames:70");
 
             string name = DataManager.instance.fishTextData.First(x => x.id == DataManager.instance.allFishDatas[0][1].name).text;
             Assert.Contains(Log, x => x.StartsWith($"[share] title={name} subject={name} text={name} "));
@@ -109,10 +100,10 @@ namespace FenvoRa.Tests
         public void J62_AnIncompleteStagesRewardIsRefused()
         {
             OpenCollection(FishOf(1).Skip(1).ToArray());
-            Game.Run("call:UIManager_Collection.OnClick_StageButton:1");
+            Run("call:UIManager_Collection.OnClick_StageButton:1");
             int money = Global.money;
 
-            Game.Run("call:UIItem_Collection.OnClick_KingsizeReward");
+            Run("call:UIItem_Collection.OnClick_KingsizeReward");
             Assert.Equal(money, Global.money);
             Assert.DoesNotContain(Log, x => x.StartsWith("collection reward"));
         }

@@ -11,16 +11,13 @@ namespace FenvoRa.Tests
         void StartDive(int wave, E.ConsumableItem? item = null)
         {
             ContinueCount.count = 0;
-            Game.Run("frames:1");
+            Run("frames:1");
             if (item != null)
                 UserConsumableItem.SetItemCount(item.Value, 1);
-            Game.Run("frames:99");
-            Game.Run("scene:Ingame");
-            Game.Run("frames:30");
+            Run("frames:99", "scene:Ingame", "frames:30");
             for (int i = 1; i < wave; i++)
             {
-                Game.Run("call:UIManager_Ingame.OnClick_WaveSkip");
-                Game.Run("frames:2");
+                Run("call:UIManager_Ingame.OnClick_WaveSkip", "frames:2");
             }
         }
 
@@ -28,27 +25,25 @@ namespace FenvoRa.Tests
         void UseItemOn(E.ConsumableItem type, Component target, float dx = 0f)
         {
             Object.FindObjectsOfType<UIButton_Item>().First(b => b.type == type).transform.position = target.transform.position + Vector3.right * dx;
-            Game.Run("tap:UIManager_Ingame/itemContainer/" + type);
-            Game.Run("frames:3");
+            Run("tap:UIManager_Ingame/itemContainer/" + type, "frames:3");
         }
 
         void FireAt(Component target)
         {
             Object.FindObjectOfType<UIButton_HarpoonFire>().transform.position = target.transform.position;
-            Game.Run("tap:UIButton_HarpoonFire");
-            Game.Run("frames:90");
+            Run("tap:UIButton_HarpoonFire", "frames:90");
         }
 
         [Fact]
         public void JellyfishOfTheWaveGoesForTheBaitAndIsTakenByTheHarpoonIntoTheCatch()
         {
             StartDive(1, E.ConsumableItem.Bait);
-            Game.Run("frames:60");
+            Run("frames:60");
             Jellyfish jellyfish = Object.FindObjectsOfType<Jellyfish>().First();
             Assert.InRange(Mathf.Abs(jellyfish.transform.position.x), 0.9f, 3.1f);
             Vector3 bait = jellyfish.transform.position + Vector3.right * 2f;
             UseItemOn(E.ConsumableItem.Bait, jellyfish, 2f);
-            Game.Run("frames:10");
+            Run("frames:10");
             Assert.True(Vector2.Distance(jellyfish.transform.position, bait) < 0.2f);
 
             // The wave's plain fish leave the harpoon's way.
@@ -84,8 +79,7 @@ namespace FenvoRa.Tests
         public void ElectricEelShocksTheDiverUntilStunnedAndTakenAndTheEggHatchesAnOctopus()
         {
             StartDive(3);
-            Game.Run("call:UIManager_Ingame.OnClick_AddItem");
-            Game.Run("frames:270");
+            Run("call:UIManager_Ingame.OnClick_AddItem", "frames:270");
             Assert.Contains(Log, x => x == "electric eel shock: air -2%");
             Assert.Contains(Log, x => x == "eul squid egg hatched: octopus 45");
             Assert.NotNull(Object.FindObjectOfType<Octopus>());
@@ -95,7 +89,7 @@ namespace FenvoRa.Tests
             ElectircEel eel = Object.FindObjectOfType<ElectircEel>();
             UseItemOn(E.ConsumableItem.Bait, eel, 0.3f);
             Vector3 bait = eel.transform.position + Vector3.right * 0.3f;
-            Game.Run("frames:30");
+            Run("frames:30");
             Assert.True(Vector2.Distance(eel.transform.position, bait) < 0.2f);
             foreach (Fish fish in Object.FindObjectsOfType<Fish>())
                 fish.gameObject.SetActive(false);
@@ -103,7 +97,7 @@ namespace FenvoRa.Tests
             FireAt(eel);
             Assert.Equal(new[] { 223 }, GameManager.catchFishList.Select(x => x.id));
             int shocks = Log.Count(x => x == "electric eel shock: air -2%");
-            Game.Run("frames:60");
+            Run("frames:60");
             Assert.Equal(shocks, Log.Count(x => x == "electric eel shock: air -2%"));
         }
 

@@ -13,10 +13,9 @@ namespace FenvoRa.Tests
             commands.Push(() => undone += 1);
             commands.Push(() => undone += 10);
 
-            Game.Run("key:Z");
+            Run("key:Z");
             Assert.Equal(0, undone);
-            Game.Run("frames:1");
-            Game.Run("key:LeftControl+Z");
+            Run("frames:1", "key:LeftControl+Z");
 
             Assert.Equal(10, undone);
             Assert.Equal(1, commands.GetLength());

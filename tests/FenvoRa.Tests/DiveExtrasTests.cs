@@ -10,9 +10,7 @@ namespace FenvoRa.Tests
         void StartDive()
         {
             ContinueCount.count = 0;
-            Game.Run("frames:100");
-            Game.Run("scene:Ingame");
-            Game.Run("frames:30");
+            Run("frames:100", "scene:Ingame", "frames:30");
         }
 
         // Drags the item's button onto the fish and lets go there.
@@ -20,14 +18,13 @@ namespace FenvoRa.Tests
         {
             fish.Stun(5f);
             Object.FindObjectsOfType<UIButton_Item>().First(b => b.type == type).transform.position = fish.transform.position + Vector3.right * dx;
-            Game.Run("tap:UIManager_Ingame/itemContainer/" + type);
-            Game.Run("frames:3");
+            Run("tap:UIManager_Ingame/itemContainer/" + type, "frames:3");
         }
 
         [Fact]
         public void J52_NetCatchesBatteryStunsBaitDrawsEachSpendingOne()
         {
-            Game.Run("frames:1");
+            Run("frames:1");
             UserConsumableItem.SetItemCount(E.ConsumableItem.Net, 1);
             UserConsumableItem.SetItemCount(E.ConsumableItem.Battery, 1);
             UserConsumableItem.SetItemCount(E.ConsumableItem.Bait, 1);
@@ -51,9 +48,9 @@ namespace FenvoRa.Tests
             Assert.Equal(1, ConsumableItemProxy.instance.usedCount[E.ConsumableItem.Net]);
 
             Fish stunned = fishes.Last();
-            Game.Run("frames:200");
+            Run("frames:200");
             UseItemOn(E.ConsumableItem.Battery, stunned);
-            Game.Run("frames:60");
+            Run("frames:60");
             Assert.True(stunned.bStun);
             Assert.Equal(0, UserConsumableItem.GetItemCount(E.ConsumableItem.Battery));
 
@@ -62,63 +59,52 @@ namespace FenvoRa.Tests
             Assert.Equal("0", Object.FindObjectsOfType<UIButton_Item>().First(b => b.type == E.ConsumableItem.Bait).countText.text);
 
             // The netted fish is paid as a harpooned one: the dive's result adds its price to the saved money.
-            Game.Run("call:UIManager_Ingame.OnClick_Result");
-            Game.Run("frames:200");
+            Run("call:UIManager_Ingame.OnClick_Result", "frames:200");
             Assert.Equal(price, DBManager.GetMoney());
         }
 
         [Fact]
         public void J56_DreamStageBubblesComeAndAPopAddsAir()
         {
-            Game.Run("frames:100");
+            Run("frames:100");
             DataManager.instance.userData.stage = StageManager.DREAM_ID;
-            Game.Run("scene:Ingame");
+            Run("scene:Ingame");
             DreamStageAirBubble bubble = null;
             for (int i = 0; i < 60 && bubble == null; i++)
             {
-                Game.Run("frames:30");
+                Run("frames:30");
                 bubble = Object.FindObjectOfType<DreamStageAirBubble>();
             }
             Assert.NotNull(bubble);
             Oxygen oxygen = Object.FindObjectOfType<Oxygen>();
             float air = oxygen.GetRemainingOxygen();
-            Game.Run("tap:DreamStageAirBubble");
+            Run("tap:DreamStageAirBubble");
             Assert.InRange(oxygen.GetRemainingOxygen(), air + oxygen.GetMaxOxygen() * bubble.RecoverAmount / 100f - 0.5f, air + oxygen.GetMaxOxygen() * bubble.RecoverAmount / 100f);
-            Game.Run("frames:40");
+            Run("frames:40");
             Assert.False(bubble.gameObject.activeSelf);
         }
 
         [Fact]
         public void J57_AFirstDiveIsTheTutorialWhichStepsThroughItsPagesOnce()
         {
-            Game.Run("frames:150");
-            Game.Run("scene:StageSelect");
-            Game.Run("frames:60");
-            Game.Run("call:UIManager_StageSelect.OnClick_Stage:0");
-            Game.Run("call:UIManager_StageSelect.OnClick_Start");
-            Game.Run("frames:60");
+            Run("frames:150", "scene:StageSelect", "frames:60", "call:UIManager_StageSelect.OnClick_Stage:0");
+            Run("call:UIManager_StageSelect.OnClick_Start", "frames:60");
             Assert.Contains("[scene] Tutorial", Log);
             TutorialPanel panel = UIManager_Ingame.instance.tutorialPanel;
             Assert.True(panel.gameObject.activeSelf);
             Assert.Equal(0, PlayerCharacter.instance.statHandler.Gold);
-            Game.Run("call:TutorialPanel.OnClick_NextButton");
+            Run("call:TutorialPanel.OnClick_NextButton");
             Assert.Equal("2/3", panel.titleText.text);
             Assert.True(panel.tutorialContents[1].activeSelf && !panel.tutorialContents[0].activeSelf);
-            Game.Run("call:TutorialPanel.OnClick_NextButton");
-            Game.Run("call:TutorialPanel.OnClick_NextButton");
+            Run("call:TutorialPanel.OnClick_NextButton", "call:TutorialPanel.OnClick_NextButton");
             Assert.False(panel.gameObject.activeSelf);
 
             // Finished: after a restart the stage select dives into Ingame, and a tutorial dive shows no panel.
             Restart();
-            Game.Run("frames:100");
-            Game.Run("scene:StageSelect");
-            Game.Run("frames:60");
-            Game.Run("call:UIManager_StageSelect.OnClick_Stage:0");
-            Game.Run("call:UIManager_StageSelect.OnClick_Start");
-            Game.Run("frames:60");
+            Run("frames:100", "scene:StageSelect", "frames:60", "call:UIManager_StageSelect.OnClick_Stage:0");
+            Run("call:UIManager_StageSelect.OnClick_Start", "frames:60");
             Assert.Contains("[scene] Ingame", Log);
-            Game.Run("scene:Guide");
-            Game.Run("frames:30");
+            Run("scene:Guide", "frames:30");
             Assert.False(UIManager_Ingame.instance.tutorialPanel.gameObject.activeSelf);
         }
     }

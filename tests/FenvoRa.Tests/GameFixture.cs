@@ -22,6 +22,9 @@ namespace FenvoRa.Tests
             Start();
         }
 
+        // Runs the host's steps in order.
+        protected void Run(params string[] steps) { foreach (string step in steps) Game.Run(step); }
+
         // A fresh run of the program on the same data folder.
         protected void Restart() { Start(); }
 

@@ -9,13 +9,13 @@ namespace FenvoRa.Tests
     // The home menus: store, options, ranks, account link, costumes, notices and coupons, review.
     public class HomeMenuTests : GameFixture
     {
-        void Home() { Game.Run("frames:60"); Game.Run("scene:Home"); Game.Run("frames:2"); }
+        void Home() { Run("frames:60", "scene:Home", "frames:2"); }
 
-        void Ok() { Game.Run("call:Popup.OnClick_OK"); Game.Run("frames:10"); }
+        void Ok() { Run("call:Popup.OnClick_OK", "frames:10"); }
 
         void ServerFile(string name, string json) { File.WriteAllText(Path.Combine(Application.persistentDataPath, name), json); }
 
-        void Buy(int item) { Game.Run("call:UIManager_Home.OnClick_ShowIAPPanel"); Game.Run("frames:2"); Game.Run("call:IAPPanel.OnClick_BuyProduct:" + item); Game.Run("call:PopupPurchare.OnClick_Buy"); Game.Run("frames:3"); }
+        void Buy(int item) { Run("call:UIManager_Home.OnClick_ShowIAPPanel", "frames:2", "call:IAPPanel.OnClick_BuyProduct:" + item, "call:PopupPurchare.OnClick_Buy", "frames:3"); }
 
         [Fact]
         public void J22_BuyingIsRefusedUnpaidAndGivesTheGoodsOnceWhenPaid()
@@ -38,18 +38,18 @@ namespace FenvoRa.Tests
         public void J23_RestoreGivesBackOwnedProductsOnceAndNothingUnpaid()
         {
             Home();
-            Game.Run("call:UIManager_Home.OnClick_ShowOption");
-            Game.Run("call:OptionPanel.OnClick_Restore"); Ok(); Ok();
+            Run("call:UIManager_Home.OnClick_ShowOption");
+            Run("call:OptionPanel.OnClick_Restore"); Ok(); Ok();
             Assert.Contains("[iap] restored 0 products", Log);
             Assert.False(Managers.data.player.GetFlag(PlayerData.Flag.PaymentRemovAd25cm));
 
             Billing.AnswerPaid = true;
             Buy((int)E.IAPItem.RemoveAD);
             PlayerPrefs.DeleteKey("PlayerFlag_PaymentRemovAd25cm");
-            Game.Run("call:IAPPanel.OnClick_Restore"); Ok();
+            Run("call:IAPPanel.OnClick_Restore"); Ok();
             Assert.Contains("[iap] restored 1 products", Log);
             Assert.True(Managers.data.player.GetFlag(PlayerData.Flag.PaymentRemovAd25cm));
-            Game.Run("call:IAPPanel.OnClick_Restore"); Ok();
+            Run("call:IAPPanel.OnClick_Restore"); Ok();
             Assert.Equal(2, Log.FindAll(l => l == "[iap] restored 0 products").Count);
         }
 
@@ -57,21 +57,20 @@ namespace FenvoRa.Tests
         public void J24_LanguageChangesWaitThreeSecondsAndTheTakenOneIsKept()
         {
             Home();
-            Game.Run("call:UIManager_Home.OnClick_ShowOption");
+            Run("call:UIManager_Home.OnClick_ShowOption");
             var option = UnityEngine.Object.FindObjectOfType<OptionPanel>();
-            Game.Run("call:OptionPanel.OnClick_SetLanguage:0"); Ok();
-            Game.Run("frames:20");
-            Game.Run("call:OptionPanel.OnClick_SetLanguage:1");
+            Run("call:OptionPanel.OnClick_SetLanguage:0"); Ok();
+            Run("frames:20", "call:OptionPanel.OnClick_SetLanguage:1");
             Assert.Contains("[ui] Popup(Clone)/titleText: 잠시 후 다시 시도해 주세요", Log);
             Ok();
             Assert.Equal("설정", option.titleText.text);
-            Game.Run("frames:60");
-            Game.Run("call:OptionPanel.OnClick_SetLanguage:1"); Ok();
+            Run("frames:60");
+            Run("call:OptionPanel.OnClick_SetLanguage:1"); Ok();
             Assert.Equal("Options", option.titleText.text);
 
             Restart();
             Home();
-            Game.Run("call:UIManager_Home.OnClick_ShowOption");
+            Run("call:UIManager_Home.OnClick_ShowOption");
             Assert.Equal("Options", UnityEngine.Object.FindObjectOfType<OptionPanel>().titleText.text);
             Assert.Equal(E.Language.English, Global.language);
         }
@@ -80,15 +79,13 @@ namespace FenvoRa.Tests
         public void J25_TheBarsSetTheVolumesThatTheNextStartPlaysAt()
         {
             Home();
-            Game.Run("call:UIManager_Home.OnClick_ShowOption");
-            Game.Run("tap:UIManager_Home/optionPanel/audioProgressBar_BGM");
-            Game.Run("drag:UIManager_Home/optionPanel/audioProgressBar_SFX:25,0");
+            Run("call:UIManager_Home.OnClick_ShowOption", "tap:UIManager_Home/optionPanel/audioProgressBar_BGM");
+            Run("drag:UIManager_Home/optionPanel/audioProgressBar_SFX:25,0");
             Assert.Equal(0.75f, SettingManager.Instance.SoundsVolume, 3);
             Assert.Equal("효과음 75%", UnityEngine.Object.FindObjectOfType<OptionPanel>().audioProgressBar_SFX.titleText.text);
 
             Restart();
-            Game.Run("frames:150");
-            Game.Run("call:UIManager_Title.OnClick_Start");
+            Run("frames:150", "call:UIManager_Title.OnClick_Start");
             Assert.Contains("[sound] BGM Title_BGM at 0", Log);
             Assert.Contains("[sound] Button_002_Acceptance at 0.75", Log);
         }
@@ -97,15 +94,14 @@ namespace FenvoRa.Tests
         public void J26_TheStageSelectsRankPanelListsTheRankedPlayersBestFirst()
         {
             ServerFile("server-save.json", "{\"ranks\":{\"a\":{\"name\":\"Ann\",\"score\":300},\"b\":{\"name\":\"Bo\",\"score\":900},\"c\":{\"name\":\"Cy\",\"score\":100}}}");
-            Game.Run("frames:60"); Game.Run("scene:StageSelect"); Game.Run("frames:60");
-            Game.Run("call:UIManager_StageSelect.OnClick_Rank"); Game.Run("frames:15");
+            Run("frames:60", "scene:StageSelect", "frames:60");
+            Run("call:UIManager_StageSelect.OnClick_Rank", "frames:15");
             var rank = UnityEngine.Object.FindObjectOfType<RankPanel>();
             Assert.Equal(new[] { "Bo", "Ann", "Cy" }, rank.rankList.ConvertAll(r => r.nameText.text));
             Assert.Equal("900", rank.rankList[0].scoreText.text);
 
             Home();
-            Game.Run("call:UIManager_Home.OnClick_ShowOption");
-            Game.Run("call:OptionPanel.OnClick_Leaderboard");
+            Run("call:UIManager_Home.OnClick_ShowOption", "call:OptionPanel.OnClick_Leaderboard");
             Assert.Contains("[gpgs] leaderboards shown", Log);
         }
 
@@ -113,11 +109,10 @@ namespace FenvoRa.Tests
         public void J27_AchievementsUnlockFromTheSavedProgressOnce()
         {
             Home();
-            Game.Run("call:UIManager_Home.OnClick_ShowOption");
+            Run("call:UIManager_Home.OnClick_ShowOption");
             PlayerPrefs.SetString("net.CheckShipLevel", "7");
             PlayerPrefs.SetString("net.CheckOxygenTankLevel", "6");
-            Game.Run("call:OptionPanel.OnClick_Achivement");
-            Game.Run("call:OptionPanel.OnClick_Achivement");
+            Run("call:OptionPanel.OnClick_Achivement", "call:OptionPanel.OnClick_Achivement");
             Assert.Single(Log.FindAll(l => l == "[gpgs] achievement ShipLevel7 unlocked"));
             Assert.DoesNotContain("[gpgs] achievement OxygenTankLevel7 unlocked", Log);
             Assert.Contains("[gpgs] achievements shown", Log);
@@ -127,9 +122,9 @@ namespace FenvoRa.Tests
         public void J28_LinksOpenTheirPages()
         {
             Home();
-            Game.Run("call:UIManager_Home.OnClick_ShowOption");
+            Run("call:UIManager_Home.OnClick_ShowOption");
             foreach (string button in new[] { "Community", "MoreGames", "QA", "EULA" })
-                Game.Run("call:OptionPanel.OnClick_" + button);
+                Run("call:OptionPanel.OnClick_" + button);
             Assert.Contains("OpenURL: https://studio.example/community", Log);
             Assert.Contains("OpenURL: https://studio.example/games", Log);
             Assert.Contains(Log, l => l.StartsWith("[kakao] signed in"));
@@ -140,17 +135,15 @@ namespace FenvoRa.Tests
         public void J29_J30_LinkingShowsInOptionsAndAClashLoadsTheChosenSave()
         {
             Home();
-            Game.Run("call:UIManager_Home.OnClick_ShowOption");
-            Game.Run("call:OptionPanel.OnClick_AccountLink");
-            Game.Run("call:Popup_AccountLink.OnClick_ConnectFacebook");
-            Game.Run("call:UIManager_Home.OnClick_ShowOption");
+            Run("call:UIManager_Home.OnClick_ShowOption", "call:OptionPanel.OnClick_AccountLink", "call:Popup_AccountLink.OnClick_ConnectFacebook");
+            Run("call:UIManager_Home.OnClick_ShowOption");
             Assert.Equal("연동됨", UnityEngine.Object.FindObjectOfType<OptionPanel>().accountLinkText.text);
 
             ServerFile("server-save.json", "{\"accounts\":{\"" + LoginPlatform.GooglePlay + "\":{\"money\":7777,\"gear\":3,\"day\":9,\"currentStageName\":\"Stage0\"}}}");
-            Game.Run("call:Popup_AccountLink.OnClick_ConnectGoogle");
+            Run("call:Popup_AccountLink.OnClick_ConnectGoogle");
             var select = UnityEngine.Object.FindObjectOfType<Popup_DataSelect>();
             Assert.Contains("Money 7777", select.descText_Bottom.text);
-            Game.Run("call:Popup_DataSelect.OnClick_SelectTarget");
+            Run("call:Popup_DataSelect.OnClick_SelectTarget");
             Assert.Equal(7777, Global.money);
             Assert.Null(APIConnecter.Instance.linkTargetData);
         }
@@ -159,17 +152,17 @@ namespace FenvoRa.Tests
         public void J32_TheArtCostumeIsRefusedWithTooFewCoinsAndBoughtWornAndKeptWithEnough()
         {
             Home();
-            Game.Run("call:UIManager_Home.OnClick_Costume"); Game.Run("frames:2");
+            Run("call:UIManager_Home.OnClick_Costume", "frames:2");
             Global.money = 400;
-            Game.Run("tap:UICostumePopup/scrollSnap/UIItem_Costume1");
+            Run("tap:UICostumePopup/scrollSnap/UIItem_Costume1");
             Assert.Contains("costume Art: not enough coins", Log);
             Assert.False(MoneyManager.getInstance.HasCostume(E.CostumeType.Art, (int)E.CostumeType.Art));
             Ok();
 
             Global.money = 600;
-            Game.Run("tap:UICostumePopup/scrollSnap/UIItem_Costume1");
+            Run("tap:UICostumePopup/scrollSnap/UIItem_Costume1");
             Assert.Equal(100, DBManager.GetMoney());
-            Game.Run("scene:Home"); Game.Run("frames:1");
+            Run("scene:Home", "frames:1");
             Assert.Equal(E.CostumeType.Art, UnityEngine.Object.FindObjectOfType<CharacterMoveManager>().skin);
 
             Restart();
@@ -188,7 +181,7 @@ namespace FenvoRa.Tests
             ServerFile("notices.json", "{\"notices\":[{\"type\":1,\"link\":\"/\",\"serverName\":\"memes\",\"startTime\":" + (now - 60) + ",\"endTime\":" + (now + 600)
                 + ",\"noticeImage\":{\"global\":\"g.png\"},\"promReward\":{\"type\":\"Gold\",\"amount\":100}}],\"coupons\":{\"GIFT\":{\"type\":\"Gold\",\"amount\":250}}}");
             Environment.SetEnvironmentVariable("FENVORA_BUNDLE_ID", "io.ralvitec.springtment.android.memes");
-            try { Game.Run("scene:Home"); }
+            try { Run("scene:Home"); }
             finally { Environment.SetEnvironmentVariable("FENVORA_BUNDLE_ID", null); }
             Assert.True(UnityEngine.Object.FindObjectOfType<UIManager_Home>().promotionPopup.gameObject.activeSelf);
             Assert.Contains("[ui] UIManager_Home/promotionPopup/txtRewardAmount: 100", Log);
@@ -206,10 +199,9 @@ namespace FenvoRa.Tests
         public void J34_J35_DreamPopupShowsAndReviewAsksTheStore()
         {
             Home();
-            Game.Run("call:UIManager_Home.ShowPopupOqupie");
+            Run("call:UIManager_Home.ShowPopupOqupie");
             Assert.True(VisualLimit3Manager.instance.popupOquipe_Animator.GetCurrentAnimatorStateInfo(0).IsName("ShowPopup"));
-            Game.Run("call:Popup_Review.Show");
-            Game.Run("call:Popup_Review.OnClick_Review");
+            Run("call:Popup_Review.Show", "call:Popup_Review.OnClick_Review");
             Assert.Contains("[core] review flow shown", Log);
         }
     }

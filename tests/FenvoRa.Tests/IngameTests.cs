@@ -12,10 +12,9 @@ namespace FenvoRa.Tests
         void StartDive(int harpoonId = 0)
         {
             ContinueCount.count = 0;
-            Game.Run("frames:100");
+            Run("frames:100");
             Global.currentHarpoonId = harpoonId;
-            Game.Run("scene:Ingame");
-            Game.Run("frames:30");
+            Run("scene:Ingame", "frames:30");
         }
 
         // Holds a fish still and taps the fire button over it.
@@ -23,8 +22,7 @@ namespace FenvoRa.Tests
         {
             fish.Stun(5f);
             Object.FindObjectOfType<UIButton_HarpoonFire>().transform.position = fish.transform.position;
-            Game.Run("tap:UIButton_HarpoonFire");
-            Game.Run("frames:90");
+            Run("tap:UIButton_HarpoonFire", "frames:90");
             return fish;
         }
 
@@ -61,8 +59,7 @@ namespace FenvoRa.Tests
 
             hard.gameObject.SetActive(false);
             int shots = GameLoader.CurrentSeason.shootingCount;
-            Game.Run("tap:UIButton_HarpoonFire");
-            Game.Run("frames:90");
+            Run("tap:UIButton_HarpoonFire", "frames:90");
             Assert.Equal(shots + 1, GameLoader.CurrentSeason.shootingCount);
             Assert.Empty(GameManager.catchFishList);
             Assert.All(Object.FindObjectsOfType<Harpoon>(), h => Assert.False(h.gameObject.activeSelf));
@@ -75,12 +72,12 @@ namespace FenvoRa.Tests
             int shots = GameLoader.CurrentSeason.shootingCount;
             var button = Object.FindObjectOfType<UIButton_HarpoonFire>().gameObject;
             Pointer.Down(button);
-            Game.Run("frames:20");
+            Run("frames:20");
             Assert.True(GameLoader.CurrentSeason.shootingCount - shots >= 2);
             Pointer.Up(button);
-            Game.Run("frames:5");
+            Run("frames:5");
             shots = GameLoader.CurrentSeason.shootingCount;
-            Game.Run("frames:20");
+            Run("frames:20");
             Assert.Equal(shots, GameLoader.CurrentSeason.shootingCount);
         }
 
@@ -88,22 +85,20 @@ namespace FenvoRa.Tests
         public void J53_PauseStopsTimeResumeRestartsItResultEndsTheDive()
         {
             StartDive();
-            Game.Run("call:UIManager_Ingame.OnClick_Pause");
+            Run("call:UIManager_Ingame.OnClick_Pause");
             Assert.Equal(0f, Time.timeScale);
             Assert.True(UIManager_Ingame.instance.pausePanel.activeSelf);
             float air = Air;
-            Game.Run("frames:30");
+            Run("frames:30");
             Assert.Equal(air, Air);
 
-            Game.Run("call:UIManager_Ingame.OnClick_Resume");
+            Run("call:UIManager_Ingame.OnClick_Resume");
             Assert.Equal(1f, Time.timeScale);
-            Game.Run("frames:30");
+            Run("frames:30");
             Assert.True(Air < air);
 
             FireAt(Object.FindObjectsOfType<Fish>().First());
-            Game.Run("call:UIManager_Ingame.OnClick_Pause");
-            Game.Run("call:UIManager_Ingame.OnClick_Result");
-            Game.Run("frames:150");
+            Run("call:UIManager_Ingame.OnClick_Pause", "call:UIManager_Ingame.OnClick_Result", "frames:150");
             Assert.Contains("[scene] Result", Log);
             Assert.Single(GameManager.catchFishList);
             Assert.Equal(1f, Time.timeScale);
@@ -112,8 +107,8 @@ namespace FenvoRa.Tests
         void RunOutOfAir()
         {
             for (int i = 0; i < 10; i++)
-                Game.Run("call:UIManager_Ingame.OnClick_AirDown");
-            Game.Run("frames:5");
+                Run("call:UIManager_Ingame.OnClick_AirDown");
+            Run("frames:5");
         }
 
         [Fact]
@@ -125,13 +120,12 @@ namespace FenvoRa.Tests
             Assert.True(popup.gameObject.activeSelf);
 
             Global.money = 50;
-            Game.Run("call:Popup_Continue.OnClick_ContinueMoney");
+            Run("call:Popup_Continue.OnClick_ContinueMoney");
             Assert.Equal(50, Global.money);
             Assert.Equal(0f, Air);
 
             Global.money = 250;
-            Game.Run("call:Popup_Continue.OnClick_ContinueMoney");
-            Game.Run("frames:10");
+            Run("call:Popup_Continue.OnClick_ContinueMoney", "frames:10");
             Assert.Equal(150, Global.money);
             Assert.True(Air > 90f);
             Assert.False(popup.gameObject.activeSelf);
@@ -139,7 +133,7 @@ namespace FenvoRa.Tests
 
             // One continue a dive: the next time the air runs out the dive ends.
             RunOutOfAir();
-            Game.Run("frames:150");
+            Run("frames:150");
             Assert.Contains("[scene] Result", Log);
         }
 
@@ -148,15 +142,13 @@ namespace FenvoRa.Tests
         {
             StartDive();
             RunOutOfAir();
-            Game.Run("call:Popup_Continue.OnClick_ContinueAd");
-            Game.Run("frames:60");
+            Run("call:Popup_Continue.OnClick_ContinueAd", "frames:60");
             Assert.Contains("continue: Ad", Log);
             Assert.True(Air > 90f);
 
             StartDive();
             RunOutOfAir();
-            Game.Run("call:Popup_Continue.OnClick_Cancel");
-            Game.Run("frames:150");
+            Run("call:Popup_Continue.OnClick_Cancel", "frames:150");
             Assert.Contains("[scene] Result", Log);
         }
 
@@ -167,7 +159,7 @@ namespace FenvoRa.Tests
             ContinueCount.count = 3;
             RunOutOfAir();
             Assert.False(UIManager_Ingame.instance.continuePopup.gameObject.activeSelf);
-            Game.Run("frames:150");
+            Run("frames:150");
             Assert.Contains("[scene] Result", Log);
         }
 
@@ -176,23 +168,22 @@ namespace FenvoRa.Tests
         {
             StartDive();
             float air = Air;
-            Game.Run("call:UIManager_Ingame.OnClick_AirDown");
+            Run("call:UIManager_Ingame.OnClick_AirDown");
             Assert.True(Air < air - 9f);
             air = Air;
-            Game.Run("call:UIManager_Ingame.OnClick_AirUp");
+            Run("call:UIManager_Ingame.OnClick_AirUp");
             Assert.True(Air > air + 9f);
 
-            Game.Run("call:UIManager_Ingame.OnClick_WaveSkip");
-            Game.Run("frames:2");
+            Run("call:UIManager_Ingame.OnClick_WaveSkip", "frames:2");
             Assert.Equal("2", UIManager_Ingame.instance.currentWaveText.text);
 
             int bait = UserConsumableItem.GetItemCount(E.ConsumableItem.Bait);
-            Game.Run("call:UIManager_Ingame.OnClick_AddItem");
+            Run("call:UIManager_Ingame.OnClick_AddItem");
             Assert.Equal(bait + 1, UserConsumableItem.GetItemCount(E.ConsumableItem.Bait));
 
-            Game.Run("call:UIManager_Ingame.OnClick_ShowOffsetInfo");
+            Run("call:UIManager_Ingame.OnClick_ShowOffsetInfo");
             Assert.True(UIManager_Ingame.instance.offsetPanelObj.activeSelf);
-            Game.Run("call:UIManager_Ingame.OnClick_HideOffsetInfo");
+            Run("call:UIManager_Ingame.OnClick_HideOffsetInfo");
             Assert.False(UIManager_Ingame.instance.offsetPanelObj.activeSelf);
         }
     }

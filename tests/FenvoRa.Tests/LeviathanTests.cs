@@ -10,18 +10,16 @@ namespace FenvoRa.Tests
     {
         Leviathan BossDive()
         {
-            Game.Run("frames:100");
+            Run("frames:100");
             DataManager.instance.userData.stage = StageManager.NYANTLANTIS_ID;
-            Game.Run("scene:Ingame");
-            Game.Run("frames:30");
+            Run("scene:Ingame", "frames:30");
             for (int wave = 1; wave < 9; wave++)
             {
                 foreach (Fish fish in Object.FindObjectsOfType<Fish>().Where(f => f.Id == 213).Take(2 - NyantlantisController.BigFishMake9WaveCount))
                     GameManager.instance.CatchFish(fish);
-                Game.Run("call:UIManager_Ingame.OnClick_WaveSkip");
-                Game.Run("frames:5");
+                Run("call:UIManager_Ingame.OnClick_WaveSkip", "frames:5");
             }
-            Game.Run("frames:120"); // it wakes up and the fight starts
+            Run("frames:120"); // it wakes up and the fight starts
             return Object.FindObjectOfType<Leviathan>();
         }
 
@@ -33,7 +31,7 @@ namespace FenvoRa.Tests
             Leviathan boss = BossDive();
             Assert.NotNull(boss);
             Vector3 head = boss.GetHeadPosition();
-            Game.Run("frames:100");
+            Run("frames:100");
             Assert.NotEqual(head, boss.GetHeadPosition());
             Assert.Contains(Log, l => l.StartsWith("leviathan skill: "));
 
@@ -47,11 +45,10 @@ namespace FenvoRa.Tests
             {
                 PlayerCharacter.instance.AddOxygen(100f);
                 Vector3 aim = Camera.main.WorldToScreenPoint(boss.GetHeadPosition());
-                Game.Run("tap:UIButton_HarpoonFire@" + Mathf.RoundToInt(aim.x) + "/" + Mathf.RoundToInt(aim.y));
-                Game.Run("frames:60");
+                Run("tap:UIButton_HarpoonFire@" + Mathf.RoundToInt(aim.x) + "/" + Mathf.RoundToInt(aim.y), "frames:60");
             }
             Assert.All(parts.Skip(1), p => Assert.True(p.IsDead()));
-            Game.Run("frames:120");
+            Run("frames:120");
             Assert.True(LCUser.GetBool(PrefKey.AFTER_KILL_BOSS_MONSTER_SUCCEED_TO_ENTER));
             Assert.Equal(300, PlayerPrefs.GetInt(PrefKey.AFTER_KILL_BOSS_MONSTER_KILL_CHARACTER_EXPERIENCE));
             Assert.Equal(5000, PlayerPrefs.GetInt(PrefKey.AFTER_KILL_BOSS_MONSTER_KILL_CHARACTER_GOLD));
@@ -60,7 +57,7 @@ namespace FenvoRa.Tests
 
             // The next title shows the win's rewards (J08).
             Restart();
-            Game.Run("frames:150");
+            Run("frames:150");
             Assert.Contains("[popup] After_Kill_Boss_Title_Obtain_Rewards", Log);
         }
     
@@ -72,15 +69,15 @@ namespace FenvoRa.Tests
             Leviathan boss = BossDive();
             LeviathanPart middle = Part(boss, 3);
             middle.Hit(300f, middle.transform.position);
-            Game.Run("frames:5");
+            Run("frames:5");
             Assert.Contains(Log, l => l.StartsWith("LCSDK event: Event_EscapeBoss"));
             Vector3 head = boss.GetHeadPosition();
-            Game.Run("frames:30");
+            Run("frames:30");
             Assert.Equal(head, boss.GetHeadPosition());
 
             LeviathanPart tail = Part(boss, 5);
             tail.Hit(300f, tail.transform.position);
-            Game.Run("frames:120");
+            Run("frames:120");
             Assert.True(tail.IsDead());
             Assert.NotNull(Object.FindObjectOfType<Leviathan>());
             Assert.False(LCUser.GetBool(PrefKey.AFTER_KILL_BOSS_MONSTER_SUCCEED_TO_ENTER));
@@ -90,15 +87,14 @@ namespace FenvoRa.Tests
         [Fact]
         public void NoBossAtWaveNineWithoutTwoAncientFish()
         {
-            Game.Run("frames:100");
+            Run("frames:100");
             DataManager.instance.userData.stage = StageManager.NYANTLANTIS_ID;
-            Game.Run("scene:Ingame");
+            Run("scene:Ingame");
             for (int wave = 1; wave < 9; wave++)
             {
-                Game.Run("call:UIManager_Ingame.OnClick_WaveSkip");
-                Game.Run("frames:5");
+                Run("call:UIManager_Ingame.OnClick_WaveSkip", "frames:5");
             }
-            Game.Run("frames:60");
+            Run("frames:60");
             Assert.Equal(9, FishFactory.Instance.currentWave);
             Assert.Null(Object.FindObjectOfType<Leviathan>());
         }

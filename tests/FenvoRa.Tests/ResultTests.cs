@@ -20,34 +20,29 @@ namespace FenvoRa.Tests
         {
             DBManager.SetMoney(100);
             Global.money = 100;
-            Game.Run("frames:100");
-            Game.Run("scene:Ingame");
-            Game.Run("frames:30");
+            Run("frames:100", "scene:Ingame", "frames:30");
             foreach (Fish fish in Object.FindObjectsOfType<Fish>().ToList())
             {
                 if (GameManager.catchFishList.Count == 2 || !fish.gameObject.activeSelf)
                     continue;
                 fish.Stun(5f);
                 Object.FindObjectOfType<UIButton_HarpoonFire>().transform.position = fish.transform.position;
-                Game.Run("tap:UIButton_HarpoonFire");
-                Game.Run("frames:90");
+                Run("tap:UIButton_HarpoonFire", "frames:90");
             }
             int total = GameManager.catchFishList.Sum(x => Mathf.RoundToInt(x.price));
-            Game.Run("call:UIManager_Ingame.OnClick_Result");
-            Game.Run("frames:200");
+            Run("call:UIManager_Ingame.OnClick_Result", "frames:200");
             return total;
         }
 
         // The result of a catch as the dive leaves it, without diving.
         void ResultOf(params int[] fishIds)
         {
-            Game.Run("frames:100");
+            Run("frames:100");
             GameManager.catchFishList.Clear();
             foreach (int id in fishIds)
                 GameManager.catchFishList.Add(DataManager.instance.allFishDatas[0][id]);
             Global.money = 100;
-            Game.Run("scene:Result");
-            Game.Run("frames:60");
+            Run("scene:Result", "frames:60");
         }
 
         [Fact]
@@ -68,15 +63,12 @@ namespace FenvoRa.Tests
             Assert.All(dead, d => Assert.True(d.finDeadFish && d.myRigidbody.gravityScale == 0f && d.transform.position.y < 4f));
             Assert.Equal(2, Log.Count(x => x.StartsWith("dead fish landed: ")));
 
-            Game.Run("scene:Result");
-            Game.Run("frames:60");
+            Run("scene:Result", "frames:60");
             Assert.Equal(100 + total, DBManager.GetMoney());
 
-            Game.Run("call:UIManager_Result.OnClick_Accept");
+            Run("call:UIManager_Result.OnClick_Accept");
             int bonus = UIManager_Result.instance.bonusPrice;
-            Game.Run("frames:30");
-            Game.Run("call:UIManager_Result.OnClick_Close");
-            Game.Run("frames:30");
+            Run("frames:30", "call:UIManager_Result.OnClick_Close", "frames:30");
             Assert.Contains("[scene] Home", Log);
             Assert.Equal(100 + total + bonus, DBManager.GetMoney());
             Assert.Equal((100 + total + bonus).ToString(), Object.FindObjectOfType<UI_Money>().text.text);
@@ -88,11 +80,8 @@ namespace FenvoRa.Tests
             ResultOf(1, 1, 2);
             Assert.Equal(11, UIManager_Result.instance.bonusPrice);
             Assert.False(UIManager_Result.instance.bClose);
-            Game.Run("call:UIManager_Result.OnClick_ShowAd");
-            Game.Run("frames:30");
-            Game.Run("call:UIManager_Result.OnClick_ShowAd");
-            Game.Run("call:UIManager_Result.OnClick_Accept");
-            Game.Run("frames:30");
+            Run("call:UIManager_Result.OnClick_ShowAd", "frames:30", "call:UIManager_Result.OnClick_ShowAd", "call:UIManager_Result.OnClick_Accept");
+            Run("frames:30");
 
             Assert.Single(Log.Where(x => x == "[ad] IngameReward watched"));
             // Earnings 5 + 5 + 11 = 21 (paid by the dive) and the bonus fish 11: the ad pays 21 + 2 x 11 more.
@@ -101,9 +90,7 @@ namespace FenvoRa.Tests
             Assert.True(UIManager_Result.instance.bClose);
 
             ResultOf(3);
-            Game.Run("call:UIManager_Result.OnClick_Accept");
-            Game.Run("call:UIManager_Result.OnClick_Accept");
-            Game.Run("frames:30");
+            Run("call:UIManager_Result.OnClick_Accept", "call:UIManager_Result.OnClick_Accept", "frames:30");
             Assert.Equal(100 + 17, DBManager.GetMoney());
         }
 
@@ -120,8 +107,7 @@ namespace FenvoRa.Tests
         public void J60_ShareHandsTheCaptureToTheShareSheet()
         {
             ResultOf(1);
-            Game.Run("call:UIManager_Result.OnClick_Share");
-            Game.Run("frames:70");
+            Run("call:UIManager_Result.OnClick_Share", "frames:70");
 
             Assert.Contains(Log, x => x.StartsWith("[share] ") && x.Contains("shot.png"));
             Assert.Equal(2, UIManager_Result.instance.snapshotState);
@@ -132,23 +118,15 @@ namespace FenvoRa.Tests
         {
             // A dive's result closed before: the ending's result shows none of its catch.
             ResultOf(5);
-            Game.Run("call:UIManager_Result.OnClick_Accept");
-            Game.Run("frames:30");
-            Game.Run("call:UIManager_Result.OnClick_Close");
-            Game.Run("frames:30");
+            Run("call:UIManager_Result.OnClick_Accept", "frames:30", "call:UIManager_Result.OnClick_Close", "frames:30");
             int money = Global.money;
             Log.Clear();
-            Game.Run("scene:Ending");
-            Game.Run("frames:30");
-            Game.Run("call:EndingCreditSceneSkipper.OnSkipButtonClicked");
-            Game.Run("frames:60");
+            Run("scene:Ending", "frames:30", "call:EndingCreditSceneSkipper.OnSkipButtonClicked", "frames:60");
             Assert.Contains("[scene] Result", Log);
             Assert.Equal("0", UIManager_Result.instance.fishCountText.text);
             Assert.Equal(ResultEndingAreaDatabase.EndingArea.Ending, ResultEndingAreaDatabase.Instance.GetEndingArea());
 
-            Game.Run("frames:60");
-            Game.Run("call:UIManager_Result.OnClick_Close");
-            Game.Run("frames:30");
+            Run("frames:60", "call:UIManager_Result.OnClick_Close", "frames:30");
             Assert.Contains("[scene] Title", Log.SkipWhile(x => x != "[scene] Result"));
             Assert.True(Global.sawEnding);
             Assert.True(Object.FindObjectOfType<AfterEndingTitle>(true).gameObject.activeSelf);
@@ -159,17 +137,15 @@ namespace FenvoRa.Tests
         [Fact]
         public void J71_TheCreditsRunToTheirEndAndShowTheResult()
         {
-            Game.Run("frames:100");
-            Game.Run("scene:Ending");
-            Game.Run("frames:3000");
+            Run("frames:100", "scene:Ending", "frames:3000");
             Assert.DoesNotContain("[scene] Result", Log);
-            Game.Run("frames:900");
+            Run("frames:900");
             Assert.Contains("[scene] Result", Log);
 
             // Held down, the credits run four times as fast; the speed comes back when they end.
-            Game.Run("scene:Ending");
+            Run("scene:Ending");
             ((UnityEngine.EventSystems.IPointerDownHandler)Object.FindObjectOfType<EndingCreditSceneSkipper>()).OnPointerDown(null);
-            Game.Run("frames:980");
+            Run("frames:980");
             Assert.Equal(2, Log.Count(x => x == "[scene] Result"));
             Assert.Equal(1f, Time.timeScale);
         }

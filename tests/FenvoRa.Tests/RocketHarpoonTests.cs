@@ -10,18 +10,16 @@ namespace FenvoRa.Tests
         void StartDive()
         {
             ContinueCount.count = 0;
-            Game.Run("frames:100");
+            Run("frames:100");
             Global.currentHarpoonId = RocketHarpoonGun.ID;
-            Game.Run("scene:Ingame");
-            Game.Run("frames:30");
+            Run("scene:Ingame", "frames:30");
         }
 
         // Taps the fire button over the point; the rocket it fires.
         RocketHarpoon FireAt(Vector3 point)
         {
             Object.FindObjectOfType<UIButton_HarpoonFire>().transform.position = point;
-            Game.Run("tap:UIButton_HarpoonFire");
-            Game.Run("frames:2");
+            Run("tap:UIButton_HarpoonFire", "frames:2");
             return Object.FindObjectOfType<RocketHarpoon>();
         }
 
@@ -32,7 +30,7 @@ namespace FenvoRa.Tests
             Fish fish = Object.FindObjectsOfType<Fish>().First();
             fish.Stun(5f);
             Assert.NotNull(FireAt(fish.transform.position));
-            Game.Run("frames:90");
+            Run("frames:90");
 
             Assert.Equal(new[] { fish.info.id }, GameManager.catchFishList.Select(x => x.id));
             Assert.Equal(Mathf.RoundToInt(fish.info.price), PlayerCharacter.instance.statHandler.Gold);
@@ -53,7 +51,7 @@ namespace FenvoRa.Tests
             }
             RocketHarpoon rocket = FireAt(new Vector3(2f, -2f));
             Assert.NotNull(rocket);
-            Game.Run("frames:150");
+            Run("frames:150");
 
             Assert.True(rocket == null);
             Assert.Equal(fishes.Select(x => x.info.id).OrderBy(x => x), GameManager.catchFishList.Select(x => x.id).OrderBy(x => x));

@@ -7,7 +7,7 @@ namespace FenvoRa.Tests
 {
     public class SaveTests : GameFixture
     {
-        public SaveTests() { Game.Run("frames:150"); }
+        public SaveTests() { Run("frames:150"); }
 
         // A new run of the program starts with the game's state as a new process has it.
         void RestartFresh()
@@ -22,17 +22,14 @@ namespace FenvoRa.Tests
             Global.currentShipId = 0;
             Global.currentHarpoonId = 0;
             Global.airTankLevel = 0;
-            Game.Run("frames:150");
+            Run("frames:150");
         }
 
         [Fact]
         public void J73_ADiveEndsTheDay_TheNextStartShowsItWithItsLetter()
         {
             int day = Global.day;
-            Game.Run("scene:Ingame");
-            Game.Run("frames:30");
-            Game.Run("call:UIManager_Ingame.OnClick_Pause");
-            Game.Run("call:UIManager_Ingame.OnClick_Result");
+            Run("scene:Ingame", "frames:30", "call:UIManager_Ingame.OnClick_Pause", "call:UIManager_Ingame.OnClick_Result");
 
             Assert.Equal(day + 1, Global.day);
             Assert.Contains(Mailbox.letterDay2_ship0_1, Global.mailIndexList);
@@ -40,7 +37,7 @@ namespace FenvoRa.Tests
             Assert.Equal(day + 1, Global.day);
             Assert.Equal(day + 1, DataManager.instance.saveData.day);
             Assert.Contains(Mailbox.letterDay2_ship0_1, Global.mailIndexList);
-            Game.Run("scene:Home");
+            Run("scene:Home");
             Assert.Contains("[ui] UIManager_Home/calendarText: DAY " + (day + 1), Log);
         }
 
@@ -50,14 +47,11 @@ namespace FenvoRa.Tests
             RestartFresh(); // not the statics an earlier test left
             DBManager.SetMoney(20000);
             Global.money = 20000;
-            Game.Run("scene:Store");
+            Run("scene:Store");
             foreach (string click in new[] { "OnClick_Ship", "OnClick_ShipImage", "OnClick_ShipImage", "OnClick_Airtank", "OnClick_UpgradeAirtank", "OnClick_UpgradeAirtank", "SetHarpoonUpgradeButton:1", "Refresh_HarpoonPanel:1", "OnClick_EquipHarpoon" })
-                Game.Run("call:UIManager_Store." + click);
-            Game.Run("scene:Home");
-            Game.Run("call:UIManager_Home.OnClick_ShowTraderPanel");
-            Game.Run("call:TraderPanel.OnClick_TradeCTG");
-            Game.Run("call:HomeDebugPanel.OnClickOpenNyantopiaStage");
-            Game.Run("call:Global.NextDay");
+                Run("call:UIManager_Store." + click);
+            Run("scene:Home", "call:UIManager_Home.OnClick_ShowTraderPanel", "call:TraderPanel.OnClick_TradeCTG");
+            Run("call:HomeDebugPanel.OnClickOpenNyantopiaStage", "call:Global.NextDay");
             int money = Global.money;
             DBManager.SetMoney(1);
 
@@ -75,7 +69,7 @@ namespace FenvoRa.Tests
                 Assert.NotEmpty(Global.mailIndexList);
                 Assert.Equal(money, Global.money);
                 Assert.Equal(money, DBManager.GetMoney());
-                Game.Run("call:Global.SaveServerData:All,true");
+                Run("call:Global.SaveServerData:All,true");
             }
         }
 
@@ -84,10 +78,10 @@ namespace FenvoRa.Tests
         {
             DataManager.instance.saveData.money = 500;
             DataManager.instance.saveData.day = 4;
-            Game.Run("call:DBManager.SaveData");
+            Run("call:DBManager.SaveData");
 
             Restart();
-            Game.Run("frames:5");
+            Run("frames:5");
 
             Assert.Equal(500, DataManager.instance.saveData.money);
             Assert.Equal(4, DataManager.instance.saveData.day);
@@ -115,7 +109,7 @@ namespace FenvoRa.Tests
                 db.UpdateValue("FishInfoTable", new[] { "hp" }, new object[] { 9999 }, "hp > 0");
 
             Restart();
-            Game.Run("frames:5");
+            Run("frames:5");
 
             Assert.Equal(77, DBManager.GetMoney());
             using (var db = new JalvoNor.SQLite.Client())

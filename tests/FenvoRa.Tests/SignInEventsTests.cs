@@ -8,9 +8,7 @@ namespace FenvoRa.Tests
         [Fact]
         public void J04_TheTitleShowsTheSignedInIdOnceSignedIn()
         {
-            Game.Run("frames:150");
-            Game.Run("scene:Title");
-            Game.Run("frames:5");
+            Run("frames:150", "scene:Title", "frames:5");
             string uid = LoginManager.Instance.GetCachedUid();
             Assert.NotEmpty(uid);
             Assert.Contains("[ui] UidText/_text: " + uid, Log);

@@ -8,7 +8,7 @@ namespace FenvoRa.Tests
 {
     public class StageSelectTests : GameFixture, System.IDisposable
     {
-        public StageSelectTests() { Game.Run("frames:150"); }
+        public StageSelectTests() { Run("frames:150"); }
 
         // The progress these tests set lives in statics; the next test's run starts without it.
         void System.IDisposable.Dispose()
@@ -24,10 +24,9 @@ namespace FenvoRa.Tests
         {
             Global.currentShipId = ships;
             FinishTutorial();
-            Game.Run("scene:StageSelect");
-            Game.Run("frames:60");
+            Run("scene:StageSelect", "frames:60");
             // The map takes input once its openings (and a ship prompt) have been shown.
-            for (int i = 0; i < 60 && Ui.blockPanel.activeSelf && !Ui.shipPanel.activeSelf; i++) Game.Run("frames:5");
+            for (int i = 0; i < 60 && Ui.blockPanel.activeSelf && !Ui.shipPanel.activeSelf; i++) Run("frames:5");
         }
 
         static void Catch(params int[] fishIds)
@@ -40,13 +39,11 @@ namespace FenvoRa.Tests
         public void J45_PickAnOpenIslandAndDive()
         {
             Open(ships: 1);
-            Game.Run("call:UIManager_StageSelect.OnClick_Stage:1");
-            Game.Run("frames:20");
+            Run("call:UIManager_StageSelect.OnClick_Stage:1", "frames:20");
             Assert.Equal("Kelp Forest", Ui.stageNameText.text);
             Assert.True(Ui.snapshotPanel.activeSelf);
 
-            Game.Run("call:UIManager_StageSelect.OnClick_Start");
-            Game.Run("frames:30");
+            Run("call:UIManager_StageSelect.OnClick_Start", "frames:30");
 
             Assert.Contains("[scene] Ingame", Log);
             Assert.Equal(1, DataManager.instance.userData.stage);
@@ -58,21 +55,18 @@ namespace FenvoRa.Tests
         public void LockedIslandAndLockedDeepSeaAreRefused_ACompletedIslandOpensItsDeepSea()
         {
             Open();
-            Game.Run("call:UIManager_StageSelect.OnClick_Stage:2");
+            Run("call:UIManager_StageSelect.OnClick_Stage:2");
             Assert.Contains("[ui] UIManager_StageSelect/systemMessage/smText: This island is still locked.", Log);
             Assert.False(Ui.snapshotPanel.activeSelf);
 
-            Game.Run("call:UIManager_StageSelect.OnClick_Stage:0");
-            Game.Run("frames:20");
+            Run("call:UIManager_StageSelect.OnClick_Stage:0", "frames:20");
             Assert.True(Ui.deepseaLockObj.activeSelf);
-            Game.Run("call:UIManager_StageSelect.OnClick_DeepSea");
-            Game.Run("frames:30");
+            Run("call:UIManager_StageSelect.OnClick_DeepSea", "frames:30");
             Assert.Contains("[ui] UIManager_StageSelect/systemMessage/smText: The deep sea is still locked.", Log);
             Assert.DoesNotContain("[scene] Ingame", Log);
 
             Catch(1, 4, 2, 7, 3, 10);
-            Game.Run("call:UIManager_StageSelect.OnClick_DeepSea");
-            Game.Run("frames:30");
+            Run("call:UIManager_StageSelect.OnClick_DeepSea", "frames:30");
             Assert.Contains("[scene] Ingame", Log);
             Assert.True(WaveManager.DeepSea);
             Assert.Equal(0, DataManager.instance.userData.stage);
@@ -83,10 +77,7 @@ namespace FenvoRa.Tests
         {
             Catch(4);
             Open();
-            Game.Run("call:UIManager_StageSelect.OnClick_Stage:0");
-            Game.Run("frames:20");
-            Game.Run("call:UIManager_StageSelect.ShowWaveInfoPanel:false");
-            Game.Run("frames:30");
+            Run("call:UIManager_StageSelect.OnClick_Stage:0", "frames:20", "call:UIManager_StageSelect.ShowWaveInfoPanel:false", "frames:30");
 
             var cells = Object.FindObjectsOfType<CellWaveInfo>().Where(c => c.gameObject.activeSelf).ToList();
             Assert.Equal(3, cells.Count);
@@ -95,8 +86,7 @@ namespace FenvoRa.Tests
             Assert.Equal(new[] { Color.black, Color.white }, fishes.Select(i => i.color).ToArray());
             Assert.Contains("[ui] CellWaveInfo/_waveText: 1", Log);
 
-            Game.Run("call:WaveInfoPanel.OnClickIndexButton:true");
-            Game.Run("frames:40");
+            Run("call:WaveInfoPanel.OnClickIndexButton:true", "frames:40");
             Assert.True(WaveManager.DeepSea);
             Assert.DoesNotContain(Object.FindObjectsOfType<CellWaveInfo>(), c => c.gameObject.activeSelf && c.IsActivated);
         }
@@ -107,7 +97,7 @@ namespace FenvoRa.Tests
             Open();
             Global.money = 100;
             int price = int.Parse(Ui.itemPriceTexts[0].text);
-            Game.Run("call:UIManager_StageSelect.OnClick_ConsumableItem:0");
+            Run("call:UIManager_StageSelect.OnClick_ConsumableItem:0");
 
             Assert.Equal(100 - price, Global.money);
             Assert.Equal(100 - price, DBManager.GetMoney());
@@ -115,7 +105,7 @@ namespace FenvoRa.Tests
             Assert.True(PlayerData.selectedConsumableItem.Exist(E.ConsumableItem.Bait));
 
             Global.money = 0;
-            Game.Run("call:UIManager_StageSelect.OnClick_ConsumableItem:1");
+            Run("call:UIManager_StageSelect.OnClick_ConsumableItem:1");
             Assert.Equal("0", Ui.netCountText.text);
             Assert.Contains("[ui] UIManager_StageSelect/systemMessage/smText: Not enough money.", Log);
         }
@@ -126,8 +116,7 @@ namespace FenvoRa.Tests
             Catch(1, 4, 2, 7, 3, 10);
             Open();
             Assert.True(Ui.shipPanel.activeSelf);
-            Game.Run("call:UIManager_StageSelect.OnClick_ShipTutorialOK");
-            Game.Run("frames:5");
+            Run("call:UIManager_StageSelect.OnClick_ShipTutorialOK", "frames:5");
             Assert.False(Ui.shipPanel.activeSelf);
             Assert.False(Ui.blockPanel.activeSelf);
 
@@ -136,8 +125,7 @@ namespace FenvoRa.Tests
 
             PlayerPrefs.DeleteKey("ShipTutorialViewedShipId");
             Open();
-            Game.Run("call:UIManager_StageSelect.OnClick_ShipTutorialBuy");
-            Game.Run("frames:30");
+            Run("call:UIManager_StageSelect.OnClick_ShipTutorialBuy", "frames:30");
             Assert.Contains("[scene] Store", Log);
             Assert.True(UIManager_Store.instance.shipPanel.activeSelf);
             Assert.False(Global.isOpenShipPanel);
@@ -147,9 +135,7 @@ namespace FenvoRa.Tests
         public void J49_AdGivesOneOfEachItemOnce()
         {
             Open();
-            Game.Run("frames:2");
-            Game.Run("tap:StageSelectAdButton");
-            Game.Run("frames:60");
+            Run("frames:2", "tap:StageSelectAdButton", "frames:60");
             Assert.Equal("1", Ui.baitCountText.text);
             Assert.Equal("1", Ui.netCountText.text);
             Assert.Equal("1", Ui.batteryCountText.text);
@@ -158,8 +144,7 @@ namespace FenvoRa.Tests
             for (int i = 1; i < AdConstants.GetMaxWatchCount(E.AdPlace.ShopBonusItem); i++) AdWatchTimeContainer.OnAdWatched(E.AdPlace.ShopBonusItem);
             Open();
             Assert.False(Object.FindObjectOfType<StageSelectAdButton>().GetComponent<Button>().interactable);
-            Game.Run("tap:StageSelectAdButton");
-            Game.Run("frames:60");
+            Run("tap:StageSelectAdButton", "frames:60");
             Assert.Equal("1", Ui.baitCountText.text);
         }
 
@@ -168,7 +153,7 @@ namespace FenvoRa.Tests
         {
             Global.nyantopiaPlayCount = 7;
             Open(ships: 1);
-            Game.Run("frames:200");
+            Run("frames:200");
             Assert.Contains("area open: Kelp Forest", Log);
             Assert.Contains("area open: Nyantlantis", Log);
             Assert.False(Ui.stageButtonList[1].lockIconGameobject.activeSelf);
@@ -177,7 +162,7 @@ namespace FenvoRa.Tests
 
             Log.Clear();
             Open(ships: 1);
-            Game.Run("frames:100");
+            Run("frames:100");
             Assert.DoesNotContain(Log, l => l.StartsWith("area open"));
             Assert.False(Ui.stageButtonList[1].lockIconGameobject.activeSelf);
             Assert.True(Ui.stageButtonList[2].lockIconGameobject.activeSelf);

@@ -12,22 +12,18 @@ namespace FenvoRa.Tests
         {
             DBManager.SetMoney(money);
             Global.money = money;
-            Game.Run("frames:3");
-            Game.Run("scene:Store");
-            Game.Run("frames:2");
+            Run("frames:3", "scene:Store", "frames:2");
         }
 
         void Click(string method, int frames = 20)
         {
-            Game.Run("call:UIManager_Store." + method);
-            Game.Run("frames:" + frames);
+            Run("call:UIManager_Store." + method, "frames:" + frames);
         }
 
         // 10 s of dive on the saved stage: the air left, and the hardness of each of its fish kinds.
         float Dive(Dictionary<int, float> hardness)
         {
-            Game.Run("scene:Ingame");
-            Game.Run("frames:300");
+            Run("scene:Ingame", "frames:300");
             foreach (Fish fish in Object.FindObjectsOfType<Fish>()) hardness[fish.info.id] = fish.info.hardnees;
             return Object.FindObjectOfType<Oxygen>().GetRemainingOxygen();
         }
@@ -36,7 +32,7 @@ namespace FenvoRa.Tests
         public void J38_AirtankUpgradePaysItsPriceAndSavesTheLevel()
         {
             var before = new Dictionary<int, float>();
-            Game.Run("frames:100");
+            Run("frames:100");
             float air = Dive(before);
             OpenStore(20000);
             Click("OnClick_Airtank");
@@ -150,7 +146,7 @@ namespace FenvoRa.Tests
         public void J42_WormBoxAdPaysCoinsOnceAWatchUpToTheDailyLimit()
         {
             OpenStore(0);
-            Game.Run("frames:2");
+            Run("frames:2");
             Click("OnClick_Wormbox");
             Click("OnClick_WormBoxImage", 10);
             Assert.Equal(200, DBManager.GetMoney());

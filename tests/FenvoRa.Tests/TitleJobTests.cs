@@ -10,18 +10,16 @@ namespace FenvoRa.Tests
         [Fact]
         public void J05_NewPlayerGivesANicknameAndEntersHome()
         {
-            Game.Run("frames:150");
-            Game.Run("call:UIManager_Title.OnClick_Start");
+            Run("frames:150", "call:UIManager_Title.OnClick_Start");
             var popup = Object.FindObjectOfType<UI_NicknamePopup>();
             Assert.True(popup.gameObject.activeInHierarchy);
 
             popup.OnClick_Confirm("  ");
-            Game.Run("frames:30");
+            Run("frames:30");
             Assert.True(popup.gameObject.activeSelf);
             Assert.DoesNotContain("[scene] Home", Log);
 
-            Game.Run("call:UI_NicknamePopup.OnClick_Confirm:Bob");
-            Game.Run("frames:60");
+            Run("call:UI_NicknamePopup.OnClick_Confirm:Bob", "frames:60");
             Assert.Equal("Bob", PlayerPrefs.GetString("Nickname"));
             Assert.Contains("[scene] Home", Log);
         }
@@ -29,26 +27,20 @@ namespace FenvoRa.Tests
         [Fact]
         public void J05_AReturningPlayerGoesStraightHome_AnotherAccountsSaveStopsTheStart()
         {
-            Game.Run("frames:150");
-            Game.Run("call:UIManager_Title.OnClick_Start");
-            Game.Run("call:UI_NicknamePopup.OnClick_Confirm:Bob");
-            Game.Run("frames:60");
+            Run("frames:150", "call:UIManager_Title.OnClick_Start", "call:UI_NicknamePopup.OnClick_Confirm:Bob", "frames:60");
 
             Restart();
             Log.Clear();
-            Game.Run("frames:150");
-            Game.Run("call:UIManager_Title.OnClick_Start");
-            Game.Run("frames:60");
+            Run("frames:150", "call:UIManager_Title.OnClick_Start", "frames:60");
             Assert.Null(Object.FindObjectOfType<UI_NicknamePopup>());
             Assert.Contains("[scene] Home", Log);
             Assert.Equal("Bob", PlayerPrefs.GetString("Nickname"));
 
             Restart();
             Log.Clear();
-            Game.Run("frames:150");
+            Run("frames:150");
             APIConnecter.uid = "someone-else";
-            Game.Run("call:UIManager_Title.OnClick_Start");
-            Game.Run("frames:60");
+            Run("call:UIManager_Title.OnClick_Start", "frames:60");
             Assert.Contains(Log, l => l.Contains("Detected Save Data"));
             Assert.DoesNotContain("[scene] Home", Log);
         }
@@ -56,13 +48,10 @@ namespace FenvoRa.Tests
         [Fact]
         public void J03_TermsPopupOpensThePrivacyPolicyOnTheTitle()
         {
-            Game.Run("frames:100");
-            Game.Run("call:Popup.ShowPopupTerms");
-            Game.Run("frames:10");
+            Run("frames:100", "call:Popup.ShowPopupTerms", "frames:10");
             Assert.Contains(Log, l => l.StartsWith("[ui] PopupManager/popup_attendance_opt/descText: "));
             Assert.DoesNotContain(Log, l => l.StartsWith("[ui] PopupManager/popup_attendance_opt/") && l.EndsWith(": NULL"));
-            Game.Run("call:Popup.OnClick_NO");
-            Game.Run("frames:20");
+            Run("call:Popup.OnClick_NO", "frames:20");
             Assert.Contains("OpenURL: https://studio.example/privacy_policy.html", Log);
             Assert.Null(Object.FindObjectOfType<Popup>());
         }
@@ -72,13 +61,10 @@ namespace FenvoRa.Tests
         {
             try
             {
-                Game.Run("frames:60");
-                Game.Run("scene:Home");
+                Run("frames:60", "scene:Home");
                 foreach (string step in new[] { "LoginGoogle", "LoginFacebook", "ConnectGoogle", "ConnectFacebook" })
                 {
-                    Game.Run("call:OptionPanel.OnClick_AccountLink");
-                    Game.Run("call:Popup_AccountLink.OnClick_" + step);
-                    Game.Run("frames:2");
+                    Run("call:OptionPanel.OnClick_AccountLink", "call:Popup_AccountLink.OnClick_" + step, "frames:2");
                     if (step == "LoginFacebook")
                     {
                         Assert.Equal(LoginPlatformState.Login, APIConnecter.Instance.LoginPlatformState(LoginPlatform.GooglePlay));
@@ -97,17 +83,16 @@ namespace FenvoRa.Tests
         [Fact]
         public void J04_FailedSignInsFallBackOrOfferARetryThatReturnsToTheTitle()
         {
-            Game.Run("frames:100");
+            Run("frames:100");
             LoginManager.Instance.Login(LoginPlatform.GameCenter, null);
             LoginManager.Instance.LoginFailed("ERROR_NETWORK");
             Assert.Equal(AuthType.LC_IL_GL, LoginManager.Instance.curLoginPlatform);
             Assert.False(LoginManager.Instance.HasPlayer);
 
             LoginManager.Instance.AuthDataFailed("500");
-            Game.Run("frames:10");
+            Run("frames:10");
             Assert.Contains("[ui] PopupManager/popup_attendance_opt/descText: " + LocalizationManager.GetText("login_fail_failed_login"), Log);
-            Game.Run("call:Popup.OnClick_OK");
-            Game.Run("frames:30");
+            Run("call:Popup.OnClick_OK", "frames:30");
             Assert.Contains(Log, l => l.StartsWith("[analytics] AuthData_Failed"));
             Assert.Equal(2, Log.FindAll(l => l == "[scene] Title").Count);
         }
@@ -118,16 +103,14 @@ namespace FenvoRa.Tests
         [Fact]
         public void J02_AnUntouchedYearStays_AnAdultsYearIsConsentEnough()
         {
-            Game.Run("frames:60");
+            Run("frames:60");
             var years = Object.FindObjectOfType<BirthYearScroll>();
             int untouched = years.CurrSelectedYear;
-            Game.Run("frames:240");
+            Run("frames:240");
             Assert.Equal(untouched, years.CurrSelectedYear);
-            Game.Run(BirthYearDrag + "600");
-            Game.Run("frames:150");
+            Run(BirthYearDrag + "600", "frames:150");
             Assert.NotEqual(untouched, years.CurrSelectedYear);
-            Game.Run(BirthYearConfirm);
-            Game.Run("frames:20");
+            Run(BirthYearConfirm, "frames:20");
             Assert.Contains("OnConfirm set year : " + years.CurrSelectedYear, Log);
             Assert.Equal(1, PlayerPrefs.GetInt("gdpr2", -1));
             Assert.True(GdprChecker.AgreedGdpr());
@@ -137,22 +120,17 @@ namespace FenvoRa.Tests
         [Fact]
         public void J02_AnUnderAgeYearNeedsBothAgreementRowsTicked()
         {
-            Game.Run("frames:150");
-            Game.Run(BirthYearDrag + "4500");
-            Game.Run("frames:150");
-            Game.Run(BirthYearConfirm);
-            Game.Run("frames:20");
+            Run("frames:150", BirthYearDrag + "4500", "frames:150", BirthYearConfirm, "frames:20");
             Assert.Equal(-1, PlayerPrefs.GetInt("gdpr2", -1));
             var confirm = GameObject.Find("UIManager_Title/_agreementPopup/_confirmButton/_button").GetComponent<UnityEngine.UI.Button>();
             Assert.False(confirm.interactable);
 
-            Game.Run("tap:UIManager_Title/_agreementPopup/_serviceCheckEntry/_button");
-            Game.Run("tap:UIManager_Title/_agreementPopup/_serviceCheckEntry/_descButton");
+            Run("tap:UIManager_Title/_agreementPopup/_serviceCheckEntry/_button");
+            Run("tap:UIManager_Title/_agreementPopup/_serviceCheckEntry/_descButton");
             Assert.False(confirm.interactable);
-            Game.Run("tap:UIManager_Title/_agreementPopup/_personalInfoCheckEntry/_button");
+            Run("tap:UIManager_Title/_agreementPopup/_personalInfoCheckEntry/_button");
             Assert.True(confirm.interactable);
-            Game.Run("tap:UIManager_Title/_agreementPopup/_confirmButton/_button");
-            Game.Run("frames:20");
+            Run("tap:UIManager_Title/_agreementPopup/_confirmButton/_button", "frames:20");
             Assert.Equal(1, PlayerPrefs.GetInt("gdpr2", -1));
             Assert.Contains(Log, l => l.StartsWith("OpenURL: https://fenvora.example/agreement_"));
         }
@@ -160,22 +138,19 @@ namespace FenvoRa.Tests
         [Fact]
         public void J07_DormantNoticeWakesTheAccountOnlyOnceTicked()
         {
-            Game.Run("frames:1");
+            Run("frames:1");
             DataManager.Instance.PlayerData.DormantUser = true;
-            Game.Run("frames:150");
+            Run("frames:150");
             var title = Object.FindObjectOfType<UIManager_Title>();
             var continueButton = title.continueButtonObject.GetComponent<UnityEngine.UI.Button>();
             Assert.Contains("[ui] UIManager_Title/_dormantPopup/rtBody/message: Your <color=#FF5FE4>0d accumulated</color> balance has been cleared", Log);
 
             const string confirm = "tap:UIManager_Title/_dormantPopup/confirmButton/_button";
-            Game.Run(confirm);
-            Game.Run("frames:5");
+            Run(confirm, "frames:5");
             Assert.True(DataManager.Instance.PlayerData.DormantUser);
             Assert.False(continueButton.interactable);
 
-            Game.Run("call:DormantPopup.OnClick_Check");
-            Game.Run(confirm);
-            Game.Run("frames:5");
+            Run("call:DormantPopup.OnClick_Check", confirm, "frames:5");
             Assert.False(DataManager.Instance.PlayerData.DormantUser);
             Assert.Null(Object.FindObjectOfType<DormantPopup>());
             Assert.True(continueButton.interactable);
@@ -184,11 +159,9 @@ namespace FenvoRa.Tests
         [Fact]
         public void J07_ClosingTheDormantNoticeLeavesTheStartLocked()
         {
-            Game.Run("frames:1");
+            Run("frames:1");
             DataManager.Instance.PlayerData.DormantUser = true;
-            Game.Run("frames:150");
-            Game.Run("call:DormantPopup.OnClick_Close");
-            Game.Run("frames:30");
+            Run("frames:150", "call:DormantPopup.OnClick_Close", "frames:30");
             Assert.Null(Object.FindObjectOfType<DormantPopup>());
             Assert.False(Object.FindObjectOfType<UIManager_Title>().continueButtonObject.GetComponent<UnityEngine.UI.Button>().interactable);
         }
@@ -196,21 +169,20 @@ namespace FenvoRa.Tests
         [Fact]
         public void J08_BossKillRewardsAddUpOnceIgnoringUnknownIds()
         {
-            Game.Run("frames:1");
+            Run("frames:1");
             LCUser.SetBool(PrefKey.AFTER_KILL_BOSS_MONSTER_SUCCEED_TO_ENTER, true);
             PlayerPrefs.SetInt(PrefKey.AFTER_KILL_BOSS_MONSTER_KILL_CHARACTER_EXPERIENCE, 30);
             PlayerPrefs.SetInt(PrefKey.AFTER_KILL_BOSS_MONSTER_KILL_CHARACTER_GOLD, 500);
             PlayerPrefs.SetString(PrefKey.AFTER_KILL_BOSS_MONSTER_WIN_REWARD, "[{\"reward_id\":2},{\"reward_id\":99},{\"reward_id\":3}]");
-            Game.Run("frames:150");
+            Run("frames:150");
             Assert.Contains("[popup] After_Kill_Boss_Title_Obtain_Rewards", Log);
             Assert.Contains("[ui] PopupManager/popup_attendance_opt/descText: " + string.Format(Text("data/After_Kill_Boss_Title_Message1"), 30) + "\n" + string.Format(Text("data/After_Kill_Boss_Title_Message2"), MyUtill.ConvertBigNum(2000)), Log);
             Assert.False(LCUser.GetBool(PrefKey.AFTER_KILL_BOSS_MONSTER_SUCCEED_TO_ENTER));
 
-            Game.Run("call:Popup.OnClick_NO");
-            Game.Run("frames:20");
+            Run("call:Popup.OnClick_NO", "frames:20");
             Assert.Null(Object.FindObjectOfType<Popup>());
             Restart();
-            Game.Run("frames:150");
+            Run("frames:150");
             Assert.Single(Log.FindAll(l => l == "[popup] After_Kill_Boss_Title_Obtain_Rewards"));
         }
 
@@ -218,20 +190,19 @@ namespace FenvoRa.Tests
         public void J09_AChangedPolicyTimeIsAgreedFirstAndTheBossRewardWaits()
         {
             const string policy = "[ui] PopupManager/popup_attendance_opt/descText: ";
-            Game.Run("frames:150");
+            Run("frames:150");
             Restart();
-            Game.Run("frames:150");
+            Run("frames:150");
             Assert.DoesNotContain(policy + Text("data/Policy_Update_Message"), Log);
 
             LCUser.SetInt("LC_PolicyTime", 20260601);
             LCUser.SetBool(PrefKey.AFTER_KILL_BOSS_MONSTER_SUCCEED_TO_ENTER, true);
             Restart();
-            Game.Run("frames:150");
+            Run("frames:150");
             Assert.Contains(policy + Text("data/Policy_Update_Message"), Log);
             Assert.False(GdprChecker.AgreedGdpr());
 
-            Game.Run("call:Popup.OnClick_OK");
-            Game.Run("frames:20");
+            Run("call:Popup.OnClick_OK", "frames:20");
             Assert.True(GdprChecker.AgreedGdpr());
             Assert.Equal(0, PlayerPrefs.GetInt("IsPolicyUpdate"));
             Assert.True(LCUser.GetBool(PrefKey.AFTER_KILL_BOSS_MONSTER_SUCCEED_TO_ENTER));
@@ -244,7 +215,7 @@ namespace FenvoRa.Tests
             Global.sawEnding = true;
             try
             {
-                Game.Run("frames:10");
+                Run("frames:10");
                 var title = Object.FindObjectOfType<UIManager_Title>();
                 var hero = Object.FindObjectOfType<AfterEndingTitle>();
                 Assert.False(title.characterRT.gameObject.activeSelf);
@@ -252,14 +223,12 @@ namespace FenvoRa.Tests
                 var eye = hero.transform.Find("_eyeImage").GetComponent<UnityEngine.UI.Image>();
                 var light = hero.transform.Find("_harpoonLightObject").gameObject;
 
-                Game.Run("call:AfterEndingTitle.OnClickCharacterTouchDown");
-                Game.Run("call:AfterEndingTitle.OnClickCharacterTouchUp");
-                Game.Run("frames:15");
+                Run("call:AfterEndingTitle.OnClickCharacterTouchDown", "call:AfterEndingTitle.OnClickCharacterTouchUp", "frames:15");
                 Assert.Equal("_winkSprite", eye.sprite.name);
                 Assert.True(light.activeSelf);
                 Assert.Equal(Vector3.one, character.localScale);
 
-                Game.Run("frames:30");
+                Run("frames:30");
                 Assert.Equal("_defaultSprite", eye.sprite.name);
                 Assert.False(light.activeSelf);
                 Assert.Equal(new Vector3(0.9f, 0.9f, 1f), character.localScale);
@@ -270,13 +239,10 @@ namespace FenvoRa.Tests
         [Fact]
         public void J11_BackKeyOnTheTitleAsksThenSavesAndQuits()
         {
-            Game.Run("frames:150");
-            Game.Run("key:Escape");
-            Game.Run("frames:10");
+            Run("frames:150", "key:Escape", "frames:10");
             Assert.Contains("[ui] PopupManager/popup_attendance_opt/descText: Are you sure you want to quit the game?", Log);
             Assert.False(UnityEngine.StandIn.Engine.QuitRequested);
-            Game.Run("call:Popup.OnClick_OK");
-            Game.Run("frames:5");
+            Run("call:Popup.OnClick_OK", "frames:5");
             Assert.Contains(Log, l => l.StartsWith("[server] SaveServerData"));
             Assert.True(UnityEngine.StandIn.Engine.QuitRequested);
         }
@@ -284,40 +250,29 @@ namespace FenvoRa.Tests
         [Fact]
         public void J11_BackKeyAtHomeAsksBeforeQuitting_CancelStays()
         {
-            Game.Run("scene:Home");
-            Game.Run("frames:30");
-            Game.Run("key:Escape");
-            Game.Run("frames:10");
-            Game.Run("call:Popup.OnClick_NO");
-            Game.Run("frames:10");
+            Run("scene:Home", "frames:30", "key:Escape", "frames:10", "call:Popup.OnClick_NO", "frames:10");
             Assert.False(UnityEngine.StandIn.Engine.QuitRequested);
-            Game.Run("key:Escape");
-            Game.Run("frames:10");
+            Run("key:Escape", "frames:10");
             Assert.Contains("[ui] Popup(Clone)/titleText: Exit", Log);
-            Game.Run("call:Popup.OnClick_OK");
+            Run("call:Popup.OnClick_OK");
             Assert.True(UnityEngine.StandIn.Engine.QuitRequested);
         }
 
         [Fact]
         public void J12_AdTrackingIsRequestedOnlyAfterThePlayerAllows()
         {
-            Game.Run("scene:Home");
-            Game.Run("frames:10");
+            Run("scene:Home", "frames:10");
             int settled = 0;
             IDFAPivot.ShowPopupIDFA(() => settled++);
-            Game.Run("frames:5");
+            Run("frames:5");
             var popup = Object.FindObjectOfType<Popup_IDFA>();
             Assert.NotNull(popup);
-            Game.Run("call:Popup_IDFA.OnClick_Later");
-            Game.Run("frames:5");
+            Run("call:Popup_IDFA.OnClick_Later", "frames:5");
             Assert.Equal(1, settled);
             Assert.DoesNotContain("[adtracking] permission requested: authorized", Log);
             Assert.Equal("00000000-0000-0000-0000-000000000000", AdTracking.Instance.GetAdvertisingId());
 
-            Game.Run("call:IDFAPivot.ShowPopupIDFA:");
-            Game.Run("frames:5");
-            Game.Run("call:Popup_IDFA.OnClick_Allow");
-            Game.Run("frames:5");
+            Run("call:IDFAPivot.ShowPopupIDFA:", "frames:5", "call:Popup_IDFA.OnClick_Allow", "frames:5");
             Assert.Contains("[adtracking] permission requested: authorized", Log);
             Assert.False(popup.gameObject.activeSelf);
             Assert.StartsWith("local-ad-", AdTracking.Instance.GetAdvertisingId());
@@ -326,22 +281,17 @@ namespace FenvoRa.Tests
         [Fact]
         public void J06_FacebookAccountMovesToGameCenterOnlyWhenAsked()
         {
-            Game.Run("frames:150");
+            Run("frames:150");
             var popup = Object.FindObjectOfType<Popup_FacebookToGameCenter>(true);
             Assert.False(popup.gameObject.activeSelf);
 
-            Game.Run("call:Popup_FacebookToGameCenter.Show");
-            Game.Run("frames:10");
+            Run("call:Popup_FacebookToGameCenter.Show", "frames:10");
             Assert.True(popup.gameObject.activeSelf);
-            Game.Run("call:Popup_FacebookToGameCenter.OnClick_Later");
-            Game.Run("frames:15");
+            Run("call:Popup_FacebookToGameCenter.OnClick_Later", "frames:15");
             Assert.False(popup.gameObject.activeSelf);
             Assert.Equal(LoginPlatformState.NoLogin, APIConnecter.Instance.LoginPlatformState(LoginPlatform.GameCenter));
 
-            Game.Run("call:Popup_FacebookToGameCenter.Show");
-            Game.Run("frames:10");
-            Game.Run("call:Popup_FacebookToGameCenter.OnClick_AccountLink");
-            Game.Run("frames:15");
+            Run("call:Popup_FacebookToGameCenter.Show", "frames:10", "call:Popup_FacebookToGameCenter.OnClick_AccountLink", "frames:15");
             Assert.False(popup.gameObject.activeSelf);
             Assert.Equal(LoginPlatformState.Connect, APIConnecter.Instance.LoginPlatformState(LoginPlatform.GameCenter));
         }

@@ -10,7 +10,7 @@ namespace FenvoRa.Tests
         [Fact]
         public void J01_LaunchLoadsTheDataAndReadiesTheContinueButton()
         {
-            Game.Run("frames:150");
+            Run("frames:150");
 
             var title = Object.FindObjectOfType<UIManager_Title>();
             Assert.True(DataManager.Instance.TsvLoaded);
@@ -25,13 +25,13 @@ namespace FenvoRa.Tests
         [Fact]
         public void ConsentPopupShowsOnlyUntilThePlayerAgreed()
         {
-            Game.Run("frames:150");
+            Run("frames:150");
             var popup = Object.FindObjectOfType<UIManager_Title>().GetComponentInChildren<GdprCheckPopup>(true);
             Assert.True(popup.gameObject.activeSelf);
 
             PlayerPrefs.SetInt("gdpr2", 1);
             Restart();
-            Game.Run("frames:150");
+            Run("frames:150");
 
             popup = Object.FindObjectOfType<UIManager_Title>().GetComponentInChildren<GdprCheckPopup>(true);
             Assert.False(popup.gameObject.activeSelf);
