@@ -58,11 +58,11 @@ namespace FenvoRa.Tests
             BuyDeco(3, false);
             Assert.Equal(50, Global.money);
             Assert.Contains("[aquarium] Can't buy deco 3: not enough gear", Log);
-            // The refused buy leaves the room: the background's 5 and the placed decorations' 1 + 2 + 2.
+            // Room: background 5 + decorations 1 + 2 + 2.
             Assert.Equal(10, AquariumManager.FishMax);
             Assert.Equal(3, Object.FindObjectsOfType<AquariumDeco>().Length);
 
-            // Dragged far away, the deco stays inside the tank; then brought to the front.
+            // Dragged far away, it stays inside the tank.
             AquariumDeco deco = Object.FindObjectsOfType<AquariumDeco>().First(d => d.GetData().decoId == 1);
             deco.OnDown(new Vector2(0f, 0f));
             deco.OnHold(new Vector2(100000f, 100000f));

@@ -9,7 +9,7 @@ namespace FenvoRa.Tests
 {
     public class AquariumTests : GameFixture
     {
-        // The title starts the game; the caught fish get their catch rows (as a dive writes), then the aquarium opens.
+        // The caught fish get their catch rows (as a dive writes), then the aquarium opens.
         void OpenAquarium(int money, int gear, params int[] caught)
         {
             Run("frames:60");
@@ -98,7 +98,7 @@ namespace FenvoRa.Tests
             Run("call:AquariumManagePopup.OnGetExpClicked");
             Assert.Equal(2, Log.Count(l => l.StartsWith("[aquarium] Nothing to collect")));
 
-            // 20 hours pass after the tutorial: the wait is over, the gathered EXP is collected, then nothing.
+            // 20 hours after the tutorial: the gathered EXP is collected once.
             UserAquariumData.Instance.SetToFinishedTutorial();
             AgeFishInTank(20);
             UserAquariumData.Instance.GetExpData(0).lastGetExpTime = UserAquariumData.Instance.GetExpData(0).lastGetExpTime.AddHours(-20);
@@ -164,7 +164,7 @@ namespace FenvoRa.Tests
             Assert.Null(Object.FindObjectOfType<AquariumLevelupPopup>());
             Assert.Equal(2, UserAquariumData.Instance.rewardedLevel);
 
-            // At the table's top level the aquarium opens whole: the deco list, the fish, the next reward, the full gauge.
+            // At the top level the aquarium opens whole: deco list, fish, reward, full gauge.
             UserAquariumData.Instance.Exp = 2000;
             Run("scene:Aquarium", "frames:3", "call:AquariumManager.OnShopTabClicked:1");
             Assert.DoesNotContain(Log, l => l.Contains("Exception"));

@@ -4,10 +4,10 @@ using Xunit;
 
 namespace FenvoRa.Tests
 {
-    // The fish collection: each stage's fish caught or not with sizes, its rate, and the stage group's reward.
+    // The fish collection: caught fish with sizes, the rate, the reward.
     public class CollectionTests : GameFixture
     {
-        // Home's collection button, with the given fish saved as caught.
+        // Home's collection button, the given fish caught.
         void OpenCollection(params int[] caughtFishIds)
         {
             Run("frames:100");
@@ -36,12 +36,17 @@ namespace FenvoRa.Tests
             Assert.All(lines.Skip(1), x => Assert.Equal("?", x));
             Assert.EndsWith($"_percentageText: {100f / lines.Length:0}%", Log.Last(x => x.Contains("_percentageText")));
             Assert.Contains(Log, x => x.EndsWith($"_stageListPanel/Text1: {cell.titleText.text} {100f / lines.Length:0}%"));
+            // Stage 1 is not complete: its reward is refused.
+            int money = Global.money;
+            Run("call:UIItem_Collection.OnClick_KingsizeReward");
+            Assert.Equal(money, Global.money);
+            Assert.DoesNotContain(Log, x => x.StartsWith("collection reward"));
 
             // A caught creature has its name.
             Run("call:UIManager_Collection.OnClick_StageButton:3");
             Assert.DoesNotMatch("^ ", Lines(cell).Single(x => x != "?"));
 
-            // Island 0's radar turns to its deep sea and back; each sea lists its stages, every stage once in one of them.
+            // Island 0's radar turns to its deep sea and back; each stage is listed in one sea.
             Run("call:UIManager_Collection.OnClick_StageButton:0");
             var normalSea = StageList();
             Run("call:UIManager_Collection.OnClickRadar");
@@ -74,7 +79,7 @@ namespace FenvoRa.Tests
             Run("call:UIItem_Collection.OnClick_KingsizeReward", "call:UIManager_Collection.GetReward_KingSize:0");
             Assert.Equal(money + reward, Global.money);
 
-            // The first tab's fish (island 0's, all caught): the first asked pays their stage's reward, the others are refused.
+            // Island 0's fish (first tab): the first asked pays its stage's reward, the others are refused.
             reward += (int)FishOf(0).Sum(x => DataManager.instance.allFishDatas[0][x].price);
             Run("call:UIManager_Collection.GetReward_KingSize:1", "call:UIManager_Collection.GetReward_KingSize:2");
             Run("call:UIManager_Collection.GetReward_KingSize:0");
@@ -94,18 +99,6 @@ namespace FenvoRa.Tests
 
             string name = DataManager.instance.fishTextData.First(x => x.id == DataManager.instance.allFishDatas[0][1].name).text;
             Assert.Contains(Log, x => x.StartsWith($"[share] title={name} subject={name} text={name} "));
-        }
-
-        [Fact]
-        public void J62_AnIncompleteStagesRewardIsRefused()
-        {
-            OpenCollection(FishOf(1).Skip(1).ToArray());
-            Run("call:UIManager_Collection.OnClick_StageButton:1");
-            int money = Global.money;
-
-            Run("call:UIItem_Collection.OnClick_KingsizeReward");
-            Assert.Equal(money, Global.money);
-            Assert.DoesNotContain(Log, x => x.StartsWith("collection reward"));
         }
     }
 }

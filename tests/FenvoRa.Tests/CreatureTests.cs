@@ -4,8 +4,7 @@ using Xunit;
 
 namespace FenvoRa.Tests
 {
-    // Creatures of their own kind in the waves. The saved stage (1): wave 1 holds two jellyfish,
-    // wave 2 two crawlers, wave 3 an electric eel and an eul squid egg.
+    // Creatures in stage 1's waves: 1 jellyfish, 2 crawlers, 3 an electric eel and an egg.
     public class CreatureTests : GameFixture
     {
         void StartDive(int wave, E.ConsumableItem? item = null)
@@ -21,7 +20,7 @@ namespace FenvoRa.Tests
             }
         }
 
-        // Drags the item's button onto the creature and lets go there.
+        // Drops the item on the creature.
         void UseItemOn(E.ConsumableItem type, Component target, float dx = 0f)
         {
             Object.FindObjectsOfType<UIButton_Item>().First(b => b.type == type).transform.position = target.transform.position + Vector3.right * dx;
@@ -57,8 +56,7 @@ namespace FenvoRa.Tests
             Assert.Equal("1", UIManager_Ingame.instance.fishCountText.text);
         }
 
-        // Its stun also hands it to its dead callback (and back to moving), so the battery takes it out of
-        // the wave's count; the harpoon never takes it.
+        // The battery's stun takes it out of the wave's count; the harpoon never takes it.
         [Fact]
         public void CrawlerIsNotTakenByTheHarpoonAndTheBatteryTakesItOutOfTheWave()
         {
@@ -101,14 +99,14 @@ namespace FenvoRa.Tests
             Assert.Equal(shocks, Log.Count(x => x == "electric eel shock: air -2%"));
         }
 
-        // What each creature's TryCatchWithPower takes (hardness from its row, on stage 1's weight 1).
+        // What each creature's TryCatchWithPower takes.
         [Fact]
         public void CreaturesAreTakenAsTheirClassesSay()
         {
             StartDive(1);
             CatchableObject Make(int id) => FishFactory.Instance.MakeCreature(DataManager.instance.allFishDatas[0][id], Vector2.zero);
 
-            // The octopus (70 when normal) holds on to a weaker harpoon; tangled, it is taken with half.
+            // The octopus (70) holds on to a weaker harpoon; tangled, half takes it.
             var octopus = (Octopus)Make(45);
             Assert.False(octopus.TryCatchWithPower(69f));
             Assert.Contains(Log, x => x == "octopus entangled: 45");

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace FenvoRa.Tests
 {
-    // In the dive: items, the dream stage's bubbles, the tutorial dive, the boss.
+    // In the dive: items, dream bubbles, the tutorial dive.
     public class DiveExtrasTests : GameFixture
     {
         void StartDive()
@@ -13,7 +13,7 @@ namespace FenvoRa.Tests
             Run("frames:100", "scene:Ingame", "frames:30");
         }
 
-        // Drags the item's button onto the fish and lets go there.
+        // Drops the item on the fish.
         void UseItemOn(E.ConsumableItem type, Fish fish, float dx = 0f)
         {
             fish.Stun(5f);
@@ -30,7 +30,7 @@ namespace FenvoRa.Tests
             UserConsumableItem.SetItemCount(E.ConsumableItem.Bait, 1);
             StartDive();
             Fish[] fishes = Object.FindObjectsOfType<Fish>();
-            // The wave's jellyfish are creatures of their own: the three plain fish are kept apart so the net takes one.
+            // The plain fish are kept apart so the net takes one.
             for (int i = 1; i < fishes.Length; i++)
                 fishes[i].transform.position = fishes[0].transform.position + Vector3.right * (4f * i);
 
@@ -58,7 +58,7 @@ namespace FenvoRa.Tests
             Assert.Equal(fishes[1].transform.position.x + 2f, ((Vector2)typeof(Fish).GetField("targetPos", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(fishes[1])).x, 2);
             Assert.Equal("0", Object.FindObjectsOfType<UIButton_Item>().First(b => b.type == E.ConsumableItem.Bait).countText.text);
 
-            // The netted fish is paid as a harpooned one: the dive's result adds its price to the saved money.
+            // The netted fish is paid into the saved money at the result.
             Run("call:UIManager_Ingame.OnClick_Result", "frames:200");
             Assert.Equal(price, DBManager.GetMoney());
         }
@@ -99,7 +99,7 @@ namespace FenvoRa.Tests
             Run("call:TutorialPanel.OnClick_NextButton", "call:TutorialPanel.OnClick_NextButton");
             Assert.False(panel.gameObject.activeSelf);
 
-            // Finished: after a restart the stage select dives into Ingame, and a tutorial dive shows no panel.
+            // Finished: the next start dives into Ingame; a tutorial dive shows no panel.
             Restart();
             Run("frames:100", "scene:StageSelect", "frames:60", "call:UIManager_StageSelect.OnClick_Stage:0");
             Run("call:UIManager_StageSelect.OnClick_Start", "frames:60");

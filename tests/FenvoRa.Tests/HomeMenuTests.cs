@@ -6,7 +6,7 @@ using Xunit;
 
 namespace FenvoRa.Tests
 {
-    // The home menus: store, options, ranks, account link, costumes, notices and coupons, review.
+    // The home menus.
     public class HomeMenuTests : GameFixture
     {
         void Home() { Run("frames:60", "scene:Home", "frames:2"); }

@@ -9,7 +9,7 @@ using Object = UnityEngine.Object;
 
 namespace FenvoRa.Tests
 {
-    // The home screen's jobs, from the title's start as the host reaches Home.
+    // The home screen's jobs, from the title's start.
     public class HomeTests : GameFixture
     {
         UIManager_Home ToHome(params string[] beforeStart)
@@ -231,7 +231,7 @@ namespace FenvoRa.Tests
         [Fact]
         public void J37_TheStartSetsUpPushMessagingAndPauseSchedulesTheRemindersAndResumeRemovesThem()
         {
-            // As in a new process, no user id is known yet: the title runs the game's start settings.
+            // As in a new process: no user id yet.
             APIConnecter.uid = string.Empty;
             ToHome();
             Assert.NotEmpty(FenvoRa.SDK.Firebase.Instance.GetMessagingServiceToken());

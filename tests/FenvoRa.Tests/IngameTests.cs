@@ -138,7 +138,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J54_ContinueByAdOrGiveUp()
+        public void J54_ContinueByAdOrGiveUp_NoOfferPastTheLimit()
         {
             StartDive();
             RunOutOfAir();
@@ -150,12 +150,10 @@ namespace FenvoRa.Tests
             RunOutOfAir();
             Run("call:Popup_Continue.OnClick_Cancel", "frames:150");
             Assert.Contains("[scene] Result", Log);
-        }
 
-        [Fact]
-        public void J54_NoContinueOfferPastTheLimit()
-        {
+            // No offer past the limit.
             StartDive();
+            Log.Clear();
             ContinueCount.count = 3;
             RunOutOfAir();
             Assert.False(UIManager_Ingame.instance.continuePopup.gameObject.activeSelf);

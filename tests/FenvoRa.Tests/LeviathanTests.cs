@@ -5,17 +5,17 @@ using Xunit;
 
 namespace FenvoRa.Tests
 {
-    // The Leviathan boss: the special stage's dive; the boss comes at wave 9 once two ancient fish are caught.
+    // The Leviathan: at wave 9 of the special stage, once two ancient fish are caught.
     public class LeviathanTests : GameFixture
     {
-        Leviathan BossDive()
+        Leviathan BossDive(int ancient = 2)
         {
             Run("frames:100");
             DataManager.instance.userData.stage = StageManager.NYANTLANTIS_ID;
             Run("scene:Ingame", "frames:30");
             for (int wave = 1; wave < 9; wave++)
             {
-                foreach (Fish fish in Object.FindObjectsOfType<Fish>().Where(f => f.Id == 213).Take(2 - NyantlantisController.BigFishMake9WaveCount))
+                foreach (Fish fish in Object.FindObjectsOfType<Fish>().Where(f => f.Id == 213).Take(ancient - NyantlantisController.BigFishMake9WaveCount))
                     GameManager.instance.CatchFish(fish);
                 Run("call:UIManager_Ingame.OnClick_WaveSkip", "frames:5");
             }
@@ -35,8 +35,7 @@ namespace FenvoRa.Tests
             Assert.NotEqual(head, boss.GetHeadPosition());
             Assert.Contains(Log, l => l.StartsWith("leviathan skill: "));
 
-            // Held still with a clear shot, a tap on its head harpoons it (its skills still sway it, so a shot may miss): each
-            // blow runs down the body, three kill every part, the tail last.
+            // Held still, taps on its head harpoon it (a shot may miss): each blow runs down the body, the tail dies last.
             boss.StopMove();
             boss.StopSkillAi();
             foreach (Fish fish in Object.FindObjectsOfType<Fish>()) fish.gameObject.SetActive(false);
@@ -55,14 +54,13 @@ namespace FenvoRa.Tests
             Assert.Equal(new[] { 1 }, LCUser.GetJsonClass<List<Stage_Reward>>(PrefKey.AFTER_KILL_BOSS_MONSTER_WIN_REWARD).Select(r => r.reward_id));
             Assert.Null(Object.FindObjectOfType<Leviathan>());
 
-            // The next title shows the win's rewards (J08).
+            // The next title shows the rewards (J08).
             Restart();
             Run("frames:150");
             Assert.Contains("[popup] After_Kill_Boss_Title_Obtain_Rewards", Log);
         }
     
-        // Eating the middle of the body (Node_3) makes it escape: it stops, its skills stop, and no win is kept; the
-        // tail dying before the rest of the body ends nothing either.
+        // An eaten middle (Node_3) makes it escape: it stops, no win is kept; nor does a tail dying first win.
         [Fact]
         public void AnEatenMiddleMakesTheBossEscapeAndOnlyTheTailLastWins()
         {
@@ -87,16 +85,8 @@ namespace FenvoRa.Tests
         [Fact]
         public void NoBossAtWaveNineWithoutTwoAncientFish()
         {
-            Run("frames:100");
-            DataManager.instance.userData.stage = StageManager.NYANTLANTIS_ID;
-            Run("scene:Ingame");
-            for (int wave = 1; wave < 9; wave++)
-            {
-                Run("call:UIManager_Ingame.OnClick_WaveSkip", "frames:5");
-            }
-            Run("frames:60");
+            Assert.Null(BossDive(0));
             Assert.Equal(9, FishFactory.Instance.currentWave);
-            Assert.Null(Object.FindObjectOfType<Leviathan>());
         }
     }
 }

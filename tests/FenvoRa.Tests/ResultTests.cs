@@ -4,10 +4,10 @@ using Xunit;
 
 namespace FenvoRa.Tests
 {
-    // After the dive: the result screen with its catch, the bonus fish and its ad, the share, the ending.
+    // The result screen, its bonus and ad, the share, the ending.
     public class ResultTests : GameFixture, System.IDisposable
     {
-        // The ending seen and its result's area last as long as the process: the next test starts anew.
+        // The ending's statics outlive a test.
         public new void Dispose()
         {
             Global.sawEnding = false;
@@ -15,7 +15,7 @@ namespace FenvoRa.Tests
             base.Dispose();
         }
 
-        // A dive on the saved stage with two fish caught, ended by the pause menu's result button.
+        // A dive catching two fish, ended by the result button.
         int DiveAndCatchTwo()
         {
             DBManager.SetMoney(100);
@@ -34,7 +34,7 @@ namespace FenvoRa.Tests
             return total;
         }
 
-        // The result of a catch as the dive leaves it, without diving.
+        // The result of a catch, without diving.
         void ResultOf(params int[] fishIds)
         {
             Run("frames:100");
@@ -57,7 +57,7 @@ namespace FenvoRa.Tests
             Assert.All(rows, r => Assert.True(r.info.isNew && r.newIconRt.gameObject.activeSelf));
             Assert.Equal(total.ToCurrency(), UIManager_Result.instance.priceText.text);
             Assert.Equal(100 + total, DBManager.GetMoney());
-            // Each caught fish falls as a dead fish between the walls and stops where it lands.
+            // Each caught fish falls as a dead fish and stops where it lands.
             var dead = Object.FindObjectOfType<DeadFishManager>().deadFishList;
             Assert.Equal(GameManager.catchFishList.Select(x => x.level), dead.Select(x => x.level));
             Assert.All(dead, d => Assert.True(d.finDeadFish && d.myRigidbody.gravityScale == 0f && d.transform.position.y < 4f));
@@ -75,7 +75,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J59_TheAdDoublesTheEarningsOnceAndTheBonusIsTakenOnce()
+        public void J59_TheAdDoublesTheEarningsOnceAndTheBonusIsTakenOnce_NoneWithoutACatch()
         {
             ResultOf(1, 1, 2);
             Assert.Equal(11, UIManager_Result.instance.bonusPrice);
@@ -84,7 +84,7 @@ namespace FenvoRa.Tests
             Run("frames:30");
 
             Assert.Single(Log.Where(x => x == "[ad] IngameReward watched"));
-            // Earnings 5 + 5 + 11 = 21 (paid by the dive) and the bonus fish 11: the ad pays 21 + 2 x 11 more.
+            // Earnings 21 and bonus 11: the ad pays 21 + 2 x 11 more.
             Assert.Equal(100 + 43, Global.money);
             Assert.Equal(Global.money, DBManager.GetMoney());
             Assert.True(UIManager_Result.instance.bClose);
@@ -92,11 +92,8 @@ namespace FenvoRa.Tests
             ResultOf(3);
             Run("call:UIManager_Result.OnClick_Accept", "call:UIManager_Result.OnClick_Accept", "frames:30");
             Assert.Equal(100 + 17, DBManager.GetMoney());
-        }
 
-        [Fact]
-        public void NothingCaughtOffersNoBonusAndClosesAtOnce()
-        {
+            // Nothing caught: no bonus, closes at once.
             ResultOf();
             Assert.False(UIManager_Result.instance.adFishPanel.gameObject.activeSelf);
             Assert.True(UIManager_Result.instance.bClose);
@@ -116,7 +113,7 @@ namespace FenvoRa.Tests
         [Fact]
         public void J71_EndingSkipsToItsResultWhichLeadsToTheAfterEndingTitle()
         {
-            // A dive's result closed before: the ending's result shows none of its catch.
+            // An earlier result's catch is not shown by the ending's.
             ResultOf(5);
             Run("call:UIManager_Result.OnClick_Accept", "frames:30", "call:UIManager_Result.OnClick_Close", "frames:30");
             int money = Global.money;
@@ -142,7 +139,7 @@ namespace FenvoRa.Tests
             Run("frames:900");
             Assert.Contains("[scene] Result", Log);
 
-            // Held down, the credits run four times as fast; the speed comes back when they end.
+            // Held down, the credits run four times as fast, until they end.
             Run("scene:Ending");
             ((UnityEngine.EventSystems.IPointerDownHandler)Object.FindObjectOfType<EndingCreditSceneSkipper>()).OnPointerDown(null);
             Run("frames:980");

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace FenvoRa.Tests
 {
-    // The rocket harpoon gun in the dive: row 11 of HarpoonInfoTable, fired through the dive's fire button.
+    // The rocket harpoon gun (HarpoonInfoTable row 11).
     public class RocketHarpoonTests : GameFixture
     {
         void StartDive()
@@ -43,7 +43,7 @@ namespace FenvoRa.Tests
             Fish[] fishes = Object.FindObjectsOfType<Fish>().Take(2).ToArray();
             foreach (CatchableObject other in Object.FindObjectsOfType<CatchableObject>().Except(fishes))
                 other.gameObject.SetActive(false);
-            // One fish to each side of the point, off the rocket's way there.
+            // A fish each side of the point, off the rocket's way.
             for (int i = 0; i < 2; i++)
             {
                 fishes[i].transform.position = new Vector3(2f + (i * 2 - 1) * 1.5f, -3.5f);

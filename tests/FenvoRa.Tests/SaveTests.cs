@@ -9,7 +9,7 @@ namespace FenvoRa.Tests
     {
         public SaveTests() { Run("frames:150"); }
 
-        // A new run of the program starts with the game's state as a new process has it.
+        // A new run with the statics a new process has.
         void RestartFresh()
         {
             Restart();
@@ -74,17 +74,22 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J72_LocalSaveKeepsTheUserDataAcrossRuns()
+        public void J72_LocalSaveKeepsTheUserDataAcrossRuns_TheStartRecopiesOnlyTheReadOnlyTables()
         {
             DataManager.instance.saveData.money = 500;
             DataManager.instance.saveData.day = 4;
             Run("call:DBManager.SaveData");
+            using (var db = new JalvoNor.SQLite.Client())
+                db.UpdateValue("FishInfoTable", new[] { "hp" }, new object[] { 9999 }, "hp > 0");
 
             Restart();
             Run("frames:5");
 
             Assert.Equal(500, DataManager.instance.saveData.money);
             Assert.Equal(4, DataManager.instance.saveData.day);
+            Assert.Equal(500, DBManager.GetMoney());
+            using (var db = new JalvoNor.SQLite.Client())
+                Assert.Null(db.Statement.GetValue("FishInfoTable", new[] { "hp" }, "hp = 9999"));
         }
 
         [Fact]
@@ -99,21 +104,6 @@ namespace FenvoRa.Tests
             Global.NextDay();
             Assert.Equal(2, Global.mailIndexList.Count);
             Assert.Equal(4, DBManager.GetCurrentDay());
-        }
-
-        [Fact]
-        public void StartRecopiesReadOnlyTablesAndKeepsTheSaveTables()
-        {
-            DBManager.SetMoney(77);
-            using (var db = new JalvoNor.SQLite.Client())
-                db.UpdateValue("FishInfoTable", new[] { "hp" }, new object[] { 9999 }, "hp > 0");
-
-            Restart();
-            Run("frames:5");
-
-            Assert.Equal(77, DBManager.GetMoney());
-            using (var db = new JalvoNor.SQLite.Client())
-                Assert.Null(db.Statement.GetValue("FishInfoTable", new[] { "hp" }, "hp = 9999"));
         }
 
         [Fact]

@@ -10,7 +10,7 @@ namespace FenvoRa.Tests
     {
         public StageSelectTests() { Run("frames:150"); }
 
-        // The progress these tests set lives in statics; the next test's run starts without it.
+        // The progress set lives in statics: reset for the next test.
         void System.IDisposable.Dispose()
         {
             Global.currentShipId = Global.currentStageId = Global.nyantopiaPlayCount = 0;
@@ -25,7 +25,7 @@ namespace FenvoRa.Tests
             Global.currentShipId = ships;
             FinishTutorial();
             Run("scene:StageSelect", "frames:60");
-            // The map takes input once its openings (and a ship prompt) have been shown.
+            // The map takes input once its openings have played.
             for (int i = 0; i < 60 && Ui.blockPanel.activeSelf && !Ui.shipPanel.activeSelf; i++) Run("frames:5");
         }
 

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace FenvoRa.Tests
 {
-    // The Store scene: each job from its store button, through the saved money and gear.
+    // The Store scene's jobs, through the saved money.
     public class StoreTests : GameFixture
     {
         void OpenStore(int money)
@@ -20,7 +20,7 @@ namespace FenvoRa.Tests
             Run("call:UIManager_Store." + method, "frames:" + frames);
         }
 
-        // 10 s of dive on the saved stage: the air left, and the hardness of each of its fish kinds.
+        // 10 s of dive: the air left, and each fish kind's hardness.
         float Dive(Dictionary<int, float> hardness)
         {
             Run("scene:Ingame", "frames:300");
@@ -29,11 +29,16 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J38_AirtankUpgradePaysItsPriceAndSavesTheLevel()
+        public void J38_AirtankUpgradePaysItsPriceAndSavesTheLevel_TooLittleMoneyOrTheTopBuyNothing()
         {
             var before = new Dictionary<int, float>();
             Run("frames:100");
             float air = Dive(before);
+            OpenStore(499);
+            Click("OnClick_UpgradeAirtank");
+            Assert.Equal(0, DBManager.GetAirtankLevel());
+            Assert.Equal(499, DBManager.GetMoney());
+
             OpenStore(20000);
             Click("OnClick_Airtank");
             Click("OnClick_UpgradeAirtank");
@@ -43,21 +48,13 @@ namespace FenvoRa.Tests
             Assert.Equal("19.500", UIManager_Store.instance.money.text.text);
             Assert.Equal("1,500", UIManager_Store.instance.airtankUpgradeBtn.priceText.text);
 
-            // The bigger tank lowers what its gear row names: the dive's air use and its fish's hardness.
+            // The bigger tank lowers the dive's air use and its fish's hardness.
             var after = new Dictionary<int, float>();
             Assert.True(Dive(after) > air);
             Assert.NotEmpty(after);
             Assert.All(after, h => Assert.True(h.Value < before[h.Key]));
-        }
 
-        [Fact]
-        public void J38_AirtankRefusedWithTooLittleMoneyOrAtTheTop()
-        {
-            OpenStore(499);
-            Click("OnClick_UpgradeAirtank");
-            Assert.Equal(0, DBManager.GetAirtankLevel());
-            Assert.Equal(499, DBManager.GetMoney());
-
+            // The top level buys nothing.
             DBManager.SetAirtankLevel(2);
             OpenStore(20000);
             Click("OnClick_UpgradeAirtank");
@@ -169,7 +166,7 @@ namespace FenvoRa.Tests
             Assert.Equal(-1, PlayerPrefs.GetInt("Ship", -1));
             Assert.Equal(500, DBManager.GetMoney());
 
-            // Buying and each upgrade pay the level's price; the ship effect pays back 200 each time.
+            // Each level pays its price; the ship effect pays back 200.
             OpenStore(20000);
             Click("OnClick_ShipImage", 1);
             Assert.Equal(0, PlayerPrefs.GetInt("Ship", -1));

@@ -13,7 +13,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J74_InfraTestBedSignsInSavesLoadsAndExtendsTheLevel()
+        public void J74_InfraTestBedSignsInSavesLoadsAndExtendsTheLevel_IgnoresARequestWhilePending()
         {
             InfraTestBed bed = OpenInfra();
             Run("call:InfraTestBed.OnClickLoad");
@@ -32,6 +32,12 @@ namespace FenvoRa.Tests
             Run("frames:2");
             Assert.Equal(3, Service.Instance.User.Level);
             Assert.Contains(Log, l => l.StartsWith("[max] rewarded ad"));
+
+            // A request while one is pending is ignored.
+            Run("key:R", "call:InfraTestBed.OnClickLoginGuest");
+            Assert.NotEqual("Login Success", bed.txtLastAction.text);
+            Run("frames:2", "call:InfraTestBed.OnClickLoginGuest");
+            Assert.Equal("Login Success", bed.txtLastAction.text);
         }
 
         [Fact]
@@ -46,17 +52,6 @@ namespace FenvoRa.Tests
             Assert.Equal(4, Service.Instance.User.Level);
             Assert.Equal("0/3", Object.FindObjectOfType<PopExtendLimit2>().txtCount.text);
             Assert.Contains(Object.FindObjectsOfType<PopExtendLimit>(), p => !(p is PopExtendLimit2));
-        }
-
-        [Fact]
-        public void J74_RequestWhilePendingIsIgnored()
-        {
-            InfraTestBed bed = OpenInfra();
-            Run("key:R", "call:InfraTestBed.OnClickLoginGuest");
-            Assert.NotEqual("Login Success", bed.txtLastAction.text);
-
-            Run("frames:2", "call:InfraTestBed.OnClickLoginGuest");
-            Assert.Equal("Login Success", bed.txtLastAction.text);
         }
 
         [Fact]
@@ -81,6 +76,22 @@ namespace FenvoRa.Tests
             Assert.False(islands[StageManager.DREAM_ID].lockIconGameobject.activeSelf);
             Assert.False(islands[StageManager.NYANTLANTIS_ID].lockIconGameobject.activeSelf);
             Assert.True(islands[2].lockIconGameobject.activeSelf);
+        }
+
+        [Fact]
+        public void J77_CtrlZUndoesTheLastCommandOnce()
+        {
+            var commands = Object.FindObjectOfType<CommandManager>();
+            int undone = 0;
+            commands.Push(() => undone += 1);
+            commands.Push(() => undone += 10);
+
+            Run("key:Z");
+            Assert.Equal(0, undone);
+            Run("frames:1", "key:LeftControl+Z");
+
+            Assert.Equal(10, undone);
+            Assert.Equal(1, commands.GetLength());
         }
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using FenvoRa.SDK;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace FenvoRa.Tests
@@ -8,7 +9,35 @@ namespace FenvoRa.Tests
     public class TitleJobTests : GameFixture
     {
         [Fact]
-        public void J05_NewPlayerGivesANicknameAndEntersHome()
+        public void J01_LaunchLoadsTheDataReadiesTheContinueButtonAndAsksConsentUntilAgreed()
+        {
+            Run("frames:150");
+            var title = Object.FindObjectOfType<UIManager_Title>();
+            Assert.True(DataManager.Instance.TsvLoaded);
+            Assert.NotEmpty(DataManager.instance.allFishDatas);
+            Assert.False(string.IsNullOrEmpty(APIConnecter.uid));
+            Assert.Contains("[sound] BGM Title_BGM at 1", Log);
+            Assert.Contains(Log, l => l.StartsWith("[ui] UIManager_Title/versionText: Version: "));
+            Assert.True(title.continueButtonObject.activeSelf);
+            Assert.True(title.continueButtonObject.GetComponent<Button>().interactable);
+            Assert.True(title.GetComponentInChildren<GdprCheckPopup>(true).gameObject.activeSelf);
+
+            // J04: the title shows the signed-in id when it comes again.
+            Run("scene:Title", "frames:5");
+            string uid = LoginManager.Instance.GetCachedUid();
+            Assert.NotEmpty(uid);
+            Assert.Contains("[ui] UidText/_text: " + uid, Log);
+
+            PlayerPrefs.SetInt("gdpr2", 1);
+            Restart();
+            Run("frames:150");
+            var popup = Object.FindObjectOfType<UIManager_Title>().GetComponentInChildren<GdprCheckPopup>(true);
+            Assert.False(popup.gameObject.activeSelf);
+            Assert.False(popup.Background.activeSelf);
+        }
+
+        [Fact]
+        public void J05_NewPlayerGivesANickname_AReturningPlayerGoesStraightHome_AnotherAccountsSaveStopsTheStart()
         {
             Run("frames:150", "call:UIManager_Title.OnClick_Start");
             var popup = Object.FindObjectOfType<UI_NicknamePopup>();
@@ -22,12 +51,6 @@ namespace FenvoRa.Tests
             Run("call:UI_NicknamePopup.OnClick_Confirm:Bob", "frames:60");
             Assert.Equal("Bob", PlayerPrefs.GetString("Nickname"));
             Assert.Contains("[scene] Home", Log);
-        }
-
-        [Fact]
-        public void J05_AReturningPlayerGoesStraightHome_AnotherAccountsSaveStopsTheStart()
-        {
-            Run("frames:150", "call:UIManager_Title.OnClick_Start", "call:UI_NicknamePopup.OnClick_Confirm:Bob", "frames:60");
 
             Restart();
             Log.Clear();
@@ -122,7 +145,7 @@ namespace FenvoRa.Tests
         {
             Run("frames:150", BirthYearDrag + "4500", "frames:150", BirthYearConfirm, "frames:20");
             Assert.Equal(-1, PlayerPrefs.GetInt("gdpr2", -1));
-            var confirm = GameObject.Find("UIManager_Title/_agreementPopup/_confirmButton/_button").GetComponent<UnityEngine.UI.Button>();
+            var confirm = GameObject.Find("UIManager_Title/_agreementPopup/_confirmButton/_button").GetComponent<Button>();
             Assert.False(confirm.interactable);
 
             Run("tap:UIManager_Title/_agreementPopup/_serviceCheckEntry/_button");
@@ -142,7 +165,7 @@ namespace FenvoRa.Tests
             DataManager.Instance.PlayerData.DormantUser = true;
             Run("frames:150");
             var title = Object.FindObjectOfType<UIManager_Title>();
-            var continueButton = title.continueButtonObject.GetComponent<UnityEngine.UI.Button>();
+            var continueButton = title.continueButtonObject.GetComponent<Button>();
             Assert.Contains("[ui] UIManager_Title/_dormantPopup/rtBody/message: Your <color=#FF5FE4>0d accumulated</color> balance has been cleared", Log);
 
             const string confirm = "tap:UIManager_Title/_dormantPopup/confirmButton/_button";
@@ -163,7 +186,7 @@ namespace FenvoRa.Tests
             DataManager.Instance.PlayerData.DormantUser = true;
             Run("frames:150", "call:DormantPopup.OnClick_Close", "frames:30");
             Assert.Null(Object.FindObjectOfType<DormantPopup>());
-            Assert.False(Object.FindObjectOfType<UIManager_Title>().continueButtonObject.GetComponent<UnityEngine.UI.Button>().interactable);
+            Assert.False(Object.FindObjectOfType<UIManager_Title>().continueButtonObject.GetComponent<Button>().interactable);
         }
 
         [Fact]
@@ -220,7 +243,7 @@ namespace FenvoRa.Tests
                 var hero = Object.FindObjectOfType<AfterEndingTitle>();
                 Assert.False(title.characterRT.gameObject.activeSelf);
                 var character = hero.transform.Find("_characterImageTransform");
-                var eye = hero.transform.Find("_eyeImage").GetComponent<UnityEngine.UI.Image>();
+                var eye = hero.transform.Find("_eyeImage").GetComponent<Image>();
                 var light = hero.transform.Find("_harpoonLightObject").gameObject;
 
                 Run("call:AfterEndingTitle.OnClickCharacterTouchDown", "call:AfterEndingTitle.OnClickCharacterTouchUp", "frames:15");
