@@ -4,51 +4,45 @@ using Xunit;
 
 namespace FenvoRa.Tests
 {
-    // Creatures of their own kind in the waves. The saved stage (1): wave 1 holds two jellyfish,
-    // wave 2 two crawlers, wave 3 an electric eel and an eul squid egg.
+    // Creatures in stage 1's waves: 1 jellyfish, 2 crawlers, 3 an electric eel and an egg.
     public class CreatureTests : GameFixture
     {
         void StartDive(int wave, E.ConsumableItem? item = null)
         {
             ContinueCount.count = 0;
-            Game.Run("frames:1");
+            Run("frames:1");
             if (item != null)
                 UserConsumableItem.SetItemCount(item.Value, 1);
-            Game.Run("frames:99");
-            Game.Run("scene:Ingame");
-            Game.Run("frames:30");
+            Run("frames:99", "scene:Ingame", "frames:30");
             for (int i = 1; i < wave; i++)
             {
-                Game.Run("call:UIManager_Ingame.OnClick_WaveSkip");
-                Game.Run("frames:2");
+                Run("call:UIManager_Ingame.OnClick_WaveSkip", "frames:2");
             }
         }
 
-        // Drags the item's button onto the creature and lets go there.
+        // Drops the item on the creature.
         void UseItemOn(E.ConsumableItem type, Component target, float dx = 0f)
         {
             Object.FindObjectsOfType<UIButton_Item>().First(b => b.type == type).transform.position = target.transform.position + Vector3.right * dx;
-            Game.Run("tap:UIManager_Ingame/itemContainer/" + type);
-            Game.Run("frames:3");
+            Run("tap:UIManager_Ingame/itemContainer/" + type, "frames:3");
         }
 
         void FireAt(Component target)
         {
             Object.FindObjectOfType<UIButton_HarpoonFire>().transform.position = target.transform.position;
-            Game.Run("tap:UIButton_HarpoonFire");
-            Game.Run("frames:90");
+            Run("tap:UIButton_HarpoonFire", "frames:90");
         }
 
         [Fact]
         public void JellyfishOfTheWaveGoesForTheBaitAndIsTakenByTheHarpoonIntoTheCatch()
         {
             StartDive(1, E.ConsumableItem.Bait);
-            Game.Run("frames:60");
+            Run("frames:60");
             Jellyfish jellyfish = Object.FindObjectsOfType<Jellyfish>().First();
             Assert.InRange(Mathf.Abs(jellyfish.transform.position.x), 0.9f, 3.1f);
             Vector3 bait = jellyfish.transform.position + Vector3.right * 2f;
             UseItemOn(E.ConsumableItem.Bait, jellyfish, 2f);
-            Game.Run("frames:10");
+            Run("frames:10");
             Assert.True(Vector2.Distance(jellyfish.transform.position, bait) < 0.2f);
 
             // The wave's plain fish leave the harpoon's way.
@@ -62,8 +56,7 @@ namespace FenvoRa.Tests
             Assert.Equal("1", UIManager_Ingame.instance.fishCountText.text);
         }
 
-        // Its stun also hands it to its dead callback (and back to moving), so the battery takes it out of
-        // the wave's count; the harpoon never takes it.
+        // The battery's stun takes it out of the wave's count; the harpoon never takes it.
         [Fact]
         public void CrawlerIsNotTakenByTheHarpoonAndTheBatteryTakesItOutOfTheWave()
         {
@@ -84,8 +77,7 @@ namespace FenvoRa.Tests
         public void ElectricEelShocksTheDiverUntilStunnedAndTakenAndTheEggHatchesAnOctopus()
         {
             StartDive(3);
-            Game.Run("call:UIManager_Ingame.OnClick_AddItem");
-            Game.Run("frames:270");
+            Run("call:UIManager_Ingame.OnClick_AddItem", "frames:270");
             Assert.Contains(Log, x => x == "electric eel shock: air -2%");
             Assert.Contains(Log, x => x == "eul squid egg hatched: octopus 45");
             Assert.NotNull(Object.FindObjectOfType<Octopus>());
@@ -95,7 +87,7 @@ namespace FenvoRa.Tests
             ElectircEel eel = Object.FindObjectOfType<ElectircEel>();
             UseItemOn(E.ConsumableItem.Bait, eel, 0.3f);
             Vector3 bait = eel.transform.position + Vector3.right * 0.3f;
-            Game.Run("frames:30");
+            Run("frames:30");
             Assert.True(Vector2.Distance(eel.transform.position, bait) < 0.2f);
             foreach (Fish fish in Object.FindObjectsOfType<Fish>())
                 fish.gameObject.SetActive(false);
@@ -103,18 +95,18 @@ namespace FenvoRa.Tests
             FireAt(eel);
             Assert.Equal(new[] { 223 }, GameManager.catchFishList.Select(x => x.id));
             int shocks = Log.Count(x => x == "electric eel shock: air -2%");
-            Game.Run("frames:60");
+            Run("frames:60");
             Assert.Equal(shocks, Log.Count(x => x == "electric eel shock: air -2%"));
         }
 
-        // What each creature's TryCatchWithPower takes (hardness from its row, on stage 1's weight 1).
+        // What each creature's TryCatchWithPower takes.
         [Fact]
         public void CreaturesAreTakenAsTheirClassesSay()
         {
             StartDive(1);
             CatchableObject Make(int id) => FishFactory.Instance.MakeCreature(DataManager.instance.allFishDatas[0][id], Vector2.zero);
 
-            // The octopus (70 when normal) holds on to a weaker harpoon; tangled, it is taken with half.
+            // The octopus (70) holds on to a weaker harpoon; tangled, half takes it.
             var octopus = (Octopus)Make(45);
             Assert.False(octopus.TryCatchWithPower(69f));
             Assert.Contains(Log, x => x == "octopus entangled: 45");

@@ -5,23 +5,21 @@ using Xunit;
 
 namespace FenvoRa.Tests
 {
-    // The Leviathan boss: the special stage's dive; the boss comes at wave 9 once two ancient fish are caught.
+    // The Leviathan: at wave 9 of the special stage, once two ancient fish are caught.
     public class LeviathanTests : GameFixture
     {
-        Leviathan BossDive()
+        Leviathan BossDive(int ancient = 2)
         {
-            Game.Run("frames:100");
+            Run("frames:100");
             DataManager.instance.userData.stage = StageManager.NYANTLANTIS_ID;
-            Game.Run("scene:Ingame");
-            Game.Run("frames:30");
+            Run("scene:Ingame", "frames:30");
             for (int wave = 1; wave < 9; wave++)
             {
-                foreach (Fish fish in Object.FindObjectsOfType<Fish>().Where(f => f.Id == 213).Take(2 - NyantlantisController.BigFishMake9WaveCount))
+                foreach (Fish fish in Object.FindObjectsOfType<Fish>().Where(f => f.Id == 213).Take(ancient - NyantlantisController.BigFishMake9WaveCount))
                     GameManager.instance.CatchFish(fish);
-                Game.Run("call:UIManager_Ingame.OnClick_WaveSkip");
-                Game.Run("frames:5");
+                Run("call:UIManager_Ingame.OnClick_WaveSkip", "frames:5");
             }
-            Game.Run("frames:120"); // it wakes up and the fight starts
+            Run("frames:120"); // it wakes up and the fight starts
             return Object.FindObjectOfType<Leviathan>();
         }
 
@@ -33,12 +31,11 @@ namespace FenvoRa.Tests
             Leviathan boss = BossDive();
             Assert.NotNull(boss);
             Vector3 head = boss.GetHeadPosition();
-            Game.Run("frames:100");
+            Run("frames:100");
             Assert.NotEqual(head, boss.GetHeadPosition());
             Assert.Contains(Log, l => l.StartsWith("leviathan skill: "));
 
-            // Held still with a clear shot, a tap on its head harpoons it (its skills still sway it, so a shot may miss): each
-            // blow runs down the body, three kill every part, the tail last.
+            // Held still, taps on its head harpoon it (a shot may miss): each blow runs down the body, the tail dies last.
             boss.StopMove();
             boss.StopSkillAi();
             foreach (Fish fish in Object.FindObjectsOfType<Fish>()) fish.gameObject.SetActive(false);
@@ -47,40 +44,38 @@ namespace FenvoRa.Tests
             {
                 PlayerCharacter.instance.AddOxygen(100f);
                 Vector3 aim = Camera.main.WorldToScreenPoint(boss.GetHeadPosition());
-                Game.Run("tap:UIButton_HarpoonFire@" + Mathf.RoundToInt(aim.x) + "/" + Mathf.RoundToInt(aim.y));
-                Game.Run("frames:60");
+                Run("tap:UIButton_HarpoonFire@" + Mathf.RoundToInt(aim.x) + "/" + Mathf.RoundToInt(aim.y), "frames:60");
             }
             Assert.All(parts.Skip(1), p => Assert.True(p.IsDead()));
-            Game.Run("frames:120");
+            Run("frames:120");
             Assert.True(LCUser.GetBool(PrefKey.AFTER_KILL_BOSS_MONSTER_SUCCEED_TO_ENTER));
             Assert.Equal(300, PlayerPrefs.GetInt(PrefKey.AFTER_KILL_BOSS_MONSTER_KILL_CHARACTER_EXPERIENCE));
             Assert.Equal(5000, PlayerPrefs.GetInt(PrefKey.AFTER_KILL_BOSS_MONSTER_KILL_CHARACTER_GOLD));
             Assert.Equal(new[] { 1 }, LCUser.GetJsonClass<List<Stage_Reward>>(PrefKey.AFTER_KILL_BOSS_MONSTER_WIN_REWARD).Select(r => r.reward_id));
             Assert.Null(Object.FindObjectOfType<Leviathan>());
 
-            // The next title shows the win's rewards (J08).
+            // The next title shows the rewards (J08).
             Restart();
-            Game.Run("frames:150");
+            Run("frames:150");
             Assert.Contains("[popup] After_Kill_Boss_Title_Obtain_Rewards", Log);
         }
     
-        // Eating the middle of the body (Node_3) makes it escape: it stops, its skills stop, and no win is kept; the
-        // tail dying before the rest of the body ends nothing either.
+        // An eaten middle (Node_3) makes it escape: it stops, no win is kept; nor does a tail dying first win.
         [Fact]
         public void AnEatenMiddleMakesTheBossEscapeAndOnlyTheTailLastWins()
         {
             Leviathan boss = BossDive();
             LeviathanPart middle = Part(boss, 3);
             middle.Hit(300f, middle.transform.position);
-            Game.Run("frames:5");
+            Run("frames:5");
             Assert.Contains(Log, l => l.StartsWith("LCSDK event: Event_EscapeBoss"));
             Vector3 head = boss.GetHeadPosition();
-            Game.Run("frames:30");
+            Run("frames:30");
             Assert.Equal(head, boss.GetHeadPosition());
 
             LeviathanPart tail = Part(boss, 5);
             tail.Hit(300f, tail.transform.position);
-            Game.Run("frames:120");
+            Run("frames:120");
             Assert.True(tail.IsDead());
             Assert.NotNull(Object.FindObjectOfType<Leviathan>());
             Assert.False(LCUser.GetBool(PrefKey.AFTER_KILL_BOSS_MONSTER_SUCCEED_TO_ENTER));
@@ -90,17 +85,8 @@ namespace FenvoRa.Tests
         [Fact]
         public void NoBossAtWaveNineWithoutTwoAncientFish()
         {
-            Game.Run("frames:100");
-            DataManager.instance.userData.stage = StageManager.NYANTLANTIS_ID;
-            Game.Run("scene:Ingame");
-            for (int wave = 1; wave < 9; wave++)
-            {
-                Game.Run("call:UIManager_Ingame.OnClick_WaveSkip");
-                Game.Run("frames:5");
-            }
-            Game.Run("frames:60");
+            Assert.Null(BossDive(0));
             Assert.Equal(9, FishFactory.Instance.currentWave);
-            Assert.Null(Object.FindObjectOfType<Leviathan>());
         }
     }
 }

@@ -4,24 +4,22 @@ using Xunit;
 
 namespace FenvoRa.Tests
 {
-    // The rocket harpoon gun in the dive: row 11 of HarpoonInfoTable, fired through the dive's fire button.
+    // The rocket harpoon gun (HarpoonInfoTable row 11).
     public class RocketHarpoonTests : GameFixture
     {
         void StartDive()
         {
             ContinueCount.count = 0;
-            Game.Run("frames:100");
+            Run("frames:100");
             Global.currentHarpoonId = RocketHarpoonGun.ID;
-            Game.Run("scene:Ingame");
-            Game.Run("frames:30");
+            Run("scene:Ingame", "frames:30");
         }
 
         // Taps the fire button over the point; the rocket it fires.
         RocketHarpoon FireAt(Vector3 point)
         {
             Object.FindObjectOfType<UIButton_HarpoonFire>().transform.position = point;
-            Game.Run("tap:UIButton_HarpoonFire");
-            Game.Run("frames:2");
+            Run("tap:UIButton_HarpoonFire", "frames:2");
             return Object.FindObjectOfType<RocketHarpoon>();
         }
 
@@ -32,7 +30,7 @@ namespace FenvoRa.Tests
             Fish fish = Object.FindObjectsOfType<Fish>().First();
             fish.Stun(5f);
             Assert.NotNull(FireAt(fish.transform.position));
-            Game.Run("frames:90");
+            Run("frames:90");
 
             Assert.Equal(new[] { fish.info.id }, GameManager.catchFishList.Select(x => x.id));
             Assert.Equal(Mathf.RoundToInt(fish.info.price), PlayerCharacter.instance.statHandler.Gold);
@@ -45,7 +43,7 @@ namespace FenvoRa.Tests
             Fish[] fishes = Object.FindObjectsOfType<Fish>().Take(2).ToArray();
             foreach (CatchableObject other in Object.FindObjectsOfType<CatchableObject>().Except(fishes))
                 other.gameObject.SetActive(false);
-            // One fish to each side of the point, off the rocket's way there.
+            // A fish each side of the point, off the rocket's way.
             for (int i = 0; i < 2; i++)
             {
                 fishes[i].transform.position = new Vector3(2f + (i * 2 - 1) * 1.5f, -3.5f);
@@ -53,7 +51,7 @@ namespace FenvoRa.Tests
             }
             RocketHarpoon rocket = FireAt(new Vector3(2f, -2f));
             Assert.NotNull(rocket);
-            Game.Run("frames:150");
+            Run("frames:150");
 
             Assert.True(rocket == null);
             Assert.Equal(fishes.Select(x => x.info.id).OrderBy(x => x), GameManager.catchFishList.Select(x => x.id).OrderBy(x => x));
