@@ -58,7 +58,7 @@ namespace FenvoRa.Tests
         public void J15_TheCatFishesAndTheCatAndBrotherAnswerATap()
         {
             var home = ToHome();
-            Run("call:UIManager_Home.OnClick_HomeCharacter");
+            Run("call:Global.SaveServerData:All,true", "call:UIManager_Home.OnClick_HomeCharacter");
             Assert.True(home.character.talkBox.myAnimator.GetBool("show"));
             Assert.Equal(Global.GetText(1120), home.character.talkBox.text.text);
             Run("frames:2000");
@@ -70,6 +70,11 @@ namespace FenvoRa.Tests
             Run("call:UIManager_Home.OnClick_BroCharacter");
             Assert.True(home.bro.heartParticle.activeSelf);
             Assert.Equal(Global.GetText(1101), home.bro.talkBox.text.text);
+            // The next start's sync from the server keeps the catch.
+            int money = Global.money;
+            Restart();
+            Run("frames:150");
+            Assert.Equal(money, DBManager.GetMoney());
         }
 
         [Fact]

@@ -72,6 +72,10 @@ namespace FenvoRa.Tests
             Assert.Contains("[scene] Home", Log);
             Assert.Equal(100 + total + bonus, DBManager.GetMoney());
             Assert.Equal((100 + total + bonus).ToString(), Object.FindObjectOfType<UI_Money>().text.text);
+            // The next start's sync from the server keeps the bonus.
+            Restart();
+            Run("frames:150");
+            Assert.Equal(100 + total + bonus, DBManager.GetMoney());
         }
 
         [Fact]
