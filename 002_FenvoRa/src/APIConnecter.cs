@@ -70,6 +70,10 @@ public partial class APIConnecter : Singleton<APIConnecter>
         {
             callback?.Invoke(ServerState.Success);
         }
+        else
+        {
+            callback?.Invoke(ServerState.Success);
+        }
     }
 
     public void Invoice(Product product, string orderID, string receipt, Action<ServerState> callback)
