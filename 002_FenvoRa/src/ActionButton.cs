@@ -14,6 +14,10 @@ public class ActionButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
     // 元サイズ
     protected Vector3 originSize;
 
+    // sizeDelta for the vertical and horizontal modes
+    protected Vector2 minSizeDelta;
+    protected Vector2 originSizeDelta;
+
     // 縮小率
     [Range(0, 1)]
     public float power = 0;
@@ -43,6 +47,11 @@ public class ActionButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 		// Captured once in Awake, so later changes to localScale are not picked up as the rest
 		// size.
 		originSize = this.transform.localScale;
+		if (rectTransform != null)
+		{
+			originSizeDelta = rectTransform.sizeDelta;
+			minSizeDelta = originSizeDelta - (originSizeDelta * power);
+		}
 	}
 
     // 押し込んだ時 オーバーライドして使います
@@ -81,9 +90,9 @@ public class ActionButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
         if (isRelease)
         {
             if (isVertical) {
-                rectTransform.DOSizeDelta(originSize, _releaseEaseTime).SetEase(_releaseEase);
+                rectTransform.DOSizeDelta(originSizeDelta, _releaseEaseTime).SetEase(_releaseEase);
             } else if (isHorizontal) {
-                rectTransform.DOSizeDelta(originSize, _releaseEaseTime).SetEase(_releaseEase);
+                rectTransform.DOSizeDelta(originSizeDelta, _releaseEaseTime).SetEase(_releaseEase);
             }
             else if(this.targetTransform) {
                 this.transform.DOScale(originSize, _releaseEaseTime).SetEase(_releaseEase);
@@ -95,9 +104,9 @@ public class ActionButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 
         // The vertical mode shrinks only y in sizeDelta, and the horizontal mode shrinks only x.
         if (isVertical) {
-            rectTransform.DOSizeDelta(new Vector3(originSize.x, minSize.y, originSize.z), _downEaseTime).SetEase(_downEase); 
+            rectTransform.DOSizeDelta(new Vector2(originSizeDelta.x, minSizeDelta.y), _downEaseTime).SetEase(_downEase); 
         } else if (isHorizontal) {
-            rectTransform.DOSizeDelta(new Vector3(minSize.x, originSize.y, originSize.z), _downEaseTime).SetEase(_downEase);
+            rectTransform.DOSizeDelta(new Vector2(minSizeDelta.x, originSizeDelta.y), _downEaseTime).SetEase(_downEase);
         }
         else if(this.targetTransform)
             this.transform.DOScale(minSize, _downEaseTime).SetEase(_downEase);
