@@ -86,7 +86,7 @@ public static class AdWatchTimeContainer
 		{
 			return false;
 		}
-		return _watchCountDictionary[adPlace] >= AdConstants.GetMaxWatchCount(adPlace);
+		return GetTodayWatchCount(adPlace) >= AdConstants.GetMaxWatchCount(adPlace);
 	}
 
 	/// <summary>
@@ -147,6 +147,11 @@ public static class AdWatchTimeContainer
 
 	public static void OnAdWatched(E.AdPlace adPlace)
 	{
+		// A count from an earlier server day is cleared before today's watch is recorded.
+		if (_watchCountDictionary.ContainsKey(adPlace) && GetTodayWatchCount(adPlace) < _watchCountDictionary[adPlace])
+		{
+			ResetWatchCount(adPlace);
+		}
 		SaveWatchDateTimeToNow(adPlace);
 		if (_watchCountDictionary.ContainsKey(adPlace))
 		{
