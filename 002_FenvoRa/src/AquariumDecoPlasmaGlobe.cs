@@ -40,8 +40,8 @@ public class AquariumDecoPlasmaGlobe : MonoBehaviour
         
         
         // Picks a different index from the last one so each swap visibly changes. With one sprite
-        // no other index exists and this never ends.
-        while (true)
+        // no other index exists, so the pick is skipped and that sprite is kept.
+        while (_shockSprites.Count > 1)
         {
             var newIndex = UnityEngine.Random.Range(0, _shockSprites.Count);
             if (newIndex != _spriteIndex)
