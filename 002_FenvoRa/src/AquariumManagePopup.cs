@@ -203,6 +203,8 @@ public partial class AquariumManagePopup : MonoBehaviour
 				// Skips the callbacks if something else deactivated the popup during the delay.
 				if (!gameObject.activeInHierarchy)
 				{
+					_hidingNow = false;
+					_appearingNow = false;
 					return;
 				}
 				_hidingNow = false;
