@@ -70,6 +70,7 @@ public class AquariumManagePopupExpGauge : MonoBehaviour
 		return DOTween.To(() => expTweenValue, delegate(int x)
 		{
 			expTweenValue = x;
+			SetGauge(_currLevel, x, _currMaxExp);
 		}, toExp, segementedMode ? ((float)(0.25 * (double)(animTime / (float)toExp))) : animTime).OnStart(delegate
 		{
 			_fillParticle.Play();
