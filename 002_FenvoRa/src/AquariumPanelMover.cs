@@ -29,6 +29,7 @@ public class AquariumPanelMover : MonoBehaviour
 	public void Show()
 	{
 		gameObject.SetActive(true);
+		_rectTransform.DOKill();
 		_rectTransform.DOAnchorPos(showPosition, animTime);
 	}
 
