@@ -33,10 +33,10 @@ public class Bait : MonoBehaviour
         {   
             rate =Mathf.Clamp01( rate+ Time.deltaTime / flyTime);
             
-            // A parabola offset that is largest at the ends and zero at the midpoint: (0.25 × 2 /
-            // time) when rate is 0 or 1. So the object starts and lands displaced upward from the
-            // straight line, and a smaller time makes a larger offset.
-            float y = (rate-0.5f)*(rate-0.5f)*(2f/time);
+            // A parabola offset that is zero at the ends and largest at the midpoint: (0.25 × 2 /
+            // time) when rate is 0.5. So the object arcs upward from the straight line and lands
+            // on the target, and a smaller time makes a larger offset.
+            float y = (0.25f-(rate-0.5f)*(rate-0.5f))*(2f/time);
             
             // targetPos is lerped with its own z, even though deltaPos ignores z when timing the
             // flight.
