@@ -37,9 +37,9 @@ public class Battery : MonoBehaviour
             
             rate =Mathf.Clamp01( rate+ Time.deltaTime / flyTime);
             
-            // The vertical offset is (rate − 0.5)² × 2 / time. It equals 0.5 / time at the start
-            // and the end, and 0 at the midpoint.
-            float y = (rate-0.5f)*(rate-0.5f)*(2f/time);
+            // The vertical offset is (0.25 − (rate − 0.5)²) × 2 / time. It equals 0 at the start
+            // and the end, and 0.5 / time at the midpoint.
+            float y = (0.25f-(rate-0.5f)*(rate-0.5f))*(2f/time);
             
             this.transform.localPosition = Vector3.Lerp(startPos,targetPos,rate)+ new Vector3(0,y,0);
             if (rate >= 1)
