@@ -19,10 +19,10 @@ public class BirthYearCheckPopup : MonoBehaviour {
 
     public void Show() {
         gameObject.SetActive( true );
-        // Starts from zero scale and completes any running tween so a hide in progress cannot
+        // Starts from zero scale and kills any running tween so a hide in progress cannot
         // close the popup after it reopens.
         _rootRectTransform.localScale = Vector3.zero;
-        _rootRectTransform.DOComplete();
+        _rootRectTransform.DOKill();
         _rootRectTransform.DOScale( 1f , 0.25f ).SetEase( Ease.OutCubic );
     }
 
