@@ -7,9 +7,9 @@ using UnityEngine.EventSystems;
 
 public class BirthYearScroll : MonoBehaviour {
     /// <summary>
-    /// Adds one to the stored value, so the reported year is one past whatever was last snapped.
+    /// Returns the stored value, the year that was last snapped.
     /// </summary>
-    public int CurrSelectedYear => _currYear + 1;
+    public int CurrSelectedYear => _currYear;
 
     [SerializeField] private SUILoopScroll _scroll;
     [SerializeField] private ScrollRect _scrollRect;
@@ -56,7 +56,7 @@ public class BirthYearScroll : MonoBehaviour {
             _snappingNow = true;
             // Stops early when the cell crosses the target, detected by the sign of the gap
             // flipping.
-            DOTween.To(() => myPos, x => myPos = x, lerpY, 0.55f).SetEase(Ease.OutQuad).OnUpdate(() => {
+            DOTween.To(() => myPos, x => myPos = x, lerpY, 0.55f).SetId(this).SetEase(Ease.OutQuad).OnUpdate(() => {
 
                 Debug.Log($"myPos == {myPos}, Lerpy == {lerpY}, Offsetdelta == {offsetDelta}");
                 Debug.Log($"{cell.transform.position.y}");
@@ -65,7 +65,7 @@ public class BirthYearScroll : MonoBehaviour {
                 if(signNow != sign) {
                     // move done
                     _snappingNow = false;
-                    DOTween.Kill(myPos);
+                    DOTween.Kill(this);
                 }
 
                 cell.transform.position = new Vector3(cell.transform.position.x, myPos, cell.transform.position.z);
