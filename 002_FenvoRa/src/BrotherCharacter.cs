@@ -77,7 +77,7 @@ public class BrotherCharacter : MonoBehaviour
 			case 0:
 				SoundManager.Get().PlaySFX(DataArrayByRawMaster<SoundMaster>.Get<SoundMaster>(90));
 
-				while (!myAnimator.GetCurrentAnimatorStateInfo(0).IsName("action_fishing"))
+				while (!myAnimator.GetCurrentAnimatorStateInfo(0).IsName("action_heart"))
 					yield return null;
 
 				while (!myAnimator.GetCurrentAnimatorStateInfo(0).IsName("idle"))
