@@ -133,7 +133,10 @@ public class BubbleParticle : MonoBehaviour
 		// Shrinks the velocity until it is at most speed (1).
 		while (velocity.magnitude > speed)
 		{
+			var before = velocity.magnitude;
 			velocity = velocity.magnitude * ((velocity.normalized - dircrossV / 2f) * dirdotV);
+			if (velocity.magnitude >= before)
+				velocity = Vector2.ClampMagnitude(velocity, speed);
 		}
 
 		myRigidbody2D.velocity = velocity;
