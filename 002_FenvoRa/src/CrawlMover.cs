@@ -40,6 +40,7 @@ public class CrawlMover : IMovable
         
         // InitSetPos must have created the sequence before this runs.
         _tweenSequence.Kill();
+        _tweenSequence = DOTween.Sequence();
         var sp = _transform.localPosition;
         var ep = targetPos;
         var dir = (ep - sp).normalized;
@@ -48,13 +49,13 @@ public class CrawlMover : IMovable
         float angle = Vector3.SignedAngle(dir, -_transform.right, Vector3.forward);
         if (angle < 2)
         {
-            _transform.DOLocalRotate(new Vector3(_transform.localRotation.x, _transform.localRotation.y,
-                _transform.localRotation.z - angle), 0.3f);
+            _transform.DOLocalRotate(new Vector3(_transform.localEulerAngles.x, _transform.localEulerAngles.y,
+                _transform.localEulerAngles.z - angle), 0.3f);
         }
         else
         {
-            _transform.DOLocalRotate(new Vector3(_transform.localRotation.x, _transform.localRotation.y,
-                _transform.localRotation.z + angle), 0.3f);
+            _transform.DOLocalRotate(new Vector3(_transform.localEulerAngles.x, _transform.localEulerAngles.y,
+                _transform.localEulerAngles.z - angle), 0.3f);
         }
         
         _tweenSequence.Append(_transform.DOLocalMove(targetPos, duration)
