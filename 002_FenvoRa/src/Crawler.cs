@@ -319,7 +319,7 @@ public class Crawler : CatchableObject
         // Reaching within 0.5 on both axes flips between the outward and the return leg.
         if (Mathf.Abs(delta.x) <= 0.5f && Mathf.Abs(delta.y) <= 0.5f)
         {
-            if (bTargeting == true)
+            if (bTargeting == true && state != E.FishState.Returning)
             {
                 state = E.FishState.Returning;
                 curActionDelay = 1f;
@@ -338,9 +338,9 @@ public class Crawler : CatchableObject
 
         if (state == E.FishState.Returning)
         {
-            // While returning, the velocity points away from targetPos, which the previous step
+            // While returning, the velocity points toward targetPos, which the previous step
             // has set to returnPos.
-            myRigidbody.velocity = nowDelta * info.speed;
+            myRigidbody.velocity = (targetPos - myRigidbody.position) * info.speed;
 
 
         }
@@ -351,7 +351,7 @@ public class Crawler : CatchableObject
 
         }
 
-        myTransform.localRotation = new Quaternion(0f, 0f, myRigidbody.rotation, 0f);
+        myTransform.localRotation = Quaternion.Euler(0f, 0f, myRigidbody.rotation);
         myTransform.localScale = new Vector3(dir * 0.4f, 0.4f, 1f);
     }
 
@@ -402,7 +402,7 @@ public class Crawler : CatchableObject
 
         state = E.FishState.Targeting;
         targetPos = pos;
-        MapManager.Instance.PosClampOnMap(targetPos);
+        targetPos = MapManager.Instance.PosClampOnMap(targetPos);
 
         curActionDelay = UnityEngine.Random.Range(info.actionDelay, info.actionDelay * 1.5f);
     }
