@@ -10,8 +10,8 @@ public static class DOTweenExtensions
     public static Tween DOTextNumber(this Text text, int endValue, float duration, string formatting = "")
     {
         // The current text is parsed as the start value, so text that is not a plain integer,
-        // including text already carrying the suffix, throws.
-        return DOTween.To(() => int.Parse(text.text), v => text.text = v + formatting, endValue, duration);
+        // apart from a trailing suffix, throws.
+        return DOTween.To(() => int.Parse(!string.IsNullOrEmpty(formatting) && text.text.EndsWith(formatting, System.StringComparison.Ordinal) ? text.text.Substring(0, text.text.Length - formatting.Length) : text.text), v => text.text = v + formatting, endValue, duration);
     }
 
     #endregion
