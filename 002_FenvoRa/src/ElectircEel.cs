@@ -111,6 +111,7 @@ public class ElectircEel : CatchableObject
         _stun = true;
         yield return new WaitForSeconds(time);
         _stun = false;
+        _stunRoutine = null;
     }
 
     public override void Release()
@@ -177,7 +178,7 @@ public class ElectircEel : CatchableObject
 
         // Turns only a per-frame fraction of the remaining angle, easing the sprite toward the
         // heading.
-        var angle = Vector3.SignedAngle(Vector3.up, direction, Vector3.forward) - transform.eulerAngles.z;
+        var angle = Vector3.SignedAngle(Vector3.up, direction, Vector3.forward) - _spriteRoot.eulerAngles.z;
         var revisedAngle = Mathf.LerpAngle(0f, angle, Time.deltaTime * 5f);
         _spriteRoot.Rotate(Vector3.forward, revisedAngle);
 
