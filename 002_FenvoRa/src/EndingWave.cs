@@ -46,10 +46,10 @@ public class EndingWave : MonoBehaviour
             transform.localPosition = new Vector3(_startXPos, _startYPos);
         }
 
-        // Moves x at a fixed step per frame (_xSpeed / 60). The sine amplitude grows with
-        // Time.time / 5 and has no upper bound.
+        // Moves x at a fixed step per frame (_xSpeed / 60). The sine amplitude is
+        // _yMoveAmount.
         transform.localPosition = new Vector3(transform.localPosition.x - (_xSpeed / 60f), 
-            (_startYPos + Mathf.Sin(Time.time * _period) * (Time.time/5)),
+            (_startYPos + Mathf.Sin(Time.time * _period) * _yMoveAmount),
             0f);
     }
 
