@@ -116,7 +116,7 @@ public class FlockAgent : IMovable
                     {
                         if (rotationBackupValue > -30)
                         {
-                            newDir = Quaternion.AngleAxis(90 + Random.Range(-80, 80), Vector3.forward) * retVec;
+                            newDir = Quaternion.AngleAxis(90 + Random.Range(-80, 80), Vector3.forward) * Velocity;
                             newDir.Normalize();
                             newDir = new Vector3(newDir.x, Mathf.Abs(newDir.y), newDir.z);
                             RaycastHit2D rh2 = Physics2D.Raycast(Position - Velocity * _data.VelocityLookAheadFrames, newDir, 10000);
@@ -126,14 +126,14 @@ public class FlockAgent : IMovable
                                 break;
                             else
                             {
-                                newDir = Quaternion.AngleAxis(90 + Random.Range(-80, 80), Vector3.forward) * retVec;
+                                newDir = Quaternion.AngleAxis(90 + Random.Range(-80, 80), Vector3.forward) * Velocity;
                                 newDir.Normalize();
                                 newDir = new Vector3(Mathf.Abs(newDir.x), newDir.y, newDir.z);
                             }
                         }
                         else
                         {
-                            newDir = Quaternion.AngleAxis(90 + Random.Range(-80, 80), Vector3.forward) * retVec;
+                            newDir = Quaternion.AngleAxis(90 + Random.Range(-80, 80), Vector3.forward) * Velocity;
                             newDir.Normalize();
                             newDir = new Vector3(Mathf.Abs(newDir.x), newDir.y, newDir.z);                        
                         }
@@ -142,7 +142,7 @@ public class FlockAgent : IMovable
                     {
                         if (rotationBackupValue > -150)
                         {
-                            newDir = Quaternion.AngleAxis(-90 + Random.Range(-80, 80), Vector3.forward) * retVec;
+                            newDir = Quaternion.AngleAxis(-90 + Random.Range(-80, 80), Vector3.forward) * Velocity;
                             newDir.Normalize();
                             newDir = new Vector3(newDir.x, Mathf.Abs(newDir.y), newDir.z);
                             RaycastHit2D rh2 = Physics2D.Raycast(Position - Velocity * _data.VelocityLookAheadFrames, newDir, 10000);
@@ -151,14 +151,14 @@ public class FlockAgent : IMovable
                                 break;
                             else
                             {
-                                newDir = Quaternion.AngleAxis(-90 + Random.Range(-80, 80), Vector3.forward) * retVec;
+                                newDir = Quaternion.AngleAxis(-90 + Random.Range(-80, 80), Vector3.forward) * Velocity;
                                 newDir.Normalize();
                                 newDir = new Vector3(Mathf.Abs(newDir.x), newDir.y, newDir.z);
                             }                            
                         }
                         else
                         {
-                            newDir = Quaternion.AngleAxis(-90 + Random.Range(-80, 80), Vector3.forward) * retVec;
+                            newDir = Quaternion.AngleAxis(-90 + Random.Range(-80, 80), Vector3.forward) * Velocity;
                             newDir.Normalize();
                             newDir = new Vector3(Mathf.Abs(newDir.x), newDir.y, newDir.z);
                         }
@@ -167,7 +167,7 @@ public class FlockAgent : IMovable
                     {
                         if (rotationBackupValue < 30)
                         {
-                            newDir = Quaternion.AngleAxis(90 + Random.Range(-80, 80), Vector3.forward) * retVec;
+                            newDir = Quaternion.AngleAxis(90 + Random.Range(-80, 80), Vector3.forward) * Velocity;
                             newDir.Normalize();
                             newDir = new Vector3(newDir.x, -Mathf.Abs(newDir.y), newDir.z);
                             RaycastHit2D rh2 = Physics2D.Raycast(Position - Velocity * _data.VelocityLookAheadFrames, newDir, 10000);
@@ -176,14 +176,14 @@ public class FlockAgent : IMovable
                                 break;
                             else
                             {
-                                newDir = Quaternion.AngleAxis(90 + Random.Range(-80, 80), Vector3.forward) * retVec;
+                                newDir = Quaternion.AngleAxis(90 + Random.Range(-80, 80), Vector3.forward) * Velocity;
                                 newDir.Normalize();
                                 newDir = new Vector3(Mathf.Abs(newDir.x), newDir.y, newDir.z);
                             }
                         }
                         else
                         {
-                            newDir = Quaternion.AngleAxis(90 + Random.Range(-80, 80), Vector3.forward) * retVec;
+                            newDir = Quaternion.AngleAxis(90 + Random.Range(-80, 80), Vector3.forward) * Velocity;
                             newDir.Normalize();
                             newDir = new Vector3(Mathf.Abs(newDir.x), newDir.y, newDir.z);
                         }
@@ -192,7 +192,7 @@ public class FlockAgent : IMovable
                     {
                         if (rotationBackupValue < 150)
                         {
-                            newDir = Quaternion.AngleAxis(-90 + Random.Range(-80, 80), Vector3.forward) * retVec;
+                            newDir = Quaternion.AngleAxis(-90 + Random.Range(-80, 80), Vector3.forward) * Velocity;
                             newDir.Normalize();
                             newDir = new Vector3(newDir.x, -Mathf.Abs(newDir.y), newDir.z);
                             RaycastHit2D rh2 = Physics2D.Raycast(Position - Velocity * _data.VelocityLookAheadFrames, newDir, 10000);
@@ -201,20 +201,20 @@ public class FlockAgent : IMovable
                                 break;
                             else
                             {
-                                newDir = Quaternion.AngleAxis(-90 + Random.Range(-80, 80), Vector3.forward) * retVec;
+                                newDir = Quaternion.AngleAxis(-90 + Random.Range(-80, 80), Vector3.forward) * Velocity;
                                 newDir.Normalize();
                                 newDir = new Vector3(Mathf.Abs(newDir.x), newDir.y, newDir.z);
                             }
                         }
                         else
                         {
-                            newDir = Quaternion.AngleAxis(-90 + Random.Range(-80, 80), Vector3.forward) * retVec;
+                            newDir = Quaternion.AngleAxis(-90 + Random.Range(-80, 80), Vector3.forward) * Velocity;
                             newDir.Normalize();
                             newDir = new Vector3(Mathf.Abs(newDir.x), newDir.y, newDir.z);
                         }
                     }
                     Debug.DrawLine(Position - Velocity * _data.VelocityLookAheadFrames, Position + newDir * (_data.RaylookAheadFrames * 2), hit ? Color.red : Color.magenta);
-                    retVec = newDir;
+                    retVec = Position + newDir * (_data.RaylookAheadFrames * 2);
                 }
                 else
                 {
@@ -255,8 +255,8 @@ public class FlockAgent : IMovable
     }
 
     /// <summary>
-    /// Null slots are skipped. Dividing by count plus one counts this agent, but its own position
-    /// is not summed, so the average is pulled toward the origin.
+    /// Null slots are skipped. Dividing by count plus one counts this agent, whose own position
+    /// is summed too; the result steers from this agent toward that average.
     /// </summary>
     private Vector3 GetCohesionVector(FlockAgent[] neighbors)
     {
@@ -277,10 +277,10 @@ public class FlockAgent : IMovable
             positionSum += neighbor.Position;
         }
 
-        // E.g. two neighbors at (2,0) and (4,0) give (6,0)/3 = (2,0).
-        var averagePos = positionSum / (neighborNum + 1);
+        // E.g. neighbors at (2,0) and (4,0) with this agent at (0,0) give (6,0)/3 = (2,0).
+        var averagePos = (positionSum + Position) / (neighborNum + 1);
 
-        return averagePos;
+        return averagePos - Position;
     }
 
     private Vector3 GetAlignVector(FlockAgent[] neighbors)
@@ -400,7 +400,7 @@ public class FlockAgent : IMovable
         tempForward -= _transform.localPosition;
         // Faces the sprite along the velocity, measured from the left axis; FlipX sprites get an
         // extra 180 degrees.
-        var angle = Vector2.SignedAngle(tempForward, Vector3.left);
+        var angle = Vector2.SignedAngle(Vector3.left, tempForward);
         if (_data.FlipX)
             _transform.localRotation = Quaternion.Euler(0, 0, angle - 180);
         else
