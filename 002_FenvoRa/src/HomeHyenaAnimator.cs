@@ -27,6 +27,8 @@ public class HomeHyenaAnimator : HomeCostumeAnimator
 
         _characterSprite.transform.localScale = _characterInitScale;
 
+        if (_moveLeftAndRight != null)
+            StopCoroutine(_moveLeftAndRight);
         _moveLeftAndRight = MoveLeftAndRightEnumerator();
         StartCoroutine(_moveLeftAndRight);
     }
@@ -34,8 +36,9 @@ public class HomeHyenaAnimator : HomeCostumeAnimator
     public override void StopIdle()
     {
         // This runs before any StartIdle only through the press from Start, so the coroutine
-        // reference must already be set.
-        StopCoroutine(_moveLeftAndRight);
+        // reference may still be null.
+        if (_moveLeftAndRight != null)
+            StopCoroutine(_moveLeftAndRight);
         _bounceIdleTween?.Kill();
         _touchBounceTween?.Kill();
 
