@@ -6,12 +6,14 @@ public class HomePirateAnimator : HomeCostumeAnimator
 {
     [SerializeField] private Transform _waterSplashTransform;
     private float _initYPos;
+    private Vector3 _initSplashScale;
     private bool _moveNow;
 
     private void Start()
     {
         // Recorded once at start and never read in the code shown.
         _initYPos = transform.position.y;
+        _initSplashScale = _waterSplashTransform.localScale;
     }
 
     public override void OnDown()
@@ -71,9 +73,8 @@ public class HomePirateAnimator : HomeCostumeAnimator
     {
         _waterSplashTransform.transform.SetPositionX(xPos);
         _waterSplashTransform.SetScaleY(yScale);
-        // This multiplies the current scale, so X and Z shrink further with every call unless
-        // something else resets them.
-        _waterSplashTransform.localScale *= particleScale;
+        // This multiplies the scale recorded at start, so X and Z do not compound across calls.
+        _waterSplashTransform.localScale = new Vector3(_initSplashScale.x, yScale, _initSplashScale.z) * particleScale;
         _waterSplashTransform.gameObject.SetActive(true);
     }
 }
