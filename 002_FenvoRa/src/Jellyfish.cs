@@ -401,6 +401,7 @@ public class Jellyfish : CatchableObject
         // Turning the effect off and on again restarts it even if it was already active.
         iceEffect.gameObject.SetActive(false);
         iceEffect.gameObject.SetActive(true);
+        StartCoroutine(CoIce(rope, time));
     }
 
     public void Shock(Rope rope, float time)
