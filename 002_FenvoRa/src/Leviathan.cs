@@ -142,7 +142,7 @@ public class Leviathan : MonoBehaviour
 
         // Eating Node_3 or Node_4 cuts speed by 0.3 and raises the skill rate by the same amount;
         // Update clamps the factor to 0.3..1, so two such deaths reach the floor.
-        if (ShouldStartLastPattern()) {
+        if ((part.name == "Node_3" || part.name == "Node_4") && ShouldStartLastPattern()) {
             ReduceSpeedFactor(0.3f);
             StopMoveAndStartLastPatternAfterEatSomeArea();
         }
@@ -362,10 +362,11 @@ public class Leviathan : MonoBehaviour
         _pathTween.onUpdate += () => {
             ForceAlignToDireciton(_parts[1].transform.position - _parts[0].transform.position);
         };
-        // After one pass a fresh looping tween replaces it, but _pathTween still refers to the
-        // finished one, so Kill in the next call does not stop the loop.
+        // After one pass a fresh looping tween replaces it and is kept in _pathTween, so Kill in
+        // the next call stops the loop.
         _pathTween.onComplete += () => {
             Tween tween = _parts[0].transform.DOLocalPath(points, defaultTime, PathType.CatmullRom).SetEase(Ease.Linear);
+            _pathTween = tween;
             tween.onUpdate += () => {
                 ForceAlignToDireciton(_parts[1].transform.position - _parts[0].transform.position);
             };
