@@ -93,6 +93,7 @@ public class NetObject : MonoBehaviour
     IEnumerator CoGetFishs()
     {
         float t = 0f;
+        float start = Time.time;
         
         while (collisionChecker.isHit == false)
         {
@@ -102,15 +103,14 @@ public class NetObject : MonoBehaviour
                 break;
             }
 
-            t += Time.deltaTime;
+            t = Time.time - start;
             if (Input.GetMouseButton(0))
             {
                 foreach (Rope r in ropeList)
                 {
                     r.SetLerp(t / 5f);
                 }
-                // t advances by one frame's deltaTime per pass but each pass waits 0.1s, so t
-                // grows more slowly than real time.
+                // t is the time elapsed since the pull started; each pass waits 0.1s.
                 yield return new WaitForSeconds(0.1f);
             }
             else
@@ -138,8 +138,9 @@ public class NetObject : MonoBehaviour
         // below it.
         collisionChecker.transform.position = new Vector3(ropePivots[2].transform.position.x, ropePivots[2].transform.position.y - 0.2f);
 
-        foreach (Rope r in ropeList)
-            r.SetLerp(0f);
+        if (!isPull)
+            foreach (Rope r in ropeList)
+                r.SetLerp(0f);
     }
 
     /// <summary>
