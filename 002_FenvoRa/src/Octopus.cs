@@ -295,7 +295,7 @@ public class Octopus : CatchableObject
                     {
                         yield return null;
                         transform.position = Vector2.MoveTowards(transform.position, targetPos, speed * Time.deltaTime);
-                        break;
+                        continue;
                     }
 
                     yield return null;
