@@ -38,6 +38,8 @@ public class Popup : MonoBehaviour
 
 	private Coroutine showPopup;
 
+	private bool isClosing;
+
 	public static void Show(string title, string desc, string buttonOk, Action okCallback = null, bool showCoin = false, bool showGear = false, bool showButtonNo = false, string buttonNo = "", Action noCallback = null)
 	{
 		// The instance comes from the popup manager under the popup_attendance_opt key, and
@@ -58,6 +60,7 @@ public class Popup : MonoBehaviour
 
 		callback_ok = okCallback;
 		callback_no = noCallback;
+		isClosing = false;
 
 		itemObject_coin.SetActive(showCoin);
 		itemObject_gear.SetActive(showGear);
@@ -128,6 +131,9 @@ public class Popup : MonoBehaviour
 
 	public void OnClick_OK()
 	{
+		if( isClosing )
+			return;
+		isClosing = true;
 		SoundManager.instance.Play( (int)SoundManager.SoundList.button_sound );
 
 		// The callback runs before the hide starts, so a callback that opens another popup does so
@@ -140,6 +146,9 @@ public class Popup : MonoBehaviour
 
 	public void OnClick_NO()
 	{
+		if( isClosing )
+			return;
+		isClosing = true;
 		SoundManager.instance.Play( (int)SoundManager.SoundList.button_sound );
 
 		if( callback_no != null )
