@@ -46,6 +46,7 @@ public class ProjectileLine : MonoBehaviour
 	private void Update()
 	{
 		// EndArrowPoint에 도달할 때 초기화
+		points[3] = spriteTransforms[3].position;
 		if (points[3] != null && arrowHeadTransform != null)
 		{
 			// Restarts the trace once points[3] lies within 0.01 units of the arrow head.
@@ -75,9 +76,11 @@ public class ProjectileLine : MonoBehaviour
 		for (int i = 0; i < 4; i++)
 		{
 			spriteTransforms[i].gameObject.SetActive(true);
+			spriteTransforms[i].DOKill();
+			spriteTransforms[i].GetComponent<SpriteRenderer>().DOKill();
 		}
 
-		StopCoroutine("LineVisible");
+		StopAllCoroutines();
 	}
 
 	public void TraceLine(Vector3 pos, float up)
@@ -161,6 +164,9 @@ public class ProjectileLine : MonoBehaviour
 
 		// The fade runs for one moveTime only, so in looping mode the sprite is already invisible
 		// during the later loops.
+		Color startColor = tf.GetComponent<SpriteRenderer>().color;
+		startColor.a = 1f - (float)idx / 3f;
+		tf.GetComponent<SpriteRenderer>().color = startColor;
 		tf.GetComponent<SpriteRenderer>().DOFade(0f, moveTime).SetEase(Ease.Linear).OnComplete(delegate
 		{
 			tf.transform.localPosition = points[0];
