@@ -199,6 +199,7 @@ public class PromotionPopup : MonoBehaviour
         int rewardIndex = cachedNoticeDatas.FindIndex(data => data.link == "/");
         if (rewardIndex >= 0)
         {
+            noticeIndex = rewardIndex;
             var reward = cachedNoticeDatas[rewardIndex];
             var unityBundleID = MX_plugins.Instance.GetUnityBundleId();
 
@@ -302,13 +303,18 @@ public class PromotionPopup : MonoBehaviour
     }
 
     /// <summary>
-    /// Opens the current notice's link if there is one, then always closes.
+    /// Grants the reward for the reward notice, otherwise opens the current notice's link if
+    /// there is one, then always closes.
     /// </summary>
     public void OnClick_Promotion()
     {
 
 
-        if (cachedNoticeDatas[noticeIndex].link != null)
+        if (cachedNoticeDatas[noticeIndex].link == "/")
+        {
+            onRewarded?.Invoke();
+        }
+        else if (cachedNoticeDatas[noticeIndex].link != null)
         {
             Application.OpenURL(cachedNoticeDatas[noticeIndex].link);
         }
