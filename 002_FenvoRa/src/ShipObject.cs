@@ -25,8 +25,8 @@ public class ShipObject : MonoBehaviour
 
 	private IEnumerator CoShipFlagAnimation(Sprite sprite1, Sprite sprite2)
 	{
-		// Swaps the flag sprite every 0.5 s in an endless loop; the tween is not linked to this
-		// object and keeps running until it is killed elsewhere.
+		// Swaps the flag sprite every 0.5 s in an endless loop; the tween targets this
+		// object and is killed in OnDestroy.
 		DOTween.Sequence().AppendInterval(0.5f).AppendCallback(delegate
 		{
 			shipFlagSpriteRenderer.sprite = sprite2;
@@ -37,6 +37,7 @@ public class ShipObject : MonoBehaviour
 			shipFlagSpriteRenderer.sprite = sprite1;
 		})
 		.SetLoops(-1)
+		.SetTarget(this)
 		.Play();
 		yield break;
 	}
@@ -44,6 +45,11 @@ public class ShipObject : MonoBehaviour
 	private void OnValidate()
 	{
 		this.myTransfom = base.transform;
+	}
+
+	private void OnDestroy()
+	{
+		DOTween.Kill(this);
 	}
 
 	[Header("Engine")]
