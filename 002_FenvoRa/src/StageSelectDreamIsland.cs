@@ -77,6 +77,7 @@ public class StageSelectDreamIsland : MonoBehaviour
 
             tr.transform.localPosition = new Vector3(xRate * 4.5f, 3.5f, 0);
             this._cloudImage.enabled = true;
+            this._cloudImage.color = new Color(this._cloudImage.color.r, this._cloudImage.color.g, this._cloudImage.color.b, 1f);
             tr.DOAnchorPos(new Vector2(tr.anchoredPosition.x + xRate * 10, tr.anchoredPosition.y - yRate * 7 - 0.3f), 20f).SetEase(Ease.Linear);
             this._cloudImage.DOFade(0, 2f);
 
@@ -98,10 +99,10 @@ public class StageSelectDreamIsland : MonoBehaviour
         component.anchoredPosition = Vector2.zero;
         component2.anchoredPosition = new Vector2(-component.sizeDelta.x, 0f);
         DG.Tweening.Sequence s = DOTween.Sequence();
-        s.Append(component.DOAnchorPos(new Vector2(component.sizeDelta.x, 0f) * 2f, 80f).SetEase(Ease.Linear));
+        s.Append(component.DOAnchorPos(new Vector2(component.sizeDelta.x, 0f), 80f).SetEase(Ease.Linear));
         s.Join(component2.DOAnchorPos(Vector2.zero, 80f).SetEase(Ease.Linear));
-        // Completion starts the cloud and comet coroutines again, so after each 80 s scroll a
-        // further pair of loops is added.
-        s.onComplete += () => this.InitializeAnimation();
+        // Completion restarts the scroll from its starting positions, so it repeats every
+        // 80 s.
+        s.onComplete += () => this.StartSpaceScroll();
     }
 }
