@@ -71,7 +71,7 @@ public class SystemMessage : MonoBehaviour {
 
 		yield return StartCoroutine(MyUtill.CoTimeUpdate(time));
 
-		yield return StartCoroutine(CoHideSystemMessage());
+		yield return CoHideSystemMessage();
 	}
 
 	IEnumerator CoHideSystemMessage() {
