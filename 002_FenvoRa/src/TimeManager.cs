@@ -61,8 +61,9 @@ public class TimeManager : MonoBehaviour
         if (EverySecondUpdateDic == null)
             EverySecondUpdateDic = new Dictionary<E.Timer, Action<string>>();
 
-        // Every saved time string must match E_Format.DateTime exactly. An empty or malformed
-        // value makes ParseExact throw, and the timers after it are not set.
+        // Every saved time string must match E_Format.DateTime exactly. Timers cleared in TimerOut
+        // are skipped when empty; any other empty or malformed value makes ParseExact throw, and
+        // the timers after it are not set.
         SetTimer(E.Timer.adven_rest, DateTime.ParseExact(userData.adven_reset_time, E.E_Format.DateTime, CultureInfo.InvariantCulture));       // 일일 모험 남은 시간
         SetTimer(E.Timer.attend, DateTime.ParseExact(attendKey + " 17:59:59", E.E_Format.DateTimeDay, CultureInfo.InvariantCulture));        // 일일 출석 보상
         SetTimer(E.Timer.honor_rest, DateTime.ParseExact(userData.honorReset, E.E_Format.DateTime, CultureInfo.InvariantCulture));           // 명예의 전당 남은 시간
@@ -70,11 +71,18 @@ public class TimeManager : MonoBehaviour
         SetTimer(E.Timer.shield_fin, DateTime.ParseExact(userData.endTimeShield, E.E_Format.DateTime, CultureInfo.InvariantCulture));        // 실드 보상 남은 시간
         SetTimer(E.Timer.expediton, DateTime.ParseExact(userData.time_expedition, E.E_Format.DateTime, CultureInfo.InvariantCulture));       // 항성 탐험 대 남은 시간
         SetTimer(E.Timer.seed, DateTime.ParseExact(userData.latestTimeSeedGrow, E.E_Format.DateTime, CultureInfo.InvariantCulture));         // 씨앗 생장 남은 시간
-        SetTimer(E.Timer.evt_apple, DateTime.ParseExact(DataManager.instance.user_extra_data.eventAppleRestTime, E.E_Format.DateTime, CultureInfo.InvariantCulture));    // 사과 이벤트 남은 시간
-        SetTimer(E.Timer.shipsowner, DateTime.ParseExact(userData.shipsownerReset, E.E_Format.DateTime, CultureInfo.InvariantCulture));      // 선주 보상 랭크 정산 남은 시간
-        SetTimer(E.Timer.buff_expedition_duration, DateTime.ParseExact(fishingTicketTime, E.E_Format.DateTime, CultureInfo.InvariantCulture));
-        SetTimer(E.Timer.lootbox_expedition, DateTime.ParseExact(DataManager.instance.user_extra_data.lootbox_time, E.E_Format.DateTime, CultureInfo.InvariantCulture));
+        SetTimerIfSaved(E.Timer.evt_apple, DataManager.instance.user_extra_data.eventAppleRestTime);    // 사과 이벤트 남은 시간
+        SetTimerIfSaved(E.Timer.shipsowner, userData.shipsownerReset);      // 선주 보상 랭크 정산 남은 시간
+        SetTimerIfSaved(E.Timer.buff_expedition_duration, fishingTicketTime);
+        SetTimerIfSaved(E.Timer.lootbox_expedition, DataManager.instance.user_extra_data.lootbox_time);
 	}
+
+    private void SetTimerIfSaved(E.Timer type, string time)
+    {
+        if (string.IsNullOrEmpty(time))
+            return;
+        SetTimer(type, DateTime.ParseExact(time, E.E_Format.DateTime, CultureInfo.InvariantCulture));
+    }
 
     public void SetTimeoutCallback(E.Timer type, System.Action callback)
     {
@@ -221,8 +229,8 @@ public class TimeManager : MonoBehaviour
 
                 break;
             case E.Timer.evt_apple:
-                // Clearing the saved string marks the timer as consumed. Parsing that empty string
-                // on the next Initialize throws.
+                // Clearing the saved string marks the timer as consumed. The next Initialize skips
+                // that empty string.
                 DataManager.instance.user_extra_data.eventAppleRestTime = "";
                 break;
             case E.Timer.shipsowner:
@@ -239,8 +247,8 @@ public class TimeManager : MonoBehaviour
 
     public DateTime GetDailyRestTime()
     {
-        var tomorrow = DateTime.UtcNow.AddDays(1);
-        // 15:00 UTC tomorrow. The built DateTime has Kind Unspecified.
+        var tomorrow = DateTime.UtcNow.AddHours(9);
+        // 15:00 UTC on the current Korean date. The built DateTime has Kind Unspecified.
         return new DateTime(tomorrow.Year, tomorrow.Month, tomorrow.Day, 15, 0, 0);         // Korea Time 0am
     }
 
