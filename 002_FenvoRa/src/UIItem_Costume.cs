@@ -73,9 +73,8 @@ public class UIItem_Costume : MonoBehaviour
 	private void InitState()
 	{
 		// Selects this entry if it matches the saved index for its type; the general costume check
-		// applies to every type, so a RUBBER or SWEAT entry is also selected when its index equals
-		// the general costume.
-		if ((this.costumeType == E.CostumeType.RUBBER && MoneyManager.getInstance.saveData.customData.rubberCostume == this.index) || (this.costumeType == E.CostumeType.SWEAT && MoneyManager.getInstance.saveData.customData.sweatCostume == this.index) || MoneyManager.getInstance.saveData.customData.costume == this.index)
+		// applies only to types other than RUBBER and SWEAT.
+		if ((this.costumeType == E.CostumeType.RUBBER && MoneyManager.getInstance.saveData.customData.rubberCostume == this.index) || (this.costumeType == E.CostumeType.SWEAT && MoneyManager.getInstance.saveData.customData.sweatCostume == this.index) || (this.costumeType != E.CostumeType.RUBBER && this.costumeType != E.CostumeType.SWEAT && MoneyManager.getInstance.saveData.customData.costume == this.index))
 		{
 			this.SetSelect();
 		}
