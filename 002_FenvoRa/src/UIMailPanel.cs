@@ -109,6 +109,7 @@ public class UIMailPanel : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 		MarkRead();
 
 		targetAlpha = 0;
+		currentAlpha = 0;
 		isPress = false;
 	}
 
@@ -144,7 +145,7 @@ public class UIMailPanel : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 
 			mailList[i].gameObject.SetActive(true);
 
-			mailList[i].gameObject.transform.SetSiblingIndex(i);
+			mailList[i].gameObject.transform.SetAsLastSibling();
 
 			// A card in the Begin state slides, turns and scales in from the End pose over 0.1
 			// seconds; the others snap to Normal and lose any running tween.
@@ -275,9 +276,9 @@ public class UIMailPanel : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 
 		currentAlpha = Mathf.Lerp(currentAlpha, targetAlpha, Time.deltaTime * 20);
 
-		// Snapping back to zero also hides the first child of the panel; a release that falls
-		// short of the threshold therefore ends here rather than in NextPage.
-		if (targetAlpha == 0 && Mathf.Abs(currentAlpha) > 1)
+		// Snapping back to zero also hides the first child of the panel; a return from -20 or
+		// below is left to the NextPage branch further down.
+		if (targetAlpha == 0 && Mathf.Abs(currentAlpha) > 1 && currentAlpha > -20)
 		{
 			currentAlpha = 0;
 
