@@ -232,7 +232,7 @@ public partial class UIManager_Home : MonoBehaviour
     {
         if (_idleFishingPopup == null)
         {
-            Instantiate(islandDirector.idleFishingPrefab, transform);
+            _idleFishingPopup = Instantiate(islandDirector.idleFishingPrefab, transform).GetComponent<IdleFishingPopup>();
         }
         else
         {
