@@ -793,10 +793,9 @@ public partial class UIManager_Store : MonoBehaviour
 					}
 				}
 			}
-			// Runs once for every button, including one that failed the cast, in which case
-			// reading its _id throws.
-			this.SetHarpoonUpgradeButton(scrollViewItem._id);
 		}
+		// Runs once, for the harpoon currently equipped.
+		this.SetHarpoonUpgradeButton(UserController.instance.GetCurrentHarpoon().id);
 	}
 
 	private IEnumerator CoShowWormBoxMenu()
@@ -1242,10 +1241,10 @@ public partial class UIManager_Store : MonoBehaviour
 	public void OnClick_WormBoxImage()
 	{
 		WormboxInfo currentWormboxInfo = UserController.instance.GetCurrentWormboxInfo();
-		this.wormBoxRT.DOKill(false);
+		this.wormBoxRT.DOKill(true);
 		this.wormBoxRT.DOScale(Vector3.one, 0.25f).From(new Vector3(0.8f, 0.8f, 0.8f), false, false);
-		// One loop with Yoyo plays only the upward move; it does not return.
-		this.wormBoxRT.DOBlendableLocalMoveBy(Vector3.up * 100f, 0.15f).SetRelative(true).SetLoops(1, LoopType.Yoyo);
+		// Two loops with Yoyo move up and then back down.
+		this.wormBoxRT.DOBlendableLocalMoveBy(Vector3.up * 100f, 0.15f).SetRelative(true).SetLoops(2, LoopType.Yoyo);
 		// When the survival count is above the box capacity, a toast is shown instead of the ad.
 		if (currentWormboxInfo.capacity < UserController.instance.currentSurvivalCount)
 		{
@@ -1291,9 +1290,8 @@ public partial class UIManager_Store : MonoBehaviour
 			GoToIapStore();
 			FirebaseManager.MonitorGotoiap("Ship");
 		}
-		// info was read before any upgrade, so the sprite chosen here belongs to the level before
-		// this click.
-		shipMenuImage.sprite = shipSpriteContainer.GetSprite(info.level);
+		// The info is read again here, so the sprite chosen belongs to the level after this click.
+		shipMenuImage.sprite = shipSpriteContainer.GetSprite(UserController.instance.shipInfo.GetInfo().level);
 		UIManager.instance.shipImage.sprite = shipMenuImage.sprite;
 		Refresh_UpgradableAll();
 	}
@@ -1439,6 +1437,10 @@ public partial class UIManager_Store : MonoBehaviour
 			return;
 		}
 		this.OnClick_ShipImage();
+		if (UserController.instance.shipInfo.GetInfo().level == info.level)
+		{
+			return;
+		}
 		int totalWork = 5;
 		Vector3 buttonPos = new Vector3(0f, -400f, -5f);
 		this.shipUpgradeEffectObj.transform.position = buttonPos + Vector3.forward;
@@ -1460,7 +1462,6 @@ public partial class UIManager_Store : MonoBehaviour
 		}, delegate(FunctionActivationInfo x)
 		{
 			rectTransform.GetChild(0).GetChild(0).GetChild(5).GetComponent<Image>().color = this.imageColor_alpha;
-			this.ShipEffect();
 			transform.parent.SetSiblingIndex(UITransformTools.GetRectTransformComponent(transform).transform.childCount - 1);
 			rectTransform.GetChild(0).GetChild(0).GetChild(5).SetAsLastSibling();
 			rectTransform.SetSiblingIndex(siblingIndex);
