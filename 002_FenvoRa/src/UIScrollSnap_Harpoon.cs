@@ -49,8 +49,7 @@ public class UIScrollSnap_Harpoon : MonoBehaviour
         scrollRect.content.GetComponent<HorizontalLayoutGroup>().spacing = Screen.width * 0.25f;
         // For example, 5 items on a 1080-pixel-wide screen give a content width of 270 * 4 = 1080.
         scrollRect.content.sizeDelta = new Vector2(Screen.width * 0.25f * (itemList.Count - 1), 0f);
-        // -1 matches no item, so the first Update in the editor always raises refreshAction and
-        // Refresh.
+        // -1 matches no item, so the first Update always raises refreshAction and Refresh.
         currentItemIndex = -1;
         itemPoints = new float[itemList.Count];
         for (int i = 0; i < itemList.Count; i++)
@@ -64,16 +63,13 @@ public class UIScrollSnap_Harpoon : MonoBehaviour
 
     private void Update()
     {
-        // The nearest-item tracking runs only when Application.isEditor is true, so elsewhere
-        // currentItemIndex changes only through other calls.
-        if (Application.isEditor == true)
+        // The nearest-item tracking runs in the editor and in built players while playing.
+        if (Application.isEditor == true || Application.isPlaying == true)
         {
             if (currentItemIndex != FindNearest(scrollRect.horizontalNormalizedPosition, itemPoints))
             {
                 currentItemIndex = FindNearest(scrollRect.horizontalNormalizedPosition, itemPoints);
-                // refreshAction is called with no null check, so it must be assigned before the
-                // selection first changes.
-                refreshAction(currentItemIndex);
+                refreshAction?.Invoke(currentItemIndex);
                 Refresh();
             }
         }
@@ -108,7 +104,7 @@ public class UIScrollSnap_Harpoon : MonoBehaviour
         {
             itemList[i].transform.localScale = Vector3.one * 0.8f;
         }
-        // currentItemIndex must be a valid index here. The -1 left by Init throws.
+        // currentItemIndex must be a valid index here.
         itemList[currentItemIndex].transform.localScale = Vector3.one * 0.9f;
     }
 
@@ -122,7 +118,7 @@ public class UIScrollSnap_Harpoon : MonoBehaviour
         {
             itemList[i].transform.localScale = Vector3.one * 0.8f;
         }
-        refreshAction(currentItemIndex);
+        refreshAction?.Invoke(currentItemIndex);
         Refresh();
     }
 
