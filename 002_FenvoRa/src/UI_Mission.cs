@@ -27,19 +27,18 @@ public class UI_Mission : MonoBehaviour
     {
         // Each Scale event scales the button size by 150/144, about 1.042, again, so repeated
         // events compound.
-        EventManager<eDataType>.StartListening(eDataType.Scale, () =>
-        {
-            _buttonObjectRectTransform.sizeDelta = Vector2.Scale(_buttonObjectRectTransform.sizeDelta, Vector2.one * 150.0f / 144.0f);
-        });
+        EventManager<eDataType>.StartListening(eDataType.Scale, OnScale);
+    }
+
+    private void OnScale()
+    {
+        _buttonObjectRectTransform.sizeDelta = Vector2.Scale(_buttonObjectRectTransform.sizeDelta, Vector2.one * 150.0f / 144.0f);
     }
 
     private void OnDisable()
     {
-        // This lambda is a new delegate instance, not the one registered in OnEnable.
-        EventManager<eDataType>.StopListening(eDataType.Scale, () =>
-        {
-            _buttonObjectRectTransform.sizeDelta = Vector2.Scale(_buttonObjectRectTransform.sizeDelta, Vector2.one * 150.0f / 144.0f);
-        });
+        // Removes the same handler method that was registered in OnEnable.
+        EventManager<eDataType>.StopListening(eDataType.Scale, OnScale);
     }
 
     public void Init()
