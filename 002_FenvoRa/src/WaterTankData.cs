@@ -133,7 +133,7 @@ public class WaterTankData
     internal int GetCurrentGetExp(DateTime currTime)
     {
         var realLastDate = new DateTime(LastGetExpDate.Year, LastGetExpDate.Month, LastGetExpDate.Day);
-        var emptyRateByToday = (float)(realLastDate - currTime).TotalDays * 2f;
+        var emptyRateByToday = (float)(currTime - realLastDate).TotalDays * 2f;
         var baseExp = Mathf.FloorToInt((AquariumMath.GetExp(MaxFishCapacity) / 24f * 2f) * emptyRateByToday);
         var exp = Mathf.Max(0, baseExp);
         return exp;
