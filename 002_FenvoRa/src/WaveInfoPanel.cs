@@ -99,6 +99,7 @@ public partial class WaveInfoPanel : MonoBehaviour
     {
         Hide();
         _deepSea = deepSea;
+        _bodyRootObject.SetActive(true);
         
         var stageData = StageManager.GetStageData(stageID);
 
@@ -200,7 +201,7 @@ public partial class WaveInfoPanel : MonoBehaviour
         _animNow = true;
         _bodyBackBlackPanelImage.color = targetColor.AlphaOverrideCopy(0);
         _bodyBackBlackPanelImage.DOColor(targetColor, 0.5f).SetUpdate(true);
-        dependPosition.DOLocalMove(position.Offset(y: 230), 0.5f).SetEase(Ease.OutCubic).SetUpdate(true).OnComplete((() =>
+        dependPosition.DOLocalMove(position, 0.5f).SetEase(Ease.OutCubic).SetUpdate(true).OnComplete((() =>
         {
             // The left bar drops from half the height plus 36 to half the height minus 10 only
             // after the slide ends, and only then clears the busy flags.
