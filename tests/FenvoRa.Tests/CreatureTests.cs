@@ -73,6 +73,26 @@ namespace FenvoRa.Tests
             Assert.False(crawler.TryCatchWithPower(1000f));
         }
 
+        // Its attacks take it out and back again and again, within the water.
+        [Fact]
+        public void CrawlerAttacksOnATimerAndComesBackWithinTheWater()
+        {
+            StartDive(2);
+            Crawler crawler = Object.FindObjectsOfType<Crawler>().First();
+            Rect water = MapManager.Instance.area;
+            int attacks = 0;
+            for (int frame = 0; frame < 600; frame++)
+            {
+                E.FishState before = crawler.state;
+                Run("frames:1");
+                if (crawler.state == E.FishState.Targeting && before != E.FishState.Targeting)
+                    attacks++;
+                Assert.InRange(crawler.transform.position.x, water.xMin - 1f, water.xMax + 1f);
+                Assert.InRange(crawler.transform.position.y, water.yMin - 1f, water.yMax + 1f);
+            }
+            Assert.True(attacks >= 2);
+        }
+
         [Fact]
         public void ElectricEelShocksTheDiverUntilStunnedAndTakenAndTheEggHatchesAnOctopus()
         {
