@@ -60,7 +60,7 @@ namespace FenvoRa.Tests
             Assert.Contains("[popup] After_Kill_Boss_Title_Obtain_Rewards", Log);
         }
     
-        // An eaten middle (Node_3) makes it escape: it stops, no win is kept; nor does a tail dying first win.
+        // An eaten middle (Node_3) makes it escape, once: it stops, no win is kept; nor does a tail dying first win.
         [Fact]
         public void AnEatenMiddleMakesTheBossEscapeAndOnlyTheTailLastWins()
         {
@@ -77,6 +77,7 @@ namespace FenvoRa.Tests
             tail.Hit(300f, tail.transform.position);
             Run("frames:120");
             Assert.True(tail.IsDead());
+            Assert.Single(Log, l => l.StartsWith("LCSDK event: Event_EscapeBoss"));
             Assert.NotNull(Object.FindObjectOfType<Leviathan>());
             Assert.False(LCUser.GetBool(PrefKey.AFTER_KILL_BOSS_MONSTER_SUCCEED_TO_ENTER));
             Assert.DoesNotContain(Log, l => l.StartsWith("boss beaten"));
