@@ -35,6 +35,8 @@ public class HomeRabbitAnimator : HomeCostumeAnimator
 
         _characterSprite.transform.localScale = _characterInitScale;
 
+        if (positionsEnumerator != null)
+            StopCoroutine(positionsEnumerator);
         positionsEnumerator = MoveToNextPosition();
         StartCoroutine(positionsEnumerator);
         // This replaces the tween the coroutine just stored, so the earlier rotation goes
