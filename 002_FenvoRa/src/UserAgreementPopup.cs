@@ -51,7 +51,7 @@ public class UserAgreementPopup : MonoBehaviour
 	{
 		gameObject.SetActive(true);
 		_rootRectTransform.localScale = Vector3.zero;
-		_rootRectTransform.DOComplete();
+		_rootRectTransform.DOKill();
 		_rootRectTransform.DOScale(1f, 0.25f).SetEase(Ease.OutCubic);
 	}
 
