@@ -120,6 +120,20 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
+        public void J17_ASwipeAwayAndBackOpensTheNextLetter()
+        {
+            var home = ToHome("call:Global.NextDay", "call:Global.NextDay", "call:Global.NextDay");
+            Run("call:UIManager_Home.OnClick_ShowMailBox", "frames:5");
+            DropUIMail.mailValueX = -100;
+            home.mailPanel.OnPointerUp(null);
+            Run("frames:30");
+            DropUIMail.mailValueX = 0;
+            home.mailPanel.OnPointerUp(null);
+            Run("frames:30");
+            Assert.True(UIMailPanel.IsRead(DataManager.GetMailList()[1].dataKey));
+        }
+
+        [Fact]
         public void J18_AttendanceRewardIsGivenOncePerDay()
         {
             ToHome();
