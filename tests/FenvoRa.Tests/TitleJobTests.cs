@@ -80,6 +80,13 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
+        public void J03_ASecondTapWhileThePopupClosesDoesNothing()
+        {
+            Run("frames:100", "call:Popup.ShowPopupTerms", "frames:10", "call:Popup.OnClick_NO", "frames:3", "call:Popup.OnClick_NO", "frames:20");
+            Assert.Single(Log.FindAll(l => l == "OpenURL: https://studio.example/privacy_policy.html"));
+        }
+
+        [Fact]
         public void J04_TheAccountLinkSignsInThePressedPlatformAndLinksIt()
         {
             try
@@ -133,6 +140,8 @@ namespace FenvoRa.Tests
             Assert.Equal(untouched, years.CurrSelectedYear);
             Run(BirthYearDrag + "600", "frames:150");
             Assert.NotEqual(untouched, years.CurrSelectedYear);
+            // The list starts at 1903, one cell a year: the year taken is the snapped cell's.
+            Assert.Equal(1903 + years.GetComponentInChildren<SUILoopScroll>().BestMatchedCell.GetSiblingIndex(), years.CurrSelectedYear);
             Run(BirthYearConfirm, "frames:20");
             Assert.Contains("OnConfirm set year : " + years.CurrSelectedYear, Log);
             Assert.Equal(1, PlayerPrefs.GetInt("gdpr2", -1));
