@@ -88,6 +88,7 @@ namespace FenvoRa.Tests
 
             Run("call:WaveInfoPanel.OnClickIndexButton:true", "frames:40");
             Assert.True(WaveManager.DeepSea);
+            Assert.True(Object.FindObjectOfType<WaveInfoPanel>().transform.Find("_bodyRootObject").gameObject.activeSelf);
             Assert.DoesNotContain(Object.FindObjectsOfType<CellWaveInfo>(), c => c.gameObject.activeSelf && c.IsActivated);
         }
 
