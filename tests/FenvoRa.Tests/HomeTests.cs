@@ -198,6 +198,13 @@ namespace FenvoRa.Tests
             Assert.False(AdWatchTimeContainer.CanWatchAd(E.AdPlace.Home));
             Run("call:HomeAdUi.OnButtonClick", "frames:3");
             Assert.Equal(gear, Global.gear);
+
+            // The next day, with the game still running, the ads pay again from the first reward.
+            PlayerPrefs.SetString("WatchTime_Home", DateTime.UtcNow.AddDays(-1).ToString());
+            int first = AdConstants.GetHomeAdReward();
+            Run("call:HomeAdUi.OnButtonClick", "frames:3");
+            Assert.Equal(gear + first, Global.gear);
+            Assert.Equal(1, AdWatchTimeContainer.GetTodayWatchCount(E.AdPlace.Home));
         }
 
         [Fact]
