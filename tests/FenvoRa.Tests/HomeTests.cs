@@ -267,5 +267,15 @@ namespace FenvoRa.Tests
             Run("pause:false");
             Assert.Contains("[notification] all cancelled", Log);
         }
+
+        [Fact]
+        public void J37_AResumeAfterTheTimersRanOutSetsThemAgain()
+        {
+            ToHome();
+            // The mission ad starts the timers; a new player's saved times have all passed.
+            Run("call:UIManager_Home.OnClick_ShowMissionPanel", "frames:5", "call:UIManager_Home.OnClick_MissionAd", "frames:450");
+            Run("pause:true", "pause:false");
+            Assert.DoesNotContain(Log, l => l.StartsWith("FormatException"));
+        }
     }
 }
