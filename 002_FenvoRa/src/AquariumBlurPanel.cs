@@ -12,6 +12,7 @@ public class AquariumBlurPanel : MonoBehaviour
     public void Appear(float animTime)
     {
         gameObject.SetActive(true);
+        _canvasGroup.DOKill();
         _canvasGroup.alpha = 0f;
         _canvasGroup.DOFade(1f, animTime);
     }
