@@ -87,6 +87,13 @@ namespace FenvoRa.Tests
         [Fact]
         public void J40_UnownedHarpoonIsBoughtThenOwnedOnesAreEquippedFree()
         {
+            // The harpoon menu opens on the equipped harpoon, so its equip button buys nothing.
+            OpenStore(20000);
+            Click("OnClick_Harpoon");
+            Click("OnClick_EquipHarpoon");
+            Assert.Equal(0, PlayerPrefs.GetInt("Harpoon", 0));
+            Assert.Equal(20000, DBManager.GetMoney());
+
             OpenStore(1999);
             Click("SetHarpoonUpgradeButton:1", 1);
             Click("OnClick_EquipHarpoon");
@@ -174,6 +181,15 @@ namespace FenvoRa.Tests
             Click("OnClick_ShipImage", 1);
             Assert.Equal(1, PlayerPrefs.GetInt("Ship", -1));
             Assert.Equal(18400, DBManager.GetMoney());
+
+            // The upgrade button pays back 200 once, and nothing when the money is too little.
+            Click("OnClick_UpgradeShip", 30);
+            Assert.Equal(2, PlayerPrefs.GetInt("Ship", -1));
+            Assert.Equal(15600, DBManager.GetMoney());
+            OpenStore(500);
+            Click("OnClick_UpgradeShip", 30);
+            Assert.Equal(2, PlayerPrefs.GetInt("Ship", -1));
+            Assert.Equal(500, DBManager.GetMoney());
         }
 
         [Fact]
