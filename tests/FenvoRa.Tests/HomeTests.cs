@@ -120,6 +120,20 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
+        public void J17_ASwipeAwayAndBackOpensTheNextLetter()
+        {
+            var home = ToHome("call:Global.NextDay", "call:Global.NextDay", "call:Global.NextDay");
+            Run("call:UIManager_Home.OnClick_ShowMailBox", "frames:5");
+            DropUIMail.mailValueX = -100;
+            home.mailPanel.OnPointerUp(null);
+            Run("frames:30");
+            DropUIMail.mailValueX = 0;
+            home.mailPanel.OnPointerUp(null);
+            Run("frames:30");
+            Assert.True(UIMailPanel.IsRead(DataManager.GetMailList()[1].dataKey));
+        }
+
+        [Fact]
         public void J18_AttendanceRewardIsGivenOncePerDay()
         {
             ToHome();
@@ -184,6 +198,13 @@ namespace FenvoRa.Tests
             Assert.False(AdWatchTimeContainer.CanWatchAd(E.AdPlace.Home));
             Run("call:HomeAdUi.OnButtonClick", "frames:3");
             Assert.Equal(gear, Global.gear);
+
+            // The next day, with the game still running, the ads pay again from the first reward.
+            PlayerPrefs.SetString("WatchTime_Home", DateTime.UtcNow.AddDays(-1).ToString());
+            int first = AdConstants.GetHomeAdReward();
+            Run("call:HomeAdUi.OnButtonClick", "frames:3");
+            Assert.Equal(gear + first, Global.gear);
+            Assert.Equal(1, AdWatchTimeContainer.GetTodayWatchCount(E.AdPlace.Home));
         }
 
         [Fact]
@@ -245,6 +266,16 @@ namespace FenvoRa.Tests
             Assert.Contains(Log, l => l.StartsWith("[notification] scheduled 100"));
             Run("pause:false");
             Assert.Contains("[notification] all cancelled", Log);
+        }
+
+        [Fact]
+        public void J37_AResumeAfterTheTimersRanOutSetsThemAgain()
+        {
+            ToHome();
+            // The mission ad starts the timers; a new player's saved times have all passed.
+            Run("call:UIManager_Home.OnClick_ShowMissionPanel", "frames:5", "call:UIManager_Home.OnClick_MissionAd", "frames:450");
+            Run("pause:true", "pause:false");
+            Assert.DoesNotContain(Log, l => l.StartsWith("FormatException"));
         }
     }
 }
