@@ -48,7 +48,7 @@ namespace FenvoRa.Tests
         static UserAquariumData User => UserAquariumData.Instance;
 
         [Fact]
-        public void J66_DecorationsAreBoughtPlacedMovedAndRemovedAndStayAfterAReload()
+        public void DecorationsAreBoughtPlacedMovedAndRemovedAndStayAfterAReload()
         {
             OpenAquarium(350, 0);
             ClickTab(1);
@@ -90,7 +90,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J67_BackgroundIsBoughtWithEnoughMoneyAndSetOnTheTank()
+        public void BackgroundIsBoughtWithEnoughMoneyAndSetOnTheTank()
         {
             OpenAquarium(400, 0);
             ClickTab(2);
@@ -112,7 +112,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J68_TabsAndFiltersNarrowTheShopListAndBack()
+        public void TabsAndFiltersNarrowTheShopListAndBack()
         {
             OpenAquarium(0, 0);
             ClickTab(1);
@@ -136,7 +136,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J70_TutorialRunsOnceAndFishTellTheirFeelings()
+        public void TutorialRunsOnceAndFishTellTheirFeelings()
         {
             OpenAquarium(0, 0);
             Assert.Equal(Global.GetText(741), GameObject.Find("AquariumManager/_gullTalkBox/_text").GetComponent<Text>().text);

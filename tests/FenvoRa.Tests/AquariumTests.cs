@@ -42,7 +42,7 @@ namespace FenvoRa.Tests
         static string Text(string path) => GameObject.Find(path).GetComponent<UnityEngine.UI.Text>().text;
 
         [Fact]
-        public void J65_BoughtFishGoesIntoTheTankAndIsBackAfterARestart()
+        public void BoughtFishGoesIntoTheTankAndIsBackAfterARestart()
         {
             OpenAquarium(100, 0, 1);
             BuyAndPut(1);
@@ -64,7 +64,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J65_ShopRefusesUncaughtFishTooLittleMoneyAndAFullTank()
+        public void ShopRefusesUncaughtFishTooLittleMoneyAndAFullTank()
         {
             OpenAquarium(40, 0, 3);
             SelectFish(2);
@@ -83,7 +83,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J63_GatheredExpIsCollectedOnceIntoTheLevelAndTanksAreBrowsed()
+        public void GatheredExpIsCollectedOnceIntoTheLevelAndTanksAreBrowsed()
         {
             OpenAquarium(100, 0, 1);
             Run("call:AquariumManagePopup.OnGetExpClicked");
@@ -120,7 +120,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J64_SkippingTheWaitCostsGearAndAnAdGivesItsExpOnce()
+        public void SkippingTheWaitCostsGearAndAnAdGivesItsExpOnce()
         {
             OpenAquarium(100, 3, 1);
             BuyAndPut(1);
@@ -141,7 +141,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J69_LevelUpShowsThePopupAndItsConfirmGivesTheRewardOnce()
+        public void LevelUpShowsThePopupAndItsConfirmGivesTheRewardOnce()
         {
             OpenAquarium(100, 0, 1);
             BuyAndPut(1);

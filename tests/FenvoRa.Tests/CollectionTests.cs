@@ -24,7 +24,7 @@ namespace FenvoRa.Tests
         static string[] StageList() => UIManager_Collection.instance.cscs.stampTexts.Where(x => x.gameObject.activeSelf).Select(x => x.text.Substring(0, x.text.LastIndexOf(' '))).ToArray();
 
         [Fact]
-        public void J61_AStagesFishShowCaughtWithSizeOrUnknownAndBackGoesHome()
+        public void AStagesFishShowCaughtWithSizeOrUnknownAndBackGoesHome()
         {
             OpenCollection(FishOf(1)[0], 45);
             Run("call:UIManager_Collection.OnClick_StageButton:1", "call:UIManager_Collection.OnClickRadar");
@@ -67,7 +67,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J62_ACompleteStagesRewardIsPaidOnceAndSaved()
+        public void ACompleteStagesRewardIsPaidOnceAndSaved()
         {
             OpenCollection(FishOf(1).Concat(FishOf(0)).ToArray());
             Run("call:UIManager_Collection.OnClick_StageButton:1");
@@ -92,7 +92,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J60_TheCollectionsShareNamesTheCaughtFish()
+        public void TheCollectionsShareNamesTheCaughtFish()
         {
             OpenCollection(1);
             Run("call:UIManager_Collection.OnClick_Share", "frames:70");

@@ -22,7 +22,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J52_NetCatchesBatteryStunsBaitDrawsEachSpendingOne()
+        public void NetCatchesBatteryStunsBaitDrawsEachSpendingOne()
         {
             Run("frames:1");
             UserConsumableItem.SetItemCount(E.ConsumableItem.Net, 1);
@@ -64,7 +64,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J56_DreamStageBubblesComeAndAPopAddsAir()
+        public void DreamStageBubblesComeAndAPopAddsAir()
         {
             Run("frames:100");
             DataManager.instance.userData.stage = StageManager.DREAM_ID;
@@ -85,7 +85,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J57_AFirstDiveIsTheTutorialWhichStepsThroughItsPagesOnce()
+        public void AFirstDiveIsTheTutorialWhichStepsThroughItsPagesOnce()
         {
             Run("frames:150", "scene:StageSelect", "frames:60", "call:UIManager_StageSelect.OnClick_Stage:0");
             Run("call:UIManager_StageSelect.OnClick_Start", "frames:60");

@@ -18,7 +18,7 @@ namespace FenvoRa.Tests
         void Buy(int item) { Run("call:UIManager_Home.OnClick_ShowIAPPanel", "frames:2", "call:IAPPanel.OnClick_BuyProduct:" + item, "call:PopupPurchare.OnClick_Buy", "frames:3"); }
 
         [Fact]
-        public void J22_BuyingIsRefusedUnpaidAndGivesTheGoodsOnceWhenPaid()
+        public void BuyingIsRefusedUnpaidAndGivesTheGoodsOnceWhenPaid()
         {
             Home();
             int gear = Global.gear;
@@ -35,7 +35,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J23_RestoreGivesBackOwnedProductsOnceAndNothingUnpaid()
+        public void RestoreGivesBackOwnedProductsOnceAndNothingUnpaid()
         {
             Home();
             Run("call:UIManager_Home.OnClick_ShowOption");
@@ -54,7 +54,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J24_LanguageChangesWaitThreeSecondsAndTheTakenOneIsKept()
+        public void LanguageChangesWaitThreeSecondsAndTheTakenOneIsKept()
         {
             Home();
             Run("call:UIManager_Home.OnClick_ShowOption");
@@ -76,7 +76,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J25_TheBarsSetTheVolumesThatTheNextStartPlaysAt()
+        public void TheBarsSetTheVolumesThatTheNextStartPlaysAt()
         {
             Home();
             Run("call:UIManager_Home.OnClick_ShowOption", "tap:UIManager_Home/optionPanel/audioProgressBar_BGM");
@@ -91,7 +91,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J26_TheStageSelectsRankPanelListsTheRankedPlayersBestFirst()
+        public void TheStageSelectsRankPanelListsTheRankedPlayersBestFirst()
         {
             ServerFile("server-save.json", "{\"ranks\":{\"a\":{\"name\":\"Ann\",\"score\":300},\"b\":{\"name\":\"Bo\",\"score\":900},\"c\":{\"name\":\"Cy\",\"score\":100}}}");
             Run("frames:60", "scene:StageSelect", "frames:60");
@@ -106,7 +106,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J27_AchievementsUnlockFromTheSavedProgressOnce()
+        public void AchievementsUnlockFromTheSavedProgressOnce()
         {
             Home();
             Run("call:UIManager_Home.OnClick_ShowOption");
@@ -119,7 +119,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J28_LinksOpenTheirPages()
+        public void LinksOpenTheirPages()
         {
             Home();
             Run("call:UIManager_Home.OnClick_ShowOption");
@@ -132,7 +132,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J29_J30_LinkingShowsInOptionsAndAClashLoadsTheChosenSave()
+        public void LinkingShowsInOptionsAndAClashLoadsTheChosenSave()
         {
             Home();
             Run("call:UIManager_Home.OnClick_ShowOption", "call:OptionPanel.OnClick_AccountLink", "call:Popup_AccountLink.OnClick_ConnectFacebook");
@@ -149,7 +149,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J32_TheArtCostumeIsRefusedWithTooFewCoinsAndBoughtWornAndKeptWithEnough()
+        public void TheArtCostumeIsRefusedWithTooFewCoinsAndBoughtWornAndKeptWithEnough()
         {
             Home();
             Run("call:UIManager_Home.OnClick_Costume", "frames:2");
@@ -172,7 +172,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J33_HomeShowsThePromotionOfARunningNoticeForItsBuildAndCouponsPayOnce()
+        public void HomeShowsThePromotionOfARunningNoticeForItsBuildAndCouponsPayOnce()
         {
             Home();
             Assert.False(UnityEngine.Object.FindObjectOfType<UIManager_Home>().promotionPopup.gameObject.activeSelf);
@@ -196,7 +196,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J34_J35_DreamPopupShowsAndReviewAsksTheStore()
+        public void DreamPopupShowsAndReviewAsksTheStore()
         {
             Home();
             Run("call:UIManager_Home.ShowPopupOqupie");

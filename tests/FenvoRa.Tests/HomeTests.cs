@@ -28,7 +28,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J13_GoingOutToSeaFadesIntoTheDive()
+        public void GoingOutToSeaFadesIntoTheDive()
         {
             ToHome();
             Run("call:UIManager_Home.OnClick_Store", "frames:60");
@@ -36,7 +36,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J14_IdleFishingShowsTheTimeLeftAndPaysTheCatchIntoTheSavedMoneyOnce()
+        public void IdleFishingShowsTheTimeLeftAndPaysTheCatchIntoTheSavedMoneyOnce()
         {
             MyUtill.SaveObject.user.LastFishingTime = DateTime.Now.AddHours(-1).ToString("o");
             var home = ToHome();
@@ -55,7 +55,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J15_TheCatFishesAndTheCatAndBrotherAnswerATap()
+        public void TheCatFishesAndTheCatAndBrotherAnswerATap()
         {
             var home = ToHome();
             Run("call:Global.SaveServerData:All,true", "call:UIManager_Home.OnClick_HomeCharacter");
@@ -78,7 +78,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J17_TheMailboxOpensWithNoLetterAndWithOne()
+        public void TheMailboxOpensWithNoLetterAndWithOne()
         {
             var home = ToHome();
             // No letter yet (the list outlives a test in this process).
@@ -93,7 +93,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J16_ATapOnTheWornCreatureRunsItsOwnReaction()
+        public void ATapOnTheWornCreatureRunsItsOwnReaction()
         {
             Global.currentCostumeType = E.CostumeType.Art;
             try
@@ -108,7 +108,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J17_TheMailboxListsTheDaysLettersAndTheOpenOneIsRead()
+        public void TheMailboxListsTheDaysLettersAndTheOpenOneIsRead()
         {
             var home = ToHome("call:Global.NextDay", "call:Global.NextDay", "call:Global.NextDay");
             Assert.NotEmpty(Global.mailIndexList);
@@ -120,7 +120,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J17_ASwipeAwayAndBackOpensTheNextLetter()
+        public void ASwipeAwayAndBackOpensTheNextLetter()
         {
             var home = ToHome("call:Global.NextDay", "call:Global.NextDay", "call:Global.NextDay");
             Run("call:UIManager_Home.OnClick_ShowMailBox", "frames:5");
@@ -134,7 +134,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J18_AttendanceRewardIsGivenOncePerDay()
+        public void AttendanceRewardIsGivenOncePerDay()
         {
             ToHome();
             Run("call:Popup_Attendance.OnClickGetReward");
@@ -150,7 +150,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J19_TheMissionCountsTheDivesCatchAndPaysItsRewardAndItsAdTheBonus()
+        public void TheMissionCountsTheDivesCatchAndPaysItsRewardAndItsAdTheBonus()
         {
             ToHome();
             Run("call:UIManager_Home.OnClick_ShowMissionPanel");
@@ -180,7 +180,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J20_TheAdBirdPaysGearPerWatchedAdAfterItsWaitUntilTheDailyLimit()
+        public void TheAdBirdPaysGearPerWatchedAdAfterItsWaitUntilTheDailyLimit()
         {
             ToHome();
             var watched = (Dictionary<E.AdPlace, DateTime>)typeof(AdWatchTimeContainer).GetField("_timeDictionary", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
@@ -208,7 +208,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J21_TheTraderTradesAtHisPricesAndRefusesTooLittleMoney()
+        public void TheTraderTradesAtHisPricesAndRefusesTooLittleMoney()
         {
             ToHome();
             Global.currentWeekCoinToGearChangeCount = 0;
@@ -231,7 +231,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J31_CreditsAndTheCalendarWithTheSavedDay()
+        public void CreditsAndTheCalendarWithTheSavedDay()
         {
             var home = ToHome("call:Global.NextDay");
             Run("call:UIManager_Home.OnClick_Credit", "frames:15");
@@ -247,7 +247,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J36_TheAquariumGateLeadsToTheAquarium()
+        public void TheAquariumGateLeadsToTheAquarium()
         {
             ToHome();
             Run("tap:HomeAquariumButton", "frames:15");
@@ -255,7 +255,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J37_TheStartSetsUpPushMessagingAndPauseSchedulesTheRemindersAndResumeRemovesThem()
+        public void TheStartSetsUpPushMessagingAndPauseSchedulesTheRemindersAndResumeRemovesThem()
         {
             // As in a new process: no user id yet.
             APIConnecter.uid = string.Empty;
@@ -269,7 +269,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J37_AResumeAfterTheTimersRanOutSetsThemAgain()
+        public void AResumeAfterTheTimersRanOutSetsThemAgain()
         {
             ToHome();
             // The mission ad starts the timers; a new player's saved times have all passed.

@@ -29,7 +29,7 @@ namespace FenvoRa.Tests
         float Air => Object.FindObjectOfType<Oxygen>().GetRemainingOxygen();
 
         [Fact]
-        public void J51_HarpoonCatchesTheFishItIsFiredAt()
+        public void HarpoonCatchesTheFishItIsFiredAt()
         {
             StartDive();
             Fish fish = FireAt(Object.FindObjectsOfType<Fish>().First());
@@ -82,7 +82,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J53_PauseStopsTimeResumeRestartsItResultEndsTheDive()
+        public void PauseStopsTimeResumeRestartsItResultEndsTheDive()
         {
             StartDive();
             Run("call:UIManager_Ingame.OnClick_Pause");
@@ -112,7 +112,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J54_ContinueByMoneyNeedsEnoughSavedMoney()
+        public void ContinueByMoneyNeedsEnoughSavedMoney()
         {
             StartDive();
             RunOutOfAir();
@@ -138,7 +138,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J54_ContinueByAdOrGiveUp_NoOfferPastTheLimit()
+        public void ContinueByAdOrGiveUp_NoOfferPastTheLimit()
         {
             StartDive();
             RunOutOfAir();
@@ -162,7 +162,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J78_DebugButtons()
+        public void DebugButtons()
         {
             StartDive();
             float air = Air;

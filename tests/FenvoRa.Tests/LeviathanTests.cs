@@ -26,7 +26,7 @@ namespace FenvoRa.Tests
         static LeviathanPart Part(Leviathan boss, int node) => boss.GetComponentsInChildren<LeviathanPart>().First(p => p.name == "Node_" + node);
 
         [Fact]
-        public void J55_TheBossComesMovesAndHarpoonedToDeathItsWinIsSaved()
+        public void TheBossComesMovesAndHarpoonedToDeathItsWinIsSaved()
         {
             Leviathan boss = BossDive();
             Assert.NotNull(boss);
@@ -54,7 +54,7 @@ namespace FenvoRa.Tests
             Assert.Equal(new[] { 1 }, LCUser.GetJsonClass<List<Stage_Reward>>(PrefKey.AFTER_KILL_BOSS_MONSTER_WIN_REWARD).Select(r => r.reward_id));
             Assert.Null(Object.FindObjectOfType<Leviathan>());
 
-            // The next title shows the rewards (J08).
+            // The next title shows the rewards.
             Restart();
             Run("frames:150");
             Assert.Contains("[popup] After_Kill_Boss_Title_Obtain_Rewards", Log);

@@ -46,7 +46,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J58_TheDivesCatchIsListedItsEarningsSavedOnceAndCloseGoesHome()
+        public void TheDivesCatchIsListedItsEarningsSavedOnceAndCloseGoesHome()
         {
             int total = DiveAndCatchTwo();
 
@@ -79,7 +79,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J59_TheAdDoublesTheEarningsOnceAndTheBonusIsTakenOnce_NoneWithoutACatch()
+        public void TheAdDoublesTheEarningsOnceAndTheBonusIsTakenOnce_NoneWithoutACatch()
         {
             ResultOf(1, 1, 2);
             Assert.Equal(11, UIManager_Result.instance.bonusPrice);
@@ -105,7 +105,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J60_ShareHandsTheCaptureToTheShareSheet()
+        public void ShareHandsTheCaptureToTheShareSheet()
         {
             ResultOf(1);
             Run("call:UIManager_Result.OnClick_Share", "frames:70");
@@ -115,7 +115,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J71_EndingSkipsToItsResultWhichLeadsToTheAfterEndingTitle()
+        public void EndingSkipsToItsResultWhichLeadsToTheAfterEndingTitle()
         {
             // An earlier result's catch is not shown by the ending's.
             ResultOf(5);
@@ -136,7 +136,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J71_TheCreditsRunToTheirEndAndShowTheResult()
+        public void TheCreditsRunToTheirEndAndShowTheResult()
         {
             Run("frames:100", "scene:Ending", "frames:3000");
             Assert.DoesNotContain("[scene] Result", Log);

@@ -24,7 +24,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J51_RocketCatchesTheFishItIsFiredAt()
+        public void RocketCatchesTheFishItIsFiredAt()
         {
             StartDive();
             Fish fish = Object.FindObjectsOfType<Fish>().First();

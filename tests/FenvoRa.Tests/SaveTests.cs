@@ -26,7 +26,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J73_ADiveEndsTheDay_TheNextStartShowsItWithItsLetter()
+        public void ADiveEndsTheDay_TheNextStartShowsItWithItsLetter()
         {
             int day = Global.day;
             Run("scene:Ingame", "frames:30", "call:UIManager_Ingame.OnClick_Pause", "call:UIManager_Ingame.OnClick_Result");
@@ -42,7 +42,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J72_AStartBringsBackTheServerSaveAndWhatTheStoreKeeps()
+        public void AStartBringsBackTheServerSaveAndWhatTheStoreKeeps()
         {
             RestartFresh(); // not the statics an earlier test left
             DBManager.SetMoney(20000);
@@ -74,7 +74,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J72_LocalSaveKeepsTheUserDataAcrossRuns_TheStartRecopiesOnlyTheReadOnlyTables()
+        public void LocalSaveKeepsTheUserDataAcrossRuns_TheStartRecopiesOnlyTheReadOnlyTables()
         {
             DataManager.instance.saveData.money = 500;
             DataManager.instance.saveData.day = 4;

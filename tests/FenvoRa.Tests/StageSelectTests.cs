@@ -36,7 +36,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J45_PickAnOpenIslandAndDive()
+        public void PickAnOpenIslandAndDive()
         {
             Open(ships: 1);
             Run("call:UIManager_StageSelect.OnClick_Stage:1", "frames:20");
@@ -73,7 +73,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J46_WavesShowTheirFishAndTheCaughtOnes()
+        public void WavesShowTheirFishAndTheCaughtOnes()
         {
             Catch(4);
             Open();
@@ -93,7 +93,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J47_ConsumableBoughtForTheDive_TooLittleMoneyRefused()
+        public void ConsumableBoughtForTheDive_TooLittleMoneyRefused()
         {
             Open();
             Global.money = 100;
@@ -112,7 +112,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J48_ShipPromptOnceTheLastIslandIsCollected_BuyGoesToTheStoreShip()
+        public void ShipPromptOnceTheLastIslandIsCollected_BuyGoesToTheStoreShip()
         {
             Catch(1, 4, 2, 7, 3, 10);
             Open();
@@ -133,7 +133,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J49_AdGivesOneOfEachItemOnce()
+        public void AdGivesOneOfEachItemOnce()
         {
             Open();
             Run("frames:2", "tap:StageSelectAdButton", "frames:60");
@@ -150,7 +150,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J50_OpenedAreasShowTheirUnlockOnceAndKeepIt()
+        public void OpenedAreasShowTheirUnlockOnceAndKeepIt()
         {
             Global.nyantopiaPlayCount = 7;
             Open(ships: 1);

@@ -29,7 +29,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J38_AirtankUpgradePaysItsPriceAndSavesTheLevel_TooLittleMoneyOrTheTopBuyNothing()
+        public void AirtankUpgradePaysItsPriceAndSavesTheLevel_TooLittleMoneyOrTheTopBuyNothing()
         {
             var before = new Dictionary<int, float>();
             Run("frames:100");
@@ -63,7 +63,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J39_HarpoonUpgradeIsPaidAndSavedUntilTheLastNeedLevel()
+        public void HarpoonUpgradeIsPaidAndSavedUntilTheLastNeedLevel()
         {
             OpenStore(20000);
             Click("OnClick_Harpoon");
@@ -85,7 +85,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J40_UnownedHarpoonIsBoughtThenOwnedOnesAreEquippedFree()
+        public void UnownedHarpoonIsBoughtThenOwnedOnesAreEquippedFree()
         {
             // The harpoon menu opens on the equipped harpoon, so its equip button buys nothing.
             OpenStore(20000);
@@ -122,7 +122,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J41_ConsumablesAreBoughtOneATapUpToTheMaximum()
+        public void ConsumablesAreBoughtOneATapUpToTheMaximum()
         {
             OpenStore(1000);
             Click("OnClick_Wormbox");
@@ -147,7 +147,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J42_WormBoxAdPaysCoinsOnceAWatchUpToTheDailyLimit()
+        public void WormBoxAdPaysCoinsOnceAWatchUpToTheDailyLimit()
         {
             OpenStore(0);
             Run("frames:2");
@@ -165,7 +165,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J43_ShipIsBoughtThenUpgradedAndRefusedWithoutMoney()
+        public void ShipIsBoughtThenUpgradedAndRefusedWithoutMoney()
         {
             OpenStore(500);
             Click("OnClick_Ship");
@@ -193,7 +193,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J44_BackClosesTheMenuThenLeavesForHomeWithTheMoneyKept()
+        public void BackClosesTheMenuThenLeavesForHomeWithTheMoneyKept()
         {
             OpenStore(20000);
             Click("OnClick_Airtank");

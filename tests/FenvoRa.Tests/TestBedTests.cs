@@ -13,7 +13,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J74_InfraTestBedSignsInSavesLoadsAndExtendsTheLevel_IgnoresARequestWhilePending()
+        public void InfraTestBedSignsInSavesLoadsAndExtendsTheLevel_IgnoresARequestWhilePending()
         {
             InfraTestBed bed = OpenInfra();
             Run("call:InfraTestBed.OnClickLoad");
@@ -41,7 +41,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J74_ExhaustedLimitShowsThePopupAndRaisesNothing()
+        public void ExhaustedLimitShowsThePopupAndRaisesNothing()
         {
             OpenInfra();
             for (int i = 0; i < 3; i++) { Run("key:E", "frames:1"); }
@@ -55,7 +55,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J75_AdTestBedShowsItsPlacesAdThroughTheWrapperAndShowsTheAnswer()
+        public void AdTestBedShowsItsPlacesAdThroughTheWrapperAndShowsTheAnswer()
         {
             Run("frames:150", "scene:AdTestBed", "frames:2", "call:AdTestBed.ChangePlace");
             Assert.Equal("IngameReward", GameObject.Find("placeText").GetComponent<Text>().text);
@@ -66,7 +66,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J76_DebugPanelOpensTheDreamAndSpecialIslandsOfTheStageSelect()
+        public void DebugPanelOpensTheDreamAndSpecialIslandsOfTheStageSelect()
         {
             Run("frames:150", "scene:Home", "call:HomeDebugPanel.OnClickOpenDreamStage", "call:HomeDebugPanel.OnClickOpenNyantopiaStage");
             Run("scene:StageSelect", "frames:250");
@@ -79,7 +79,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J77_CtrlZUndoesTheLastCommandOnce()
+        public void CtrlZUndoesTheLastCommandOnce()
         {
             var commands = Object.FindObjectOfType<CommandManager>();
             int undone = 0;

@@ -9,7 +9,7 @@ namespace FenvoRa.Tests
     public class TitleJobTests : GameFixture
     {
         [Fact]
-        public void J01_LaunchLoadsTheDataReadiesTheContinueButtonAndAsksConsentUntilAgreed()
+        public void LaunchLoadsTheDataReadiesTheContinueButtonAndAsksConsentUntilAgreed()
         {
             Run("frames:150");
             var title = Object.FindObjectOfType<UIManager_Title>();
@@ -22,7 +22,7 @@ namespace FenvoRa.Tests
             Assert.True(title.continueButtonObject.GetComponent<Button>().interactable);
             Assert.True(title.GetComponentInChildren<GdprCheckPopup>(true).gameObject.activeSelf);
 
-            // J04: the title shows the signed-in id when it comes again.
+            // The title shows the signed-in id when it comes again.
             Run("scene:Title", "frames:5");
             string uid = LoginManager.Instance.GetCachedUid();
             Assert.NotEmpty(uid);
@@ -37,7 +37,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J05_NewPlayerGivesANickname_AReturningPlayerGoesStraightHome_AnotherAccountsSaveStopsTheStart()
+        public void NewPlayerGivesANickname_AReturningPlayerGoesStraightHome_AnotherAccountsSaveStopsTheStart()
         {
             Run("frames:150", "call:UIManager_Title.OnClick_Start");
             var popup = Object.FindObjectOfType<UI_NicknamePopup>();
@@ -69,7 +69,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J03_TermsPopupOpensThePrivacyPolicyOnTheTitle()
+        public void TermsPopupOpensThePrivacyPolicyOnTheTitle()
         {
             Run("frames:100", "call:Popup.ShowPopupTerms", "frames:10");
             Assert.Contains(Log, l => l.StartsWith("[ui] PopupManager/popup_attendance_opt/descText: "));
@@ -80,14 +80,14 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J03_ASecondTapWhileThePopupClosesDoesNothing()
+        public void ASecondTapWhileThePopupClosesDoesNothing()
         {
             Run("frames:100", "call:Popup.ShowPopupTerms", "frames:10", "call:Popup.OnClick_NO", "frames:3", "call:Popup.OnClick_NO", "frames:20");
             Assert.Single(Log.FindAll(l => l == "OpenURL: https://studio.example/privacy_policy.html"));
         }
 
         [Fact]
-        public void J04_TheAccountLinkSignsInThePressedPlatformAndLinksIt()
+        public void TheAccountLinkSignsInThePressedPlatformAndLinksIt()
         {
             try
             {
@@ -111,7 +111,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J04_FailedSignInsFallBackOrOfferARetryThatReturnsToTheTitle()
+        public void FailedSignInsFallBackOrOfferARetryThatReturnsToTheTitle()
         {
             Run("frames:100");
             LoginManager.Instance.Login(LoginPlatform.GameCenter, null);
@@ -131,7 +131,7 @@ namespace FenvoRa.Tests
         const string BirthYearDrag = "drag:UIManager_Title/_gdprPopup/_birthYearCheckPopup/_yearScroll/_scrollRect:0,";
 
         [Fact]
-        public void J02_AnUntouchedYearStays_AnAdultsYearIsConsentEnough()
+        public void AnUntouchedYearStays_AnAdultsYearIsConsentEnough()
         {
             Run("frames:60");
             var years = Object.FindObjectOfType<BirthYearScroll>();
@@ -150,7 +150,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J02_AnUnderAgeYearNeedsBothAgreementRowsTicked()
+        public void AnUnderAgeYearNeedsBothAgreementRowsTicked()
         {
             Run("frames:150", BirthYearDrag + "4500", "frames:150", BirthYearConfirm, "frames:20");
             Assert.Equal(-1, PlayerPrefs.GetInt("gdpr2", -1));
@@ -168,7 +168,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J07_DormantNoticeWakesTheAccountOnlyOnceTicked()
+        public void DormantNoticeWakesTheAccountOnlyOnceTicked()
         {
             Run("frames:1");
             DataManager.Instance.PlayerData.DormantUser = true;
@@ -189,7 +189,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J07_ClosingTheDormantNoticeLeavesTheStartLocked()
+        public void ClosingTheDormantNoticeLeavesTheStartLocked()
         {
             Run("frames:1");
             DataManager.Instance.PlayerData.DormantUser = true;
@@ -199,7 +199,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J08_BossKillRewardsAddUpOnceIgnoringUnknownIds()
+        public void BossKillRewardsAddUpOnceIgnoringUnknownIds()
         {
             Run("frames:1");
             LCUser.SetBool(PrefKey.AFTER_KILL_BOSS_MONSTER_SUCCEED_TO_ENTER, true);
@@ -219,7 +219,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J09_AChangedPolicyTimeIsAgreedFirstAndTheBossRewardWaits()
+        public void AChangedPolicyTimeIsAgreedFirstAndTheBossRewardWaits()
         {
             const string policy = "[ui] PopupManager/popup_attendance_opt/descText: ";
             Run("frames:150");
@@ -242,7 +242,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J10_AfterTheEndingTheHeroWinksWhenTapped()
+        public void AfterTheEndingTheHeroWinksWhenTapped()
         {
             Global.sawEnding = true;
             try
@@ -269,7 +269,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J11_BackKeyOnTheTitleAsksThenSavesAndQuits()
+        public void BackKeyOnTheTitleAsksThenSavesAndQuits()
         {
             Run("frames:150", "key:Escape", "frames:10");
             Assert.Contains("[ui] PopupManager/popup_attendance_opt/descText: Are you sure you want to quit the game?", Log);
@@ -280,7 +280,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J11_BackKeyAtHomeAsksBeforeQuitting_CancelStays()
+        public void BackKeyAtHomeAsksBeforeQuitting_CancelStays()
         {
             Run("scene:Home", "frames:30", "key:Escape", "frames:10", "call:Popup.OnClick_NO", "frames:10");
             Assert.False(UnityEngine.StandIn.Engine.QuitRequested);
@@ -291,7 +291,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J12_AdTrackingIsRequestedOnlyAfterThePlayerAllows()
+        public void AdTrackingIsRequestedOnlyAfterThePlayerAllows()
         {
             Run("scene:Home", "frames:10");
             int settled = 0;
@@ -311,7 +311,7 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
-        public void J06_FacebookAccountMovesToGameCenterOnlyWhenAsked()
+        public void FacebookAccountMovesToGameCenterOnlyWhenAsked()
         {
             Run("frames:150");
             var popup = Object.FindObjectOfType<Popup_FacebookToGameCenter>(true);
