@@ -176,17 +176,17 @@ public static class AchievementChecker
 	{
 		// Counts fish and treasure entries together; all of them must be owned.
 		DataArrayByRawMaster<ResourceMaster> masterArray = Singleton<MasterManager>.Instance.CommonMaster.resourceMaster.GetMasterArray(ResourceMaster.ResourceGroup.Fish, ResourceMaster.ResourceGroup.Treasure);
-		int num = 0;
+		int ownedCount = 0;
 		for (int i = 0; i < masterArray.GetDataSize(); i++)
 		{
 			ResourceMaster resourceMaster = masterArray.Get<ResourceMaster>(i);
 			if (UserResourceDataManager.Instance.FindByKey(resourceMaster.resourceType, false) != null)
 			{
-				num++;
+				ownedCount++;
 			}
 		}
 		// With an empty master list, 0 == 0, so this returns true.
-		return masterArray.GetDataSize() == num;
+		return masterArray.GetDataSize() == ownedCount;
 	}
 
 	private static bool CheckAreaCollect(int stageId)
@@ -218,17 +218,17 @@ public static class AchievementChecker
 	{
 		// An argument of -1 is passed to get the harpoon list this check compares against.
 		DataArrayByRawMaster<UserHarpoonMaster> userHarpoonMasters = Singleton<MasterManager>.Instance.UserMaster.userHarpoonMaster.GetUserHarpoonMaster(-1);
-		int num = 0;
+		int ownedCount = 0;
 		for (int i = 0; i < userHarpoonMasters.GetDataSize(); i++)
 		{
 			UserHarpoonMaster userHarpoonMaster = userHarpoonMasters.Get<UserHarpoonMaster>(i);
 			if (UserHarpoonDataManager.Instance.FindByKey(userHarpoonMaster.harpoonType) != null)
 			{
-				num++;
+				ownedCount++;
 			}
 		}
 		// Every listed harpoon must be owned. An empty list also returns true.
-		return userHarpoonMasters.GetDataSize() == num;
+		return userHarpoonMasters.GetDataSize() == ownedCount;
 	}
 
 	/// <summary>

@@ -20,12 +20,12 @@ public class AquariumManagePopupLevelRewardScroll : MonoBehaviour
 	private void Init()
 	{
 		_cells = new List<AquariumLevelRewardCell>();
-		LevelRewardData[] array = Singleton<LevelRewardTable>.Instance.LevelRewardDataList;
-		for (int num = 0; num < array.Length; num++)
+		LevelRewardData[] rewardDatas = Singleton<LevelRewardTable>.Instance.LevelRewardDataList;
+		for (int i = 0; i < rewardDatas.Length; i++)
 		{
-			AquariumLevelRewardCell item = Object.Instantiate(_prefab, _scrollRect.content).GetComponent<AquariumLevelRewardCell>();
-			item.SetData(array[num], num + 1);
-			_cells.Add(item);
+			AquariumLevelRewardCell cell = Object.Instantiate(_prefab, _scrollRect.content).GetComponent<AquariumLevelRewardCell>();
+			cell.SetData(rewardDatas[i], i + 1);
+			_cells.Add(cell);
 		}
 		_inited = true;
 	}

@@ -31,8 +31,8 @@ public static class AttendanceChecker
 	public static void TryGetAttendanceReward(Action<CheckAttendanceResult, int> onComplete, bool giveSubstitueRewardOnPopup = false)
 	{
 		// The day to claim is one past the last claimed day. Past day 3 nothing happens.
-		int num = UserAttendanceData.GetLastAttendanceDate().getDayReward + 1;
-		if (num > 3)
+		int dayToClaim = UserAttendanceData.GetLastAttendanceDate().getDayReward + 1;
+		if (dayToClaim > 3)
 		{
 			return;
 		}

@@ -28,21 +28,21 @@ public class CommandManager : MonoBehaviour
 		{
 			return;
 		}
-		bool flag = false;
+		bool isDuplicate = false;
 		// An idx outside the list is ignored, so the default of -1 skips the duplicate check and
 		// always appends.
 		if (CommandManager.commandStack.Count > 0 && idx > -1 && idx < CommandManager.commandStack.Count)
 		{
 			if (item == CommandManager.commandStack[idx])
 			{
-				flag = true;
+				isDuplicate = true;
 			}
 			else if (item != null && CommandManager.commandStack[idx] != null && item.GetMethodInfo() == CommandManager.commandStack[idx].GetMethodInfo())
 			{
-				flag = true;
+				isDuplicate = true;
 			}
 		}
-		if (!flag)
+		if (!isDuplicate)
 		{
 			CommandManager.commandStack.Add(item);
 		}
