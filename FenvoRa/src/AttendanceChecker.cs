@@ -32,7 +32,7 @@ public static class AttendanceChecker
 	{
 		// The day to claim is one past the last claimed day. Past day 3 nothing happens.
 		int dayToClaim = UserAttendanceData.GetLastAttendanceDate().getDayReward + 1;
-		if (dayToClaim > 3)
+		if (dayToClaim > MAX_ATTENDANCE_DAY)
 		{
 			return;
 		}
