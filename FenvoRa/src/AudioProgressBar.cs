@@ -164,11 +164,11 @@ public class AudioProgressBar : MonoBehaviour, IBeginDragHandler, IDragHandler, 
 
     private float GetAmount(PointerEventData pointerInfo)
     {
-        var cam = EventSystem.current.currentInputModule.input.mousePosition;
+        var mousePosition = EventSystem.current.currentInputModule.input.mousePosition;
 
-        Vector2 corners = rectTransform.InverseTransformPoint(cam);
+        Vector2 localPoint = rectTransform.InverseTransformPoint(mousePosition);
         // InverseLerp clamps to 0..1, so dragging past either end pins the value at 0 or 1.
-        float actual = Mathf.InverseLerp(progressStartPos, progressEndPos, corners.x);
+        float actual = Mathf.InverseLerp(progressStartPos, progressEndPos, localPoint.x);
 
         return actual;
     }

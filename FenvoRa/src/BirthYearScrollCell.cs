@@ -36,9 +36,9 @@ public class BirthYearScrollCell : MonoBehaviour, ISUIScrollItem {
 
     public float GetLerpPositionInScroll() {
         var newPos = Mathf.Lerp(0f, _topPos.position.y - _bottomPos.position.y, _textRectTransform.position.y);
-        var pos = _topPos.position.y - _bottomPos.position.y;
+        var height = _topPos.position.y - _bottomPos.position.y;
 
-        return (newPos) % pos / pos;
+        return (newPos) % height / height;
     }    
 
     public void SetNormalizePosition(float lerpValue) {
