@@ -44,7 +44,7 @@ public class AquariumManagePopupExpGauge : MonoBehaviour
 		_levelText.text = level.ToString();
 		_expText.text = string.Format("{0}/{1}", exp, maxExp);
 		// maxExp of zero gives an infinite or NaN fill width.
-		SetFill((float)exp / (float)maxExp);
+		SetFill((float)exp / maxExp);
 	}
 
 	/// <summary>
@@ -71,7 +71,7 @@ public class AquariumManagePopupExpGauge : MonoBehaviour
 		{
 			expTweenValue = x;
 			SetGauge(_currLevel, x, _currMaxExp);
-		}, toExp, segementedMode ? ((float)(0.25 * (double)(animTime / (float)toExp))) : animTime).OnStart(delegate
+		}, toExp, segementedMode ? ((float)(0.25 * (animTime / toExp))) : animTime).OnStart(delegate
 		{
 			_fillParticle.Play();
 			DataManager.DataContainer.aquariumData.tankExp = toExp;

@@ -42,7 +42,7 @@ public class BirthYearScroll : MonoBehaviour {
 
             // The snap target lies below the scroll's own position by a fixed share of screen
             // height, e.g. 1080 / 3.14 * 0.75 ≈ 258.
-            float offsetDelta = (float)Screen.height / 3.14f * 0.75f;
+            float offsetDelta = Screen.height / 3.14f * 0.75f;
 
             float lerpY = _scroll.transform.position.y - offsetDelta;
             int sign = Mathf.Sign(lerpY - cell.transform.position.y) < 0 ? -1 : 1;

@@ -109,7 +109,7 @@ public class BubbleParticle : MonoBehaviour
 		var b = UnityEngine.Random.Range(350, 360);
 		// a/b falls between about 0.028 and 0.054, times π, so roughly 5 to 10 degrees above the
 		// +x axis.
-		var angle = (float)a / (float)b;
+		var angle = (float)a / b;
 		var dir = new Vector2(Mathf.Cos(angle * Mathf.PI), Mathf.Sin(angle * Mathf.PI));
 		// The target lies transTime / speed = 10 units away.
 		targetPos = dir * transTime / speed;

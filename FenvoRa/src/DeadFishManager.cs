@@ -29,14 +29,14 @@ public class DeadFishManager : MonoBehaviour {
         float deviation = 70.0f;
         // Fish are spaced 70 apart along z, centred on the target. Example: 4 fish start at z+140
         // and go down through z+70 and z to z-70.
-        float overPos = targetPos.z + (deviation * ((float)this.deadFishList.Count * 0.5f));
+        float overPos = targetPos.z + (deviation * (this.deadFishList.Count * 0.5f));
        
 		for(int i=0;i<this.deadFishList.Count;++i)
         {
             pos.x = UnityEngine.Random.Range(-8.0f, 8.0f);
-            pos.z = overPos - (deviation * (float)i);
+            pos.z = overPos - (deviation * i);
             // Higher levels are placed higher: level 2 gives 2 + 0.7 = 2.7.
-            pos.y = 2.0f + ((float)this.deadFishList[i].level * 0.35f);
+            pos.y = 2.0f + (this.deadFishList[i].level * 0.35f);
 
             // A fish with no prefab is marked finished at once, so the wait loop below can still
             // end.
