@@ -638,22 +638,22 @@ public static partial class Global
         {
             Rect rect = scaler.GetComponent<RectTransform>().rect;
             Vector2 referenceResolution = scaler.referenceResolution;
-            float num = rect.width / rect.height;
-            float num2 = referenceResolution.x / referenceResolution.y;
-            float num3 = originalScreenHeight * 0.08f;
-            if (num > num2)
+            float screenAspect = rect.width / rect.height;
+            float referenceAspect = referenceResolution.x / referenceResolution.y;
+            float extraHeight = originalScreenHeight * 0.08f;
+            if (screenAspect > referenceAspect)
             {
-                scaler.referenceResolution = new Vector2(referenceResolution.x, referenceResolution.y + num3);
+                scaler.referenceResolution = new Vector2(referenceResolution.x, referenceResolution.y + extraHeight);
             }
             else
             {
-                float x = referenceResolution.x * num2 / num;
+                float x = referenceResolution.x * referenceAspect / screenAspect;
                 RuntimePlatform platform = Application.platform;
                 if (platform == RuntimePlatform.IPhonePlayer || platform == RuntimePlatform.Android)
                 {
-                    num3 *= 1.2f;
+                    extraHeight *= 1.2f;
                 }
-                scaler.referenceResolution = new Vector2(x, referenceResolution.y + num3);
+                scaler.referenceResolution = new Vector2(x, referenceResolution.y + extraHeight);
             }
         }
         else
@@ -673,13 +673,13 @@ public static partial class Global
     /// </summary>
     public static float GetCurrentAirtankValue()
     {
-        int[] array = new int[]
+        int[] airTankValues = new int[]
         {
             10,
             20,
             25
         };
-        return (float)array[airTankLevel];
+        return (float)airTankValues[airTankLevel];
     }
 
     public static int GetCurrentBigFish()
@@ -778,10 +778,10 @@ public static partial class Global
     public static bool CheckAllCollectKingSize()
     {
         FishFactory instance = FishFactory.Instance;
-        int num = (instance != null) ? (instance.KingSizeStage + 1) : 0;
+        int stageCount = (instance != null) ? (instance.KingSizeStage + 1) : 0;
         // Requires 12 king-size catches per stage, counted up to and including KingSizeStage. For
         // example, KingSizeStage 2 needs 36 catches.
-        return num > 0 && NotificationController.Instance.caughtKingSizeList.Count >= 12 * num;
+        return stageCount > 0 && NotificationController.Instance.caughtKingSizeList.Count >= 12 * stageCount;
     }
 
     public static int GetTraderCount()
