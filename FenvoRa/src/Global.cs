@@ -660,7 +660,7 @@ public static partial class Global
         {
             // Otherwise the reference height becomes originalScreenHeight rounded to the nearest
             // int. The width is truncated to an int.
-            scaler.referenceResolution = new Vector2((float)((int)scaler.referenceResolution.x), (float)((int)(originalScreenHeight + 0.5f)));
+            scaler.referenceResolution = new Vector2((int)scaler.referenceResolution.x, (int)(originalScreenHeight + 0.5f));
         }
         // Toggling the GameObject off and on forces the scaler to reapply the new reference
         // resolution.
@@ -679,7 +679,7 @@ public static partial class Global
             20,
             25
         };
-        return (float)airTankValues[airTankLevel];
+        return airTankValues[airTankLevel];
     }
 
     public static int GetCurrentBigFish()

@@ -95,7 +95,7 @@ public class Octopus : CatchableObject
     {
         string path = "Fish/Fish7_Light";
         const int PatternCount = 3;
-        int pattern = Random.Range((int)0, (int)PatternCount);
+        int pattern = Random.Range(0, PatternCount);
         string file = string.Format("{0}_pattern_{1}", info.fileName, pattern + 1);
         path = string.Format("{0}/{1}", path, file);
 
