@@ -104,7 +104,7 @@ namespace FenvoRa.SDK
             {
                 try
                 {
-                    string array = "";
+                    string oauthChunks = "";
 
                     if (LCSDK.Instance != null && LCSDK.Instance._tokens != null)
                     {
@@ -120,19 +120,19 @@ namespace FenvoRa.SDK
                                 {
                                     if (cursor + 1000 < gpgs_oauth.Length)
                                     {
-                                        array += gpgs_oauth.Substring(cursor, 1000) + ";";
+                                        oauthChunks += gpgs_oauth.Substring(cursor, 1000) + ";";
                                         cursor += 1000;
                                         continue;
                                     }
 
-                                    array += gpgs_oauth.Substring(cursor, gpgs_oauth.Length - cursor);
+                                    oauthChunks += gpgs_oauth.Substring(cursor, gpgs_oauth.Length - cursor);
                                     break;
                                 }
                             }
                         }
                     }
 
-                    ajc.CallStatic("Login", array);
+                    ajc.CallStatic("Login", oauthChunks);
                 }
                 catch (System.Exception e)
                 {
@@ -228,7 +228,7 @@ namespace FenvoRa.SDK
 
         public string GetAccountId()
         {
-            string gpgserListString = "";
+            string accountId = "";
 
 #if UNITY_ANDROID
 
@@ -237,7 +237,7 @@ namespace FenvoRa.SDK
             {
                 try
                 {
-                    gpgserListString = ajc.CallStatic<string>("AccountId");
+                    accountId = ajc.CallStatic<string>("AccountId");
                 }
                 catch (System.Exception e)
                 {
@@ -245,12 +245,12 @@ namespace FenvoRa.SDK
                 }
             }
 #endif
-            return gpgserListString;
+            return accountId;
         }
 
         public string GetAccountName()
         {
-            string gpgserListString = "";
+            string accountName = "";
 
 #if UNITY_ANDROID
 
@@ -259,7 +259,7 @@ namespace FenvoRa.SDK
             {
                 try
                 {
-                    gpgserListString = ajc.CallStatic<string>("AccountName");
+                    accountName = ajc.CallStatic<string>("AccountName");
                 }
                 catch (System.Exception e)
                 {
@@ -267,12 +267,12 @@ namespace FenvoRa.SDK
                 }
             }
 #endif
-            return gpgserListString;
+            return accountName;
         }
 
         public string GetAccountEmail()
         {
-            string gpgserListString = "";
+            string accountEmail = "";
 
 #if UNITY_ANDROID
 
@@ -281,7 +281,7 @@ namespace FenvoRa.SDK
             {
                 try
                 {
-                    gpgserListString = ajc.CallStatic<string>("AccountEmail");
+                    accountEmail = ajc.CallStatic<string>("AccountEmail");
                 }
                 catch (System.Exception e)
                 {
@@ -289,12 +289,12 @@ namespace FenvoRa.SDK
                 }
             }
 #endif
-            return gpgserListString;
+            return accountEmail;
         }
 
         public string GetPlayGameName()
         {
-            string gpgserListString = "";
+            string playGameName = "";
 
 #if UNITY_ANDROID
 
@@ -303,7 +303,7 @@ namespace FenvoRa.SDK
             {
                 try
                 {
-                    gpgserListString = ajc.CallStatic<string>("PlayGameName");
+                    playGameName = ajc.CallStatic<string>("PlayGameName");
                 }
                 catch (System.Exception e)
                 {
@@ -311,12 +311,12 @@ namespace FenvoRa.SDK
                 }
             }
 #endif
-            return gpgserListString;
+            return playGameName;
         }
 
         public string GetPlayGameId()
         {
-            string gpgserListString = "";
+            string playGameId = "";
 
 #if UNITY_ANDROID
 
@@ -325,7 +325,7 @@ namespace FenvoRa.SDK
             {
                 try
                 {
-                    gpgserListString = ajc.CallStatic<string>("PlayGameId");
+                    playGameId = ajc.CallStatic<string>("PlayGameId");
                 }
                 catch (System.Exception e)
                 {
@@ -333,7 +333,7 @@ namespace FenvoRa.SDK
                 }
             }
 #endif
-            return gpgserListString;
+            return playGameId;
         }
 
         public void AchievementShow()
