@@ -384,39 +384,39 @@ public abstract class HarpoonGun : MonoBehaviour
     {
         // The harpoon is stored in slot idx before launch, which is why Ready() needs every slot
         // to be filled.
-        Harpoon obj = GetReadyHarpoon();
-        currentHarpoons[idx] = obj;
+        Harpoon harpoon = GetReadyHarpoon();
+        currentHarpoons[idx] = harpoon;
 
         if (!isMk2)
-            obj.gameObject.transform.localScale = GetHarpoonScale();
+            harpoon.gameObject.transform.localScale = GetHarpoonScale();
 
-        Transform parent = obj.transform.parent;
+        Transform parent = harpoon.transform.parent;
 
         // The harpoon is detached while its scale is flipped and it is launched, then put back
         // under its original parent.
-        obj.transform.SetParent(null);
+        harpoon.transform.SetParent(null);
 
         float nrColScale = bodySpriteRenderer.transform.localScale.x;
         // A mirrored gun body flips the harpoon horizontally and turns its visual to face right.
         if (nrColScale < 0f)
         {
-            Vector3 scale = obj.transform.localScale;
+            Vector3 scale = harpoon.transform.localScale;
             scale.x *= -1f;
-            obj.transform.localScale = scale;
-            obj.VisualRotation = Harpoon.Rotation.RIGHT;
+            harpoon.transform.localScale = scale;
+            harpoon.VisualRotation = Harpoon.Rotation.RIGHT;
         }
 
         if(isMk2)
-            obj.fireAngle = angle;
+            harpoon.fireAngle = angle;
 
-        obj.rope.Visible = !isMk2;
-        obj.gameObject.SetActive(true);
-        obj.rope.gameObject.SetActive(true);
-        obj.SetVelocity(info.speed);
+        harpoon.rope.Visible = !isMk2;
+        harpoon.gameObject.SetActive(true);
+        harpoon.rope.gameObject.SetActive(true);
+        harpoon.SetVelocity(info.speed);
 
-        obj.transform.SetParent(parent);
+        harpoon.transform.SetParent(parent);
 
-        return obj;
+        return harpoon;
     }
 
     protected Harpoon GetCachedHarpoon(GameObject obj) => cachedHarpoon[obj.GetInstanceID()];

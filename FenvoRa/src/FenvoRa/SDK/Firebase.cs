@@ -157,10 +157,10 @@ namespace FenvoRa.SDK
 
                     for (int i = 0; i < keys.Length; ++i)
                     {
-                        object obj = param[keys[i]];
-                        if (null != obj)
+                        object value = param[keys[i]];
+                        if (null != value)
                         {
-                            vals[i] = obj.ToString();
+                            vals[i] = value.ToString();
                         }
                         else
                         {
