@@ -147,8 +147,7 @@ public class Jellyfish : CatchableObject
         AnimationControl_Stop("Jiggling");
         AnimationControl_Stop("Rotating");
 
-        var layers2 = System.Enum.GetValues(typeof(Layers));
-        foreach (Layers layer in layers2)
+        foreach (Layers layer in System.Enum.GetValues(typeof(Layers)))
             sprRenderer.color = new Color(1, 1, 1);
 
 
@@ -425,8 +424,7 @@ public class Jellyfish : CatchableObject
         AnimationControl_Stop("Jiggling_Ani");
         AnimationControl_Play("Rotating_SpeedUp");
 
-        var layers = System.Enum.GetValues(typeof(e_Stage));
-        foreach (e_Stage layer in layers)
+        foreach (e_Stage layer in System.Enum.GetValues(typeof(e_Stage)))
         {
             // Killing before each new tween stops earlier color tweens from fighting over the
             // renderer. OnComplete sets the final color exactly.
@@ -442,8 +440,7 @@ public class Jellyfish : CatchableObject
         AnimationControl_Play("Jiggling_Ani");
         AnimationControl_PlayConsiderSpeed("Rotating");
 
-        var layers2 = System.Enum.GetValues(typeof(e_Stage));
-        foreach (e_Stage layer in layers2)
+        foreach (e_Stage layer in System.Enum.GetValues(typeof(e_Stage)))
             sprRenderer.color = new Color(1, 1, 1);
 
         bShocked = false;
@@ -458,8 +455,7 @@ public class Jellyfish : CatchableObject
 
         AnimationControl_Stop("Jiggling");
 
-        var layers2 = System.Enum.GetValues(typeof(e_Stage));
-        foreach (e_Stage layer in layers2)
+        foreach (e_Stage layer in System.Enum.GetValues(typeof(e_Stage)))
         {
             sprRenderer.DOKill();
             sprRenderer.DOColor(new Color(11f / 255f, 136f / 255f, 180f / 255f), 0.3f).OnComplete(() => { sprRenderer.color = new Color(11f / 255f, 136f / 255f, 180f / 255f); });
@@ -469,8 +465,7 @@ public class Jellyfish : CatchableObject
 
         AnimationControl_Play("Jiggling");
 
-        var layers = System.Enum.GetValues(typeof(e_Stage));
-        foreach (e_Stage layer in layers)
+        foreach (e_Stage layer in System.Enum.GetValues(typeof(e_Stage)))
             sprRenderer.color = new Color(1, 1, 1);
 
         bIced = false;
