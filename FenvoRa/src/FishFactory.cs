@@ -45,11 +45,11 @@ public class FishFactory : MonoBehaviour
             MakeCreature(info, pos);
             return null;
         }
-        GameObject obj = ResourceManager.CreatePoolObject(info.filename);
-        obj.name = info.filename;
-        obj.transform.position = pos;
-        obj.SetActive(true);
-        Fish fish = obj.AddComponentIfMiss<Fish>();
+        GameObject fishObject = ResourceManager.CreatePoolObject(info.filename);
+        fishObject.name = info.filename;
+        fishObject.transform.position = pos;
+        fishObject.SetActive(true);
+        Fish fish = fishObject.AddComponentIfMiss<Fish>();
         fish.info = info;
         fish.Init(info.id, info.name, info.filename, info.fish_size, info.length, info.speed_max, info.speed_min, info.speed_rotate, info.size_width, info.size_height, info.life_time, info.weight, info.action_delay, info.price, info.hardnees * StageManager.instance.HardnessWeight);
         int index = CatchableObjectManager.instance.GetActiveIndex();

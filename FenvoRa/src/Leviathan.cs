@@ -236,21 +236,21 @@ public class Leviathan : MonoBehaviour
         // Only x of this target is used for the sideways slide; y is 1.5 units below the start for
         // the dip.
         var start = _parts[0].transform.position;
-        var max = start + Vector3.down * 1.5f;
+        var dipTarget = start + Vector3.down * 1.5f;
 
         var sequence = DOTween.Sequence();
-        sequence.Join(_parts[0].transform.DOLocalMoveX(max.x, 2.0f).SetEase(Ease.OutSine));
+        sequence.Join(_parts[0].transform.DOLocalMoveX(dipTarget.x, 2.0f).SetEase(Ease.OutSine));
         sequence.Join(transform.DOScale(0.8f, 2.0f).SetEase(Ease.OutSine));
 
         for( int i = 1; i < _parts.Count; i++ )
         {
-            sequence.Join( _parts[i].transform.DOLocalMoveX( max.x, 2.0f ).SetEase( Ease.OutSine ) );
+            sequence.Join( _parts[i].transform.DOLocalMoveX( dipTarget.x, 2.0f ).SetEase( Ease.OutSine ) );
         }
 
         // Yoyo with 2 loops dips down and comes back, taking 4 seconds; the following step then
         // returns y to the start in case it drifted.
         sequence.Append(
-                _parts[0].transform.DOLocalMoveY(max.y, 2.0f).SetLoops(2, LoopType.Yoyo).SetEase(Ease.InOutSine));
+                _parts[0].transform.DOLocalMoveY(dipTarget.y, 2.0f).SetLoops(2, LoopType.Yoyo).SetEase(Ease.InOutSine));
                 
         sequence.Append(
             _parts[0].transform.DOLocalMoveY(start.y, 2.0f).SetEase(Ease.InOutSine));
