@@ -247,9 +247,9 @@ public class TimeManager : MonoBehaviour
 
     public DateTime GetDailyRestTime()
     {
-        var tomorrow = DateTime.UtcNow.AddHours(9);
+        var koreaNow = DateTime.UtcNow.AddHours(9);
         // 15:00 UTC on the current Korean date. The built DateTime has Kind Unspecified.
-        return new DateTime(tomorrow.Year, tomorrow.Month, tomorrow.Day, 15, 0, 0);         // Korea Time 0am
+        return new DateTime(koreaNow.Year, koreaNow.Month, koreaNow.Day, 15, 0, 0);         // Korea Time 0am
     }
 
     public string GetRestTime(E.Timer type)
