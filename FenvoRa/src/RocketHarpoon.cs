@@ -55,14 +55,14 @@ public class RocketHarpoonGun : HarpoonGun
 	{
 		// Mk2 guns use a different prefab. The new harpoon is parented beside HarpoonTrans so it
 		// shares that local space before the scale is applied.
-		Harpoon component = Object.Instantiate(((!this.IsMk2) ? Shared.GameScene._prfRocketHarpoon : Shared.GameScene._prfRocketHarpoonMk2).gameObject, this.HarpoonTrans.parent).GetComponent<Harpoon>();
-		component.transform.localScale = scale;
+		Harpoon rocket = Object.Instantiate(((!this.IsMk2) ? Shared.GameScene._prfRocketHarpoon : Shared.GameScene._prfRocketHarpoonMk2).gameObject, this.HarpoonTrans.parent).GetComponent<Harpoon>();
+		rocket.transform.localScale = scale;
 		// The new rocket is readied as Init readies the gun's harpoons: the gun's info, the catch's
 		// earnings, and a place in the harpoon cache.
-		component.Init(this.info, ResourceManager.GetSprite(this.info.arrow_filename), null, null);
-		component.OnContactFish = this.cachedHarpoon.Values.First().OnContactFish;
-		this.cachedHarpoon[component.gameObject.GetInstanceID()] = component;
-		return component;
+		rocket.Init(this.info, ResourceManager.GetSprite(this.info.arrow_filename), null, null);
+		rocket.OnContactFish = this.cachedHarpoon.Values.First().OnContactFish;
+		this.cachedHarpoon[rocket.gameObject.GetInstanceID()] = rocket;
+		return rocket;
 	}
 	public bool IsMk2 => this.isMk2;
 

@@ -94,13 +94,13 @@ public class StageSelectDreamIsland : MonoBehaviour
     private void StartSpaceScroll()
     {
         this._spaceImage.DOFade(1, 0);
-        RectTransform component = this._spaceImage.GetComponent<RectTransform>();
-        RectTransform component2 = this._spaceImage2.GetComponent<RectTransform>();
-        component.anchoredPosition = Vector2.zero;
-        component2.anchoredPosition = new Vector2(-component.sizeDelta.x, 0f);
+        RectTransform spaceRect = this._spaceImage.GetComponent<RectTransform>();
+        RectTransform spaceRect2 = this._spaceImage2.GetComponent<RectTransform>();
+        spaceRect.anchoredPosition = Vector2.zero;
+        spaceRect2.anchoredPosition = new Vector2(-spaceRect.sizeDelta.x, 0f);
         DG.Tweening.Sequence s = DOTween.Sequence();
-        s.Append(component.DOAnchorPos(new Vector2(component.sizeDelta.x, 0f), 80f).SetEase(Ease.Linear));
-        s.Join(component2.DOAnchorPos(Vector2.zero, 80f).SetEase(Ease.Linear));
+        s.Append(spaceRect.DOAnchorPos(new Vector2(spaceRect.sizeDelta.x, 0f), 80f).SetEase(Ease.Linear));
+        s.Join(spaceRect2.DOAnchorPos(Vector2.zero, 80f).SetEase(Ease.Linear));
         // Completion restarts the scroll from its starting positions, so it repeats every
         // 80 s.
         s.onComplete += () => this.StartSpaceScroll();

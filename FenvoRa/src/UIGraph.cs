@@ -99,40 +99,40 @@ public class UIGraph : MonoBehaviour
 	{
 		// Maps a ratio r in 0..1 to an anchor fraction 0.0290229 + 0.513226485 * (1 - r), so r = 1
 		// gives about 0.029 and r = 0 about 0.542; ratios outside 0..1 are not clamped.
-		float num = 0.0290229f + 0.513226485f * (1f - originAlpha);
-		float num2 = 0.0290229f + 0.513226485f * (1f - targetAlpha);
-		float num3 = 0.0290229f + 0.513226485f * (1f - targetLvAlpha);
+		float originFraction = 0.0290229f + 0.513226485f * (1f - originAlpha);
+		float targetFraction = 0.0290229f + 0.513226485f * (1f - targetAlpha);
+		float targetLvFraction = 0.0290229f + 0.513226485f * (1f - targetLvAlpha);
 		// Reversed axes flip the fraction, so for them a smaller value plots as better.
 		if (isReverse)
 		{
 			// LerpUnclamped from MIN_YPOS to MAX_YPOS: a fraction of 0.5 gives about -728.7, and
 			// fractions outside 0..1 fall beyond that range.
-			targetRT.anchoredPosition = new Vector2(0f, Mathf.LerpUnclamped(-955.9f, -501.5f, 1f - num2));
+			targetRT.anchoredPosition = new Vector2(0f, Mathf.LerpUnclamped(-955.9f, -501.5f, 1f - targetFraction));
 			// Both anchors share one point so the RectTransform has zero anchored size; the marker
 			// and the target anchor at the origin value, and only their anchoredPosition follows
 			// the target.
-			targetRT.anchorMax = new Vector2(0.5f, 1f - num);
-			targetRT.anchorMin = new Vector2(0.5f, 1f - num);
-			targetLvRT.anchoredPosition = new Vector2(0f, Mathf.LerpUnclamped(-955.9f, -501.5f, 1f - num3));
-			targetLvRT.anchorMax = new Vector2(0.5f, 1f - num);
-			targetLvRT.anchorMin = new Vector2(0.5f, 1f - num);
+			targetRT.anchorMax = new Vector2(0.5f, 1f - originFraction);
+			targetRT.anchorMin = new Vector2(0.5f, 1f - originFraction);
+			targetLvRT.anchoredPosition = new Vector2(0f, Mathf.LerpUnclamped(-955.9f, -501.5f, 1f - targetLvFraction));
+			targetLvRT.anchorMax = new Vector2(0.5f, 1f - originFraction);
+			targetLvRT.anchorMin = new Vector2(0.5f, 1f - originFraction);
 		}
 		else
 		{
-			targetRT.anchoredPosition = new Vector2(0f, Mathf.LerpUnclamped(-955.9f, -501.5f, num2));
-			targetRT.anchorMax = new Vector2(0.5f, num);
-			targetRT.anchorMin = new Vector2(0.5f, num);
-			targetLvRT.anchoredPosition = new Vector2(0f, Mathf.LerpUnclamped(-955.9f, -501.5f, num3));
-			targetLvRT.anchorMax = new Vector2(0.5f, num);
-			targetLvRT.anchorMin = new Vector2(0.5f, num);
+			targetRT.anchoredPosition = new Vector2(0f, Mathf.LerpUnclamped(-955.9f, -501.5f, targetFraction));
+			targetRT.anchorMax = new Vector2(0.5f, originFraction);
+			targetRT.anchorMin = new Vector2(0.5f, originFraction);
+			targetLvRT.anchoredPosition = new Vector2(0f, Mathf.LerpUnclamped(-955.9f, -501.5f, targetLvFraction));
+			targetLvRT.anchorMax = new Vector2(0.5f, originFraction);
+			targetLvRT.anchorMin = new Vector2(0.5f, originFraction);
 		}
 		// Turns the origin line toward the target, converting radians to degrees with 57.29578.
 		// anchoredPosition must be set above first, or the angle uses the old target.
 		originLine.rectTransform.rotation = Quaternion.Euler(0f, 0f, Mathf.Atan2(targetRT.anchoredPosition.y - originLine.rectTransform.anchoredPosition.y, targetRT.anchoredPosition.x - originLine.rectTransform.anchoredPosition.x) * 57.29578f);
 		// Stretches the line width to the origin-to-target distance so it ends at the target; the
 		// height is kept.
-		float num4 = Vector2.Distance(originLine.rectTransform.anchoredPosition, targetRT.anchoredPosition);
-		originLine.rectTransform.sizeDelta = new Vector2(num4, originLine.rectTransform.sizeDelta.y);
+		float lineLength = Vector2.Distance(originLine.rectTransform.anchoredPosition, targetRT.anchoredPosition);
+		originLine.rectTransform.sizeDelta = new Vector2(lineLength, originLine.rectTransform.sizeDelta.y);
 	}
 
 	private float GetMaxRope(HarpoonGun.Info info)

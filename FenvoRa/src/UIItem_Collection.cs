@@ -58,12 +58,12 @@ public class UIItem_Collection : MonoBehaviour
 		}
 		// The collection goal gets the sum of collection entries and four fish catch sets,
 		// reported as one total.
-		int num = 0 + SaveDataManager.collectionSaveData.GetCount();
-		num += SaveDataManager.fishSaveData.highLevelFishCatch.GetCount();
-		num += SaveDataManager.fishSaveData.provisionFishCatch.GetCount();
-		num += SaveDataManager.fishSaveData.water2FishCatch.GetCount();
-		num += SaveDataManager.fishSaveData.water3FishCatch.GetCount();
-		GameManager.getInstance.playerControl.Goal(E.GoalEvent.COLLECTION, (long)num);
+		int collectionCount = 0 + SaveDataManager.collectionSaveData.GetCount();
+		collectionCount += SaveDataManager.fishSaveData.highLevelFishCatch.GetCount();
+		collectionCount += SaveDataManager.fishSaveData.provisionFishCatch.GetCount();
+		collectionCount += SaveDataManager.fishSaveData.water2FishCatch.GetCount();
+		collectionCount += SaveDataManager.fishSaveData.water3FishCatch.GetCount();
+		GameManager.getInstance.playerControl.Goal(E.GoalEvent.COLLECTION, (long)collectionCount);
 		UICollectionPopup.instance.OnClick_KingsizeRewardCommon();
 	}
 

@@ -103,10 +103,10 @@ public class WormParticle : MonoBehaviour
 
 		nextSpeedX += UnityEngine.Random.Range(0, 15);
 
-		int num = 0;
+		int hop = 0;
 
 		// Three hops, each one faster than the last; between the rotations the worm stands still.
-		while (num++ < 3)
+		while (hop++ < 3)
 		{
 			this.wormImage.color = new Color(1f, 1f, 1f, 1f);
 
