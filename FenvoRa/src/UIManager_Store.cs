@@ -264,19 +264,19 @@ public partial class UIManager_Store : MonoBehaviour
 	public void Refresh_UpgradableAirtank()
 	{
 		this.airtankUpgradableObj.SetActive(UserController.instance.Check_UpgradeAirtank());
-		Transform transform = this.airtankBtn.transform;
+		Transform airtankBtnTransform = this.airtankBtn.transform;
 		// The harpoon badge is updated only when every child of the airtank button carries an
 		// active HighlightCtrl; a single child without one leaves the badge as it was.
-		if (Enumerable.All(from x in transform.GetchildrenRecursive()
+		if (Enumerable.All(from x in airtankBtnTransform.GetchildrenRecursive()
 		select x.GetComponent<HighlightCtrl>(), (HighlightCtrl x) => x != null && x.isActiveAndEnabled))
 		{
 			this.harpoonUpgradableObj.SetActive(UserController.instance.Check_UpgradeHarpoon());
 		}
 		this.shipUpgradableObj.SetActive(UserController.instance.Check_UpgradeShip());
-		Transform transform2 = this.harpoonBtn.transform;
+		Transform harpoonBtnTransform = this.harpoonBtn.transform;
 		// The worm box button is shown as unavailable exactly when every child of the harpoon
 		// button has an active HighlightCtrl, and as available otherwise.
-		if (Enumerable.All(from x in transform2.GetchildrenRecursive()
+		if (Enumerable.All(from x in harpoonBtnTransform.GetchildrenRecursive()
 		select x.GetComponent<HighlightCtrl>(), (HighlightCtrl x) => x != null && x.isActiveAndEnabled))
 		{
 			this.wormboxBtn.GetComponent<ColorCtrl>().OnUnavailable();
@@ -293,17 +293,17 @@ public partial class UIManager_Store : MonoBehaviour
 		for (int i = 0; i < this.harpoonGraph.buttons.Count; i++)
 		{
 			UIButton_ScrollViewItem scrollViewItem = this.harpoonGraph.buttons[i] as UIButton_ScrollViewItem;
-			UserController instance = UserController.instance;
+			UserController controller = UserController.instance;
 			int price;
 			// A missing controller, upgrade element or level info all give price -1, which then
 			// matches no button id by the price test.
-			if (instance == null)
+			if (controller == null)
 			{
 				price = -1;
 			}
 			else
 			{
-				UpgradeElement currentHarpoonUpgradeElement = instance.GetCurrentHarpoonUpgradeElement();
+				UpgradeElement currentHarpoonUpgradeElement = controller.GetCurrentHarpoonUpgradeElement();
 				if (currentHarpoonUpgradeElement == null)
 				{
 					price = -1;
@@ -317,20 +317,20 @@ public partial class UIManager_Store : MonoBehaviour
 			// A harpoon button is highlighted when the current level price equals its id, or when
 			// its info's nextID points at the following button; the last button can only match on
 			// the price test.
-			bool value = price == scrollViewItem._id;
-			if (!value && i < this.harpoonGraph.buttons.Count - 1)
+			bool highlighted = price == scrollViewItem._id;
+			if (!highlighted && i < this.harpoonGraph.buttons.Count - 1)
 			{
 				UIButton_ScrollViewItem nextItem = this.harpoonGraph.buttons[i + 1] as UIButton_ScrollViewItem;
 				HarpoonGun.Info info;
 				if (this.harpoonInfo.TryGetValue(scrollViewItem._id, out info) && info.nextID == nextItem._id)
 				{
-					value = true;
+					highlighted = true;
 				}
 			}
-			HighlightCtrl component = this.harpoonGraph.buttons[i].GetComponent<HighlightCtrl>();
-			if (component != null)
+			HighlightCtrl highlight = this.harpoonGraph.buttons[i].GetComponent<HighlightCtrl>();
+			if (highlight != null)
 			{
-				component.SetHighlight(value);
+				highlight.SetHighlight(highlighted);
 			}
 		}
 	}
@@ -453,35 +453,35 @@ public partial class UIManager_Store : MonoBehaviour
 	{
 		// First throws when no button carries this id, so the id must belong to a button in the
 		// graph.
-		HarpoonGun.Info component = this.harpoonInfo[(this.harpoonGraph.buttons.First((FlatButton x) => (x as UIButton_ScrollViewItem)._id == id) as UIButton_ScrollViewItem)._id];
-		this.harpoonNameText.text = component.name;
-		this.harpoonDescriptionText.text = component.description;
+		HarpoonGun.Info selectedInfo = this.harpoonInfo[(this.harpoonGraph.buttons.First((FlatButton x) => (x as UIButton_ScrollViewItem)._id == id) as UIButton_ScrollViewItem)._id];
+		this.harpoonNameText.text = selectedInfo.name;
+		this.harpoonDescriptionText.text = selectedInfo.description;
 		// Five demand icons are picked by digit in their names; icons whose index is below demand
 		// are white and the rest grey, so demand 3 lights icons 0 to 2.
 		for (int i = 0; i < 5; i++)
 		{
 			(from x in this.harpoonStat_Demand.transform.parent.GetComponentsInChildren<Image>()
 			where x.name.Contains(i.ToString())
-			select x).First<Image>().color = ((i < component.demand) ? Color.white : Color.grey);
+			select x).First<Image>().color = ((i < selectedInfo.demand) ? Color.white : Color.grey);
 		}
 		Text harpoonStat_Sharp = this.harpoonStat_Sharp;
-		int sharpness = component.sharpness;
-		harpoonStat_Sharp.text = sharpness.ToString();
+		int statValue = selectedInfo.sharpness;
+		harpoonStat_Sharp.text = statValue.ToString();
 		Text harpoonStat_Interval = this.harpoonStat_Interval;
-		sharpness = (int)component.interval;
-		harpoonStat_Interval.text = sharpness.ToString();
+		statValue = (int)selectedInfo.interval;
+		harpoonStat_Interval.text = statValue.ToString();
 		Text harpoonStat_Speed = this.harpoonStat_Speed;
-		sharpness = (int)component.speed;
-		harpoonStat_Speed.text = sharpness.ToString();
+		statValue = (int)selectedInfo.speed;
+		harpoonStat_Speed.text = statValue.ToString();
 		Text harpoonStat_Rope = this.harpoonStat_Rope;
-		sharpness = (int)component.maxRope;
-		harpoonStat_Rope.text = sharpness.ToString();
+		statValue = (int)selectedInfo.maxRope;
+		harpoonStat_Rope.text = statValue.ToString();
 		bool isOwned = UserController.instance.GetOwnHarpoonInfo().Exists((HarpoonGun.Info x) => x.id == id);
 		UpgradeElement currentHarpoonUpgradeElement = UserController.instance.GetCurrentHarpoonUpgradeElement();
 		this.SetUpgradeBtn(currentHarpoonUpgradeElement.GetCurrentLevelInfo().price, currentHarpoonUpgradeElement.GetCurrentLevelInfo().index, this.harpoonLevelUG, this.harpoonLevelBtn);
 		this.harpoonLevelBtn.GetComponentInChildren<Text>().supportRichText = true;
 		this.harpoonLevelBtn.GetComponentInChildren<Text>().text = currentHarpoonUpgradeElement.GetCurrentLevelInfo().explanation.Replace("\\n", "\n");
-		this.harpoonEquipBtn.C_SetReference(RewardType.HARPOON, component.id, 0f);
+		this.harpoonEquipBtn.C_SetReference(RewardType.HARPOON, selectedInfo.id, 0f);
 		if (isOwned)
 		{
 			this.harpoonEquipBtn.IsRefund = true;
@@ -489,7 +489,7 @@ public partial class UIManager_Store : MonoBehaviour
 			return;
 		}
 		this.harpoonEquipBtn.IsRefund = false;
-		this.harpoonEquipBtn.SetProductButton(Global.localization.GetLocalizedText(4, global::E.Language.Korean), Global.localization.GetLocalizedText(4, global::E.Language.English), component.price, string.Format(Global.localization.GetLocalizedText(5, global::E.Language.Korean), component.price), global::E.Language.Korean, this.harpoonEquipBtn.C_FunctionActivates);
+		this.harpoonEquipBtn.SetProductButton(Global.localization.GetLocalizedText(4, global::E.Language.Korean), Global.localization.GetLocalizedText(4, global::E.Language.English), selectedInfo.price, string.Format(Global.localization.GetLocalizedText(5, global::E.Language.Korean), selectedInfo.price), global::E.Language.Korean, this.harpoonEquipBtn.C_FunctionActivates);
 	}
 
 	public void Refresh_SubItem()
@@ -627,15 +627,15 @@ public partial class UIManager_Store : MonoBehaviour
 		this.airtankMenuOutlineImage.transform.localPosition = (this.airtankBtn.transform as RectTransform).localPosition;
 		this.airtankMenuOutlineImage.transform.SetAsLastSibling();
 		this.airtankMenuImage.DOFade(0f, 0.25f).From(1f, true, false);
-		Transform transform = this.airtankMenuImage.transform;
+		Transform menuTransform = this.airtankMenuImage.transform;
 		Vector2 localPosition = (this.airtankBtn.transform as RectTransform).localPosition;
 		localPosition.y -= 100f;
-		transform.DOLocalMove(localPosition, 0.25f, false);
+		menuTransform.DOLocalMove(localPosition, 0.25f, false);
 		this.airtankMenuOutlineImage.DOFade(0f, 0.25f).From(1f, true, false);
-		Transform transform2 = this.airtankMenuOutlineImage.transform;
+		Transform outlineTransform = this.airtankMenuOutlineImage.transform;
 		localPosition = (this.airtankBtn.transform as RectTransform).localPosition;
 		localPosition.y -= 100f;
-		transform2.DOLocalMove(localPosition, 0.25f, false);
+		outlineTransform.DOLocalMove(localPosition, 0.25f, false);
 		yield return new WaitForSeconds(0.25f);
 		SoundManager.instance.PlaySound(SoundManager.instance.store.airTank.disappear);
 		this.airtankPanel.SetActive(false);
@@ -686,15 +686,15 @@ public partial class UIManager_Store : MonoBehaviour
 		this.harpoonMenuOutlineImage.transform.localPosition = (this.harpoonBtn.transform as RectTransform).localPosition;
 		this.harpoonMenuOutlineImage.transform.SetAsLastSibling();
 		this.harpoonMenuImage.DOFade(0f, 0.25f).From(1f, true, false);
-		Transform transform = this.harpoonMenuImage.transform;
+		Transform menuTransform = this.harpoonMenuImage.transform;
 		Vector2 localPosition = (this.harpoonBtn.transform as RectTransform).localPosition;
 		localPosition.y -= 100f;
-		transform.DOLocalMove(localPosition, 0.25f, false);
+		menuTransform.DOLocalMove(localPosition, 0.25f, false);
 		this.harpoonMenuOutlineImage.DOFade(0f, 0.25f).From(1f, true, false);
-		Transform transform2 = this.harpoonMenuOutlineImage.transform;
+		Transform outlineTransform = this.harpoonMenuOutlineImage.transform;
 		localPosition = (this.harpoonBtn.transform as RectTransform).localPosition;
 		localPosition.y -= 100f;
-		transform2.DOLocalMove(localPosition, 0.25f, false);
+		outlineTransform.DOLocalMove(localPosition, 0.25f, false);
 		yield return new WaitForSeconds(0.25f);
 		SoundManager.instance.PlaySound(SoundManager.instance.store.harpoon.disappear);
 		this.harpoonPanel.SetActive(false);
@@ -736,11 +736,11 @@ public partial class UIManager_Store : MonoBehaviour
 			}
 			UpgradeElement.LevelInfo currentLevelInfo = currentHarpoonUpgradeElement.GetCurrentLevelInfo();
 			UIButton_ScrollViewItem scrollViewItem = this.harpoonGraph.buttons[i] as UIButton_ScrollViewItem;
-			HarpoonGun.Info component = this.harpoonInfo[scrollViewItem._id];
+			HarpoonGun.Info itemInfo = this.harpoonInfo[scrollViewItem._id];
 			bool isExpended = false;
 			if (currentLevelInfo.price == scrollViewItem._id)
 			{
-				component.status = HarpoonGun.Info.Status.Using;
+				itemInfo.status = HarpoonGun.Info.Status.Using;
 				(scrollViewItem.transform as RectTransform).DOScale(Vector3.one * 1.25f, 0.25f);
 				isExpended = true;
 			}
@@ -753,13 +753,13 @@ public partial class UIManager_Store : MonoBehaviour
 					if (info.nextID == nextItem._id)
 					{
 						isExpended = true;
-						component.status = HarpoonGun.Info.Status.Expend;
+						itemInfo.status = HarpoonGun.Info.Status.Expend;
 					}
 					else
 					{
 						if (!isExpended)
 						{
-							component.status = HarpoonGun.Info.Status.NeedUpdate;
+							itemInfo.status = HarpoonGun.Info.Status.NeedUpdate;
 						}
 						(scrollViewItem.transform as RectTransform).DOScale(Vector3.one, 0.25f);
 					}
@@ -854,14 +854,14 @@ public partial class UIManager_Store : MonoBehaviour
 		{
 			foreach (UIButton_Sea_Wormbox wormButton in sourceWormButtons)
 			{
-				ParticleSystem component = wormButton.wormParticle.particleObj.GetComponent<ParticleSystem>();
-				ParticleSystem.MainModule main = component.main;
+				ParticleSystem particle = wormButton.wormParticle.particleObj.GetComponent<ParticleSystem>();
+				ParticleSystem.MainModule main = particle.main;
 				Color color = main.startColor.color;
 				color.a = 1f;
 				main.startColor = new ParticleSystem.MinMaxGradient(color);
-				component.gameObject.SetActive(true);
-				component.Simulate(0.01f);
-				component.Play();
+				particle.gameObject.SetActive(true);
+				particle.Simulate(0.01f);
+				particle.Play();
 			}
 		}
 		else
@@ -953,10 +953,10 @@ public partial class UIManager_Store : MonoBehaviour
 		this.shipMenuImage.transform.localPosition = (this.shipBtn.transform as RectTransform).localPosition;
 		this.shipMenuImage.transform.SetAsLastSibling();
 		this.shipMenuImage.DOFade(0f, 0.25f).From(1f, true, false);
-		Transform transform = this.shipMenuImage.transform;
+		Transform menuTransform = this.shipMenuImage.transform;
 		Vector2 localPosition = (this.shipBtn.transform as RectTransform).localPosition;
 		localPosition.y -= 100f;
-		transform.DOLocalMove(localPosition, 0.25f, false);
+		menuTransform.DOLocalMove(localPosition, 0.25f, false);
 		yield return new WaitForSeconds(0.25f);
 		SoundManager.instance.PlaySound(SoundManager.instance.store.ship.disappear);
 		this.shipPanel.SetActive(false);
