@@ -356,10 +356,9 @@ public partial class UIManager_Store : MonoBehaviour
 		// second at y = 40, and index 0 gives no emission at y = 0.
 		rateOverTime.constant = (float)currentAirtankInfo.spriteIndex * 60f;
 		emission.rateOverTime = rateOverTime;
-		RectTransform rectTransform = this.airtankParticleRT;
 		Vector2 localPosition = this.airtankParticleRT.localPosition;
 		localPosition.y = 0f + 20f * (float)currentAirtankInfo.spriteIndex;
-		rectTransform.localPosition = localPosition;
+		this.airtankParticleRT.localPosition = localPosition;
 		this.airtankMenuImage.sprite = this.airtankSpriteContainer.GetSprite(currentAirtankInfo.spriteIndex);
 		this.airtankMenuOutlineImage.sprite = this.airtankOutlineSpriteContainer.GetSprite(currentAirtankInfo.spriteIndex);
 		UpgradeElement currentAirtankUpgradeElement = UserController.instance.GetCurrentAirtankUpgradeElement();
@@ -464,16 +463,12 @@ public partial class UIManager_Store : MonoBehaviour
 			where x.name.Contains(i.ToString())
 			select x).First<Image>().color = ((i < selectedInfo.demand) ? Color.white : Color.grey);
 		}
-		Text harpoonStat_Sharp = this.harpoonStat_Sharp;
 		int statValue = selectedInfo.sharpness;
 		harpoonStat_Sharp.text = statValue.ToString();
-		Text harpoonStat_Interval = this.harpoonStat_Interval;
 		statValue = (int)selectedInfo.interval;
 		harpoonStat_Interval.text = statValue.ToString();
-		Text harpoonStat_Speed = this.harpoonStat_Speed;
 		statValue = (int)selectedInfo.speed;
 		harpoonStat_Speed.text = statValue.ToString();
-		Text harpoonStat_Rope = this.harpoonStat_Rope;
 		statValue = (int)selectedInfo.maxRope;
 		harpoonStat_Rope.text = statValue.ToString();
 		bool isOwned = UserController.instance.GetOwnHarpoonInfo().Exists((HarpoonGun.Info x) => x.id == id);
