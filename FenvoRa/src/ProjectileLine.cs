@@ -37,7 +37,7 @@ public class ProjectileLine : MonoBehaviour
 			Color color = spirteRenderer.color;
 			// Alpha falls off by index: 1, 0.667, 0.333, 0 for sprites 0 to 3, so the last sprite
 			// starts fully transparent.
-			color.a = 1f - (float)j / 3f;
+			color.a = 1f - j / 3f;
 			spirteRenderer.color = color;
 		}
 		StartTrace();
@@ -165,7 +165,7 @@ public class ProjectileLine : MonoBehaviour
 		// The fade runs for one moveTime only, so in looping mode the sprite is already invisible
 		// during the later loops.
 		Color startColor = tf.GetComponent<SpriteRenderer>().color;
-		startColor.a = 1f - (float)idx / 3f;
+		startColor.a = 1f - idx / 3f;
 		tf.GetComponent<SpriteRenderer>().color = startColor;
 		tf.GetComponent<SpriteRenderer>().DOFade(0f, moveTime).SetEase(Ease.Linear).OnComplete(delegate
 		{

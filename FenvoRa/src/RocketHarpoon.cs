@@ -23,7 +23,7 @@ public class RocketHarpoonGun : HarpoonGun
 	public override float GetCurrentAccuracyRange()
 	{
 		// The accuracy range is the level's range reduced by a flat 45 units.
-		return (float)this.HarpoonGunLevel.GetRange() - 45f;
+		return this.HarpoonGunLevel.GetRange() - 45f;
 	}
 
 	public override Vector2 GetRealTargetDir(Vector2 aimedDir)

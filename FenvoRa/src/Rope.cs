@@ -70,7 +70,7 @@ public class Rope : MonoBehaviour
 				break;
 			case 1:
 				// With the factor of 100, spacing is 3 / 100 = 0.03.
-				this._ropeData.spacing = 3f / (float)countFactor;
+				this._ropeData.spacing = 3f / countFactor;
 				break;
 			}
 		}
@@ -171,9 +171,9 @@ public class Rope : MonoBehaviour
 			Node second = this.nodes[1];
 			Node beforeLast = this.nodes[this.nodes.Count - 2];
 			Node last = this.nodes[this.nodes.Count - 1];
-			second.SetPos(Vector2.MoveTowards(beforeLast.GetVec(), this.GetNearRopePosition(_startPosition), this.length / (float)this.nodes.Count - 0.0001f));
+			second.SetPos(Vector2.MoveTowards(beforeLast.GetVec(), this.GetNearRopePosition(_startPosition), this.length / this.nodes.Count - 0.0001f));
 			first.SetPos(_startPosition);
-			last.SetPos(Vector2.MoveTowards(this.GetNearRopePosition(_endPosition), beforeLast.GetVec(), this.length / (float)this.nodes.Count - 0.0001f));
+			last.SetPos(Vector2.MoveTowards(this.GetNearRopePosition(_endPosition), beforeLast.GetVec(), this.length / this.nodes.Count - 0.0001f));
 		}
 
 		public Vector2 GetNearRopePosition(Vector2 pos)

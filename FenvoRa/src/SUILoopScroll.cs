@@ -27,7 +27,7 @@ public class SUILoopScroll : MonoBehaviour
         {
             Transform best = null;
             float bestGap = float.MaxValue;
-            float line = transform.position.y - (float)Screen.height / 3.14f * 0.75f;
+            float line = transform.position.y - Screen.height / 3.14f * 0.75f;
             foreach (Transform cell in _cells)
             {
                 if (!cell.gameObject.activeInHierarchy)

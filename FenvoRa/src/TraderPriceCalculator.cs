@@ -18,7 +18,7 @@ public class TraderPriceCalculator
     /// </summary>
     public static int GetCoinToGearPrice(int traderMetCount, int buyCount)
     {
-        return TraderPriceCalculator.RoundFrom10000((int)Math.Ceiling((double)(((float)(traderMetCount + 1) * 0.45f + 0.55f) * ((float)buyCount * 0.41f + 0.59f) * 10000f)));
+        return TraderPriceCalculator.RoundFrom10000((int)Math.Ceiling(((traderMetCount + 1) * 0.45f + 0.55f) * (buyCount * 0.41f + 0.59f) * 10000f));
     }
 
     /// <summary>
@@ -26,7 +26,7 @@ public class TraderPriceCalculator
     /// </summary>
     private static int RoundFrom10000(int value)
     {
-        return (int)Math.Ceiling((double)value / 10000.0) * 10000;
+        return (int)Math.Ceiling(value / 10000.0) * 10000;
     }
 
     /// <summary>
@@ -35,7 +35,7 @@ public class TraderPriceCalculator
     /// </summary>
     public static int GetGearToCoinPrice(int traderMetCount)
     {
-        return TraderPriceCalculator.RoundFrom10000((int)Math.Ceiling((double)((float)(traderMetCount + 1) * 0.3f + 0.7f) * 10000.0));
+        return TraderPriceCalculator.RoundFrom10000((int)Math.Ceiling(((traderMetCount + 1) * 0.3f + 0.7f) * 10000.0));
     }
 
     /// <summary>
@@ -48,7 +48,7 @@ public class TraderPriceCalculator
         {
             return 100;
         }
-        return (int)Math.Ceiling((double)((float)(traderMetCount + 1) * 0.3f + 0.7f) * 100.0);
+        return (int)Math.Ceiling(((traderMetCount + 1) * 0.3f + 0.7f) * 100.0);
     }
 
     /// <summary>
@@ -61,7 +61,7 @@ public class TraderPriceCalculator
         {
             return 1;
         }
-        return (int)Math.Ceiling((double)((float)(traderMetCount + 1) * 0.45f + 0.55f));
+        return (int)Math.Ceiling((traderMetCount + 1) * 0.45f + 0.55f);
     }
 
     public const int MAX_COIN_TO_GEAR_COUNT = 10;

@@ -63,7 +63,7 @@ public class UIItem_Collection : MonoBehaviour
 		collectionCount += SaveDataManager.fishSaveData.provisionFishCatch.GetCount();
 		collectionCount += SaveDataManager.fishSaveData.water2FishCatch.GetCount();
 		collectionCount += SaveDataManager.fishSaveData.water3FishCatch.GetCount();
-		GameManager.getInstance.playerControl.Goal(E.GoalEvent.COLLECTION, (long)collectionCount);
+		GameManager.getInstance.playerControl.Goal(E.GoalEvent.COLLECTION, collectionCount);
 		UICollectionPopup.instance.OnClick_KingsizeRewardCommon();
 	}
 

@@ -354,10 +354,10 @@ public partial class UIManager_Store : MonoBehaviour
 		ParticleSystem.MinMaxCurve rateOverTime = emission.rateOverTime;
 		// Emission rate and height grow with the sprite index: index 2 gives 120 particles per
 		// second at y = 40, and index 0 gives no emission at y = 0.
-		rateOverTime.constant = (float)currentAirtankInfo.spriteIndex * 60f;
+		rateOverTime.constant = currentAirtankInfo.spriteIndex * 60f;
 		emission.rateOverTime = rateOverTime;
 		Vector2 localPosition = this.airtankParticleRT.localPosition;
-		localPosition.y = 0f + 20f * (float)currentAirtankInfo.spriteIndex;
+		localPosition.y = 0f + 20f * currentAirtankInfo.spriteIndex;
 		this.airtankParticleRT.localPosition = localPosition;
 		this.airtankMenuImage.sprite = this.airtankSpriteContainer.GetSprite(currentAirtankInfo.spriteIndex);
 		this.airtankMenuOutlineImage.sprite = this.airtankOutlineSpriteContainer.GetSprite(currentAirtankInfo.spriteIndex);
@@ -615,7 +615,7 @@ public partial class UIManager_Store : MonoBehaviour
 
 	private IEnumerator CoHideAirtankMenu()
 	{
-		this.airtankContentRT.DOAnchorPosX((float)Screen.width, 0.25f, false);
+		this.airtankContentRT.DOAnchorPosX(Screen.width, 0.25f, false);
 		yield return new WaitForSeconds(0.25f);
 		this.airtankMenuImage.transform.localPosition = (this.airtankBtn.transform as RectTransform).localPosition;
 		this.airtankMenuImage.transform.SetAsLastSibling();
@@ -673,7 +673,7 @@ public partial class UIManager_Store : MonoBehaviour
 
 	private IEnumerator CoHideHarpoonMenu()
 	{
-		this.harpoonContentRT.DOAnchorPosX((float)Screen.width, 0.25f, false);
+		this.harpoonContentRT.DOAnchorPosX(Screen.width, 0.25f, false);
 		yield return new WaitForSeconds(0.25f);
 		this.harpoonEquipBtn.Refresh();
 		this.harpoonMenuImage.transform.localPosition = (this.harpoonBtn.transform as RectTransform).localPosition;
@@ -829,7 +829,7 @@ public partial class UIManager_Store : MonoBehaviour
 
 	private IEnumerator CoHideWormBoxMenu()
 	{
-		this.closedWormBoxRT.DOAnchorPosX((float)Screen.width * -1f, 0.25f, false);
+		this.closedWormBoxRT.DOAnchorPosX(Screen.width * -1f, 0.25f, false);
 		this.itemCavansGroup.DOFade(0f, 0.25f).From(1f, true, false);
 		this.wormBoxMenuImage.DOFade(0f, 0.25f).From(1f, true, false);
 		this.wormBoxMenuImage.transform.DOLocalMove(new Vector3(-200f, -100f, 0f), 0.25f, false);
@@ -868,7 +868,7 @@ public partial class UIManager_Store : MonoBehaviour
 		}
 		this.wormPoolCavansGroup.DOFade(0f, 0.25f).From(1f, true, false);
 		this.wormBoxRT.localScale = Vector3.one;
-		this.wormBoxRT.DOAnchorPosX((float)Screen.width, 0.5f, false).From(0f, true, false);
+		this.wormBoxRT.DOAnchorPosX(Screen.width, 0.5f, false).From(0f, true, false);
 		this.wormBoxRT.DOScale(Vector3.zero, 0.5f).From(Vector3.one, true, false);
 		yield return new WaitForSeconds(0.5f);
 		this.wormboxPanel.SetActive(false);
@@ -943,7 +943,7 @@ public partial class UIManager_Store : MonoBehaviour
 
 	private IEnumerator CoHideShipMenu()
 	{
-		this.shipContentRT.DOAnchorPosX((float)Screen.width, 0.25f, false);
+		this.shipContentRT.DOAnchorPosX(Screen.width, 0.25f, false);
 		yield return new WaitForSeconds(0.25f);
 		this.shipMenuImage.transform.localPosition = (this.shipBtn.transform as RectTransform).localPosition;
 		this.shipMenuImage.transform.SetAsLastSibling();

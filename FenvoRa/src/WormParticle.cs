@@ -92,7 +92,7 @@ public class WormParticle : MonoBehaviour
 
 		float nextSpeedY = UnityEngine.Random.Range(50, 100);
 
-		this.speed.x = (float)sign * nextSpeedX;
+		this.speed.x = sign * nextSpeedX;
 
 		// Requires a child of a child under wormImage to act as the crawling hump.
 		Transform halfCircleTransform = this.wormImage.transform.GetChild(0).GetChild(0);
@@ -112,7 +112,7 @@ public class WormParticle : MonoBehaviour
 
 			yield return halfCircleTransform.DOLocalRotate(new Vector3(-89f, 0f, 0f), 0.5f).WaitForCompletion();
 
-			this.speed.x = (float)sign * nextSpeedX;
+			this.speed.x = sign * nextSpeedX;
 
 			this.speed.y = nextSpeedY;
 
