@@ -1526,18 +1526,18 @@ public partial class UIManager_Store : MonoBehaviour
 	{
 		// The tutorial points at the first consumable not yet owned, in the order bait, battery,
 		// net.
-		var consumeableItemList = UserController.instance.GetConsumeableItemList(ConsumeableItem.ItemType.Bait);
-		var consumeableItemList2 = UserController.instance.GetConsumeableItemList(ConsumeableItem.ItemType.Battery);
-		var consumeableItemList3 = UserController.instance.GetConsumeableItemList(ConsumeableItem.ItemType.Net);
-		if (!consumeableItemList.mainItem.isOwn)
+		var baitItems = UserController.instance.GetConsumeableItemList(ConsumeableItem.ItemType.Bait);
+		var batteryItems = UserController.instance.GetConsumeableItemList(ConsumeableItem.ItemType.Battery);
+		var netItems = UserController.instance.GetConsumeableItemList(ConsumeableItem.ItemType.Net);
+		if (!baitItems.mainItem.isOwn)
 		{
 			TutorialManager.FocusOnClick("ConsumableItem(Bait)");
 		}
-		else if (!consumeableItemList2.mainItem.isOwn)
+		else if (!batteryItems.mainItem.isOwn)
 		{
 			TutorialManager.FocusOnClick("ConsumableItem(Battery)");
 		}
-		else if (!consumeableItemList3.mainItem.isOwn)
+		else if (!netItems.mainItem.isOwn)
 		{
 			TutorialManager.FocusOnClick("ConsumableItem(Net)");
 		}
