@@ -321,10 +321,10 @@ public partial class UIManager_Home : MonoBehaviour
 
         // The logo is requested from remote storage, with the bundled sprite passed in as the
         // fallback.
-        Sprite temp = LoadSpriteFromS3.instance
+        Sprite logoSprite = LoadSpriteFromS3.instance
             .Call(new SpritePresenter(UrlS3.DreamStageLogo(BannerOqupie.instance.data.key), new DreamStageLogo(BannerOqupie.instance.data.key).GetOriginSprite()))
             .RefSprite();
-        VisualLimit3Manager.instance.popupOquipe_Image.GetComponent<Image>().sprite = temp;
+        VisualLimit3Manager.instance.popupOquipe_Image.GetComponent<Image>().sprite = logoSprite;
 
         SoundManager.instance.PlayEffect(E.AudioKey.ui_popup);
         VisualLimit3Manager.instance.popupOquipe_Animator.enabled = true;
