@@ -1507,7 +1507,7 @@ public static class DBManager
             const string baseMd5HashCode = "1604bc565f2aa8ec398c5a9688f76148";
             Debug.LogWarningFormat("{0}\n{1}", md5HashCode, baseMd5HashCode);
 
-            if (md5HashCode != baseMd5HashCode && !isForce)
+            if (!string.Equals(md5HashCode, baseMd5HashCode, StringComparison.OrdinalIgnoreCase) && !isForce)
             {
                 return;
             }
