@@ -1561,14 +1561,16 @@ public static class DBManager
         }
         else // not connected network
         {
-            // Offline: the thread ends without making any server call.
+            // Offline: no server call; the empty answer ends SynchronizationCoroutine's wait, and the
+            // local save stays.
+            syncStr = "";
             return;
         }
     }
 
     /// <summary>
     /// Starts the worker thread, then checks once per frame until syncStr is not null. The server
-    /// call is expected to set it.
+    /// call sets it, or Run sets it empty when offline.
     /// </summary>
     public static IEnumerator SynchronizationCoroutine()
     {
