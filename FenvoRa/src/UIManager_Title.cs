@@ -190,7 +190,7 @@ public class UIManager_Title : MonoBehaviour
         PlayerData playerData = DataManager.Instance.PlayerData;
 
         MyUtill.SetActive(continueButtonObject, true);
-        MyUtill.SetActive(continueText.gameObject, false);
+        MyUtill.SetActive(continueText.gameObject, true);
 
         if(string.IsNullOrEmpty(APIConnecter.uid))
         {
