@@ -176,6 +176,10 @@ namespace FenvoRa.Tests
             var title = Object.FindObjectOfType<UIManager_Title>();
             var continueButton = title.continueButtonObject.GetComponent<Button>();
             Assert.Contains("[ui] UIManager_Title/_dormantPopup/rtBody/message: Your <color=#FF5FE4>0d accumulated</color> balance has been cleared", Log);
+            // A popup closed over the waiting title leaves the status text in view.
+            Run("call:Popup_FacebookToGameCenter.Show", "frames:10", "call:Popup_FacebookToGameCenter.OnClick_Later", "frames:15");
+            Assert.True(title.continueText.gameObject.activeInHierarchy);
+            Assert.StartsWith(Text("data/Text_NotConnectedServerYet2"), title.continueText.text);
 
             const string confirm = "tap:UIManager_Title/_dormantPopup/confirmButton/_button";
             Run(confirm, "frames:5");
