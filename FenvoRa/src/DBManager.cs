@@ -372,8 +372,9 @@ public static class DBManager
 
     /// <summary>
     /// The same steps run for each costume kind (cap, suit, fin, glove). If the kind has no rows,
-    /// every costume gets a default row. Otherwise missing costumes are added and each one is put
-    /// in the matching save dictionary.
+    /// every costume gets a default row; otherwise missing costumes are added. A new row of an
+    /// always-enabled costume is stored acquired, and each costume is put in the matching save
+    /// dictionary.
     /// </summary>
     public static void LoadCostumeData()
     {
@@ -381,13 +382,13 @@ public static class DBManager
         {
             IEnumerable<UserCostumeData> costumeDB;
             costumeDB = db.Table<UserCostumeData>().Where<UserCostumeData>(x => x.costumeType == (int)CostumeType.CAP);
-            // On this first-run path rows are only inserted. The save dictionary for this kind is
-            // not filled during this call.
+            // On this first-run path every costume gets a default row, which also goes in this kind's
+            // save dictionary.
             if (costumeDB.Count() <= 0)
             {
                 foreach (KeyValuePair<int, CostumeManager.Info> pair in DataManager.instance.dicCapCostumeInfo)
                 {
-                    db.Table<UserCostumeData>().Insert(new UserCostumeData()
+                    UserCostumeData userCostumeData = new UserCostumeData()
                     {
                         costumeType = (int)CostumeType.CAP,
                         dataKey = pair.Key,
@@ -396,7 +397,18 @@ public static class DBManager
                         animation = 0,
                         enabled = 0,
                         is_new = 1
-                    });
+                    };
+
+                    if (pair.Value.enabled == (int)CostumeManager.Enable.ALWAYS)
+                    {
+                        userCostumeData.is_acquired = 1;
+                        userCostumeData.enabled = (int)CostumeManager.Enable.ALWAYS;
+                        userCostumeData.is_new = 0;
+                    }
+
+                    db.Table<UserCostumeData>().Insert(userCostumeData);
+
+                    DataManager.instance.saveData.capCostumeDic.Add(pair.Key, userCostumeData);
                 }
             }
             else
@@ -420,17 +432,14 @@ public static class DBManager
                             enabled = 0,
                             is_new = 1
                         };
-                        db.Table<UserCostumeData>().Insert(userCostumeData);
-
-                        // These ALWAYS flags are set after the insert, so at first they exist only
-                        // in memory. The stored row keeps its zeros until SaveCostumeData writes
-                        // this object back.
                         if (pair.Value.enabled == (int)CostumeManager.Enable.ALWAYS)
                         {
                             userCostumeData.is_acquired = 1;
                             userCostumeData.enabled = (int)CostumeManager.Enable.ALWAYS;
                             userCostumeData.is_new = 0;
                         }
+
+                        db.Table<UserCostumeData>().Insert(userCostumeData);
                     }
                     else
                     {
@@ -448,7 +457,7 @@ public static class DBManager
             {
                 foreach (KeyValuePair<int, CostumeManager.Info> pair in DataManager.instance.dicSuitCostumeInfo)
                 {
-                    db.Table<UserCostumeData>().Insert(new UserCostumeData()
+                    UserCostumeData userCostumeData = new UserCostumeData()
                     {
                         costumeType = (int)CostumeType.SUIT,
                         dataKey = pair.Key,
@@ -457,7 +466,18 @@ public static class DBManager
                         animation = 0,
                         enabled = 0,
                         is_new = 1
-                    });
+                    };
+
+                    if (pair.Value.enabled == (int)CostumeManager.Enable.ALWAYS)
+                    {
+                        userCostumeData.is_acquired = 1;
+                        userCostumeData.enabled = (int)CostumeManager.Enable.ALWAYS;
+                        userCostumeData.is_new = 0;
+                    }
+
+                    db.Table<UserCostumeData>().Insert(userCostumeData);
+
+                    DataManager.instance.saveData.suitCostumeDic.Add(pair.Key, userCostumeData);
                 }
             }
             else
@@ -479,14 +499,14 @@ public static class DBManager
                             enabled = 0,
                             is_new = 1
                         };
-                        db.Table<UserCostumeData>().Insert(userCostumeData);
-
                         if (pair.Value.enabled == (int)CostumeManager.Enable.ALWAYS)
                         {
                             userCostumeData.is_acquired = 1;
                             userCostumeData.enabled = (int)CostumeManager.Enable.ALWAYS;
                             userCostumeData.is_new = 0;
                         }
+
+                        db.Table<UserCostumeData>().Insert(userCostumeData);
                     }
                     else
                     {
@@ -502,7 +522,7 @@ public static class DBManager
             {
                 foreach (KeyValuePair<int, CostumeManager.Info> pair in DataManager.instance.dicFinCostumeInfo)
                 {
-                    db.Table<UserCostumeData>().Insert(new UserCostumeData()
+                    UserCostumeData userCostumeData = new UserCostumeData()
                     {
                         costumeType = (int)CostumeType.FIN,
                         dataKey = pair.Key,
@@ -511,7 +531,18 @@ public static class DBManager
                         animation = 0,
                         enabled = 0,
                         is_new = 1
-                    });
+                    };
+
+                    if (pair.Value.enabled == (int)CostumeManager.Enable.ALWAYS)
+                    {
+                        userCostumeData.is_acquired = 1;
+                        userCostumeData.enabled = (int)CostumeManager.Enable.ALWAYS;
+                        userCostumeData.is_new = 0;
+                    }
+
+                    db.Table<UserCostumeData>().Insert(userCostumeData);
+
+                    DataManager.instance.saveData.finCostumeDic.Add(pair.Key, userCostumeData);
                 }
             }
             else
@@ -533,14 +564,14 @@ public static class DBManager
                             enabled = 0,
                             is_new = 1
                         };
-                        db.Table<UserCostumeData>().Insert(userCostumeData);
-
                         if (pair.Value.enabled == (int)CostumeManager.Enable.ALWAYS)
                         {
                             userCostumeData.is_acquired = 1;
                             userCostumeData.enabled = (int)CostumeManager.Enable.ALWAYS;
                             userCostumeData.is_new = 0;
                         }
+
+                        db.Table<UserCostumeData>().Insert(userCostumeData);
                     }
                     else
                     {
@@ -556,7 +587,7 @@ public static class DBManager
             {
                 foreach (KeyValuePair<int, CostumeManager.Info> pair in DataManager.instance.dicGloveCostumeInfo)
                 {
-                    db.Table<UserCostumeData>().Insert(new UserCostumeData()
+                    UserCostumeData userCostumeData = new UserCostumeData()
                     {
                         costumeType = (int)CostumeType.GLOVE,
                         dataKey = pair.Key,
@@ -565,7 +596,18 @@ public static class DBManager
                         animation = 0,
                         enabled = 0,
                         is_new = 1
-                    });
+                    };
+
+                    if (pair.Value.enabled == (int)CostumeManager.Enable.ALWAYS)
+                    {
+                        userCostumeData.is_acquired = 1;
+                        userCostumeData.enabled = (int)CostumeManager.Enable.ALWAYS;
+                        userCostumeData.is_new = 0;
+                    }
+
+                    db.Table<UserCostumeData>().Insert(userCostumeData);
+
+                    DataManager.instance.saveData.gloveCostumeDic.Add(pair.Key, userCostumeData);
                 }
             }
             else
@@ -587,14 +629,14 @@ public static class DBManager
                             enabled = 0,
                             is_new = 1
                         };
-                        db.Table<UserCostumeData>().Insert(userCostumeData);
-
                         if (pair.Value.enabled == (int)CostumeManager.Enable.ALWAYS)
                         {
                             userCostumeData.is_acquired = 1;
                             userCostumeData.enabled = (int)CostumeManager.Enable.ALWAYS;
                             userCostumeData.is_new = 0;
                         }
+
+                        db.Table<UserCostumeData>().Insert(userCostumeData);
                     }
                     else
                     {
