@@ -76,6 +76,12 @@ namespace FenvoRa.Tests
         [Fact]
         public void LocalSaveKeepsTheUserDataAcrossRuns_TheStartRecopiesOnlyTheReadOnlyTables()
         {
+            // The first start puts every costume of each kind in its save dictionary.
+            SaveData save = DataManager.instance.saveData;
+            Assert.Equal(DataManager.instance.dicCapCostumeInfo.Keys, save.capCostumeDic.Keys);
+            Assert.Equal(DataManager.instance.dicSuitCostumeInfo.Keys, save.suitCostumeDic.Keys);
+            Assert.Equal(DataManager.instance.dicFinCostumeInfo.Keys, save.finCostumeDic.Keys);
+            Assert.Equal(DataManager.instance.dicGloveCostumeInfo.Keys, save.gloveCostumeDic.Keys);
             DataManager.instance.saveData.money = 500;
             DataManager.instance.saveData.day = 4;
             Run("call:DBManager.SaveData");
