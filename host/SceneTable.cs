@@ -191,7 +191,7 @@ namespace FenvoRa.Host
                 // The dive's "game_flow" constants: a jellyfish's life stages two and three (its life x 2 / k_2, / k_3).
                 var flow = ScriptableObject.CreateInstance<ConstantContainer>();
                 SetField(flow, "_setName", "game_flow");
-                SetField(flow, "_list", new List<ConstantKeyValue> { new ConstantKeyValue { key = "k_2", value = 300f }, new ConstantKeyValue { key = "k_3", value = 150f } });
+                SetField(flow, "_list", new List<ConstantKeyValue> { new ConstantKeyValue { key = "k_2", value = 3f }, new ConstantKeyValue { key = "k_3", value = 1.5f } });
                 SetField(Object.FindObjectOfType<ConstantContainerInitializer>(), "_container", flow);
                 SoundManager.instance.bgm = new[] { Resources.Load<AudioClip>("Sound/BGM_Normal"), Resources.Load<AudioClip>("Sound/BGM_Start"), Resources.Load<AudioClip>("Sound/BGM_Tutorial") };
             });

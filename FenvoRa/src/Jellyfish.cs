@@ -218,15 +218,15 @@ public class Jellyfish : CatchableObject
     }
 
     /// <summary>
-    /// The loop variable steps by 0.01 while currentLifeTime is 0.01 times it, so currentLifeTime
-    /// ends near 0.01 × (life_time × 2 + 1). Example: life_time 5 gives about 1100 iterations and a
-    /// final currentLifeTime near 11.
+    /// currentLifeTime is the loop variable, which steps by 0.01 for each 0.01-second wait, so it
+    /// ends near life_time × 2 + 1. Example: life_time 5 gives about 1100 iterations and a final
+    /// currentLifeTime near 11.
     /// </summary>
     IEnumerator CoLifeFlow()
     {
         for (float i = 0.0f; i < info.life_time * 2 + 1; i += 0.01f)
         {
-            currentLifeTime = 0.01f * i;
+            currentLifeTime = i;
 
             // Stage thresholds are life_time × 2 divided by the "k_3" and "k_2" values from the
             // "game_flow" set. The k_3 check runs first, so once both are passed the fish stays in
