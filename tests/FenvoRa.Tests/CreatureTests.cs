@@ -54,6 +54,19 @@ namespace FenvoRa.Tests
             Assert.False(jellyfish.gameObject.activeSelf);
             Assert.Equal(new[] { 8 }, GameManager.catchFishList.Select(x => x.id));
             Assert.Equal("1", UIManager_Ingame.instance.fishCountText.text);
+
+            // The other jellyfish turns to its second stage once its life loop (0.01 a step, a step a frame)
+            // passes life_time x 2 / k_2 of the dive's "game_flow" constants, and not before.
+            Jellyfish other = Object.FindObjectsOfType<Jellyfish>().Single();
+            int stageTwo = Mathf.RoundToInt(other.info.life_time * 2f / ConstantContainer.GetValue("game_flow", "k_2") / 0.01f);
+            for (int frame = 300; frame < stageTwo; frame += 100)
+            {
+                PlayerCharacter.instance.AddOxygen(100f);
+                Run("frames:100");
+            }
+            Assert.NotEqual(E.FishState.two, other.state);
+            Run("frames:300");
+            Assert.Equal(E.FishState.two, other.state);
         }
 
         // The battery's stun takes it out of the wave's count; the harpoon never takes it.
