@@ -23,6 +23,11 @@ public class UI_Money : MonoBehaviour
             }
             else
             {
+                if (setTotalMoney != null)
+                {
+                    StopCoroutine(setTotalMoney);
+                    setTotalMoney = null;
+                }
                 currentMoney = newValue;
                 UpdateMoneyText();
             }
