@@ -72,6 +72,11 @@ namespace FenvoRa.Tests
             Assert.Contains("[scene] Home", Log);
             Assert.Equal(100 + total + bonus, DBManager.GetMoney());
             Assert.Equal((100 + total + bonus).ToString(), Object.FindObjectOfType<UI_Money>().text.text);
+            // A gain spent within its 0.3 s of showing: the counter ends on the lowered total.
+            Global.money = 100 + total + bonus + 50;
+            Global.money = 100 + total + bonus - 20;
+            Run("frames:15");
+            Assert.Equal((100 + total + bonus - 20).ToString(), Object.FindObjectOfType<UI_Money>().text.text);
             // The next start's sync from the server keeps the bonus.
             Restart();
             Run("frames:150");
