@@ -27,8 +27,8 @@ public class SnakeConnecter : MonoBehaviour
         var prevBody = _bodies[0];
         for (var i = 1; i < _bodies.Count; i++)
         {
-            // Places each segment along its front's facing at the front's chain length.
-            var position = prevBody.transform.position + prevBody.transform.right * prevBody.GetLength();
+            // Places each segment along its front's facing at the front's own span (pivot to tail).
+            var position = prevBody.transform.position + prevBody.transform.right * (prevBody.transform.position - prevBody.GetTailPosition()).magnitude;
             _bodies[i].SetPosition(position);
             _bodies[i].SetRotationAndPoisition(true);
             prevBody = _bodies[i];
