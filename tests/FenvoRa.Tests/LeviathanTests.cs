@@ -30,6 +30,11 @@ namespace FenvoRa.Tests
         {
             Leviathan boss = BossDive();
             Assert.NotNull(boss);
+            // Straightened as on waking, each segment lies its front's own span (pivot to tail) behind it.
+            boss.ForceAlign();
+            var segments = boss.GetComponentsInChildren<SnakeBody>().ToList();
+            for (int i = 1; i < segments.Count; i++)
+                Assert.Equal((segments[i - 1].transform.position - segments[i - 1].GetTailPosition()).magnitude, Vector3.Distance(segments[i].transform.position, segments[i - 1].transform.position), 3);
             Vector3 head = boss.GetHeadPosition();
             Run("frames:100");
             Assert.NotEqual(head, boss.GetHeadPosition());
