@@ -349,16 +349,19 @@ public class Leviathan : MonoBehaviour
         }
 
         var firstPos = _parts[0].transform.localPosition;
+        // The main path waits for the approach, if one runs.
+        float approachTime = 0f;
 
         // Compares the raw path start with the head even when relative is true, so a relative path
         // almost always triggers the approach tween.
         if (path[0] != firstPos) {
             // Approach time scales with distance: 5 units away gives 6 seconds.
             float dist = (_parts[0].transform.localPosition - path[0]).magnitude;
+            approachTime = dist * 1.2f;
             Debug.Log($"time : {dist * 1.2f}");
             _parts[0].transform.DOLocalPath(points, dist * 1.2f).SetEase(Ease.Linear);
         }
-        _pathTween = _parts[0].transform.DOLocalPath(points, defaultTime, PathType.CatmullRom).SetEase(Ease.Linear);
+        _pathTween = _parts[0].transform.DOLocalPath(points, defaultTime, PathType.CatmullRom).SetEase(Ease.Linear).SetDelay(approachTime);
         _pathTween.onUpdate += () => {
             ForceAlignToDireciton(_parts[1].transform.position - _parts[0].transform.position);
         };
