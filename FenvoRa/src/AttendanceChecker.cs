@@ -39,6 +39,22 @@ public static class AttendanceChecker
 
 		Action<ServerState, DateTime> onServerState = delegate (ServerState serverState, DateTime serverTime)
 		{
+			if (serverState.code == ServerState.Success.code)
+			{
+				UserAttendanceData data = UserAttendanceData.GetLastAttendanceDate();
+				data.nextGetTime = GetNextTime(data);
+				if (!CanGetReward(data))
+				{
+					onComplete?.Invoke(data.getDayReward >= MAX_ATTENDANCE_DAY ? CheckAttendanceResult.MaxReached : CheckAttendanceResult.TimeNotPast, data.getDayReward);
+					return;
+				}
+
+				UserAttendanceData.SaveData(dayToClaim, DateTime.Now);
+				AttendanceReward.GiveReward(dayToClaim);
+				onComplete?.Invoke(CheckAttendanceResult.Success, dayToClaim);
+				return;
+			}
+
 			GlobalValue.Instance.StartCoroutine(new WaitNetworkState(serverState, delegate
 			{
 				AttendanceChecker.TryGetAttendanceReward(delegate (CheckAttendanceResult result, int day)
