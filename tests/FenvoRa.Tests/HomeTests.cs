@@ -150,6 +150,23 @@ namespace FenvoRa.Tests
         }
 
         [Fact]
+        public void TheAttendanceCheckerPaysTheDaysRewardOnceAndTellsItsCaller()
+        {
+            ToHome();
+            var results = new List<(CheckAttendanceResult, int)>();
+            AttendanceChecker.TryGetAttendanceReward((result, day) => results.Add((result, day)));
+            Run("frames:5");
+            Assert.Equal(new[] { (CheckAttendanceResult.Success, 1) }, results);
+            Assert.Equal(1, UserAttendanceData.GetCurrentDay());
+            Assert.Equal(AttendanceReward.DAY_1_MONEY_REWARD, Global.money);
+
+            AttendanceChecker.TryGetAttendanceReward((result, day) => results.Add((result, day)));
+            Run("frames:5");
+            Assert.Equal(new[] { (CheckAttendanceResult.Success, 1), (CheckAttendanceResult.TimeNotPast, 1) }, results);
+            Assert.Equal(AttendanceReward.DAY_1_MONEY_REWARD, Global.money);
+        }
+
+        [Fact]
         public void TheMissionCountsTheDivesCatchAndPaysItsRewardAndItsAdTheBonus()
         {
             ToHome();
