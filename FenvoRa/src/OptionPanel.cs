@@ -415,8 +415,8 @@ public class OptionPanel : MonoBehaviour
         LocalNotificationManager.instance.RemoveNotification();
 
         // When signed in with a cloud save, the save data for the new language is downloaded
-        // first. The game is rebuilt only on success with status 200; any other result leaves the
-        // loading popup showing.
+        // first. The game is rebuilt only on success with status 200; any other result hides the
+        // loading popup and lets the game run again.
         if (KakaoSignInManager.Instance.isCloudSaveFileExsit == true &&
             KakaoSignInManager.Instance.isSignedIn)
         {
@@ -465,8 +465,12 @@ public class OptionPanel : MonoBehaviour
                                     CloudBackupManager.instance.CreateCloudBackupData();
                                     CloudBackupManager.instance.SaveCloudDataTimer(true);
                                 }, false);
+                                return;
                             }
                         }
+
+                        gameLoadingPopUp?.Hide();
+                        CharacterMoveManager.instance.isPaused = false;
                     }));
             });
         }
