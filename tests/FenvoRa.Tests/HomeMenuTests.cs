@@ -73,6 +73,17 @@ namespace FenvoRa.Tests
             Run("call:UIManager_Home.OnClick_ShowOption");
             Assert.Equal("Options", UnityEngine.Object.FindObjectOfType<OptionPanel>().titleText.text);
             Assert.Equal(E.Language.English, Global.language);
+
+            // Signed in with a cloud save, a language with no backup (the download answers 404): the game goes on.
+            KakaoSignInManager.Instance.isSignedIn = KakaoSignInManager.Instance.isCloudSaveFileExsit = true;
+            try
+            {
+                Run("call:OptionPanel.OnClick_SetLanguage:0"); Ok();
+                Assert.Contains(Log, l => l.StartsWith("[loading] "));
+                Assert.False(SceneChanger.instance.LoadingPanel.activeSelf);
+                Assert.False(CharacterMoveManager.instance.isPaused);
+            }
+            finally { KakaoSignInManager.Instance.isSignedIn = KakaoSignInManager.Instance.isCloudSaveFileExsit = false; }
         }
 
         [Fact]
