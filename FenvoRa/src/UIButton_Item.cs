@@ -267,10 +267,8 @@ public class UIButton_Item : ActionButton, IPointerEnterHandler, IPointerExitHan
 
 		readyObject.SetActive(false);
 
-		PlayerData.Inven.UseConsumableItem(type);
-
-		// Stock is read after consuming, so the last unit still counts as used; only the harpoon
-		// refreshes its label when it hits zero.
+		// Stock is read before consuming: an empty stock uses nothing (only the harpoon refreshes
+		// its label), and the last unit is used with its effects.
 		if (stock < 1)
 		{
 			if (type == E.ConsumableItem.Harpoon)
@@ -282,6 +280,8 @@ public class UIButton_Item : ActionButton, IPointerEnterHandler, IPointerExitHan
 		}
 		else
 		{
+			PlayerData.Inven.UseConsumableItem(type);
+
 			switch (type)
 			{
 				case E.ConsumableItem.Harpoon:
