@@ -257,10 +257,9 @@ public partial class WaveInfoPanel : MonoBehaviour
         }
         
         _currentBackground.transform.SetParent(_backgroundContainerTransform, false);
-        // GetComponentInChildren includes the object's own Transform, so this can remove the
-        // background root itself rather than a child.
-        var foreGround = _currentBackground.GetComponentInChildren<Transform>(true);
-        MyUtill.SafeDelete(foreGround.gameObject);
+        // Removes only the background's foreground (its first child, if any), not the background.
+        if (_currentBackground.transform.childCount > 0)
+            MyUtill.SafeDelete(_currentBackground.transform.GetChild(0).gameObject);
         // Keeps the scroll view drawn above the newly parented background.
         _scrollRectTrasform.SetAsLastSibling();
     }
