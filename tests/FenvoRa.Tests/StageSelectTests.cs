@@ -85,6 +85,11 @@ namespace FenvoRa.Tests
             var fishes = first.GetComponentsInChildren<WaveInfoFish>().Select(f => f.GetComponentInChildren<Image>()).ToList();
             Assert.Equal(new[] { Color.black, Color.white }, fishes.Select(i => i.color).ToArray());
             Assert.Contains("[ui] CellWaveInfo/_waveText: 1", Log);
+            // The stage's background stays in its container.
+            var panel = Object.FindObjectOfType<WaveInfoPanel>();
+            var container = (Transform)typeof(WaveInfoPanel).GetField("_backgroundContainerTransform", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(panel);
+            Assert.Equal(1, container.childCount);
+            Assert.Contains("_stageBackground", container.GetChild(0).name);
 
             Run("call:WaveInfoPanel.OnClickIndexButton:true", "frames:40");
             Assert.True(WaveManager.DeepSea);
